@@ -1,0 +1,28 @@
+using g.utils;
+using g.net;
+using com.tellaren.legend.net.protocol;
+using LC.Mobile;
+
+/// <summary>
+/// buy dungeonmysteriousbusinessmangoodsRes response Time 2014-11-13  15:32
+/// </summary>
+public class BuyDungeonMysteriousBusinessmanGoodsResponse:GResponse
+{
+	public PPlayer Player;
+	public BuyDungeonMysteriousBusinessmanGoodsResponse ()
+	{
+	}
+	
+	/// <summary>
+	/// A null player is logged but still stored.
+	/// </summary>
+	protected override void OnGetData ()
+	{
+		base.OnGetData ();
+		if(SocketResponse.Get(1)==null)
+		{
+			UnityEngine.Debug.LogError("null");
+		}
+		Player=SocketResponse.Get(1) as PPlayer;
+	}
+}

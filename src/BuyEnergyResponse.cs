@@ -1,0 +1,22 @@
+using g.utils;
+using g.net;
+using com.tellaren.legend.net.protocol;
+using LC.Mobile;
+
+public class BuyEnergyResponse:GResponse
+{
+	public PPlayer Player;
+	public BuyEnergyResponse()
+	{
+	}
+	
+	/// <summary>
+	/// Replaces the local player with slot 1.
+	/// </summary>
+	protected override void OnGetData ()
+	{
+		base.OnGetData ();
+		Player=SocketResponse.Get(1) as PPlayer;
+		GameData.GetInstance().PlayerReplace2(Player);
+	}
+}

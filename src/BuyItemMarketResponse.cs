@@ -1,0 +1,25 @@
+using g.utils;
+using g.net;
+using com.tellaren.legend.net.protocol;
+using LC.Mobile;
+
+/// <summary>
+/// buy item market response Time 2014-11-13  17:54
+/// </summary>
+public class BuyItemMarketResponse:GResponse
+{
+    public PPlayer Player = new PPlayer();
+	public BuyItemMarketResponse()
+	{
+	}
+	
+	/// <summary>
+	/// Replaces the local player with slot 1.
+	/// </summary>
+	protected override void OnGetData ()
+	{
+		base.OnGetData ();
+		Player=SocketResponse.Get(1) as PPlayer;
+		GameData.GetInstance().PlayerReplace2(Player);
+	}
+}

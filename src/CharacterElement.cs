@@ -1,0 +1,16 @@
+using UnityEngine;
+using g.data;
+
+public enum CharacterElement
+{
+	WATER = 0,
+	FIRE,
+	AIR,
+	EARTH,
+	LIGHT,
+	DARKNESS,
+	/// <summary>
+	/// NONE is 6, after the six elements; the zero default is WATER, not NONE.
+	/// </summary>
+	NONE
+}

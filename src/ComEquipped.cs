@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component kept so prefabs that reference it still resolve.
+/// </summary>
+public class ComEquipped : MonoBehaviour
+{
+
+}

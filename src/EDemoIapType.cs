@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public enum EDemoIapType
+{
+	/// <summary>
+	/// MONTH is implicitly 1; the default is NORMAL.
+	/// </summary>
+	NORMAL = 0,
+	MONTH
+}

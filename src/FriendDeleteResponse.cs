@@ -1,0 +1,36 @@
+using UnityEngine;
+using System.Collections.Generic;
+using g.net;
+
+public class FriendDeleteResponse : GResponse
+{
+	public FriendDeleteResponse() : base()
+	{
+		
+	}
+	
+	/// <summary>
+	/// Removes the friend whose id matches LastDeleteFriendId, so that id must be set before the
+	/// request.
+	/// </summary>
+	protected override void OnGetData()
+	{
+        base.OnGetData();
+        com.tellaren.legend.net.protocol.PFriend fp = null;
+        // The match is found first and removed after the loop, because removing during foreach
+        // would throw.
+        foreach (com.tellaren.legend.net.protocol.PFriend f1 in GameData.GetInstance().FriendList)
+        {
+            if (f1.friendId == GameData.GetInstance().LastDeleteFriendId)
+            {
+                fp = f1;
+                break;
+            }
+        }
+        // If no entry matches, the list is left unchanged.
+        if (fp != null)
+        {
+            GameData.GetInstance().FriendList.Remove(fp);
+        }
+	}
+}

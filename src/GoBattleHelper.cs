@@ -1,0 +1,117 @@
+using System.Collections.Generic;
+using Libra.Unity;
+using com.tellaren.legend.net.protocol;
+using com.tellaren.legend.logic;
+using legend.battle.logic;
+using g.txt;
+public class GoBattleHelper
+{
+    public GoBattleHelper()
+    {
+    }
+
+    /// <summary>
+    /// Builds the player's challenge-arena team and the current enemy, then starts a battle of type
+    /// 60 with the stored random seed.
+    /// </summary>
+    public static void GotoChallengeArena()
+    {
+        List<CharacterData> myFormationCharacters = GameData.GetInstance().GetChallengeArenaFormation();
+        List<PCharacter> myCharacters = new List<PCharacter>();
+        // Null slots in the stored formation are skipped, so the remaining members close up and
+        // lose their original slot positions.
+        foreach (CharacterData p in myFormationCharacters)
+        {
+            if (p != null)
+            {
+                myCharacters.Add(p.PCharacter);
+            }
+        }
+        PBattleFormation myBattleFormation = new PBattleFormation();
+        // At most six members are copied into the formation; any characters past the sixth are
+        // dropped, and slots with no character keep their default value.
+        if (myCharacters.Count > 0)
+        {
+            myBattleFormation.member0 = myCharacters[0].id;
+        }
+        if (myCharacters.Count > 1)
+        {
+            myBattleFormation.member1 = myCharacters[1].id;
+        }
+        if (myCharacters.Count > 2)
+        {
+            myBattleFormation.member2 = myCharacters[2].id;
+        }
+        if (myCharacters.Count > 3)
+        {
+            myBattleFormation.member3 = myCharacters[3].id;
+        }
+        if (myCharacters.Count > 4)
+        {
+            myBattleFormation.member4 = myCharacters[4].id;
+        }
+        if (myCharacters.Count > 5)
+        {
+            myBattleFormation.member5 = myCharacters[5].id;
+        }
+
+        // The enemy comes back as an untyped pair: element 0 must be the enemy character list and
+        // element 1 its formation, or the casts below throw.
+        object[] cafe = GameData.GetInstance().GetCurrentChallengeArenaEnemy();
+        List<PCharacter> oppCharacter = (List<PCharacter>)cafe[0];
+        PBattleFormation oppBattleFormation = (PBattleFormation)cafe[1];
+
+        BattleOriginalInfo.GetInstance().challengeRandomValue = GameData.GetInstance().GetCurrentChallengeArenaAbilityRate(); //怪的整体随机能力
+
+        BattleOriginalInfo.GetInstance().challengeStandardBattlePoint = GameData.GetInstance().GetCurrentChallengeArenaBasePower();//怪的基础战斗力
+
+        GoMainBattleDirectly(myBattleFormation, myCharacters, oppBattleFormation, oppCharacter, 60, BattleOriginalInfo.GetInstance().RandomSeed);
+    }
+
+    /// <summary>
+    /// Records every battle input on the shared BattleOriginalInfo before switching to the battle
+    /// scene, because the scene reads these values when it loads.
+    /// </summary>
+    public static void GoMainBattleDirectly(PBattleFormation attackFormation,List<PCharacter> attackList,PBattleFormation defendFormation,List<PCharacter> defendList,int battleType,int randomSeed)
+    {
+        BattleOriginalInfo.GetInstance().BattleType = battleType;
+
+
+        BattleOriginalInfo.GetInstance().AttackerFormationList = attackFormation;
+        BattleOriginalInfo.GetInstance().AttackerCharacterList = attackList;
+        BattleOriginalInfo.GetInstance().ArenaEnemyFormation = defendFormation;
+        BattleOriginalInfo.GetInstance().ArenaEnemyCharacters = defendList;
+
+        BattleOriginalInfo.GetInstance().RandomSeed = randomSeed;
+        LegendRoot.GetInstance().GotoBattle();
+    }
+
+    /// <summary>
+    /// Starts a battle of type 51 with a fixed seed of 1, so repeated runs with the same teams get
+    /// the same random sequence.
+    /// </summary>
+    public static void GoMainBattleDirectly(PBattleFormation attackFormation, List<PCharacter> attackList, PBattleFormation defendFormation, List<PCharacter> defendList)
+    {
+        GoMainBattleDirectly(attackFormation, attackList, defendFormation, defendList, 51, 1);
+    }
+
+
+ 
+    /// <summary>
+    /// Starts a level battle with the player's full character list and default formation; the
+    /// battle type defaults to the first plot tutorial.
+    /// </summary>
+    public static void GoMainBattleDirectly(int levelId,int battleType=BattleType.BT_PLOTLINETEACH1)
+    {
+		BattleOriginalInfo.GetInstance().BattleType = battleType;
+
+        BattleOriginalInfo.GetInstance().LevelID=levelId;
+      
+		
+		BattleOriginalInfo.GetInstance().AttackerCharacterList=GameData.GetInstance().Player.character;
+		
+		BattleOriginalInfo.GetInstance().AttackerFormationList=GameData.GetInstance().GetDefaultFormation();
+		
+        LegendRoot.GetInstance().GotoBattle();
+    }
+}

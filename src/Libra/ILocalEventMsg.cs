@@ -1,0 +1,10 @@
+namespace Libra
+{
+    public interface ILocalEventMsg
+    {
+        /// <summary>
+        /// Each message exposes only an integer id through this contract.
+        /// </summary>
+        int GetMsgId();
+    }
+}

@@ -1,0 +1,17 @@
+#if UNITY_WP8
+#else
+using System;
+using UnityEngine;
+using Debuger = Libra.Utils.Debuger;
+
+
+namespace Libra.Unity
+{
+    public class SocialHelper
+    {
+        public static void AuthenticateSocialPlatform(Action<int, string> callback)
+        {
+        }
+    }
+}
+#endif

@@ -1,0 +1,16 @@
+using UnityEngine;
+using Debuger = Libra.Utils.Debuger;
+
+namespace Libra.Unity
+{
+    /// <summary>
+    /// DontDestroyOnLoad keeps the host object alive across scene loads.
+    /// </summary>
+    class WWWProcess : MonoBehaviour
+    {
+        void Awake()
+        {
+            DontDestroyOnLoad(gameObject);
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using UnityEngine;
+using g.net;
+/// <summary>
+/// 开启宝箱
+/// </summary>
+public class OpenDungeonChestResponse : GResponse
+{
+    public com.tellaren.legend.net.protocol.PPlayer Player;
+
+    /// <summary>
+    /// The constructor does nothing; parsing happens in OnGetData once SocketResponse is assigned.
+    /// </summary>
+    public OpenDungeonChestResponse()
+        : base()
+    {
+
+    }
+
+    /// <summary>
+    /// Reads slot 1 as the player. The null check logs only, so Player may remain null.
+    /// </summary>
+    protected override void OnGetData()
+    {
+        base.OnGetData();
+        if (this.SocketResponse.Get(1) == null)
+        {
+            Debug.LogError("null");
+        }
+        // The "as" cast yields null if slot 1 holds some other type.
+        this.Player = this.SocketResponse.Get(1) as com.tellaren.legend.net.protocol.PPlayer;
+    }
+}

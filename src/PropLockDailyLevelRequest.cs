@@ -1,0 +1,18 @@
+using g.net;
+using g.utils;
+using g;
+using g.debug;
+using com.tellaren.legend.net.protocol;
+using LC.Mobile;
+
+public class PropLockDailyLevelRequest:GRequest
+{
+	/// <summary>
+	/// Sends request 1124 with the daily level id.
+	/// </summary>
+	public PropLockDailyLevelRequest(int  levelID)
+	{
+		//请求操作码
+		SocketRequest= GSocketRequest.Build(1124,levelID);
+	}
+}

@@ -1,0 +1,18 @@
+using com.tellaren.legend.net.protocol;
+using UnityEngine;
+
+public class RefreshArenaMarketResponse : GResponse
+{
+	public PPlayer Player;
+
+	protected override void OnGetData()
+	{
+		base.OnGetData();
+		// A missing slot 1 is only logged; Player is still assigned, possibly null.
+		if (SocketResponse.Get(1) == null)
+		{
+			Debug.LogError("null");
+		}
+		Player = (SocketResponse.Get(1) as PPlayer);
+	}
+}

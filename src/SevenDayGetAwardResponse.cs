@@ -1,0 +1,13 @@
+using com.tellaren.legend.net.protocol;
+
+public class SevenDayGetAwardResponse : GResponse {
+
+	public PPlayer Player;
+
+	protected override void OnGetData() {
+		base.OnGetData ();
+		Player = SocketResponse.Get (1) as PPlayer;
+		// Merges the returned player into the shared GameData player.
+		GameData.GetInstance ().PlayerReplace2 (Player);
+	}
+}

@@ -1,0 +1,28 @@
+using System;
+using g.net;
+using g.utils;
+using g;
+using g.debug;
+using com.tellaren.legend.net.protocol;
+using LC.Mobile;
+
+public class StartDailyLevelRequest:GRequest
+{
+	/// <summary>
+	/// Same layout as StartBattleRequest, using code 1031.
+	/// </summary>
+	public StartDailyLevelRequest(int levelID,SByte[] friendID,int friendPostion,PBattleFormation battleFormation)
+	{
+		UnityEngine.Debug.Log("levelID:"+levelID);
+		//请求操作参数
+		PUploadParams1 pUploadParams1=new PUploadParams1();
+		pUploadParams1.position=friendPostion;
+		pUploadParams1.templateId=levelID;
+		if(friendID!=null)
+		{
+			pUploadParams1.targetIdBytes=friendID;
+		}
+		//请求操作码
+		SocketRequest= GSocketRequest.Build(1031,pUploadParams1,battleFormation);
+	}
+}

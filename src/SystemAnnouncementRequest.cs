@@ -1,0 +1,25 @@
+using g;
+using g.net;
+using g.utils;
+using g.debug;
+using com.tellaren.legend.net.protocol;
+
+using LC.Mobile;
+
+/// <summary>
+/// System announcement request Time 2014-10-25  14:00
+/// </summary>
+public class SystemAnnouncementRequest:GRequest
+{
+	
+	/// <summary>
+	/// Sends the last announcement refresh time so the server can limit its reply to newer entries.
+	/// </summary>
+	public SystemAnnouncementRequest ()
+	{
+		PDownloadParams pDownParams=new PDownloadParams();
+		pDownParams.value=UserData.GetInstance().lastRefreshAnnouncementTime;
+		//请求操作码
+		SocketRequest=GSocketRequest.Build(1065,pDownParams);
+	}
+}

@@ -1,0 +1,60 @@
+using System.Collections;
+using UnityEngine;
+
+public class TestLoadScene
+{
+	public int progress;
+	private string url;
+	private string assetname;
+
+	private static TestLoadScene instance;
+
+	public bool isDone;
+	public AssetBundle bundle = null;
+
+
+
+	public static TestLoadScene GetInstance()
+	{
+		if(instance == null)
+		{
+			instance = new TestLoadScene();
+		}
+
+		return instance;
+	}
+
+	// Use this for initialization
+	void Start ()
+	{
+	
+	}
+
+	public IEnumerator LoadScene(string sceneName)
+	{
+
+		isDone = false;
+		url = "file://" + @Application.persistentDataPath + @"/assetbundles_iphone/Scene/" + sceneName + ".unity3d";
+		assetname = sceneName;
+		progress = 0;
+		
+		Debug.Log ("assetName="+assetname);
+		WWW www = new WWW (url);
+		
+		while (!www.isDone) {
+			yield return 0;
+		}
+		
+		
+		Debug.Log ("www ok");
+		// On error isDone stays false and bundle keeps its previous value, so callers should poll
+		// isDone rather than test bundle.
+		if (www.error != null) {
+			Debug.Log ("下载失败");
+		} else {
+			bundle = www.assetBundle;
+			isDone = true;
+		}
+		www.Dispose ();
+	}
+}
