@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using com.tellaren.legend.net.protocol;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 
 /// <summary>
 /// 成就信息 数据

@@ -1,5 +1,5 @@
 using UnityEngine;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 using System.Collections.Generic;
 using legend.battle.logic;
 

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using legend.battle.logic;
 using UnityEngine.Assertions;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 using com.battle.check;
 
 /// <summary>

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using com.tellaren.legend.net.protocol;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 using legend.battle.logic;
 using Libra.Unity.UI;
 

@@ -5,7 +5,7 @@ using System.IO;
 using System.Text;
 using UnityEngine.EventSystems;
 using Libra.Unity.UI;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 using legend.battle.logic;
 using Core.Util;
 using legend.logic;

@@ -1,7 +1,7 @@
 using legend.battle.logic;
 using UnityEngine;
 using UnityEngine.UI;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 
 /// <summary>
 /// One equipment slot row of the battle tester; every choice made here is written straight into

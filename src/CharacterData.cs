@@ -1,6 +1,6 @@
 using com.tellaren.legend.net.protocol;
 using g.formula;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 using legend.battle.logic;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,6 @@
 #region
 
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 using Libra.Unity.Extension;
 using Libra.Unity.UI;
 using legend.battle.logic;

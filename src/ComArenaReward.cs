@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 using com.tellaren.legend.net.protocol;
 using Libra.Unity.UI;
 

@@ -1,4 +1,4 @@
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 using legend.battle.logic;
 using Libra;
 using Libra.Unity.UI;

@@ -2,7 +2,7 @@
 
 using System.Collections;
 using System.Collections.Generic;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 using legend.battle.logic;
 using UnityEngine;
 using UnityEngine.UI;

@@ -2,7 +2,7 @@
 
 using System.Collections;
 using System.Collections.Generic;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 using legend.battle.logic;
 using com.tellaren.legend.net.protocol;
 using UnityEngine;

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using System.Collections;
 using Libra.Unity.UI;
 using System.Collections.Generic;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 using legend.battle;
 using legend.battle.logic;
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using legend.battle.logic;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 
 /// <summary>
 /// One mission row of a level: description, star state and reward.

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using com.tellaren.legend.net.protocol;
 using System.Collections.Generic;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 using legend.battle.logic;
 
 /// <summary>

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using legend.battle.logic;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 using Libra.Unity;
 using com.tellaren.legend.net.protocol;
 using UnityEngine.UI;

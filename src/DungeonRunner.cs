@@ -7,7 +7,7 @@ using g.utils;
 using g.save;
 using com.tellaren.legend.net.protocol;
 using g.txt;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 using DG.Tweening;
 using Libra.Unity;
 using SimpleFramework;

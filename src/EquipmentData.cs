@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 using legend.battle.logic;
 using g.formula;
 using com.tellaren.legend.net.protocol;

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using com.tellaren.legend.net.protocol;
 using g.txt;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 using g.save;
 using legend.battle.logic;
 using g.formula;

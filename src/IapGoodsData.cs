@@ -1,5 +1,5 @@
 using GaldaTia;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

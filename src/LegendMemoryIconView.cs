@@ -1,4 +1,4 @@
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 using Libra.Unity.UI;
 using System.Collections.Generic;
 

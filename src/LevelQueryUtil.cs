@@ -1,5 +1,5 @@
 using LibraUnity;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 using legend.battle.logic;
 using com.tellaren.legend.net.protocol;
 

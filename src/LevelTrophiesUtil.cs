@@ -6,7 +6,7 @@ using org.zenvenor.xml;
 
 using com.tellaren.legend.net.protocol;
 
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 
 using legend.battle.logic;
 

@@ -4,7 +4,7 @@ using UnityEngine;
 using Libra;
 using g.data;
 using g.util;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 using g.item.GItemFactory;
 using legend.battle.logic;
 

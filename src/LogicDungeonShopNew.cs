@@ -9,7 +9,7 @@ using Libra.Unity;
 using UnityEngine.UI;
 using Libra.Unity.UI;
 using com.tellaren.legend.net.protocol;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 using legend.hero.logic;
 using legend.hero.item;
 using g.save;

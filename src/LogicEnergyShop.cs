@@ -7,7 +7,7 @@ using Libra.Unity;
 using UnityEngine.UI;
 using Libra.Unity.UI;
 using com.tellaren.legend.net.protocol;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 
 /// <summary>
 /// Energy shop screen. Stock rows come from the energy market table, and the server's per-item

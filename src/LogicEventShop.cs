@@ -7,7 +7,7 @@ using Libra.Unity;
 using UnityEngine.UI;
 using Libra.Unity.UI;
 using com.tellaren.legend.net.protocol;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 
 /// <summary>
 /// Event shop screen. It lists only rows of the event market table whose event_id matches eventID,

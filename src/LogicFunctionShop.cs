@@ -5,7 +5,7 @@ using legend.battle.logic;
 using UnityEngine;
 using Libra.Unity;
 using Libra.Unity.UI;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 using g.formula;
 
 /// <summary>

@@ -1,7 +1,7 @@
 using Libra.Unity;
 using UnityEngine;
 using legend.battle.logic;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 
 /// <summary>
 /// Screen for key-locked levels: an open level goes to battle, a locked one is unlocked with keys.

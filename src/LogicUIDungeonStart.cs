@@ -5,7 +5,7 @@ using Libra.Unity.UI;
 using g.formula;
 using legend.battle.logic;
 using legend.battle.logic.dungeon;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 using g.save;
 using com.tellaren.legend.net.protocol;
 using TXTFactory_Dungeons = g.txt.TXTFactory.TXTdungeons;

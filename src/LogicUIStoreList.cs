@@ -1,5 +1,5 @@
 using System;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 using g.save;
 using g.formula;
 using Libra.Unity;

@@ -1,6 +1,6 @@
 using UnityEngine;
 using com.tellaren.legend.net.protocol;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 using legend.battle.logic;
 
 /// <summary>

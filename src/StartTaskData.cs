@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using com.tellaren.legend.net.protocol;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 using legend.battle.logic;
 
 /// <summary>

@@ -4,7 +4,7 @@ using Libra.Unity;
 using UnityEngine;
 using UnityEngine.UI;
 using g;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 using g.defs;
 using com.tellaren.legend.net.protocol;
 using UnityEngine.SceneManagement;

@@ -2,7 +2,7 @@ using UnityEngine;
 using Libra.Unity.UI;
 using UnityEngine.UI;
 using UnityEngine.Events;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 using legend.battle.logic;
 using System;
 

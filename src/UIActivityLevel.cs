@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using Libra.Unity.UI;
 using UnityEngine.UI;
 using UnityEngine.Events;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 using legend.battle.logic;
 using System;
 using com.tellaren.legend.net.protocol;

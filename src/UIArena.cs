@@ -7,7 +7,7 @@ using UnityEngine.UI;
 using g;
 using g.formula;
 using legend.battle.logic;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 using com.tellaren.legend.net.protocol;
 
 public class UIArena : BaseUGUI

@@ -4,7 +4,7 @@ using Libra.Unity.UI;
 using Libra;
 using Debuger;
 using com.tellaren.legend.net.protocol;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 using g.formula;
 using DG.Tweening;
 using legend.battle.bean;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using Libra.Unity.UI;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 using g.formula;
 using legend.battle.logic;
 using com.tellaren.legend.net.protocol;

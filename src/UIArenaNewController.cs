@@ -13,7 +13,7 @@ using Libra.Unity.UI.Animations;
 using com.tellaren.legend.net;
 using com.tellaren.legend.net.protocol;
 using legend.battle.logic;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 using g.save;
 
 /// <summary>

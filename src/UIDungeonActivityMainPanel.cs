@@ -5,7 +5,7 @@ using Libra.Extensions;
 using legend.battle.logic;
 using legend.battle.logic.dungeon;
 using g.formula;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 using UnityEngine.Events;
 using UnityEngine.UI;
 using UnityEngine;

@@ -8,7 +8,7 @@ using System;
 using com.tellaren.legend.net.protocol;
 using DG.Tweening;
 using System.Collections.Generic;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 
 
 /// <summary>

@@ -11,7 +11,7 @@ using legend.battle.logic;
 using DG.Tweening;
 using com.tellaren.legend.net.protocol;
 using g.formula;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 
 /// <summary>
 /// Shrine screen. dungeonType 1 pays in dungeon coins, 2 in the event coin item; a price of -1

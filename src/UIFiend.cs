@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using legend.util;
 using Libra.Unity.UI;
 using legend;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 using legend.battle.logic;
 
 /// <summary>

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Libra.Unity.UI;
 using DG.Tweening;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 using legend.battle.logic;
 
 public class UIFormationNew : BaseUGUI {

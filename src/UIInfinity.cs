@@ -8,7 +8,7 @@ using Debug = UnityEngine.Debug;
 using Random = UnityEngine.Random;
 using com.tellaren.legend.net.protocol;
 using g.formula;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 using legend.battle.logic;
 
 public class UIInfinity : BaseUGUI

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Libra.Unity.UI;
 using UnityEngine.UI;
 using UnityEngine.Events;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 
 public class UIKeyLevel : MonoBehaviour
 {

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using UnityEngine.Events;
 using System.Collections.Generic;
 using Libra.Unity.UI;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 using legend.battle.logic;
 /// <summary>
 /// Level reward list view; claim taps are forwarded through receiveRewardEvent.

@@ -4,7 +4,7 @@ using Libra.Unity.UI;
 using System.Collections.Generic;
 using legend.battle.logic;
 using com.tellaren.legend.net.protocol;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 using Libra.Unity;
 using g.save;
 using LitJson;

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 using g.txt;
 using UnityEngine.Events;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 
 public class UIRechargeReward : BaseUGUI
 {

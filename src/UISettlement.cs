@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using DG.Tweening;
 using Libra.Unity.UI;
 using System.IO;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 using legend.battle.logic;
 using com.tellaren.legend.net.protocol;
 using System;

@@ -2,7 +2,7 @@ using UnityEngine;
 using Libra.Unity.UI;
 using UnityEngine.UI;
 using UnityEngine.Events;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 using System.Collections.Generic;
 using legend.battle.logic;
 using System;

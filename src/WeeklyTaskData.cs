@@ -1,7 +1,7 @@
 using com.tellaren.legend.net.protocol;
 using System.Collections.Generic;
 using legend.battle.logic;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 using System;
 
 /// <summary>

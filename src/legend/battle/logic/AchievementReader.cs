@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 //表格读取类
 using g.txt;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 
 namespace legend.battle.logic
 {

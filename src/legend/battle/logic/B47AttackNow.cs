@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 
 using UnityEngine;
 

@@ -1,4 +1,4 @@
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 using UnityEngine;
 
 namespace legend.battle.logic

@@ -1,5 +1,5 @@
 using g.character;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 using g.utils;
 
 namespace legend.battle.logic

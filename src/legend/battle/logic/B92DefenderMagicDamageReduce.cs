@@ -1,5 +1,5 @@
 using g.character;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 
 namespace legend.battle.logic
 {

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using g.psv.data;
 using g.utils;
 using com.tellaren.legend.net.protocol;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 using g.save;
 using g.logic;
 

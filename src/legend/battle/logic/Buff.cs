@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using g.battle;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 using g.utils;
 using UnityEngine;
 using g.manager;

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using g.txt;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 using UnityEngine;
 
 namespace legend.battle.logic

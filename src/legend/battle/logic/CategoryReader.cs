@@ -1,5 +1,5 @@
 using g.txt;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 using UnityEngine;
 using System.Collections.Generic;
 

@@ -4,7 +4,7 @@ namespace legend.battle.logic
     using g;
     using g.formula;
     using g.txt;
-    using g.txt.TXTFactory;
+    using static g.txt.TXTFactory;
     using g.utils;
     using System;
     using System.Collections.Generic;

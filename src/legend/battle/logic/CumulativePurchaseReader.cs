@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using g.txt;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 
 namespace legend.battle.logic
 {

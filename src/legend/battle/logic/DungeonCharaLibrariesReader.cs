@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using g.txt;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 using g.utils;
 
 namespace legend.battle.logic

@@ -5,7 +5,7 @@ using g;
 using g.formula;
 using strTo;
 using legend;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 using legend.battle.logic;
 using legend.csvFactory;
 

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 using g.formula;
 using g.utils;
 

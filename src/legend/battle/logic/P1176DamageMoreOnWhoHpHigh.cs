@@ -1,5 +1,5 @@
 using legend.battle.logic;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 
 namespace legend.battle.logic {
     /// <summary>

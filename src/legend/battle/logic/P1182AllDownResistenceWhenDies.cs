@@ -1,5 +1,5 @@
 using legend.battle.logic;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 using System.Collections.Generic;
 
 namespace legend.battle.logic {

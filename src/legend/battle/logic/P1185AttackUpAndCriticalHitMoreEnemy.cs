@@ -1,6 +1,6 @@
 using System;
 using legend.battle.logic;
-using g.txt.TXTFactory;
+using static g.txt.TXTFactory;
 using System.Collections.Generic;
 
 namespace legend.battle.logic {

@@ -1,6 +1,6 @@
 namespace legend.battle.logic
 {
-	using g.txt.TXTFactory;
+	using static g.txt.TXTFactory;
 	using System.Collections.Generic;
 	using com.clan.util;
 
