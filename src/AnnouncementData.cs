@@ -1,4 +1,3 @@
-using g.vo;
 using Libra.Unity.UI;
 using System;
 using LitJson;

@@ -2,7 +2,6 @@ using UnityEngine;
 using Libra.Unity.UI;
 using UnityEngine.UI;
 using com.tellaren.legend.net.protocol;
-using Legend.Servers;
 using g.txt;
 using legend;
 using legend.battle.logic;

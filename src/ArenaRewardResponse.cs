@@ -1,7 +1,6 @@
 using g.utils;
 using g.net;
 using com.tellaren.legend.net.protocol;
-using LC.Mobile;
 /// <summary>
 /// arena reward response Time 2014-11-12  18:39
 /// </summary>

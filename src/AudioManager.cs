@@ -1,4 +1,3 @@
-using g.utl.UTLFactory;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

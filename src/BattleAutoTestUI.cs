@@ -7,9 +7,6 @@ using UnityEngine.EventSystems;
 using Libra.Unity.UI;
 using static g.txt.TXTFactory;
 using legend.battle.logic;
-using Core.Util;
-using legend.logic;
-using legend.login.style;
 
 /// <summary>
 /// Test screen that fills every test slot with a random fighter and appends each battle's setup to

@@ -1,5 +1,4 @@
 using UnityEngine;
-using g.model.BattleEntity;
 
 public class BattleCameraScript : MonoBehaviour
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using g.txt;
 using legend.battle.logic;
-using legend.BattleNumView;
 /// <summary>
 /// Tracks a level's three bonus goals and reports which were met; goals are read from the level
 /// table once, in the constructor.

@@ -4,9 +4,6 @@ using UnityEngine.UI;
 using System;
 using static g.txt.TXTFactory;
 using legend.battle.logic;
-using Core.Util;
-using legend.logic;
-using legend.login.style;
 
 /// <summary>
 /// One test slot's editor: fills the character, level, upgrade and skill dropdowns and writes every

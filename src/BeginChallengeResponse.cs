@@ -1,7 +1,6 @@
 using g.utils;
 using g.net;
 using com.tellaren.legend.net.protocol;
-using LC.Mobile;
 /// <summary>
 /// Begin challenge response
 /// </summary>

@@ -2,7 +2,6 @@ using g.utils;
 using g.net;
 using com.tellaren.legend.net.protocol;
 
-using LC.Mobile;
 
 /// <summary>
 /// buy character grid response Time 2014-11-13  15:25

@@ -1,7 +1,6 @@
 using g.utils;
 using g.net;
 using com.tellaren.legend.net.protocol;
-using LC.Mobile;
 
 /// <summary>
 /// buy item grid response Time 2014-11-13  17:53

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using g.utils;
 using g.net;
 using com.tellaren.legend.net.protocol;
-using LC.Mobile;
 
 /// <summary>
 /// character update with characters response Time 2015-01-14  17:35

@@ -1,7 +1,6 @@
 using g.utils;
 using g.net;
 using com.tellaren.legend.net.protocol;
-using LC.Mobile;
 /// <summary>
 /// get battle valid response Time 2015-01-10  19:53
 /// </summary>

@@ -1,6 +1,5 @@
 using g.txt;
 using legend.battle.logic;
-using legend.battle.view;
 using System;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,7 +1,5 @@
 using g.txt;
 using legend.battle.logic;
-using legend.battle.vo;
-using legend.battle.view;
 using Libra.Unity.UI;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,7 +1,6 @@
 #region
 
 using static g.txt.TXTFactory;
-using Libra.Unity.Extension;
 using Libra.Unity.UI;
 using legend.battle.logic;
 using UnityEngine;

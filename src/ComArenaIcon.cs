@@ -1,7 +1,6 @@
 using UnityEngine;
 using Libra.Unity.UI;
 using UnityEngine.UI;
-using Legend.Servers;
 using legend.battle.logic;
 using com.tellaren.legend.net.protocol;
 using System.Collections.Generic;

@@ -2,8 +2,6 @@ using UnityEngine;
 using Libra.Unity.UI;
 using UnityEngine.UI;
 using UnityEngine.Events;
-using com.tellaren.legend.graph;
-using com.tellaren.legend.charas;
 
 /// <summary>
 /// Row widget for one friend or pending request; every serialized reference is optional, and each

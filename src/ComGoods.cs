@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using LitJson;
-using g.item.GItemFactory;
 using Libra.Unity.UI;
 
 public class ComGoods : ComIcon

@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Libra.Unity.UI;
 using g.txt;
-using HedgehogTeam.EasyTouch;
 using legend.battle.logic;
 using g.save;
 using DG.Tweening;

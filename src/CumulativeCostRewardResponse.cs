@@ -1,7 +1,6 @@
 using g.utils;
 using g.net;
 using com.tellaren.legend.net.protocol;
-using LC.Mobile;
 /// <summary>
 /// cumulative cost reward response Time 2014-11-07  11:49
 /// </summary>

@@ -1,7 +1,6 @@
 using g.utils;
 using g.net;
 using com.tellaren.legend.net.protocol;
-using LC.Mobile;
 /// <summary>
 /// Daily sign in response Time 2014-10-31  20:19
 /// </summary>

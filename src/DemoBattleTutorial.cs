@@ -4,14 +4,8 @@ using System.Collections.Generic;
 using Libra.Unity;
 using com.tellaren.legend.net.protocol;
 using UnityEngine;
-using battle.event_effect;
-using battle.original;
-using battle.database;
-using anim.qte;
-using pack.handler;
 using UnityEngine.SceneManagement;
 using com.battle.check;
-using com.tellaren.legend.Formation;
 using Libra.Unity.UI;
 
 /// <summary>

@@ -1,10 +1,8 @@
 using UnityEngine;
 using Libra.Unity.UI;
 using UnityEngine.UI;
-using legend.logic.data.table;
 using Libra.Unity;
 using g.txt;
-using cfg.ban;
 
 /// <summary>
 /// Download loading screen that cycles one of five images with a matching voice clip.

@@ -5,8 +5,6 @@ using System;
 using Libra.Unity.UI;
 using UnityEngine.SceneManagement;
 using com.tellaren.legend.net.protocol;
-using com.tellaren.legend.net.configuration;
-using com.tellaren.legend.Legacy;
 
 /// <summary>
 /// First-draw tutorial: optionally moves to the gacha scene, plays story, may detour through main

@@ -4,9 +4,6 @@ using System;
 using System.Collections.Generic;
 using Libra.Unity.UI;
 using UnityEngine.SceneManagement;
-using con.tellaren.legend.UI.Dungeon;
-using com.tellaren.legend.tool;
-using com.tellaren.legend.config;
 using g.formula;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using g.utils;
 using g.net;
 using com.tellaren.legend.net.protocol;
-using LC.Mobile;
 /// <summary>
 /// enter dungeon activity trevi resposne Time 2014-11-12  12:05
 /// </summary>

@@ -1,8 +1,6 @@
 using Libra.Unity;
 using com.tellaren.legend.net.protocol;
 using UnityEngine;
-using com.tellaren.legend.tool;
-using con.tellaren.legend.UI.Dungeon;
 using UnityEngine.SceneManagement;
 
 public class EnterDungonTutorial : LegendTutorial

@@ -1,10 +1,7 @@
 using Libra.Unity;
 using com.tellaren.legend.net.protocol;
 using UnityEngine;
-using com.tellaren.legend.tool;
-using com.tellaren.legend.annotation.net;
 using Libra.Unity.UI;
-using com.tellaren.legend.Formation;
 
 
 /// <summary>

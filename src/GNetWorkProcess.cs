@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Libra.Unity;
 using g.net;
 using com.tellaren.legend.net.protocol;
-using Debuger;
 
 /// <summary>
 /// Bridges the socket connection to the request layer: sends requests, keeps the ids of requests

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Libra.Unity;
 using com.tellaren.legend.net.protocol;
-using com.tellaren.legend.logic;
 using legend.battle.logic;
 using g.txt;
 public class GoBattleHelper

@@ -2,7 +2,6 @@ using Libra.Unity;
 using System;
 using System.Text;
 using legend.battle.logic;
-using g.proto;
 using g.txt;
 
 /// <summary>

@@ -3,7 +3,6 @@ using System.Collections;
 using legend;
 using legend.battle.logic;
 using UnityEngine.UI;
-using g.bag;
 using g.txt;
 using Libra.Unity.UI;
 

@@ -8,7 +8,6 @@ using UnityEngine.Events;
 using UnityEngine.UI;
 using legend.battle.logic;
 using g.formula;
-using g.proto;
 
 /// <summary>
 /// City hub menu: routes building taps to the onTap actions, gating some by player level, and polls

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Assets.Script.Serialize;
 using Libra.Unity;
 using Libra.Unity.UI;
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using g.item.GItemFactory;
 using Libra.Unity.UI;
 using UnityEngine.UI;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Libra.Unity.UI;
-using g.item.GItemFactory;
 using UnityEngine.UI;
 using UnityEngine;
 

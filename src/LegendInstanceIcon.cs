@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Libra.Unity.UI;
-using g.proto;
 
 /// <summary>
 /// Placeholder icon that always shows the empty view.

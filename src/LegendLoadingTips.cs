@@ -1,10 +1,8 @@
 using UnityEngine;
 using Libra.Unity.UI;
 using UnityEngine.UI;
-using legend.logic.data.table;
 using Libra.Unity;
 using g.txt;
-using cfg.ban;
 using legend.battle.logic;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using LibraUnity;
 using static g.txt.TXTFactory;
 using legend.battle.logic;
 using com.tellaren.legend.net.protocol;

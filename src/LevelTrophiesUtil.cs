@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 
-using LibraUnity;
 
-using org.zenvenor.xml;
 
 using com.tellaren.legend.net.protocol;
 

@@ -1,4 +1,3 @@
-using legend.battle.view;
 using UnityEngine;
 
 /// <summary>

@@ -3,9 +3,7 @@ using Libra.Unity.UI;
 using UnityEngine;
 using Libra;
 using g.data;
-using g.util;
 using static g.txt.TXTFactory;
-using g.item.GItemFactory;
 using legend.battle.logic;
 
 public class Logic7Days : LIBUnityUIObj<UI7Days>

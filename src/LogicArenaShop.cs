@@ -6,12 +6,8 @@ using Libra.Unity.UI;
 using System.Collections.Generic;
 using LitJson;
 using UnityEngine;
-using g.item.GItemFactory;
-using g.push.GPushData;
-using g.util;
 using com.tellaren.legend.net.protocol;
 using legend;
-using g.rank;
 
 public class LogicArenaShop : LIBUnityUIObj<UIBaseShop>
 {

@@ -16,7 +16,6 @@ using com.tellaren.legend.net.protocol;
 using UnityEngine.Events;
 using legend.battle;
 using LostCode;
-using com.tellaren.legend.net.protocol.compress;
 using g.save;
 using g.utils;
 

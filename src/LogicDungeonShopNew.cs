@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using legend.item.logic;
 using legend.battle.logic;
 using UnityEngine;
 using Libra.Unity;
@@ -10,8 +9,6 @@ using UnityEngine.UI;
 using Libra.Unity.UI;
 using com.tellaren.legend.net.protocol;
 using static g.txt.TXTFactory;
-using legend.hero.logic;
-using legend.hero.item;
 using g.save;
 using g.formula;
 

@@ -5,18 +5,14 @@ using System.Text;
 using UnityEngine;
 using Libra.Unity.UI;
 using Libra.Unity;
-using Libra.Unity.Resource;
-using com.tellaren.legend.net.common;
 using com.tellaren.legend.net.protocol;
 using Account = com.tellaren.legend.account;
 using Pet = com.tellaren.legend.pet;
 using GUIController = Libra.Unity.UI.GUIController;
 using GUIPackage = Libra.Unity.UI.GUIPackage;
 using Hero = com.tellaren.legend.hero;
-using org.tiger.net.protocol;
 using legend.battle.logic;
 using g.txt;
-using ResourcesManagerWarpper;
 /// <summary>
 /// Shop screen for dungeon buffs. dungeonType 1 is the normal dungeon; any other value uses the
 /// event dungeon's requests, player data and response handlers.

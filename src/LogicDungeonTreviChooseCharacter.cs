@@ -4,18 +4,14 @@ using System.Linq;
 using UnityEngine;
 using Libra.Unity.UI;
 using Libra.Unity;
-using Libra.Unity.Resource;
-using com.tellaren.legend.net.common;
 using com.tellaren.legend.net.protocol;
 using Account = com.tellaren.legend.account;
 using Pet = com.tellaren.legend.pet;
 using GUIController = Libra.Unity.UI.GUIController;
 using GUIPackage = Libra.Unity.UI.GUIPackage;
 using Hero = com.tellaren.legend.hero;
-using org.tiger.net.protocol;
 using legend.battle.logic;
 using g.txt;
-using ResourcesManagerWarpper;
 /// <summary>
 /// Team picker for a buff that needs a target. It shows up to 10 dungeon characters: six formation
 /// slots, then up to four more.

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using legend.item.logic;
 using legend.battle.logic;
 using UnityEngine;
 using Libra.Unity;

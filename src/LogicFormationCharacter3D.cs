@@ -1,7 +1,6 @@
 using UnityEngine;
 using Libra.Unity.UI;
 using Libra.Unity;
-using LibUnityStrange.Leggend.Array;
 
 public class LogicFormationCharacter3D : LIBUnityUIObj<UIFormationCharacter3D>
 {

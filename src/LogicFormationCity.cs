@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using Libra.Unity.UI;
 using Libra.Unity;
-using LibUnityStrange.Leggend.Array;
 
 public class LogicFormationCity : UIFormationNewController
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using com.tellaren.legend.net;
 using com.tellaren.legend.net.protocol;
-using Libra.IO;
 using Libra.Unity;
 using Libra.Unity.UI;
 

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Libra.Unity;
 using Libra.Unity.UI;
 using Libra.Unity.Timer; 
-using Libra.Value;
 
 /// <summary>
 /// City hub screen. It wires the function buttons, reopens the panel the player came from after a

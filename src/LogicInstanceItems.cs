@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using com.tellaren.proto;
 using com.tellaren.legend.net.protocol;
 using Libra.Unity;
 using Libra.Unity.UI;

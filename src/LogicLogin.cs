@@ -2,7 +2,6 @@ using Libra;
 using Libra.Unity;
 using System.Collections.Generic;
 using System;
-using FreyrLogin;
 using System.Text;
 using UnityEngine;
 

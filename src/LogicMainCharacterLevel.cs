@@ -1,5 +1,4 @@
 using Libra.Unity.UI;
-using HedgehogTeam.EasyTouch;
 using Libra.Unity;
 using ConstantConfigServer;
 

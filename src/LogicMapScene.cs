@@ -1,5 +1,3 @@
-using LibraUnity;
-using g.audio;
 
 /// <summary>
 /// Loads the map scene, then starts its UI controller and music.

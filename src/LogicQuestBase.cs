@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Libra.Unity;
 using Libra.Unity.UI;
-using legend.starter;
 using legend.battle.logic;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using legend.battle.logic;
-using legend.starter;
 using Libra.Unity;
 using Libra.Unity.UI;
 using UnityEngine;

@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using Libra;
 using Libra.Unity;
 using Libra.Unity.UI;
-using legend.starter;
 using legend.battle.logic;
 
 /// <summary>

@@ -4,14 +4,12 @@ using Libra.Unity;
 using Libra.Unity.UI;
 using g.formula;
 using legend.battle.logic;
-using legend.battle.logic.dungeon;
 using static g.txt.TXTFactory;
 using g.save;
 using com.tellaren.legend.net.protocol;
 using TXTFactory_Dungeons = g.txt.TXTFactory.TXTdungeons;
 using TXTFactory_Dungeon_events = g.txt.TXTFactory.TXTdungeon_events;
 using TXTFactory_Dungeon_events_Lv = g.txt.TXTFactory.TXTdungeon_event_lv;
-using legend.battle.logic.story;
 using UnityEngine;
 using UnityEngine.Events;
 

@@ -1,6 +1,5 @@
 using Libra.Unity.UI;
 using Libra.Unity;
-using Protocol;
 
 /// <summary>
 /// Filter for the inventory's item tabs. IsFilter returns true when an item is hidden.

@@ -1,9 +1,7 @@
 using g.net;
 using g.utils;
 using g;
-using g.debug;
 using com.tellaren.legend.net.protocol;
-using LC.Mobile;
 
 public class PropLockDailyLevelRequest:GRequest
 {

@@ -1,7 +1,6 @@
 using g.net;
 using g.utils;
 using g;
-using g.debug;
 using com.tellaren.legend.net.protocol;
 
 

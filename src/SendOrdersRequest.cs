@@ -6,7 +6,6 @@ using g.utils;
 
 using com.tellaren.legend.net.protocol;
 
-using LC.Mobile;
 using com.battle.check;
 
 public class SendOrdersRequest:GRequest

@@ -4,7 +4,6 @@ using UnityEngine.SceneManagement;
 using System.Collections;
 using Libra.Unity;
 using Libra.Unity.UI;
-using Libra.Unity.UI.Dialog;
 using com.tellaren.legend.net.protocol;
 using UnityEngine.Events;
 

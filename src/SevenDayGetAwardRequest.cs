@@ -2,7 +2,6 @@ using g.net;
 using g.utils;
 using com.tellaren.legend.net.protocol;
 
-using LC.Mobile;
 
 public class SevenDayGetAwardRequest:GRequest
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
-using GameStructure;
 using g.txt;
 using legend.battle.logic;
 using legend.battle.graphic;

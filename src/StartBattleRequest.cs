@@ -2,9 +2,7 @@ using System;
 using g.net;
 using g.utils;
 using g;
-using g.debug;
 using com.tellaren.legend.net.protocol;
-using LC.Mobile;
 
 public class StartBattleRequest:GRequest
 {

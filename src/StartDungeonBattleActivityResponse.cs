@@ -1,5 +1,4 @@
 using UnityEngine;
-using g.tellaren.model;
 using g;
 using g.net;
 public class StartDungeonBattleActivityResponse : GResponse

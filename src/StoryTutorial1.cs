@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Libra.Unity;
 using Libra.Unity.UI;
-using Libra.Unity.UI.Dialog;
 using UnityEngine.Events;
 
 public class StoryTutorial1JiaoXueGuan : LegendTutorial

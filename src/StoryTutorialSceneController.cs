@@ -1,8 +1,6 @@
 using UnityEngine;
 using Libra.Unity;
 using Libra.Unity.UI;
-using Libra.Unity.UI.Dialog;
-using Libra.Unity.Editor;
 
 /// <summary>
 /// Loads the scene named in the constructor from an asset bundle when the level object is created.

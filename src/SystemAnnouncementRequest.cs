@@ -1,10 +1,8 @@
 using g;
 using g.net;
 using g.utils;
-using g.debug;
 using com.tellaren.legend.net.protocol;
 
-using LC.Mobile;
 
 /// <summary>
 /// System announcement request Time 2014-10-25  14:00

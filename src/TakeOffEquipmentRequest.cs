@@ -1,7 +1,6 @@
 using g.net;
 using g.utils;
 using com.tellaren.legend.net.protocol;
-using LC.Mobile;
 
 public class TakeOffEquipmentRequest:GRequest
 {

@@ -1,8 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Assets.Script.Model.VO;
-using Libra.Model;
-using Assets.Script.Serialize;
 using Libra.Unity.UI;
 using Libra.Unity;
 using System;

@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using g;
 using static g.txt.TXTFactory;
-using g.defs;
 using com.tellaren.legend.net.protocol;
 using UnityEngine.SceneManagement;
 using DG.Tweening;
@@ -13,8 +12,6 @@ using legend.battle.logic;
 using g.formula;
 using g.ui;
 using legend;
-using g.utility;
-using g.dungeon.ui;
 
 public class TutorialManagerHelper
 {

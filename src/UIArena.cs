@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using XSpace;
 using Libra;
 using Libra.Unity.UI;
 using UnityEngine.UI;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using LitJson;
-using Libra.Debuger;
 
 /// <summary>
 /// UIマッチ対戦戦績.

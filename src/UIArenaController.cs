@@ -1,5 +1,4 @@
 using UnityEngine;
-using LibTellaren.TellarenGame.Net;
 using com.tellaren.protocol;
 using Libra.Unity.UI;
 using g.http;

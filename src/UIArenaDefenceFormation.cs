@@ -2,14 +2,11 @@ using UnityEngine;
 using UnityEngine.UI;
 using Libra.Unity.UI;
 using Libra;
-using Debuger;
 using com.tellaren.legend.net.protocol;
 using static g.txt.TXTFactory;
 using g.formula;
 using DG.Tweening;
-using legend.battle.bean;
 using legend.battle.logic;
-using legend.battle.skill;
 using LitJson;
 
 /// <summary>

@@ -7,7 +7,6 @@ using legend.battle.logic;
 using com.tellaren.legend.net.protocol;
 using System.Collections.Generic;
 using UnityEngine.UI;
-using Debuger;
 
 /// <summary>
 /// Tournament lobby: season countdown, the player's tier and record, daily attempts with buying

@@ -1,7 +1,5 @@
 using UnityEngine;
 using Libra.Unity.UI;
-using system.resource;
-using system.main;
 using Libra.Unity;
 using UnityEngine.Events;
 using UnityEngine.UI;

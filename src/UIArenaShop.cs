@@ -3,14 +3,10 @@ using Libra.Unity.UI;
 using UnityEngine.UI;
 using g.txt;
 using legend.battle.logic;
-using system.resource;
 using Libra.Unity;
-using legend.scene;
 using com.tellaren.legend.net.protocol;
 using legend.ConstantEnum;
-using Libra.SG;
 using g.save;
-using Libra.Protocol;
 using g.data;
 using g.utils;
 

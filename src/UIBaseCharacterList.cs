@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using Libra.Unity.UI;
-using legend.point;
 
 /// <summary>
 /// Shared base for character grids, supporting either single-tap select or multi-select with filter

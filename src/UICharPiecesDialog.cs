@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Libra.Unity.UI;
-using legend.point;
 
 public class UICharPiecesDialog : MonoBehaviour
 {

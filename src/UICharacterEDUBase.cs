@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using Libra.Unity.UI;
-using config;
 using System.Collections.Generic;
 using UnityEngine.Events;
 using UnityEngine.UI;

@@ -4,7 +4,6 @@ using UnityEngine;
 using Libra.Unity.UI;
 using UnityEngine.Events;
 using UnityEngine.UI;
-using config;
 
 public class UICharacterEDUEquipment : BaseUGUI, ComIconLayoutGroup.ISupplementalIcon
 {

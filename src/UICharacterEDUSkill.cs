@@ -2,7 +2,6 @@ using UnityEngine;
 using Libra;
 using Libra.Unity.UI;
 using UnityEngine.UI;
-using Libra.Unity.Utils;
 
 public class UICharacterEDUSkill : BaseUGUI
 {

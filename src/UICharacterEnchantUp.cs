@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using System;
 using System.Collections.Generic;
 using Libra.Unity.UI;
-using Libra.Extensions;
 
 /// <summary>
 /// Enchant screen: picks materials from a grid, previews the resulting Inc stats and gold cost, and

@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic;
 using Libra.Unity.UI;
-using Libra.Extensions;
 
 /// <summary>
 /// Evolve screen: shows current and evolved models, required materials and cost, and plays the

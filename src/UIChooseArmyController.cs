@@ -1,12 +1,7 @@
 using UnityEngine;
-using LibraCommon;
 using Libra.Unity;
-using DataTable;
 using Libra.Unity.UI;
-using StoryConversation;
-using Conversation;
 using LitJson;
-using MyUIExtension;
 using g;
 using g.save;
 

@@ -1,9 +1,6 @@
 using System;
-using g.data.dungeon_event_lv;
 using Libra;
-using Libra.Extensions;
 using legend.battle.logic;
-using legend.battle.logic.dungeon;
 using g.formula;
 using static g.txt.TXTFactory;
 using UnityEngine.Events;

@@ -10,9 +10,7 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 using LitJson;
-using legend.Utils;
 using com.tellaren.legend.net.protocol;
-using s.common.data;
 
 /// <summary>
 /// Team screen. Slots below index 6 count toward the front row total, the rest toward the back row.

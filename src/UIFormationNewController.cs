@@ -11,7 +11,6 @@ using UnityEngine.UI;
 using Libra.Unity;
 using Libra.Unity.UI;
 
-using com.talkingdata.sdk;
 
 using legend.battle.logic;
 using legend.map.logic;

@@ -8,7 +8,6 @@ using static g.txt.TXTFactory;
 using Libra.Unity;
 using g.save;
 using LitJson;
-using LibraUnity;
 
 /// <summary>
 /// Level-selection screen for one character group: marks each level cleared, current or locked, and

@@ -7,7 +7,6 @@ using Object = UnityEngine.Object;
 using UnityEngine;
 using g.utils;
 
-using JalreNia.Framework.Comp3D;
 using com.tellaren.legend.net.protocol;
 using g.txt;
 using UnityEngine.UI;

@@ -7,8 +7,6 @@ using static g.txt.TXTFactory;
 using legend.battle.logic;
 using com.tellaren.legend.net.protocol;
 using System;
-using Ixrivo;
-using g.view;
 using UnityEngine;
 using UnityEngine.UI;
 

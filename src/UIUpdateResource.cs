@@ -1,8 +1,4 @@
-using com.game.module.fight.vo;
-using game.main;
-using legend.battle.view;
 using Libra.Unity.UI;
-using Libra.Unity.UI.ChangedListener;
 using System.Text;
 using UnityEngine;
 using UnityEngine.UI;

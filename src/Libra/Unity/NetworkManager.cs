@@ -1,5 +1,4 @@
 using Libra;
-using NetworkInterface;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

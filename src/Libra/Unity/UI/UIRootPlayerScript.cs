@@ -1,5 +1,3 @@
-using Libra.Event;
-using Libra.Unity.Event;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;

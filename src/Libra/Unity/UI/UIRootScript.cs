@@ -1,4 +1,3 @@
-using Libra.Unity.Event;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

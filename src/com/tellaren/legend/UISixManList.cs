@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Libra.Unity.UI;
-using Libra.Unity.UI.V4;
 using System.Collections.Generic;
 using Libra.Unity;
 using com.tellaren.legend.net.protocol;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using g.character;
 using g.utils;
 
 namespace legend.battle.logic

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using g.character;
 
 namespace legend.battle.logic
 {

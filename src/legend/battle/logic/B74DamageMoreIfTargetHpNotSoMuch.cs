@@ -1,4 +1,3 @@
-using g.character;
 
 namespace legend.battle.logic
 {

@@ -1,4 +1,3 @@
-using g.character;
 using g.utils;
 
 namespace legend.battle.logic

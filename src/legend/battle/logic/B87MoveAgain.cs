@@ -1,4 +1,3 @@
-using g.character;
 using static g.txt.TXTFactory;
 using g.utils;
 

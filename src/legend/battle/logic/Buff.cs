@@ -4,7 +4,6 @@ using g.battle;
 using static g.txt.TXTFactory;
 using g.utils;
 using UnityEngine;
-using g.manager;
 
 namespace legend.battle.logic
 {

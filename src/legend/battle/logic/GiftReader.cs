@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using com.tellaren.legend.net.protocol;
 using g.txt;
-using legend.battle.consts;
 using LitJson;
 using UnityEngine;
 

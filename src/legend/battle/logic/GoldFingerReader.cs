@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using com.tellaren.legend.net.protocol;
 using g.txt;
-using legend.battle.consts;
 using LitJson;
 using UnityEngine;
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using com.tellaren.legend.net.protocol;
 using g.txt;
 using LitJson;
-using legend.data;
 using UnityEngine;
 
 namespace legend.battle.logic

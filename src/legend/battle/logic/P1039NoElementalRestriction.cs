@@ -1,6 +1,5 @@
 using UnityEngine;
 using fogs.proto.msg;
-using fogs.proto.config;
 
 namespace legend.battle.logic
 {

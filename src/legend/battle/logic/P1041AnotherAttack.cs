@@ -1,6 +1,5 @@
 using fogs.proto.msg;
 using System.Collections.Generic;
-using fogs.proto.config;
 
 namespace legend.battle.logic
 {

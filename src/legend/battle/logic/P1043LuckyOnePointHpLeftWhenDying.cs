@@ -1,5 +1,4 @@
 using fogs.proto.msg;
-using fogs.proto.config;
 
 namespace legend.battle.logic
 {

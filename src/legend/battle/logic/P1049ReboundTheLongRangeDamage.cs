@@ -1,5 +1,4 @@
 using System;
-using legend.txt.TXTFactory;
 
 namespace legend.battle.logic
 {//Buff

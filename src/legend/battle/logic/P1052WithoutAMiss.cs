@@ -1,4 +1,3 @@
-using legend.txt.TXTFactory;
 
 namespace legend.battle.logic
 {//Buff

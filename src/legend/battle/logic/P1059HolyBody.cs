@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using legend.txt.TXTFactory;
 
 namespace legend.battle.logic
 {//Buff

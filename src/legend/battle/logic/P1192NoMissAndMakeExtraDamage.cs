@@ -1,5 +1,4 @@
 using System;
-using legend.g.formula;
 
 namespace legend.battle.logic
 {

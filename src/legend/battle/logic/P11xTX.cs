@@ -2,7 +2,6 @@ namespace legend.battle.logic
 {
 	using static g.txt.TXTFactory;
 	using System.Collections.Generic;
-	using com.clan.util;
 
 	/// <summary>
 	/// Clear one random debuff before action
