@@ -227,7 +227,7 @@ namespace GaldaTia
 			
 			mIsAccessStoreSuccess = true;
 			
-			LitJson_wp8.JsonData json = LitJson_wp8.JsonMapper.ToObject(str);			
+			LitJson.JsonData json = LitJson.JsonMapper.ToObject(str);			
 			
 			//This "keys" property is what you are looking for
 			foreach (string iapId in json.Keys)
@@ -336,7 +336,7 @@ namespace GaldaTia
 			FrGetProductInfoRequest getProductInfoRequest = new FrGetProductInfoRequest();
 			getProductInfoRequest.gameId = mGameId;
 			
-			string jsonRequest = LitJson_wp8.JsonMapper.ToJson(getProductInfoRequest);
+			string jsonRequest = LitJson.JsonMapper.ToJson(getProductInfoRequest);
 			
 			string jsonRequest_64 = FrTools.ConvertToBase64String(jsonRequest);
 			
@@ -361,11 +361,11 @@ namespace GaldaTia
 	        {
 				try {
 					Debug.Log(iapWWW.text);
-		            LitJson_wp8.JsonData iapJson = LitJson_wp8.JsonMapper.ToObject(iapWWW.text);
+		            LitJson.JsonData iapJson = LitJson.JsonMapper.ToObject(iapWWW.text);
 		            int code = int.Parse(iapJson[0]["code"].ToString());
 		        	if (code == 0)//成功
 		        	{
-						FrGetIapInfoResponse iapInfoResponse = LitJson_wp8.JsonMapper.ToObject<FrGetIapInfoResponse>(iapJson[1].ToJson().ToString());
+						FrGetIapInfoResponse iapInfoResponse = LitJson.JsonMapper.ToObject<FrGetIapInfoResponse>(iapJson[1].ToJson().ToString());
 						
 						foreach (FrIapInfo info in iapInfoResponse.infoList)
 						{
@@ -414,7 +414,7 @@ namespace GaldaTia
 			singleGetRequest.playerId = mPlayerId;
 			singleGetRequest.curTime = System.DateTime.Now.Ticks;
 			
-			string jsonRequest = LitJson_wp8.JsonMapper.ToJson(singleGetRequest);
+			string jsonRequest = LitJson.JsonMapper.ToJson(singleGetRequest);
 			
 			string jsonRequest_64 = FrTools.ConvertToBase64String(jsonRequest);
 			
@@ -439,11 +439,11 @@ namespace GaldaTia
 	        {
 				try {
 					Debug.Log(iapWWW.text);
-		            LitJson_wp8.JsonData iapJson = LitJson_wp8.JsonMapper.ToObject(iapWWW.text);
+		            LitJson.JsonData iapJson = LitJson.JsonMapper.ToObject(iapWWW.text);
 		            int code = int.Parse(iapJson[0]["code"].ToString());
 		        	if (code == 0)//成功
 		        	{
-						FrSingleGetResponse iapInfoResponse = LitJson_wp8.JsonMapper.ToObject<FrSingleGetResponse>(iapJson[1].ToJson().ToString());
+						FrSingleGetResponse iapInfoResponse = LitJson.JsonMapper.ToObject<FrSingleGetResponse>(iapJson[1].ToJson().ToString());
 						
 						Debug.Log("iapInfoResponse.sign: " + iapInfoResponse.sign);
 						Debug.Log("iapInfoResponse.orders: " + iapInfoResponse.orders);
@@ -493,7 +493,7 @@ namespace GaldaTia
 			orderRequest.imei = AppConst.DeviceId;
 			orderRequest.curTime = System.DateTime.Now.Ticks;
 			
-			string jsonRequest = LitJson_wp8.JsonMapper.ToJson(orderRequest);
+			string jsonRequest = LitJson.JsonMapper.ToJson(orderRequest);
 			
 			string jsonRequest_64 = FrTools.ConvertToBase64String(jsonRequest);
 			
@@ -532,11 +532,11 @@ namespace GaldaTia
 	        {
 				try {
 					Debug.Log(iapWWW.text);
-		            LitJson_wp8.JsonData iapJson = LitJson_wp8.JsonMapper.ToObject(iapWWW.text);
+		            LitJson.JsonData iapJson = LitJson.JsonMapper.ToObject(iapWWW.text);
 		            int code = int.Parse(iapJson[0]["code"].ToString());
 		        	if (code == 0)//成功
 		        	{
-						FrCreateOrderResponse orderResponse = LitJson_wp8.JsonMapper.ToObject<FrCreateOrderResponse>(iapJson[1].ToJson().ToString());
+						FrCreateOrderResponse orderResponse = LitJson.JsonMapper.ToObject<FrCreateOrderResponse>(iapJson[1].ToJson().ToString());
 						
 						string orderId = orderResponse.orderId;
 						string orderIapId = orderResponse.iapId;
@@ -590,7 +590,7 @@ namespace GaldaTia
 			receiptVerifyRequest.iapId = mCurrentIapId;
 			receiptVerifyRequest.curTime = System.DateTime.Now.Ticks;
 			
-			string jsonRequest = LitJson_wp8.JsonMapper.ToJson(receiptVerifyRequest);
+			string jsonRequest = LitJson.JsonMapper.ToJson(receiptVerifyRequest);
 			
 			string jsonRequest_64 = FrTools.ConvertToBase64String(jsonRequest);
 			
@@ -633,12 +633,12 @@ namespace GaldaTia
 				bool isException = false;
 				try {
 					Debug.Log("text = " + iapWWW.text);
-		            LitJson_wp8.JsonData iapJson = LitJson_wp8.JsonMapper.ToObject(iapWWW.text);
+		            LitJson.JsonData iapJson = LitJson.JsonMapper.ToObject(iapWWW.text);
 		            code = int.Parse(iapJson[0]["code"].ToString());
 					Debug.Log("code = " + code);
 		        	if (code == 0)
 		        	{
-						FrProduct product = LitJson_wp8.JsonMapper.ToObject<FrProduct>(iapJson[1].ToJson().ToString());
+						FrProduct product = LitJson.JsonMapper.ToObject<FrProduct>(iapJson[1].ToJson().ToString());
 						string verifiedIapId = product.getIapId();           
 			
 						string plugInToken = FrTools.GetTokenForAndroid(base64Receipt);
@@ -701,7 +701,7 @@ namespace GaldaTia
 			request.errorInfo = errorInfo;
 			request.curTime = System.DateTime.Now.Ticks;
 			
-			string jsonRequest = LitJson_wp8.JsonMapper.ToJson(request);
+			string jsonRequest = LitJson.JsonMapper.ToJson(request);
 			
 			string jsonRequest_64 = FrTools.ConvertToBase64String(jsonRequest);
 			
