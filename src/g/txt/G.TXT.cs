@@ -6,7 +6,7 @@ namespace g.txt
 		/// Unlike its neighbours, this row declares no constructor and no id column, so it holds
 		/// only the two strings below beyond what GTXT provides.
 		/// </summary>
-		public class TXTgold_finger : GTXT {
+		public partial class TXTgold_finger : GTXT {
 			public string desc  { get ; set ; }
 			public string icon  { get ; set ; }
 		}
@@ -1057,7 +1057,7 @@ namespace g.txt
 			{
 			}
 		}
-		public class TXTtournament : GTXT {
+		public partial class TXTtournament : GTXT {
 			public TXTtournament()
 			{
 			}
