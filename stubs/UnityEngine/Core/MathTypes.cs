@@ -100,10 +100,13 @@ namespace UnityEngine
 
 	public struct Matrix4x4
 	{
-		float[] m;
-		float[] M { get { return m ?? (m = new float[16]); } }
-		public float this[int row, int col] { get { return m == null ? 0f : m[row + col * 4]; } set { M[row + col * 4] = value; } }
-		public float this[int i] { get { return m == null ? 0f : m[i]; } set { M[i] = value; } }
+		public float m00, m01, m02, m03, m10, m11, m12, m13, m20, m21, m22, m23, m30, m31, m32, m33;
+		public float this[int row, int col] { get { return this[row + col * 4]; } set { this[row + col * 4] = value; } }
+		public float this[int i]
+		{
+			get { switch (i) { case 0: return m00; case 1: return m10; case 2: return m20; case 3: return m30; case 4: return m01; case 5: return m11; case 6: return m21; case 7: return m31; case 8: return m02; case 9: return m12; case 10: return m22; case 11: return m32; case 12: return m03; case 13: return m13; case 14: return m23; case 15: return m33; default: throw new IndexOutOfRangeException("Invalid matrix index!"); } }
+			set { switch (i) { case 0: m00 = value; break; case 1: m10 = value; break; case 2: m20 = value; break; case 3: m30 = value; break; case 4: m01 = value; break; case 5: m11 = value; break; case 6: m21 = value; break; case 7: m31 = value; break; case 8: m02 = value; break; case 9: m12 = value; break; case 10: m22 = value; break; case 11: m32 = value; break; case 12: m03 = value; break; case 13: m13 = value; break; case 14: m23 = value; break; case 15: m33 = value; break; default: throw new IndexOutOfRangeException("Invalid matrix index!"); } }
+		}
 		public static Matrix4x4 zero { get { return new Matrix4x4(); } }
 		public static Matrix4x4 identity { get { var r = new Matrix4x4(); r[0, 0] = r[1, 1] = r[2, 2] = r[3, 3] = 1f; return r; } }
 		public static Matrix4x4 operator *(Matrix4x4 a, Matrix4x4 b)
