@@ -1,0 +1,341 @@
+// Stand-in for the client's HTTP hosts (one HTTP/1.1 server on 127.0.0.1, a free port): the review flag, the
+// resource-patch host (versions.txt and the zip, with Range), the IAP server (TellarenCharge: products from the
+// data, nothing ever paid), the battle-check server (codes 2933/2936), the active-message, role-info and
+// data-transfer password sinks. Requests come in absolute form through the proxy setting or in origin form.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using g.utils;
+using g.net;
+
+namespace Servers
+{
+	public sealed class HttpServer : IDisposable
+	{
+		private readonly TcpListener m_Listener;
+		private readonly StandInServers m_Owner;
+		private volatile bool m_Running = true;
+
+		public int Port { get; private set; }
+
+		/// <summary>Paths requested so far (for logs and tests).</summary>
+		public event Action<string> RequestReceived;
+
+		internal HttpServer(StandInServers owner)
+		{
+			m_Owner = owner;
+			m_Listener = new TcpListener(IPAddress.Loopback, 0);
+			m_Listener.Start();
+			Port = ((IPEndPoint)m_Listener.LocalEndpoint).Port;
+			Thread t = new Thread(AcceptLoop);
+			t.IsBackground = true;
+			t.Name = "StandIn HttpServer";
+			t.Start();
+		}
+
+		private void AcceptLoop()
+		{
+			while (m_Running)
+			{
+				TcpClient client;
+				try
+				{
+					client = m_Listener.AcceptTcpClient();
+				}
+				catch (Exception)
+				{
+					return;
+				}
+				ThreadPool.QueueUserWorkItem(delegate { Serve(client); });
+			}
+		}
+
+		private sealed class Request
+		{
+			internal string Method;
+			internal string Host;
+			internal string Path;
+			internal string Query = string.Empty;
+			internal Dictionary<string, string> Headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+			internal byte[] Body = new byte[0];
+		}
+
+		private sealed class Reply
+		{
+			internal int Status = 200;
+			internal byte[] Body = new byte[0];
+			internal string ContentType = "text/plain; charset=utf-8";
+			internal Dictionary<string, string> Headers = new Dictionary<string, string>();
+
+			internal static Reply Text(string s)
+			{
+				Reply r = new Reply();
+				r.Body = Encoding.UTF8.GetBytes(s);
+				return r;
+			}
+		}
+
+		private void Serve(TcpClient client)
+		{
+			try
+			{
+				using (client)
+				{
+					NetworkStream stream = client.GetStream();
+					Request req = ReadRequest(stream);
+					if (req == null)
+					{
+						return;
+					}
+					Action<string> seen = RequestReceived;
+					if (seen != null)
+					{
+						seen(req.Path);
+					}
+					Reply reply;
+					try
+					{
+						reply = Route(req);
+					}
+					catch (Exception e)
+					{
+						reply = Reply.Text(e.Message);
+						reply.Status = 500;
+					}
+					Write(stream, req, reply);
+				}
+			}
+			catch (IOException)
+			{
+			}
+			catch (SocketException)
+			{
+			}
+		}
+
+		private Reply Route(Request req)
+		{
+			string path = req.Path;
+			if (path.EndsWith("/review.txt"))
+			{
+				// Anything but ConstantData.VERSION: the client then picks the official server.
+				return Reply.Text("official");
+			}
+			if (path.StartsWith("/assets/"))
+			{
+				byte[] file = m_Owner.Patch.Get(path.Substring("/assets/".Length));
+				if (file == null)
+				{
+					Reply nf = Reply.Text("not found");
+					nf.Status = 404;
+					return nf;
+				}
+				Reply r = new Reply();
+				r.Body = file;
+				r.ContentType = "application/octet-stream";
+				return r;
+			}
+			if (path.StartsWith("/TellarenCharge/"))
+			{
+				return Iap(path.Substring("/TellarenCharge/".Length));
+			}
+			if (path.StartsWith("/battle"))
+			{
+				return Battle(req);
+			}
+			if (path.StartsWith("/account/initPassword"))
+			{
+				return Reply.Text("[{\"code\":\"0\"}]");
+			}
+			// The active message (deviceType=...) and the role-info upload: sinks.
+			return Reply.Text("ok");
+		}
+
+		/// <summary>The IAP server: the products of the iap table, all switched on; no order is ever paid.</summary>
+		private Reply Iap(string action)
+		{
+			if (action.StartsWith("FrGetIapInfo"))
+			{
+				StringBuilder sb = new StringBuilder("[{\"code\":0},{\"infoList\":[");
+				bool first = true;
+				foreach (string id in m_Owner.IapProductIds())
+				{
+					sb.Append(first ? "" : ",").Append("{\"iapId\":\"").Append(id).Append("\",\"switchOn\":true}");
+					first = false;
+				}
+				sb.Append("]}]");
+				return Reply.Text(sb.ToString());
+			}
+			if (action.StartsWith("FrPurchaseFail"))
+			{
+				return Reply.Text("[{\"code\":0}]");
+			}
+			// FrSingleGet, FrCreateOrder, FrReceiptVerify: refused (not paid).
+			return Reply.Text("[{\"code\":1}]");
+		}
+
+		/// <summary>
+		/// The battle-check server (GDefaultHttpCoder layout): 2933 carries the client's orders (POrdersPacker); the
+		/// reply is a POverInfo accepting the client's result, and the game server pushes the battle result.
+		/// 2936 is an error log.
+		/// </summary>
+		private Reply Battle(Request req)
+		{
+			byte[] data = req.Body;
+			string compress;
+			if (req.Headers.TryGetValue("Compress", out compress) && compress.Equals("true", StringComparison.OrdinalIgnoreCase))
+			{
+				data = GCompressUtil.DecompressBytes(data);
+			}
+			GByteBuf buf = new GByteBuf(data);
+			short code = buf.ReadShort();
+			byte count = buf.ReadByte();
+			com.battle.check.POrdersPacker packer = null;
+			for (int i = 0; i < count; i++)
+			{
+				GProtocolClass p = com.battle.check.GProtocolFactory.newInstance(buf.ReadByte());
+				p.read(buf);
+				if (packer == null)
+				{
+					packer = p as com.battle.check.POrdersPacker;
+				}
+			}
+			Reply r = new Reply();
+			r.ContentType = "application/octet-stream";
+			r.Headers["compress"] = "false";
+			if (code != 2933)
+			{
+				r.Headers["item-size"] = "0";
+				return r;
+			}
+			bool victory = packer != null && packer.isVictory > 0;
+			com.battle.check.POverInfo over = new com.battle.check.POverInfo();
+			over.battleID = 0;
+			over.winFlag = victory;
+			over.overTurn = 0;
+			over.resultString = string.Empty;
+			over.downLoadData = new sbyte[0];
+			GByteBuf outBuf = new GByteBuf();
+			outBuf.WriteShort(code);
+			outBuf.WriteByte((byte)1);
+			outBuf.WriteByte((byte)over.cid());
+			over.write(outBuf);
+			r.Body = outBuf.GetCopy();
+			r.Headers["item-size"] = "1";
+			int battleType = packer != null ? packer.battleType : 0;
+			// Arena (11, 12) and tournament (71, 72) battles fetch their result themselves.
+			if (battleType != 11 && battleType != 12 && battleType != 71 && battleType != 72)
+			{
+				m_Owner.Game.BattleChecked(victory);
+			}
+			return r;
+		}
+
+		private static Request ReadRequest(Stream s)
+		{
+			string line = ReadLine(s);
+			if (string.IsNullOrEmpty(line))
+			{
+				return null;
+			}
+			string[] parts = line.Split(' ');
+			Request req = new Request();
+			req.Method = parts[0];
+			string target = parts.Length > 1 ? parts[1] : "/";
+			string h;
+			while (!string.IsNullOrEmpty(h = ReadLine(s)))
+			{
+				int colon = h.IndexOf(':');
+				if (colon > 0)
+				{
+					req.Headers[h.Substring(0, colon).Trim()] = h.Substring(colon + 1).Trim();
+				}
+			}
+			if (target.StartsWith("http://", StringComparison.OrdinalIgnoreCase))
+			{
+				Uri u = new Uri(target);
+				req.Host = u.Host;
+				target = u.PathAndQuery;
+			}
+			else
+			{
+				req.Headers.TryGetValue("Host", out req.Host);
+			}
+			int q = target.IndexOf('?');
+			req.Path = q >= 0 ? target.Substring(0, q) : target;
+			req.Query = q >= 0 ? target.Substring(q + 1) : string.Empty;
+			string len;
+			if (req.Headers.TryGetValue("Content-Length", out len))
+			{
+				req.Body = Wire.ReadFully(s, int.Parse(len)) ?? new byte[0];
+			}
+			return req;
+		}
+
+		private static string ReadLine(Stream s)
+		{
+			StringBuilder sb = new StringBuilder();
+			int b;
+			while ((b = s.ReadByte()) >= 0)
+			{
+				if (b == '\n')
+				{
+					return sb.ToString().TrimEnd('\r');
+				}
+				sb.Append((char)b);
+			}
+			return sb.Length > 0 ? sb.ToString() : null;
+		}
+
+		private static void Write(Stream s, Request req, Reply reply)
+		{
+			byte[] body = reply.Body;
+			int status = reply.Status;
+			StringBuilder head = new StringBuilder();
+			string range;
+			if (status == 200 && req.Headers.TryGetValue("Range", out range) && range.StartsWith("bytes="))
+			{
+				string[] se = range.Substring(6).Split('-');
+				long start = long.Parse(se[0]);
+				long end = se.Length > 1 && se[1].Length > 0 ? Math.Min(long.Parse(se[1]), body.Length - 1) : body.Length - 1;
+				if (start < body.Length)
+				{
+					byte[] part = new byte[end - start + 1];
+					Array.Copy(body, start, part, 0, part.Length);
+					head.Append("Content-Range: bytes ").Append(start).Append('-').Append(end).Append('/').Append(body.Length).Append("\r\n");
+					body = part;
+					status = 206;
+				}
+			}
+			string reason = status == 200 ? "OK" : status == 206 ? "Partial Content" : status == 404 ? "Not Found" : "Error";
+			StringBuilder sb = new StringBuilder();
+			sb.Append("HTTP/1.1 ").Append(status).Append(' ').Append(reason).Append("\r\n");
+			sb.Append("Content-Type: ").Append(reply.ContentType).Append("\r\n");
+			sb.Append("Content-Length: ").Append(body.Length).Append("\r\n");
+			sb.Append("Accept-Ranges: bytes\r\n");
+			sb.Append("Connection: close\r\n");
+			foreach (KeyValuePair<string, string> kv in reply.Headers)
+			{
+				sb.Append(kv.Key).Append(": ").Append(kv.Value).Append("\r\n");
+			}
+			sb.Append(head).Append("\r\n");
+			byte[] headBytes = Encoding.ASCII.GetBytes(sb.ToString());
+			s.Write(headBytes, 0, headBytes.Length);
+			if (req.Method != "HEAD")
+			{
+				s.Write(body, 0, body.Length);
+			}
+			s.Flush();
+		}
+
+		public void Dispose()
+		{
+			m_Running = false;
+			m_Listener.Stop();
+		}
+	}
+}

@@ -1,0 +1,29 @@
+-- Stand-in for the sign-in SDK's login script (Game/FrLogin/FrLoginUI): a made-up account on this machine,
+-- signed in at once. LoginManager calls these functions; the result goes back through OnLoginSuccessfully.
+require "Game/ConstantData"
+
+FrLoginUI = FrLoginUI or {}
+
+local manager = nil
+
+function FrLoginUI.LaunchLoginSystem(loginManager, ignoreIfAccountExist)
+	manager = loginManager
+	local deviceId = manager:GetDeviceId() or ""
+	manager:OnLoginSuccessfully({
+		id = ConstantData.accountId,
+		name = "local",
+		otherId = "",
+		deviceId = deviceId,
+		email = "",
+		roleInfo = {},
+		serverId = 1.0,
+	})
+end
+
+function FrLoginUI.NotifyOtherPlatformData(resultId, platformName, param)
+	-- No other platform (Game Center) sign-in on this machine.
+end
+
+function FrLoginUI.DestroyLoginSystem()
+	manager = nil
+end

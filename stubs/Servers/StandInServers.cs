@@ -1,0 +1,114 @@
+// Stand-in for the outside services as a whole: starts the game server and the HTTP hosts on 127.0.0.1 (free
+// ports), packs the patch from src/Data, and installs the sign-in and server-list scripts where the client's Lua
+// loads them. The host points the client at them: HttpClient.DefaultProxy = ProxyAddress, and the scripts hand
+// out the game server's address.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Text;
+
+namespace Servers
+{
+	public sealed class StandInServers : IDisposable
+	{
+		internal readonly PatchPacker Patch;
+		internal readonly GameServer Game;
+		internal readonly HttpServer Http;
+		private readonly DataTables m_Tables;
+
+		public int GamePort { get { return Game.Port; } }
+		public int HttpPort { get { return Http.Port; } }
+		/// <summary>"127.0.0.1:port" of the game server, as the server list hands it out.</summary>
+		public string GameAddress { get { return "127.0.0.1:" + GamePort; } }
+		/// <summary>"127.0.0.1:port" of the HTTP hosts.</summary>
+		public string HttpAddress { get { return "127.0.0.1:" + HttpPort; } }
+		/// <summary>The proxy the host sets as HttpClient.DefaultProxy so the client's hard-coded http:// hosts reach the HTTP stand-in.</summary>
+		public Uri ProxyAddress { get { return new Uri("http://" + HttpAddress + "/"); } }
+		/// <summary>Where the scripts were installed (the Lua root holding Game/...), or null.</summary>
+		public string LuaRoot { get; private set; }
+		public GameServer GameServer { get { return Game; } }
+		public HttpServer HttpServer { get { return Http; } }
+
+		private StandInServers(string dataDir)
+		{
+			m_Tables = new DataTables(dataDir);
+			Patch = new PatchPacker(dataDir);
+			Game = new GameServer(new PlayerState(m_Tables));
+			Http = new HttpServer(this);
+			Game.VerifyPort = Http.Port;
+		}
+
+		/// <summary>
+		/// Starts both servers. dataDir is the src/Data folder (Config/, Formula/); luaRoot, when given, is the
+		/// folder the client's Lua loads "Game/..." scripts from (Util.DataPath + "uLua/lua/").
+		/// </summary>
+		public static StandInServers Start(string dataDir, string luaRoot = null)
+		{
+			StandInServers s = new StandInServers(dataDir);
+			if (luaRoot != null)
+			{
+				s.InstallScripts(luaRoot, dataDir);
+			}
+			return s;
+		}
+
+		/// <summary>Writes the sign-in, server-list and ConstantData scripts (with this machine's addresses) and the login localization under luaRoot.</summary>
+		public void InstallScripts(string luaRoot, string dataDir)
+		{
+			Assembly asm = typeof(StandInServers).Assembly;
+			const string prefix = "StandInLua/";
+			foreach (string name in asm.GetManifestResourceNames())
+			{
+				if (!name.StartsWith(prefix))
+				{
+					continue;
+				}
+				string text;
+				using (StreamReader r = new StreamReader(asm.GetManifestResourceStream(name)))
+				{
+					text = r.ReadToEnd();
+				}
+				text = text.Replace("@GAME_ADDRESS@", GameAddress).Replace("@HTTP_ADDRESS@", HttpAddress).Replace("@ACCOUNT_ID@", "10001");
+				string path = Path.Combine(luaRoot, name.Substring(prefix.Length).Replace('\\', '/'));
+				Directory.CreateDirectory(Path.GetDirectoryName(path));
+				File.WriteAllText(path, text, new UTF8Encoding(false));
+			}
+			// The login localization LogicLuaFramwork loads from the Lua folder (Game/login_language_*.bytes).
+			if (Directory.Exists(dataDir))
+			{
+				foreach (string f in Directory.GetFiles(dataDir, "login_language_*", SearchOption.AllDirectories))
+				{
+					string target = Path.Combine(luaRoot, "Game", Path.GetFileNameWithoutExtension(f) + ".bytes");
+					Directory.CreateDirectory(Path.GetDirectoryName(target));
+					File.WriteAllBytes(target, PatchPacker.Xtxt(File.ReadAllBytes(f)));
+				}
+			}
+			LuaRoot = luaRoot;
+		}
+
+		/// <summary>The store product ids of the iap table (a column named like "product", else the first column).</summary>
+		internal IEnumerable<string> IapProductIds()
+		{
+			foreach (Dictionary<string, string> row in m_Tables.Rows("iap"))
+			{
+				string id = row["#0"];
+				foreach (KeyValuePair<string, string> kv in row)
+				{
+					if (kv.Key.IndexOf("product", StringComparison.OrdinalIgnoreCase) >= 0 && kv.Value.Length > 0)
+					{
+						id = kv.Value;
+						break;
+					}
+				}
+				yield return id;
+			}
+		}
+
+		public void Dispose()
+		{
+			Http.Dispose();
+			Game.Dispose();
+		}
+	}
+}
