@@ -75,9 +75,14 @@ namespace Servers
 				File.WriteAllText(path, text, new UTF8Encoding(false));
 			}
 			// The login localization LogicLuaFramwork loads from the Lua folder (Game/login_language_*.bytes).
-			if (Directory.Exists(dataDir))
+			// It ships with the Resources folder beside src/Data (src/Resources/Config); either is searched.
+			foreach (string dir in new string[] { dataDir, Path.Combine(dataDir, "..", "Resources") })
 			{
-				foreach (string f in Directory.GetFiles(dataDir, "login_language_*", SearchOption.AllDirectories))
+				if (!Directory.Exists(dir))
+				{
+					continue;
+				}
+				foreach (string f in Directory.GetFiles(dir, "login_language_*", SearchOption.AllDirectories))
 				{
 					string target = Path.Combine(luaRoot, "Game", Path.GetFileNameWithoutExtension(f) + ".bytes");
 					Directory.CreateDirectory(Path.GetDirectoryName(target));
@@ -87,22 +92,21 @@ namespace Servers
 			LuaRoot = luaRoot;
 		}
 
-		/// <summary>The store product ids of the iap table (a column named like "product", else the first column).</summary>
+		/// <summary>The store product ids of the iap table (its iap_id_* columns, iOS and Android), each once.</summary>
 		internal IEnumerable<string> IapProductIds()
 		{
+			List<string> ids = new List<string>();
 			foreach (Dictionary<string, string> row in m_Tables.Rows("iap"))
 			{
-				string id = row["#0"];
 				foreach (KeyValuePair<string, string> kv in row)
 				{
-					if (kv.Key.IndexOf("product", StringComparison.OrdinalIgnoreCase) >= 0 && kv.Value.Length > 0)
+					if (kv.Key.StartsWith("iap_id") && kv.Value.Length > 0 && !ids.Contains(kv.Value))
 					{
-						id = kv.Value;
-						break;
+						ids.Add(kv.Value);
 					}
 				}
-				yield return id;
 			}
+			return ids;
 		}
 
 		public void Dispose()
