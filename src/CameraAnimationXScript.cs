@@ -6,8 +6,6 @@ using DG.Tweening;
 using LitJson;
 using g.txt;
 using legend.battle.logic;
-using legend.battle.graphic;
-using legend.battle.viewInterface;
 
 public class CameraAnimationXScript
 {

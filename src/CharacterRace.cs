@@ -1,5 +1,4 @@
 using UnityEngine;
-using g.data;
 
 public enum CharacterRace
 {

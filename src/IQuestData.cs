@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using g.data;
 
 /// <summary>
 /// Rewards come as item and character lists, and state as ConstantQuestState.

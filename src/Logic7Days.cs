@@ -2,7 +2,6 @@ using Libra.Unity;
 using Libra.Unity.UI;
 using UnityEngine;
 using Libra;
-using g.data;
 using static g.txt.TXTFactory;
 using legend.battle.logic;
 

@@ -3,19 +3,14 @@ using System.Security;
 using System.Security.Cryptography;
 using g;
 using g.txt;
-using legend.net;
 using UnityEngine;
 using UnityEngine.UI;
-using Libra.DataExpUtils;
 using Libra.Unity;
 using LitJson;
 using Libra;
-using LogicClassLibraries;
-using com.tellaren.legend.net.opcode;
 using com.tellaren.legend.net.protocol;
 using UnityEngine.Events;
 using legend.battle;
-using LostCode;
 
 /// <summary>
 /// Chest reward screen for a dungeon. dungeonType 1 reads the normal dungeon state; any other value

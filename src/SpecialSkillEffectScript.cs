@@ -4,8 +4,6 @@ using UnityEngine;
 using DG.Tweening;
 using g.txt;
 using legend.battle.logic;
-using legend.battle.graphic;
-using legend.battle.viewInterface;
 
 public class SpecialSkillEffectScript {
     /// <summary>

@@ -10,7 +10,6 @@ using UnityEngine.SceneManagement;
 using DG.Tweening;
 using legend.battle.logic;
 using g.formula;
-using g.ui;
 using legend;
 
 public class TutorialManagerHelper

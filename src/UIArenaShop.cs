@@ -7,7 +7,6 @@ using Libra.Unity;
 using com.tellaren.legend.net.protocol;
 using legend.ConstantEnum;
 using g.save;
-using g.data;
 using g.utils;
 
 /// <summary>

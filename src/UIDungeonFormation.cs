@@ -8,7 +8,6 @@ using com.tellaren.legend;
 using g.txt;
 using g.formula;
 using legend.battle.logic;
-using com.tellaren.legend.model.convertdata;
 using Libra.Unity.UI;
 using com.tellaren.legend.net.protocol;
 using Libra.Unity;

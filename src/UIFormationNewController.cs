@@ -13,8 +13,6 @@ using Libra.Unity.UI;
 
 
 using legend.battle.logic;
-using legend.map.logic;
-using legend.network.client;
 using g.save;
 
 
