@@ -14,8 +14,8 @@ namespace g.net
             : base(host, port, maxConnectFailCount, loginCode, pLogin, pingCode, factory, name)
 		{
             
-            sender = new GSocketSender(this);
 			receiver = new GSocketReceiver(this);
+            sender = new GSocketSender(this);
 		}
 
 		protected override void Connect()

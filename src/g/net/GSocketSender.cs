@@ -44,6 +44,10 @@ namespace g.net
 								{
 									request.setParam(0,GConnection.GetTimeStamp());
 								}
+								if (request.GetProtocolCode() == connection.loginCode)
+								{
+									connection.clientComplete = 3;
+								}
 								byte[] flushBytes = GSocketRequest.Flush(request, connection.encrypt);
                                 UnityEngine.Debug.Log("发送:" + request.GetProtocolCode() +",, "+request.GetSerialUpload());
 								
@@ -54,7 +58,6 @@ namespace g.net
 								connection.addHistory(request);
 								if (request.GetProtocolCode() == connection.loginCode)
 								{
-									connection.clientComplete = 3;
 									break;
 								}
 							}
