@@ -135,7 +135,7 @@ namespace g.net
 
 		/// <summary>
 		/// Keeps the last sent requests for a resumed connection to resend; login and ping are
-		/// never resent.
+		/// never resent, and a resent request is kept once.
 		/// </summary>
 		internal void addHistory(GSocketRequest request)
 		{
@@ -145,6 +145,10 @@ namespace g.net
 			}
 			lock (uploadRequestHistory)
 			{
+				if (uploadRequestHistory.Contains(request))
+				{
+					return;
+				}
 				uploadRequestHistory.Add(request);
 				int size = uploadRequestHistory.Count - MAX_HISTORY_NUM;
 				if (size > 0)
