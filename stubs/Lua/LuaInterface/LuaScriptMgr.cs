@@ -315,6 +315,11 @@ return H";
 		public static void PushVarObject(IntPtr L, object o)
 		{
 			LuaScriptMgr mgr = Instance;
+			if (o is double || o is float)
+			{
+				Push(L, Convert.ToDouble(o));
+				return;
+			}
 			mgr.lua.Push(o);
 			if (mgr.m_Main.Type(-1) == KeraLua.LuaType.UserData && o != null)
 				mgr.Patch(mgr.m_Main, o.GetType());
@@ -351,9 +356,14 @@ return H";
 			KeraLua.Lua.FromIntPtr(L).PushBoolean(b);
 		}
 
+		// A whole number goes in as a Lua integer, so tostring gives "7" as Lua 5.1 does, not "7.0".
 		public static void Push(IntPtr L, double d)
 		{
-			KeraLua.Lua.FromIntPtr(L).PushNumber(d);
+			KeraLua.Lua s = KeraLua.Lua.FromIntPtr(L);
+			if (d == Math.Floor(d) && Math.Abs(d) < 9007199254740992.0)
+				s.PushInteger((long)d);
+			else
+				s.PushNumber(d);
 		}
 
 		public static object GetVarObject(IntPtr L, int stackPos)
