@@ -22,17 +22,11 @@ namespace UnityEngine.EventSystems
 		public bool used { get { return m_Used; } }
 		public void Use() { m_Used = true; }
 		public void Reset() { m_Used = false; }
-		public GameObject selectedObject { get { return m_EventSystem != null ? m_EventSystem.currentSelectedGameObject : null; } set { if (m_EventSystem != null) m_EventSystem.SetSelectedGameObject(value); } }
 	}
 
 	public struct RaycastResult
 	{
 		public GameObject gameObject;
-		public float distance;
-		public int index;
-		public Vector3 worldPosition;
-		public Vector2 screenPosition;
-		public bool isValid { get { return gameObject != null; } }
 	}
 
 	public class PointerEventData : BaseEventData

@@ -11,7 +11,6 @@ namespace UnityEngine
 	public class AnimationClip : Object
 	{
 		public float length { get; set; }
-		public WrapMode wrapMode { get; set; }
 	}
 
 	public class RuntimeAnimatorController : Object
@@ -167,7 +166,6 @@ namespace UnityEngine
 	{
 		public AnimationCurve(params Keyframe[] keys) { this.keys = keys ?? new Keyframe[0]; }
 		public Keyframe[] keys { get; set; }
-		public int length { get { return keys.Length; } }
 
 		// Hermite interpolation between the neighbouring keys; held at the ends.
 		public float Evaluate(float time)

@@ -9,9 +9,6 @@ namespace UnityEngine
 		public Camera worldCamera { get; set; }
 		public int sortingOrder { get; set; }
 		public bool overrideSorting { get; set; }
-		public float planeDistance { get; set; } = 100f;
-		public float scaleFactor { get; set; } = 1f;
-		public bool isRootCanvas { get { var p = transform.parent; return p == null || p.GetComponentInParent<Canvas>() == null; } }
 	}
 
 	public class CanvasGroup : Behaviour
@@ -25,8 +22,5 @@ namespace UnityEngine
 
 	public class CanvasRenderer : Component
 	{
-		public Color GetColor() { return m_Color; }
-		public void SetColor(Color color) { m_Color = color; }
-		Color m_Color = Color.white;
 	}
 }

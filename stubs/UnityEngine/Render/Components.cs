@@ -27,14 +27,9 @@ namespace UnityEngine
 		public bool isPlaying { get { return !float.IsNaN(m_PlayedAt) && (loop || (clip != null && Time.time < m_PlayedAt + clip.length)); } }
 	}
 
-	public class AudioListener : Behaviour
-	{
-	}
-
 	public class Collider : Component
 	{
 		public bool enabled { get; set; } = true;
-		public bool isTrigger { get; set; }
 	}
 
 	public class BoxCollider : Collider
@@ -76,12 +71,10 @@ namespace UnityEngine
 	{
 		bool m_Playing;
 		public Color startColor { get; set; } = Color.white;
-		public float time { get; private set; }
 		public bool isPlaying { get { return m_Playing; } }
-		public bool isStopped { get { return !m_Playing; } }
 		public void Play() { m_Playing = true; }
 		public void Stop() { m_Playing = false; }
-		public void Simulate(float t, bool withChildren, bool restart) { time = restart ? t : time + t; }
+		public void Simulate(float t, bool withChildren, bool restart) { }
 	}
 
 	// Unity 5.x keeps NavMeshAgent in UnityEngine. No nav mesh: the destination is only kept.

@@ -109,7 +109,6 @@ namespace UnityEngine
 	{
 		public Texture2D texture { get; set; }
 		public Rect rect { get; set; }
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { texture = texture, rect = rect, name = texture != null ? texture.name : "" }; }
 	}
 
 	public class Font : Object
@@ -166,7 +165,6 @@ namespace UnityEngine
 
 	public static class Gizmos
 	{
-		public static Color color { get; set; }
 		public static void DrawSphere(Vector3 center, float radius) { }
 	}
 
@@ -185,7 +183,6 @@ namespace UnityEngine
 	public class LightmapData
 	{
 		public Texture2D lightmapFar { get; set; }
-		public Texture2D lightmapNear { get; set; }
 	}
 
 	public static class LightmapSettings

@@ -10,22 +10,15 @@ namespace UnityEngine.UI
 	public struct UIVertex
 	{
 		public Vector3 position;
-		public Vector3 normal;
 		public Color32 color;
-		public Vector2 uv0;
-		public Vector2 uv1;
-		public Vector4 tangent;
-		public static UIVertex simpleVert = new UIVertex { color = new Color32(255, 255, 255, 255) };
 	}
 
-	public class VertexHelper : System.IDisposable
+	public class VertexHelper
 	{
 		readonly List<UIVertex> m_Triangles = new List<UIVertex>();
-		public int currentVertCount { get { return m_Triangles.Count; } }
 		public void Clear() { m_Triangles.Clear(); }
 		public void AddUIVertexTriangleStream(List<UIVertex> verts) { m_Triangles.AddRange(verts); }
 		public void GetUIVertexStream(List<UIVertex> stream) { stream.Clear(); stream.AddRange(m_Triangles); }
-		public void Dispose() { }
 	}
 
 	public abstract class Graphic : UIBehaviour
@@ -36,15 +29,12 @@ namespace UnityEngine.UI
 		[SerializeField] bool m_RaycastTarget = true;
 		[System.NonSerialized] UnityAction m_OnDirtyVertsCallback;
 
-		public static Material defaultGraphicMaterial { get { if (s_DefaultUI == null) s_DefaultUI = new Material(Shader.Find("UI/Default")); return s_DefaultUI; } }
-		public virtual Material defaultMaterial { get { return defaultGraphicMaterial; } }
-		public virtual Material material { get { return m_Material != null ? m_Material : defaultMaterial; } set { m_Material = value; } }
+		// Without a material of its own a graphic uses the shared default UI material.
+		public static Material defaultGraphicMaterial { get { if (s_DefaultUI == null) s_DefaultUI = new Material(Shader.Find("UI/Default")) { name = "Default UI Material" }; return s_DefaultUI; } }
+		public virtual Material material { get { return m_Material != null ? m_Material : defaultGraphicMaterial; } set { m_Material = value; } }
 		public virtual Color color { get { return m_Color; } set { m_Color = value; } }
 		public virtual bool raycastTarget { get { return m_RaycastTarget; } set { m_RaycastTarget = value; } }
 		public RectTransform rectTransform { get { return transform as RectTransform; } }
-		public CanvasRenderer canvasRenderer { get { var r = GetComponent<CanvasRenderer>(); return r != null ? r : gameObject.AddComponent<CanvasRenderer>(); } }
-		public Canvas canvas { get { return GetComponentInParent<Canvas>(); } }
-		public virtual Texture mainTexture { get { return null; } }
 
 		public virtual void SetAllDirty() { SetMaterialDirty(); SetVerticesDirty(); }
 		public virtual void SetMaterialDirty() { }
@@ -56,7 +46,6 @@ namespace UnityEngine.UI
 		}
 
 		public void RegisterDirtyVerticesCallback(UnityAction action) { m_OnDirtyVertsCallback += action; }
-		public void UnregisterDirtyVerticesCallback(UnityAction action) { m_OnDirtyVertsCallback -= action; }
 
 		// The base mesh is one quad over the rect, in two triangles.
 		protected virtual void OnPopulateMesh(VertexHelper vh)
@@ -82,7 +71,6 @@ namespace UnityEngine.UI
 
 		public bool maskable { get { return m_Maskable; } set { m_Maskable = value; } }
 		public virtual Material GetModifiedMaterial(Material baseMaterial) { return baseMaterial; }
-		public Material materialForRendering { get { return GetModifiedMaterial(material); } }
 		protected override void OnEnable() { base.OnEnable(); m_ShouldRecalculateStencil = true; }
 		protected override void OnDisable() { base.OnDisable(); m_ShouldRecalculateStencil = true; }
 	}
@@ -92,15 +80,12 @@ namespace UnityEngine.UI
 		public enum Type { Simple, Sliced, Tiled, Filled }
 		public enum FillMethod { Horizontal, Vertical, Radial90, Radial180, Radial360 }
 		public enum OriginHorizontal { Left, Right }
-		public enum OriginVertical { Bottom, Top }
 
 		[SerializeField] Sprite m_Sprite;
 		[SerializeField] Type m_Type = Type.Simple;
 		[SerializeField] FillMethod m_FillMethod = FillMethod.Radial360;
 		[SerializeField] float m_FillAmount = 1f;
 		[SerializeField] int m_FillOrigin;
-		[SerializeField] bool m_FillClockwise = true;
-		[SerializeField] bool m_PreserveAspect;
 		Sprite m_OverrideSprite;
 
 		public Sprite sprite { get { return m_Sprite; } set { m_Sprite = value; } }
@@ -109,9 +94,6 @@ namespace UnityEngine.UI
 		public FillMethod fillMethod { get { return m_FillMethod; } set { m_FillMethod = value; } }
 		public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp01(value); } }
 		public int fillOrigin { get { return m_FillOrigin; } set { m_FillOrigin = value; } }
-		public bool fillClockwise { get { return m_FillClockwise; } set { m_FillClockwise = value; } }
-		public bool preserveAspect { get { return m_PreserveAspect; } set { m_PreserveAspect = value; } }
-		public override Texture mainTexture { get { return overrideSprite != null ? overrideSprite.texture : null; } }
 
 		protected override void OnEnable() { base.OnEnable(); }
 
@@ -129,17 +111,14 @@ namespace UnityEngine.UI
 	public class RawImage : MaskableGraphic
 	{
 		[SerializeField] Texture m_Texture;
-		[SerializeField] Rect m_UVRect = new Rect(0f, 0f, 1f, 1f);
 		public Texture texture { get { return m_Texture; } set { m_Texture = value; } }
-		public Rect uvRect { get { return m_UVRect; } set { m_UVRect = value; } }
-		public override Texture mainTexture { get { return m_Texture; } }
 
 		public override void SetNativeSize()
 		{
 			if (m_Texture == null || rectTransform == null)
 				return;
 			rectTransform.anchorMax = rectTransform.anchorMin;
-			rectTransform.sizeDelta = new Vector2(m_Texture.width * uvRect.width, m_Texture.height * uvRect.height);
+			rectTransform.sizeDelta = new Vector2(m_Texture.width, m_Texture.height);
 		}
 	}
 
@@ -224,10 +203,8 @@ namespace UnityEngine.UI
 	{
 		[SerializeField] Color m_EffectColor = new Color(0f, 0f, 0f, 0.5f);
 		[SerializeField] Vector2 m_EffectDistance = new Vector2(1f, -1f);
-		[SerializeField] bool m_UseGraphicAlpha = true;
 		public Color effectColor { get { return m_EffectColor; } set { m_EffectColor = value; } }
 		public Vector2 effectDistance { get { return m_EffectDistance; } set { m_EffectDistance = value; } }
-		public bool useGraphicAlpha { get { return m_UseGraphicAlpha; } set { m_UseGraphicAlpha = value; } }
 		public override void ModifyMesh(VertexHelper vh) { }
 	}
 
@@ -237,13 +214,7 @@ namespace UnityEngine.UI
 
 	public class Mask : UIBehaviour
 	{
-		[SerializeField] bool m_ShowMaskGraphic = true;
-		public bool showMaskGraphic { get { return m_ShowMaskGraphic; } set { m_ShowMaskGraphic = value; } }
 		public virtual bool MaskEnabled() { return IsActive() && GetComponent<Graphic>() != null; }
-	}
-
-	public class RectMask2D : UIBehaviour
-	{
 	}
 
 	public static class MaskUtilities

@@ -170,34 +170,19 @@ namespace UnityEngine.UI
 
 	public class LayoutElement : UIBehaviour
 	{
-		[SerializeField] bool m_IgnoreLayout;
-		[SerializeField] float m_MinWidth = -1;
-		[SerializeField] float m_MinHeight = -1;
 		[SerializeField] float m_PreferredWidth = -1;
 		[SerializeField] float m_PreferredHeight = -1;
-		[SerializeField] float m_FlexibleWidth = -1;
-		[SerializeField] float m_FlexibleHeight = -1;
-		public virtual bool ignoreLayout { get { return m_IgnoreLayout; } set { m_IgnoreLayout = value; } }
-		public virtual float minWidth { get { return m_MinWidth; } set { m_MinWidth = value; } }
-		public virtual float minHeight { get { return m_MinHeight; } set { m_MinHeight = value; } }
 		public virtual float preferredWidth { get { return m_PreferredWidth; } set { m_PreferredWidth = value; } }
 		public virtual float preferredHeight { get { return m_PreferredHeight; } set { m_PreferredHeight = value; } }
-		public virtual float flexibleWidth { get { return m_FlexibleWidth; } set { m_FlexibleWidth = value; } }
-		public virtual float flexibleHeight { get { return m_FlexibleHeight; } set { m_FlexibleHeight = value; } }
 	}
 
 	public class CanvasScaler : UIBehaviour
 	{
-		public enum ScaleMode { ConstantPixelSize, ScaleWithScreenSize, ConstantPhysicalSize }
 		public enum ScreenMatchMode { MatchWidthOrHeight = 0, Expand = 1, Shrink = 2 }
-		[SerializeField] protected ScaleMode m_UiScaleMode = ScaleMode.ConstantPixelSize;
 		[SerializeField] protected Vector2 m_ReferenceResolution = new Vector2(800, 600);
 		[SerializeField] protected ScreenMatchMode m_ScreenMatchMode = ScreenMatchMode.MatchWidthOrHeight;
-		[SerializeField] protected float m_MatchWidthOrHeight;
-		public ScaleMode uiScaleMode { get { return m_UiScaleMode; } set { m_UiScaleMode = value; } }
 		public Vector2 referenceResolution { get { return m_ReferenceResolution; } set { m_ReferenceResolution = value; } }
 		public ScreenMatchMode screenMatchMode { get { return m_ScreenMatchMode; } set { m_ScreenMatchMode = value; } }
-		public float matchWidthOrHeight { get { return m_MatchWidthOrHeight; } set { m_MatchWidthOrHeight = value; } }
 	}
 
 	public class GraphicRaycaster : UIBehaviour

@@ -139,7 +139,6 @@ namespace UnityEngine.UI
 		public float maxValue { get { return m_MaxValue; } set { m_MaxValue = value; Set(m_Value, false); } }
 		public bool wholeNumbers { get { return m_WholeNumbers; } set { m_WholeNumbers = value; Set(m_Value, false); } }
 		public virtual float value { get { return m_Value; } set { Set(value, true); } }
-		public float normalizedValue { get { return Mathf.Approximately(m_MinValue, m_MaxValue) ? 0 : Mathf.InverseLerp(m_MinValue, m_MaxValue, m_Value); } set { this.value = Mathf.Lerp(m_MinValue, m_MaxValue, value); } }
 
 		// The value stays within min and max (rounded for whole numbers); listeners hear only a change.
 		protected virtual void Set(float input, bool sendCallback)
@@ -250,7 +249,7 @@ namespace UnityEngine.UI
 		public void ClearOptions() { m_Options.Clear(); RefreshShownValue(); }
 	}
 
-	public class ScrollRect : UIBehaviour, IInitializePotentialDragHandler, IBeginDragHandler, IDragHandler, IEndDragHandler, IScrollHandler
+	public class ScrollRect : UIBehaviour, IBeginDragHandler, IDragHandler, IEndDragHandler
 	{
 		public enum MovementType { Unrestricted, Elastic, Clamped }
 
@@ -270,9 +269,6 @@ namespace UnityEngine.UI
 		public bool vertical { get { return m_Vertical; } set { m_Vertical = value; } }
 		public MovementType movementType { get { return m_MovementType; } set { m_MovementType = value; } }
 		public bool inertia { get { return m_Inertia; } set { m_Inertia = value; } }
-		public Vector2 velocity { get; set; }
-
-		public virtual void OnInitializePotentialDrag(PointerEventData eventData) { velocity = Vector2.zero; }
 
 		public virtual void OnBeginDrag(PointerEventData eventData)
 		{
@@ -297,14 +293,5 @@ namespace UnityEngine.UI
 		}
 
 		public virtual void OnEndDrag(PointerEventData eventData) { m_Dragging = false; }
-
-		public virtual void OnScroll(PointerEventData eventData)
-		{
-			if (!IsActive() || m_Content == null)
-				return;
-			var d = eventData.scrollDelta;
-			d.y *= -1;
-			m_Content.anchoredPosition += new Vector2(m_Horizontal ? d.x : 0, m_Vertical ? d.y : 0);
-		}
 	}
 }
