@@ -471,10 +471,19 @@ namespace UnityEngine
 
 		static bool IsSerialized(FieldInfo f)
 		{
-			return !f.IsStatic && !f.IsNotSerialized && !f.IsInitOnly && (f.IsPublic || f.IsDefined(typeof(SerializeField), true));
+			return !f.IsStatic && !f.IsDefined(typeof(NonSerializedAttribute), false) && !f.IsInitOnly && (f.IsPublic || f.IsDefined(typeof(SerializeField), true));
 		}
 
+		static readonly List<Type> s_FillChain = new List<Type>();
+
+		// Serialized fields of a component asked of a placeholder: strings "", arrays/lists empty, GameObject/Transform/
+		// Component fields a placeholder child named after the field (a type already being filled recurses at most twice).
 		internal static void FillPlaceholder(Component c, int depth)
+		{
+			s_FillChain.Add(c.GetType());
+			try { Fill(c, depth); } finally { s_FillChain.RemoveAt(s_FillChain.Count - 1); }
+		}
+		static void Fill(Component c, int depth)
 		{
 			for (var t = c.GetType(); t != null && Array.IndexOf(s_CoreTypes, t) < 0; t = t.BaseType)
 			{
@@ -487,11 +496,11 @@ namespace UnityEngine
 					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(ft));
 					else if (ft == typeof(GameObject)) f.SetValue(c, FindChild(c.transform, f.Name).gameObject);
 					else if (typeof(Transform).IsAssignableFrom(ft)) f.SetValue(c, FindChild(c.transform, f.Name));
-					else if (typeof(Component).IsAssignableFrom(ft) && CanMake(ft) && depth < 4)
+					else if (typeof(Component).IsAssignableFrom(ft) && CanMake(ft) && depth < 12 && (depth < 2 || !s_FillChain.Contains(ft)))
 					{
 						var child = FindChild(c.transform, f.Name).gameObject;
 						var comp = child.Find(ft);
-						if (comp == null) comp = AddComponent(child, ft, depth + 1 < 4, depth + 1);
+						if (comp == null) comp = AddComponent(child, ft, true, depth + 1);
 						f.SetValue(c, comp);
 					}
 				}
@@ -573,7 +582,7 @@ namespace UnityEngine
 				bool engine = t.Assembly == typeof(Object).Assembly;
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (f.IsNotSerialized || !engine && !IsSerialized(f)) continue;
+					if (f.IsDefined(typeof(NonSerializedAttribute), false) || !engine && !IsSerialized(f)) continue;
 					if (typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
 					bool ok;
 					var v = CopyValue(f.GetValue(src), engine, map, seen, out ok);
@@ -611,7 +620,7 @@ namespace UnityEngine
 				foreach (var e in (IList)v) { bool eok; var ne = CopyValue(e, engine, map, seen, out eok); nl.Add(eok ? ne : null); }
 				return nl;
 			}
-			bool serializable = t.IsSerializable || t.Assembly == typeof(Object).Assembly;
+			bool serializable = t.IsDefined(typeof(SerializableAttribute), false) || t.Assembly == typeof(Object).Assembly;
 			if (!(engine || serializable) || t.Namespace != null && t.Namespace.StartsWith("System")) { ok = false; return null; }
 			object n;
 			try { n = Activator.CreateInstance(t, true); } catch { n = RuntimeHelpers.GetUninitializedObject(t); }
