@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using System.IO;
+using legend.battle.logic;
 
 /// <summary>
 /// Test-bench screen for setting up both teams and choosing a battle. Slots 0-5 are the own side

@@ -33,6 +33,7 @@ public class ConstantData
 	/// value, so 12500 with a zoom of 10000 means 1.25.
 	/// </summary>
 	public const int DungeonStateSaveZoomValue = 10000;
+	public const int Number_10000 = 10000;
 	public const int DungeonEnemyAbilityUpZoomValue = 1000;
 	public const int InfinityWeaken_ZoomValue = 1000;
 	public const int Challenge_ZoomValue = 1000;

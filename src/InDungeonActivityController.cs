@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using com.tellaren.legend.net.protocol;
 using g.utils;
+using legend.battle.logic;
 
 /// <summary>
 /// Level object for a dungeon event: stages the event's party, buffs, enemies and formation into

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using com.tellaren.legend.net.protocol;
 using g.utils;
+using legend.battle.logic;
 
 /// <summary>
 /// Level object for the regular dungeon: the same staging as the event controller, but reading

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using com.tellaren.legend.net.protocol;
 using Libra.Unity;
 using Libra.Unity.UI;
+using legend.battle.logic;
 
 public class LogicInstanceItems : LIBUnityUIObj<UIInstanceItems>
 {

@@ -95,5 +95,19 @@ namespace legend.battle.logic {
 		///	呆立
 		/// </summary>
 		None = 99,
+
+		/// <summary>
+		/// Other names of the move ids, as Skill's range checks use them (the comments above: 1
+		/// runs to chop, 3 ranged physical, 4 curved ranged, 5 and 11 ranged magic, 7 charge).
+		/// </summary>
+		Chop = RunAndMelee,
+		Ranged_Attack = RangeShoot,
+		Wind_Force = CurveShoot,
+		Cast_Magic = RangeSummonAttack,
+		Run_Attack = RangeShootCross,
+		Charge_Attack = ChargeAttack,
+		Shuriken_Throw = ChargeAttackBlink,
+		Effect_2_Draws_Enemy = TwoParagraphAttack,
+		Effect_2_Pull_Enemy = Attack18,
 	}
 }

@@ -34,5 +34,7 @@ namespace legend.battle.logic {
 		///	待定类型
 		/// </summary>
 		ToBeDecided,
+
+		Attack = PhysicalAttack,
 	}
 }

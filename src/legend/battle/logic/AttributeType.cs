@@ -14,5 +14,14 @@ namespace legend.battle.logic {
 		HealthAdd = 7,
 		BuffAdd = 8,	//buff规则修改.
 		PhysicalAndMagic = 9,//物魔复合.
+		/// <summary>
+		/// Names the passives use: Physics and StrengthAndPhysics are the physical kinds, Light and
+		/// Dark the magic kinds; DoublePhysical is a kind of its own.
+		/// </summary>
+		Physics = Physical,
+		StrengthAndPhysics = PhysicalAdd,
+		Light = Magic,
+		Dark = MagicAdd,
+		DoublePhysical = 10,
 	}
 }

@@ -63,7 +63,7 @@ namespace legend.battle.logic
             this.CreateAndSendSimpleDoBuffResult(ar, null, cr);
 
             //更改为副作用effect
-            DoBuffResult tmpDoBuffResult2 = CreateDoBuffResult(this.whoIsAttacked, this.whoIsAttacking, cr.damage, cr);
+            DoBuffResult tmpDoBuffResult2 = CreateDoBuffResult(this.whoIsAttacked, this.whoIsAttacking, cr.damage, cr, true);
             // The display tip shows the reflected amount, but the result value passed in is
             // cr.damage.
             tmpDoBuffResult2.buff.buffTipApp = "-" + damage;

@@ -36,7 +36,7 @@ namespace legend.battle.logic
 
             // The result is reported after the action, with a value of 0, since the change is a
             // swap rather than an amount.
-            DoBuffResult tmpDoBuffResult = CreateDoBuffResult(this.buffReceiver, this.buffReceiver, 0, cr);
+            DoBuffResult tmpDoBuffResult = CreateDoBuffResult(this.buffReceiver, this.buffReceiver, 0, cr, true);
             ar.buffResultAfterAction.Add(tmpDoBuffResult);
         }
     }

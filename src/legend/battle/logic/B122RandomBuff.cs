@@ -29,7 +29,7 @@ namespace legend.battle.logic
                 //0至100，恢复自身MP
                 this.buffReceiver.RecoverMP(this.buffRangeValue);
                 this.CreateAndSendSimpleDoBuffResult(ar, turn, cr);
-                DoBuffResult tmpDoBuffResult = CreateDoBuffResult(this.buffReceiver, this.buffReceiver, this.buffRangeValue, cr);
+                DoBuffResult tmpDoBuffResult = CreateDoBuffResult(this.buffReceiver, this.buffReceiver, this.buffRangeValue, cr, true);
                 tmpDoBuffResult.buff.buffTipApp = "+" + this.buffRangeValue;
                 ar.buffResultAfterHitList.Add(tmpDoBuffResult);
             }
@@ -48,7 +48,7 @@ namespace legend.battle.logic
                 healValue = MathHelper.Percentage(this.buffReceiver.cAttribute.value[CharAttrType.MaxHP], this.buffPercentValue);
                 heal = buffCreator.Heal(buffReceiver, healValue, ar, cr, turn);
                 this.CreateAndSendSimpleDoBuffResult(ar, turn, cr);
-                DoBuffResult tmpDoBuffResult = CreateDoBuffResult(this.buffCreator, this.buffReceiver, heal, cr);
+                DoBuffResult tmpDoBuffResult = CreateDoBuffResult(this.buffCreator, this.buffReceiver, heal, cr, true);
                 tmpDoBuffResult.buff.buffTipApp = "-" + heal;
                 ar.buffResultAfterHitList.Add(tmpDoBuffResult);
             }

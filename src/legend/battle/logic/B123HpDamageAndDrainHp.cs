@@ -22,7 +22,7 @@ namespace legend.battle.logic
             int hurt = MathHelper.Percentage(this.buffCreator.cAttribute.value[CharAttrType.MaxHP], this.buffRangeValue);
             int value1 = this.buffCreator.BuffAttack(this.buffReceiver, hurt, ar, turn, AttributeType.Buff);
 
-            DoBuffResult tmpDoBuffResult = CreateDoBuffResult(this.buffCreator, this.buffReceiver, value1, cr);
+            DoBuffResult tmpDoBuffResult = CreateDoBuffResult(this.buffCreator, this.buffReceiver, value1, cr, true);
             tmpDoBuffResult.buff.buffTipApp = "-" + value1;
             tmpDoBuffResult.isDead = this.buffReceiver.IsDead;
             ar.buffResultAfterHitList.Add(tmpDoBuffResult);
@@ -30,7 +30,7 @@ namespace legend.battle.logic
             //吸血
             int drainHp = MathHelper.Percentage(value1, this.buffPercentValue);
             int value2 = this.buffCreator.Heal(this.buffCreator, drainHp, ar, cr, turn);
-            tmpDoBuffResult = CreateDoBuffResult(this.buffCreator, this.buffCreator, value2, cr);
+            tmpDoBuffResult = CreateDoBuffResult(this.buffCreator, this.buffCreator, value2, cr, true);
             tmpDoBuffResult.buff.buffTipApp = "+" + value2;
             ar.buffResultAfterHitList.Add(tmpDoBuffResult);
         }

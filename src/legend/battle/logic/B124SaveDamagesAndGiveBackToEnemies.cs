@@ -74,7 +74,7 @@ namespace legend.battle.logic
                         int value = this.beatenDamages / enemyCount;
                         this.buffReceiver.BuffAttack(ch, value, ar, turn, AttributeType.Buff);
 
-                        DoBuffResult tmpDoBuffResult = CreateDoBuffResult(this.buffReceiver, ch, value, cr);
+                        DoBuffResult tmpDoBuffResult = CreateDoBuffResult(this.buffReceiver, ch, value, cr, true);
                         tmpDoBuffResult.buff.buffTipApp = "-" + value;
                         tmpDoBuffResult.isDead = ch.IsDead;
                         ar.buffResultAfterHitList.Add(tmpDoBuffResult);

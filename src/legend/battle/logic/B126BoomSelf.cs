@@ -63,7 +63,7 @@ namespace legend.battle.logic
             //Hp自身HP加伤害
             int value = this.buffCreator.cAttribute.HP;
             this.buffCreator.BuffAttack(this.buffCreator, value, ar, turn, this.buffAttackAttributeType);
-            DoBuffResult tmpDoBuffResult = CreateDoBuffResult(this.buffCreator, this.buffReceiver, value, cr);
+            DoBuffResult tmpDoBuffResult = CreateDoBuffResult(this.buffCreator, this.buffReceiver, value, cr, true);
             tmpDoBuffResult.isDead = this.buffReceiver.IsDead;
             ar.buffResultAfterHitList.Add(tmpDoBuffResult);
         }

@@ -34,11 +34,11 @@ namespace legend.battle.logic
 
             // The tips show the requested amount, not necessarily the amount actually drained.
             this.buffCreator.DrainMPFrom(this.buffReceiver, this.resultValue);
-            DoBuffResult tmpDoBuffResult = CreateDoBuffResult(this.buffCreator, this.buffReceiver, 0, cr);
+            DoBuffResult tmpDoBuffResult = CreateDoBuffResult(this.buffCreator, this.buffReceiver, 0, cr, true);
             tmpDoBuffResult.buff.buffTipApp = "-" + this.resultValue;
             ar.buffResultAfterHitList.Add(tmpDoBuffResult);
 
-            tmpDoBuffResult = CreateDoBuffResult(this.buffCreator, this.buffCreator, this.resultValue, cr);
+            tmpDoBuffResult = CreateDoBuffResult(this.buffCreator, this.buffCreator, this.resultValue, cr, true);
             tmpDoBuffResult.buff.buffTipApp = "+" + this.resultValue;
             ar.buffResultAfterHitList.Add(tmpDoBuffResult);
         }

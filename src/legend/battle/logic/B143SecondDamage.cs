@@ -34,7 +34,7 @@ namespace legend.battle.logic
             this.buffCreator.BuffAttack(this.buffReceiver, damage, ar, turn, this.buffAttackAttributeType);
 
             //生成，记录攻击目标、伤害值
-            DoBuffResult tmpDoBuffResult = this.CreateDoBuffResult(this.buffCreator, this.buffReceiver, damage, cr);
+            DoBuffResult tmpDoBuffResult = this.CreateDoBuffResult(this.buffCreator, this.buffReceiver, damage, cr, true);
             tmpDoBuffResult.isDead = this.buffReceiver.IsDead;
             // Stored as the action's single SecondAttack rather than added to a list, so a second
             // instance would replace it.

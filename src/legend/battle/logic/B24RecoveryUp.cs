@@ -37,7 +37,7 @@ namespace legend.battle.logic
                 int addValue = GFormula.runIntFormula(ConstantData.Frm_Skill_Healing, buffRangeValue, intel);
                 buffReceiver.Heal(buffReceiver, addValue, ar, cr, turn);
                 // The display shows the formula amount, not the value returned by Heal.
-                DoBuffResult tmpDoBuffResult = CreateDoBuffResult(buffReceiver, buffReceiver, addValue, cr);
+                DoBuffResult tmpDoBuffResult = CreateDoBuffResult(buffReceiver, buffReceiver, addValue, cr, true);
                 tmpDoBuffResult.buff.buffTipApp = "+" + addValue;
                 ar.buffResultAfterHitList.Add(tmpDoBuffResult);
             }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using g.utils;
 
 namespace legend.battle.logic

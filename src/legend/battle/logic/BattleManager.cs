@@ -1,12 +1,10 @@
 using System;
 using System.Text;
 using System.Collections.Generic;
-using g.psv.data;
 using g.utils;
 using com.tellaren.legend.net.protocol;
 using static g.txt.TXTFactory;
 using g.save;
-using g.logic;
 
 namespace legend.battle.logic
 {
@@ -2222,7 +2220,7 @@ namespace legend.battle.logic
                 allTurnNums = 30;
             }
             Console.WriteLine("allTurnNums:" +allTurnNums);
-            TXTdungeon_points_rate data = DungeonPointsRateReader.GetInstance().GetTable((int)DParameterType.TURN, allTurnNums);
+            TXTdungeonpointsrate data = DungeonPointsRateReader.GetInstance().GetTable((int)DParameterType.TURN, allTurnNums);
             int turnNumsPointsRate = data.rate;
             return turnNumsPointsRate;
         }
@@ -2256,7 +2254,7 @@ namespace legend.battle.logic
             {
                 deadNum = 2;
             }
-            TXTdungeon_points_rate data = DungeonPointsRateReader.GetInstance().GetTable((int)DParameterType.DEAD, deadNum);
+            TXTdungeonpointsrate data = DungeonPointsRateReader.GetInstance().GetTable((int)DParameterType.DEAD, deadNum);
             int deadNumRate = data.rate;
             return deadNumRate;
         }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using g.battle;
 using static g.txt.TXTFactory;
 using g.utils;
 using UnityEngine;
@@ -21,6 +20,15 @@ namespace legend.battle.logic
         public int buffRangeValue;
         public int buffPercentValue;
         public int x_value;
+        /// <summary>
+        /// Names the passives give the per_value and x_value columns: a step or stack cap
+        /// (per_value) and an upper limit (x_value).
+        /// </summary>
+        public int stepBuffPercentValue { get { return buffPercentValue; } }
+        public int buffBuffNameValue { get { return buffPercentValue; } }
+        public int SpeedUpLimit { get { return buffPercentValue; } }
+        public int maxBuffPercentValue { get { return x_value; } }
+        public int buffLimitValue { get { return x_value; } }
         public int effectType = 0;//效果类型：1——负面，2——异常，其他数值——整体正面
         public int buffEffect = 0; //使用效果 （0好 1差 2异常）剑圣的兴奋状态判断用
         public int y = 0;

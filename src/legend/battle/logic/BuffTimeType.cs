@@ -16,5 +16,6 @@ namespace legend.battle.logic {
 		WhenTurnEnds = 5,//回合结束时
 		WhenHit = 6,		//受击时
 		AfterHit = 7,        //受击后
+		InAction = 8,		//行动中(没有回合时)
 	}
 }

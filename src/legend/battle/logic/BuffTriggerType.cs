@@ -120,6 +120,8 @@ namespace legend.battle.logic {
 		/// <summary>
 		///	被杀死时触发
 		/// </summary>
-		WhenBeKilled = 22
+		WhenBeKilled = 22,
+
+		Direct = Instant
 	}
 }

@@ -74,5 +74,42 @@ namespace legend.battle.logic {
 		DarkReduceBuff = 120,//吸暗buff
 		Shield = 121,//盾(神化-女神专用盾)
 		StrengthPlus = 122,//力量增减(吸收力量)
+		/// <summary>
+		/// Other names the buffs use for the values above (B89-B96 name the 107-114 rates, the
+		/// B50-B55 resist buffs the element resistances, B97 the drain), then five values of
+		/// their own from 123.
+		/// </summary>
+		Attack = Strength,
+		Simper = Intelligent,
+		StrenghtFix = Strength,
+		PhysicalAttack = Strength,
+		PhysicalDefence = Defence,
+		HitLevel = AccuracyLevel,
+		Physical = AccuracyPlus,
+		Criticals = CriticalRateLevel,
+		Dodge = DodgeLevel,
+		DodgeRatePlus = DodgePlus,
+		DeadBite = DrainHP,
+		DebuffResistancePlus = AbnormalResistence,
+		SkillEfficient = RecoveryFactor,
+		AttributePercentageGroundAdj = EarthResistence,
+		AttributePercentageWaterAdj = WaterResistence,
+		AttributePercentageFireAdj = FireResistence,
+		AttributePercentageWindAdj = WindResistence,
+		AttributePercentageLightAdj = LightResistence,
+		AttributePercentageDarkAdj = DarkResistence,
+		AttackerIgnoreRate = AttackerPhysicalDamageAdded,
+		AttackerMagicIgnoreRate = AttackerMagicDamageAdded,
+		DefenderPhysicalIgnoreRate = DefenderPhysicalDamageReduce,
+		DefenderMagicIgnoreRate = DefenderMagicDamageReduce,
+		AttackerPhysicalLessRate = AttackerPhysicalDamageLess,
+		AttackerMagicLessRate = AttackerMagicDamageLess,
+		DefenderPhysicalMoreRate = DefenderPhysicalDamagedMore,
+		DefenderMagicMoreRate = DefenderMagicDamagedMore,
+		PowerAddLevel = 123,
+		DefVarianceLevel = 124,
+		SpellByPercentageWhenDying = 125,
+		FrontDefence = 126,
+		BackDefence = 127,
 	}
 }

@@ -228,6 +228,17 @@ namespace legend.battle.logic
         G1 = 6001,
         G2,
         G3,
-        G4
+        G4,
+        /// <summary>
+        /// Range names: Gold to Exp4 are the gold and experience monsters 149-154, FiendBossDevilFire
+        /// to FiendBossDevilThshadow the fiend bosses 5007-5010. No wolf is in the character data;
+        /// WolfWood to WolfDarkRank is an empty range of its own.
+        /// </summary>
+        Gold = Gold1,
+        Exp4 = Experience3,
+        FiendBossDevilFire = FiendBossFire,
+        FiendBossDevilThshadow = FiendBossWind,
+        WolfWood = 7001,
+        WolfDarkRank = 7006
     }
 }

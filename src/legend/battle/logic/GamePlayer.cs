@@ -1,13 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 using g;
 using g.formula;
-using strTo;
 using legend;
 using static g.txt.TXTFactory;
 using legend.battle.logic;
-using legend.csvFactory;
 
 using UnityEngine;
 

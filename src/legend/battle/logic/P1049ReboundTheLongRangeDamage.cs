@@ -19,7 +19,7 @@ namespace legend.battle.logic
         /// </summary>
         public override void DoWhenBeHit(CharacterResult cr, ActionResult ar, Turn turn)
         {
-            legend.txt.TXTFactory.TXTskill txtSkill = whoIsAttacking.GetSkill((int)cr.skillType, whoIsAttacking.isMirroring).skillTable;
+            g.txt.TXTFactory.TXTskill txtSkill = whoIsAttacking.GetSkill((int)cr.skillType, whoIsAttacking.isMirroring).skillTable;
             // The reflected hit keeps the element of the skill that caused it.
             buffAttackAttributeType = (AttributeType)txtSkill.attrribute;  
             bool isValidAttack = txtSkill.range.Equals("L") || txtSkill.range.Equals("A");

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using static g.txt.TXTFactory;
 
 namespace legend.battle.logic
 {//Buff

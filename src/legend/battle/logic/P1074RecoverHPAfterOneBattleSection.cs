@@ -24,7 +24,7 @@ namespace legend.battle.logic
                 // The tip shows the HP actually restored by Heal, not the requested amount.
                 realResumeHP = buffReceiver.Heal(buffReceiver, realResumeHP, ar, cr, turn);                
                 // A separate recovery buff is created only to provide the turn-start log entry.
-                Buff buff = BuffFactory.GetInstance().CreateBuff(legend.txt.TXTFactory.BuffType.AttributeRecoveryEveryTurnStart);
+                Buff buff = BuffFactory.GetInstance().CreateBuff(BuffType.AttributeRecoveryEveryTurnStart);
                 buff.SetTriggerType();
                 buff.buffCreator = buffReceiver;
                 buff.buffReceiver = buffReceiver;             

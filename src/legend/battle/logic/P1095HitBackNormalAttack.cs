@@ -30,7 +30,7 @@ namespace legend.battle.logic
 				List<int> list = new List<int>();
 				list.Add(this.whoIsAttacking.PosID);
 				order.targets = list;
-				order.orderType = global::legend.battle.logic.OrderType.Hitback;
+				order.orderType = global::OrderType.Hitback;
 				// Placed at the front so the counter runs before the remaining queued orders.
 				turn.AddOrderAtFront(order);
 			}

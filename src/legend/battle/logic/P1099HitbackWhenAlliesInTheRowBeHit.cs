@@ -47,14 +47,14 @@ namespace legend.battle.logic
 					return;
 				}
 				// Only Attack orders trigger, so hitback orders never chain into further hitbacks.
-				if (ar.order.orderType == global::legend.battle.logic.OrderType.Attack)
+				if (ar.order.orderType == global::OrderType.Attack)
 				{
 					global::legend.battle.logic.Order order = new global::legend.battle.logic.Order();
 					order.characterID = this.buffCreator.PosID;
 					List<int> list = new List<int>();
 					list.Add(character.PosID);
 					order.targets = list;
-					order.orderType = global::legend.battle.logic.OrderType.Hitback;
+					order.orderType = global::OrderType.Hitback;
 					turn.AddOrderAtFront(order);
 					// Links the order to this passive, and lastAR is set only when an order is
 					// queued.

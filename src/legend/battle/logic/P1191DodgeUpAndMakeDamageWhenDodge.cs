@@ -30,9 +30,9 @@ namespace legend.battle.logic
             // Counter damage is the simulated damage of the creator's slot 0 skill against the
             // attacker, scaled by y percent; with 400 and y 50 it deals 200, integer division
             // truncating.
-            int trueDamage = buffCreator.GetSimulateDamage(whoIsAttacking, buffCreator.GetSkillBySlot(0));
+            int trueDamage = buffCreator.GetSimulateDamage(whoIsAttacking, buffCreator.GetSkillBySlot(0, buffCreator.isMirroring));
             trueDamage = trueDamage * y / 100;
-            buffCreator.BuffAttack(whoIsAttacking, trueDamage, ar, turn);
+            buffCreator.BuffAttack(whoIsAttacking, trueDamage, ar, turn, AttributeType.Buff);
             DoBuffResult dbr = CreateDoBuffResult(buffCreator, whoIsAttacking, trueDamage, cr, true);
             dbr.isDead = whoIsAttacking.IsDead;
             dbr.buff.buffTipApp = "-" + trueDamage;

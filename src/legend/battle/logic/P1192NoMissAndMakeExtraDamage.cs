@@ -1,4 +1,5 @@
 using System;
+using g.formula;
 
 namespace legend.battle.logic
 {

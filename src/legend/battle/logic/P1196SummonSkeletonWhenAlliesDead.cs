@@ -26,7 +26,7 @@ namespace legend.battle.logic
                 chara.cAttribute.baseValue[CharAttrType.MaxHP] = 1;
                 chara.cAttribute.HP = chara.cAttribute.baseValue[CharAttrType.MaxHP];
                 //创建复活Buff
-                DoBuffResult dbr = CreateDoBuffResult(buffCreator, buffReceiver, 0);
+                DoBuffResult dbr = CreateDoBuffResult(buffCreator, buffReceiver, 0, cr, true);
                 dbr.buff.buffReceiver = chara;
                 dbr.buff.buffReceiver.PosID = whoIsAttacked.PosID;
                 // Added at the start of the turn's buff results so the summon is shown before

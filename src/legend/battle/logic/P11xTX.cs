@@ -123,7 +123,7 @@ namespace legend.battle.logic
 		public override void DoWhenAlliesBeKilled (CharacterResult cr, ActionResult ar, Turn turn)
 		{
 			this.buffReceiver.RecoverMP (this.buffRangeValue);
-			DoBuffResult d = CreateDoBuffResult (buffCreator, buffReceiver, this.buffRangeValue, cr);
+			DoBuffResult d = CreateDoBuffResult (buffCreator, buffReceiver, this.buffRangeValue, cr, true);
 			d.buff.buffTipApp = "+" + this.buffRangeValue;
 			ar.buffResultAfterHitList.Add (d);
 			CreateAndSendSimpleDoBuffResult (ar, turn, cr);
@@ -358,7 +358,7 @@ namespace legend.battle.logic
 			int r = MathHelper.Percentage (this.whoIsAttacked.cAttribute.value [
 				CharAttrType.MaxHP], this.buffRangeValue);
 			r = this.whoIsAttacking.Heal (this.whoIsAttacked, r, ar, cr, turn);
-			DoBuffResult d = CreateDoBuffResult (whoIsAttacking, whoIsAttacked, r, cr);
+			DoBuffResult d = CreateDoBuffResult (whoIsAttacking, whoIsAttacked, r, cr, true);
 			d.buff.buffTipApp = "+" + r;
 			ar.buffResultAfterHitList.Add (d);
 			
@@ -385,7 +385,7 @@ namespace legend.battle.logic
 			// RecoverMP returns the MP really restored, which can be lower than buffRangeValue;
 			// the tip shows that returned value.
 			int r = this.whoIsAttacked.RecoverMP (this.buffRangeValue);
-			DoBuffResult d = CreateDoBuffResult (buffCreator, whoIsAttacked, 0, cr);
+			DoBuffResult d = CreateDoBuffResult (buffCreator, whoIsAttacked, 0, cr, true);
 			d.buff.buffTipApp = "+" + r;
 			ar.buffResultAfterHitList.Add (d);
 			
@@ -459,7 +459,7 @@ namespace legend.battle.logic
 			buffReceiver.cAttribute.HP =
 				buffReceiver.cAttribute.value [CharAttrType.MaxHP];
 			
-			DoBuffResult d = CreateDoBuffResult (buffCreator, buffReceiver, 0, null);
+			DoBuffResult d = CreateDoBuffResult (buffCreator, buffReceiver, 0, null, true);
 			d.buff.presentRecoveryWhenTurnStart = true;
 			// The result is queued for the turn start, not for an action, so it takes no cr.
 			turn.AddBuffResultAtStart (d);
@@ -496,7 +496,7 @@ namespace legend.battle.logic
 						b.selfBuffJustAdded = true;
 						BuffFactory.GetInstance ().AddBuffTo (b.buffCreator, b.buffReceiver, b, cr, ar, turn, BuffTimeType.AfterAction);
 						
-						DoBuffResult d = CreateDoBuffResult (buffReceiver, buffReceiver, 0, cr);
+						DoBuffResult d = CreateDoBuffResult (buffReceiver, buffReceiver, 0, cr, true);
 						ar.buffResultAfterHitList.Add (d);
 					}
 				}

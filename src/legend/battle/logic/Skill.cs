@@ -789,7 +789,7 @@ namespace legend.battle.logic {
 						drain.buffReceiver = c1;
 						drain.resultValue = rate;
 						drain.buffTipApp = "+" + rate;
-						DoBuffResult drainBuffResult = drain.CreateDoBuffResult(drain.buffCreator, drain.buffReceiver, drain.resultValue, cr);
+						DoBuffResult drainBuffResult = drain.CreateDoBuffResult(drain.buffCreator, drain.buffReceiver, drain.resultValue, cr, true);
 						ar.buffResultAfterHitList.Add(drainBuffResult);
 					}
 				}
@@ -914,7 +914,7 @@ namespace legend.battle.logic {
 					if (s != null && s.beatenTimes >= s.x_value) {
 						s.beatenDamages = MathHelper.Percentage(s.beatenDamages, s.buffPercentValue); 
 						c1.BuffAttack(c2, s.beatenDamages, ar, turn, AttributeType.Buff);
-						DoBuffResult doBuffResult = s.CreateDoBuffResult(c2, c2, s.beatenDamages, cr);
+						DoBuffResult doBuffResult = s.CreateDoBuffResult(c2, c2, s.beatenDamages, cr, true);
 						doBuffResult.isDead = c2.IsDead;
 						doBuffResult.buff.buffTipApp = "-" + s.beatenDamages;
 						ar.buffResultAfterHitList.Add(doBuffResult);
@@ -970,15 +970,15 @@ namespace legend.battle.logic {
 										}
 									}
 								}
-								int damage = (int)((long)damageSum * (long)g.formula.GFormula.runIntFormula(ConstantData.Frm_Thorns_Damage, c2.cAttribute.value[CharAttrType.Thorn]) / 1000L);
-								c2.BuffAttack(c1, damage, ar, turn, AttributeType.Buff);
+								int thornDamage = (int)((long)damageSum * (long)g.formula.GFormula.runIntFormula(ConstantData.Frm_Thorns_Damage, c2.cAttribute.value[CharAttrType.Thorn]) / 1000L);
+								c2.BuffAttack(c1, thornDamage, ar, turn, AttributeType.Buff);
 								Buff thorn = BuffFactory.GetInstance().CreateBuff(BuffType.ThornHurtTarget); 
 								thorn.SetTriggerType();
 								thorn.buffCreator = c2;
 								thorn.buffReceiver = c1;
-								thorn.resultValue = damage;
-								DoBuffResult thornBuffResult = thorn.CreateDoBuffResult(c1, c1, damage, cr);
-								thornBuffResult.buff.buffTipApp = "-" + damage;
+								thorn.resultValue = thornDamage;
+								DoBuffResult thornBuffResult = thorn.CreateDoBuffResult(c1, c1, thornDamage, cr, true);
+								thornBuffResult.buff.buffTipApp = "-" + thornDamage;
 								thornBuffResult.isDead = c1.IsDead;
 								ar.buffResultAfterHitList.Add(thornBuffResult);
 							}
@@ -992,7 +992,7 @@ namespace legend.battle.logic {
 							b.buffReceiver = c1;
 							b.resultValue = realHealValue;
 							b.buffTipApp = "+" + realHealValue;
-							DoBuffResult drainBuffResult = b.CreateDoBuffResult(b.buffCreator, b.buffReceiver, b.resultValue, cr);
+							DoBuffResult drainBuffResult = b.CreateDoBuffResult(b.buffCreator, b.buffReceiver, b.resultValue, cr, true);
 							ar.buffResultAfterHitList.Add(drainBuffResult);
 						}
 						
