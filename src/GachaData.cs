@@ -47,7 +47,7 @@ public class GachaData
         m_Id = (int)jsonData["id"];
 
         string iconData = (string)jsonData["btnURL"];
-        string[] iconSplit = Libra.Unity.UI.RichTextManager.SplitImgUrl(iconData);
+        string[] iconSplit = Drarador.Unity.UI.RichTextManager.SplitImgUrl(iconData);
         // SplitImgUrl must return at least two parts: the sprite name first, then the URL.
         m_BtnImgName = iconSplit[0];
         m_BtnImgUrl = iconSplit[1];

@@ -11,7 +11,7 @@ using g.formula;
 using Libra.Unity;
 using LitJson;
 
-public class GameData
+public partial class GameData
 {
     private static GameData Instance = null;
 

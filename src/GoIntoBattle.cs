@@ -2,6 +2,7 @@ using Libra.Unity;
 using System;
 using System.Text;
 using legend.battle.logic;
+using com.tellaren.legend;
 using g.txt;
 
 /// <summary>

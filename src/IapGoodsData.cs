@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using System.Text;
+using legend.battle.logic;
 
 
 /// <summary>

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System;
 using g.utils;
 using g.txt;
+using com.tellaren.legend;
 using System.Text;
 using UnityEngine;
 using com.tellaren.legend.net.protocol;

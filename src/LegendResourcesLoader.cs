@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using System.IO;
 using Libra.Unity;
-using Libra.Unity.ResourcesLoad;
+using static Libra.Unity.ResourcesLoad;
 using SimpleFramework;
 
 /// <summary>

@@ -621,7 +621,7 @@ public class LegendRoot : LIBRoot
 			
 				switch (result.Status)
 				{
-				case FrIapStatus.PURCHASE_SUCCESS:
+				case FrIapStatus.SUCCESS:
 					{
 						tipText = LocalizationManager.GetInstance().GetString("${LOC_IAP_MESSAGE_1}");
 						PopConfirmDialog(tipText);

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using legend.battle.logic;
+using com.tellaren.legend;
 using static g.txt.TXTFactory;
 
 /// <summary>

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using g.txt;
+using com.tellaren.legend;
 using com.tellaren.legend.net.protocol;
 
 /// <summary>

@@ -6,11 +6,14 @@ using g.txt;
 using UnityEngine;
 using UnityEngine.UI;
 using Libra.Unity;
+using Libra.Unity.UI;
 using LitJson;
 using Libra;
 using com.tellaren.legend.net.protocol;
 using UnityEngine.Events;
 using legend.battle;
+using legend.battle.logic;
+using static g.txt.TXTFactory;
 using g.save;
 using g.utils;
 
@@ -38,7 +41,7 @@ public class LogicDungeonEventShop : LIBUnityUIObj<UIBaseShop>
             this.logicBuyMultipleGoods = new LogicBuyMultipleGoods(goodsData);
             this.logicBuyMultipleGoods.BuyGoodsHandle = 
                 delegate (int buyNum, GoodsData gData) {
-                    NetworkManager nm = NetworkManager.GetHandler();
+                    NetworkManager.INetworkHandler nm = NetworkManager.GetHandler();
                     // The quantity is narrowed to short to match the request, so values above
                     // 32767 would wrap.
                     nm.SendRequest(new DungeonEventShopBuyItemRequest(goodsData.buyID, (short)buyNum));

@@ -8,6 +8,7 @@ using g.txt;
 using UnityEngine;
 using UnityEngine.UI;
 using Libra.Unity;
+using Libra.Unity.UI;
 using LitJson;
 using Libra;
 using com.tellaren.legend.net.protocol;

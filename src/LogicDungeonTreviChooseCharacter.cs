@@ -5,11 +5,6 @@ using UnityEngine;
 using Libra.Unity.UI;
 using Libra.Unity;
 using com.tellaren.legend.net.protocol;
-using Account = com.tellaren.legend.account;
-using Pet = com.tellaren.legend.pet;
-using GUIController = Libra.Unity.UI.GUIController;
-using GUIPackage = Libra.Unity.UI.GUIPackage;
-using Hero = com.tellaren.legend.hero;
 using legend.battle.logic;
 using g.txt;
 /// <summary>

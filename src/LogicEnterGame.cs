@@ -3,6 +3,7 @@ using System.Collections;
 using System;
 using System.Collections.Generic;
 using g;
+using LitJson;
 using UnityEngine.Events;
 
 public class LogicEnterGame : ComLevelObj, LogicLogin.ILoginHandler, LogicLuaFramwork.IUpdateHandler, ISelectServerRegionHandler

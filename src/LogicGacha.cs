@@ -186,7 +186,7 @@ public class LogicGacha : LIBUnityUIObj<UIGacha>
                 }
                 else
                 {
-                    card.itemData = BaseTxtItemData.Create(res.ItemIds[i]);
+                    card.itemData = BaseTxtItemData.Create(res.ItemIds[i], 1);
                     card.itemData.linkId = res.itemlinkIds[i];
                     card.itemData.linkIndex = res.linkIndex;
                     cardList.Add(card);

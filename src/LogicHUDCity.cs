@@ -3,7 +3,7 @@ using UnityEngine.Events;
 using System.Collections.Generic;
 using Libra.Unity;
 using Libra.Unity.UI;
-using Libra.Unity.Timer; 
+using static Libra.Unity.Timer; 
 
 /// <summary>
 /// City hub screen. It wires the function buttons, reopens the panel the player came from after a

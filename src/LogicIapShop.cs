@@ -2,6 +2,7 @@ using Libra;
 using Libra.Unity;
 using Libra.Unity.UI;
 using UnityEngine;
+using com.tellaren.legend;
 
 /// <summary>
 /// Controller for the paid-currency store screen; it routes each purchase by type and redraws the
@@ -38,7 +39,7 @@ public class LogicIapShop : LIBUnityUIObj<UIIap>
                     break;
 
                 case IapGoodsData.PurchaseType.Gold:
-                    NetworkManager.GetHandler().SendRequest<GoldExchangeRequest>(new GoldExchangeRequest(goodsData.id));
+                    NetworkManager.GetHandler().SendRequest(new GoldExchangeRequest(goodsData.id));
                     break;
 
                 case IapGoodsData.PurchaseType.Function:

@@ -1,6 +1,7 @@
 using Libra.Unity;
 using UnityEngine;
 using legend.battle.logic;
+using com.tellaren.legend;
 using static g.txt.TXTFactory;
 
 /// <summary>

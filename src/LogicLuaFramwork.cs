@@ -50,7 +50,7 @@ public class LogicLuaFramwork : LIBUnityUIObj<UIUpdateResource>, LuaEventSystem.
                 UIScript.SetPercent((float)luaEvent.args[0]);
                 break;
             case LuaEventSystem.EventType.UpdateLuaResourceFailed:          // 下载失败的处理
-                legend.battle.view.LegendRoot.GetInstance().PopConfirmDialog(LocalizationManager.GetInstance().GetString("${UI_LOGIN_2}"), (Libra.AlertDialog alertDialog, byte whichButton, int dialogId) =>
+                LegendRoot.GetInstance().PopConfirmDialog(LocalizationManager.GetInstance().GetString("${UI_LOGIN_2}"), (Libra.AlertDialog alertDialog, byte whichButton, int dialogId) =>
                 {
                     alertDialog.Cancel();
                     // Confirming the failure dialog sets the flag OnUpdate waits for, so the whole
@@ -78,7 +78,7 @@ public class LogicLuaFramwork : LIBUnityUIObj<UIUpdateResource>, LuaEventSystem.
         SimpleFramework.AppConst.LoginLocFileName = GetFilePath();
 
         // 启动更新逻辑
-        legend.battle.view.LegendRoot.GetInstance().StartCoroutine(StartUpdate());
+        LegendRoot.GetInstance().StartCoroutine(StartUpdate());
     }
 
     protected override void OnDestroy()
@@ -116,7 +116,7 @@ public class LogicLuaFramwork : LIBUnityUIObj<UIUpdateResource>, LuaEventSystem.
             string loginLocFilePath = Util.DataPath + GetFilePath();
             LocalizationManager.GetInstance().LoadCustomTable(loginLocFilePath);
 
-            legend.battle.view.LegendRoot.GetInstance().StartCoroutine(StartToLoadConstantResource());
+            LegendRoot.GetInstance().StartCoroutine(StartToLoadConstantResource());
         }
     }
 

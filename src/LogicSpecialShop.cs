@@ -2,6 +2,7 @@ using Libra;
 using Libra.Unity;
 using Libra.Unity.UI;
 using UnityEngine;
+using com.tellaren.legend;
 
 /// <summary>
 /// Controller for the special gift store; purchases always go through the platform IAP flow.

@@ -7,9 +7,6 @@ using legend.battle.logic;
 using static g.txt.TXTFactory;
 using g.save;
 using com.tellaren.legend.net.protocol;
-using TXTFactory_Dungeons = g.txt.TXTFactory.TXTdungeons;
-using TXTFactory_Dungeon_events = g.txt.TXTFactory.TXTdungeon_events;
-using TXTFactory_Dungeon_events_Lv = g.txt.TXTFactory.TXTdungeon_event_lv;
 using UnityEngine;
 using UnityEngine.Events;
 

@@ -1,0 +1,16 @@
+/// <summary>
+/// Codes of the replies the quest and reward screens listen for, by the names those screens use;
+/// each is the code of its request in ProtocolID.
+/// </summary>
+public enum ProtocolOpCode
+{
+    UPDATE_PLAYER_DATA = ProtocolID.PLAYER_DATA_UPDATED,
+    DAILY_SIGN_REQUEST = ProtocolID.DAILY_SIGN_IN,
+    ACHIEVEMENT_GET_AWARD_REQUEST = ProtocolID.ACHIEVEMENT_GET_AWARD,
+    DAILY_TASK_GET_AWARD_REQUEST = ProtocolID.DAILY_TASK_GET_AWARD,
+    START_TASK_GET_AWARD_REQUEST = ProtocolID.START_TASK_GET_AWARD,
+    WEEKLY_TASK_GET_AWARD_REQUEST = ProtocolID.WEEKLY_TASK_GET_AWARD,
+    TRY_REFRESH_DAILY_TASKS_REQUEST = ProtocolID.TRY_REFRESH_DAILY_TASKS,
+    CUMULATIVE_COST_REWARD_RECEIVE_REQUEST = ProtocolID.GET_CUMULATIVE_COST_REWARD,
+    CUMULATIVE_PURCHASE_REWARD_RECEIVE_REQUEST = ProtocolID.GET_CUMULATIVE_PURCHASE_REWARD,
+}
