@@ -3,6 +3,7 @@ using System;
 using LitJson;
 using UnityEngine;
 using System.Collections.Generic;
+using Drarador.Unity.UI;
 
 /// <summary>
 /// One announcement or activity parsed from server JSON into a list of display items.

@@ -1,6 +1,7 @@
 using Libra.Unity.UI;
 using LitJson;
 using UnityEngine;
+using Drarador.Unity.UI;
 
 /// <summary>
 /// One display row of an announcement: its layout type and the rich text data to show.

@@ -2,6 +2,7 @@ using Libra.Unity.UI;
 using System;
 using LitJson;
 using UnityEngine;
+using Drarador.Unity.UI;
 
 /// <summary>
 /// Banner image with an optional callback parameter; the simpler constructors always treat it as

@@ -3,6 +3,7 @@ using com.tellaren.legend.net.protocol;
 using g.utils;
 using legend.battle.logic;
 using com.battle.check;
+using PDungeonCharacter = com.tellaren.legend.net.protocol.PDungeonCharacter;
 
 /// <summary>
 /// 战斗初始化信息

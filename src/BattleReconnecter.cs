@@ -3,6 +3,7 @@ using g.net;
 using g.utils;
 using com.tellaren.legend.net.protocol;
 using com.battle.check;
+using PDungeonCharacter = com.tellaren.legend.net.protocol.PDungeonCharacter;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

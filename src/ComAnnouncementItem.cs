@@ -1,6 +1,7 @@
 using Libra.Unity.UI;
 using UnityEngine;
 using UnityEngine.UI;
+using Drarador.Unity.UI;
 
 public class ComAnnouncementItem : ComIcon
 {
@@ -32,7 +33,7 @@ public class ComAnnouncementItem : ComIcon
 		}
 		if (m_ImgPosterGetter != null)
 		{
-			m_ImgPosterGetter.LoadImage(data.banner.posterUrl, data.banner.posterName);
+			m_ImgPosterGetter.LoadImage(data.banner.posterUrl, data.banner.posterName, string.Empty);
 		}
 	}
 }

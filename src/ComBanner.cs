@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using UnityEngine.Events;
 
 using UnityEngine.UI;
+using Drarador.Unity.UI;
 
 
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Libra.Unity.UI;
 using UnityEngine.UI;
 using System;
+using Drarador.Unity.UI;
 
 /// <summary>
 /// Help carousel: one page and one dot toggle per item, kept in sync in both directions.

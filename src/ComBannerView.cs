@@ -2,6 +2,7 @@ using UnityEngine;
 
 
 using Libra.Unity.UI;
+using Drarador.Unity.UI;
 
 
 

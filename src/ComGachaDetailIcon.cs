@@ -2,6 +2,7 @@ using Libra.Unity.UI;
 using UnityEngine.UI;
 using UnityEngine.Events;
 using UnityEngine;
+using Drarador.Unity.UI;
 
 public class ComGachaDetailIcon : ComIcon {
 

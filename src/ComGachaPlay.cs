@@ -3,6 +3,7 @@ using UnityEngine.UI;
 using Libra;
 using Libra.Unity.UI;
 using UnityEngine.Events;
+using Drarador.Unity.UI;
 
 /// <summary>
 /// One draw button (single, ten or step). It shows price, step progress, remaining draw limit and

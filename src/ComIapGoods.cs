@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using LitJson;
 using Libra.Unity.UI;
+using Drarador.Unity.UI;
 
 public class ComIapGoods : ComIcon
 {

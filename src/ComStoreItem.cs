@@ -5,6 +5,7 @@ using System;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
+using Drarador.Unity.UI;
 
 public class ComStoreItem :MonoBehaviour
 {

@@ -3,6 +3,7 @@ using UnityEngine.EventSystems;
 using Libra;
 using Libra.Unity;
 using Libra.Unity.UI;
+using Drarador.Unity.UI;
 
 /// <summary>
 /// Facade that adds a TouchEvent (and, when m_EnableAnimator is set, an Animator) to its GameObject

@@ -6,7 +6,6 @@ using com.tellaren.legend.net;
 using legend.battle.logic;
 using g.txt;
 using UnityEngine;
-using commandCommon = com.tellaren.legend.net.command.GCommand;
 
 /// <summary>
 /// 魔神挑战Model

@@ -8,5 +8,6 @@ namespace GaldaTia
         ORIGIN = 0,
         ALIPAY = 1,
         WXPAY = 2,
+        IAP = 3,
     }
 }

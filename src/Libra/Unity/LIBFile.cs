@@ -7,7 +7,6 @@ using System;
 using System.IO;
 using UnityEngine;
 using UnityEngine.Events;
-using Utils = Libra.Utils;
 
 namespace Libra.Unity
 {

@@ -2,7 +2,6 @@
 #else
 using System;
 using UnityEngine;
-using Debuger = Libra.Utils.Debuger;
 
 
 namespace Libra.Unity

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Debuger = Libra.Utils.Debuger;
 
 namespace Libra.Unity
 {

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Libra.Unity.UI;
 
 namespace Drarador.Unity.UI
 {

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using Libra.Unity;
 
 namespace Drarador.Unity.UI
 {

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using Libra.Unity.UI;
 
 namespace Drarador.Unity.UI
 {

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
 using System.IO;
+using Libra.Unity;
 
 namespace Drarador.Unity.UI
 {

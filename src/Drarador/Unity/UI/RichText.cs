@@ -3,6 +3,7 @@ using UnityEngine.UI;
 using Drarador.Unity.UI;
 using System.Collections.Generic;
 using UnityEngine.Events;
+using Libra.Unity.UI;
 
 namespace Drarador.Unity.UI
 {

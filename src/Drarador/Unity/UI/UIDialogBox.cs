@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using Libra.Unity.UI;
 
 
 namespace Drarador.Unity.UI

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.Events;
+using Drarador.Unity.UI;
 
 namespace Libra.Unity.UI {
     public class LIBUnityUIDialogObj : LIBUnityUIObj<UIDialogBox> {

@@ -1,3 +1,4 @@
+using Drarador.Unity.UI;
 namespace Libra.Unity.UI
 {
     using System.Collections.Generic;

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
+using Drarador.Unity.UI;
 
 namespace Libra.Unity.UI
 {

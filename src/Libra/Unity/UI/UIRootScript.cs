@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
+using Drarador.Unity.UI;
 
 namespace Libra.Unity.UI
 {

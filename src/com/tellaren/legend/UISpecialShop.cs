@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
+using Drarador.Unity.UI;
 
 namespace com.tellaren.legend
 {

@@ -1,0 +1,10 @@
+namespace Libra.Series
+{
+    /// <summary>
+    /// Named sound effects.
+    /// </summary>
+    public enum AudioList
+    {
+        Cheers,
+    }
+}
