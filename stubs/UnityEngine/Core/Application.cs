@@ -54,7 +54,14 @@ namespace UnityEngine
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 		public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
 		public static bool isQuitting { get; private set; }
-		public static void Quit() { isQuitting = true; Debug.Log("Application.Quit"); }
+		public static void Quit()
+		{
+			if (isQuitting) return;
+			isQuitting = true;
+			Debug.Log("Application.Quit");
+			foreach (var b in Object.FindObjectsOfType<MonoBehaviour>())
+				if (Engine.HasMessage(b, "OnApplicationQuit")) Engine.CallMessage(b, "OnApplicationQuit", null);
+		}
 		public static void OpenURL(string url) { Debug.Log("Application.OpenURL " + url); }
 
 		public static string loadedLevelName { get { return SceneManagement.SceneManager.GetActiveScene().name; } }

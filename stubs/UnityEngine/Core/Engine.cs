@@ -248,7 +248,6 @@ namespace UnityEngine
 
 		static void Deactivate(GameObject g)
 		{
-			if (!g.m_ActiveSelf && g.transform.m_Parent != null && g.transform.m_Parent.m_GameObject.activeInHierarchy) return;
 			foreach (var c in g.m_Components.ToArray())
 			{
 				var b = c as Behaviour;
