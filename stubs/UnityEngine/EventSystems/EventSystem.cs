@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: UnityEngine.EventSystems (event data, the EventSystem, handler interfaces, ExecuteEvents).
-// Nothing is drawn, so nothing is hit by a raycast; the host's input calls the handlers through ExecuteEvents.
+// Nothing is drawn: the host's input names the object under the pointer and calls the handlers through ExecuteEvents.
 using System.Collections.Generic;
 
 namespace UnityEngine.EventSystems
@@ -98,12 +98,21 @@ namespace UnityEngine.EventSystems
 			ExecuteEvents.Execute(m_Selected, data, ExecuteEvents.selectHandler);
 		}
 
-		public bool IsPointerOverGameObject() { return false; }
-		public bool IsPointerOverGameObject(int pointerId) { return false; }
+		// Nothing is drawn, so nothing is hit by position: the host's input names the object under the pointer
+		// (null when the pointer is over no UI).
+		public GameObject pointerTarget { get; set; }
 
+		public bool IsPointerOverGameObject() { return pointerTarget != null && pointerTarget.activeInHierarchy; }
+		public bool IsPointerOverGameObject(int pointerId) { return IsPointerOverGameObject(); }
+
+		// The object under the pointer, then its parents, front to back.
 		public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults)
 		{
 			raycastResults.Clear();
+			if (!IsPointerOverGameObject())
+				return;
+			for (var t = pointerTarget.transform; t != null; t = t.parent)
+				raycastResults.Add(new RaycastResult { gameObject = t.gameObject });
 		}
 	}
 

@@ -128,14 +128,25 @@ namespace UnityEngine
 		public Material[] sharedMaterials { get { return (Material[])m_Materials.Clone(); } set { m_Materials = value != null ? (Material[])value.Clone() : new Material[0]; } }
 		public Material sharedMaterial { get { return m_Materials.Length > 0 ? m_Materials[0] : null; } set { if (m_Materials.Length == 0) m_Materials = new Material[1]; m_Materials[0] = value; } }
 
-		// The renderer's own copies: the shared materials are copied the first time they are asked for.
+		// The renderer's own copies: the shared materials are copied the first time they are asked for
+		// (a renderer without any, as on a placeholder, gets one default material).
 		bool m_Instanced;
 		public Material[] materials
 		{
 			get { Instance(); return (Material[])m_Materials.Clone(); }
 			set { sharedMaterials = value; m_Instanced = true; }
 		}
-		public Material material { get { Instance(); return sharedMaterial; } set { sharedMaterial = value; m_Instanced = true; } }
+		public Material material
+		{
+			get
+			{
+				Instance();
+				if (m_Materials.Length == 0 || m_Materials[0] == null)
+					sharedMaterial = new Material(Shader.Find("Standard")) { name = "Default-Material (Instance)" };
+				return sharedMaterial;
+			}
+			set { sharedMaterial = value; m_Instanced = true; }
+		}
 
 		void Instance()
 		{
