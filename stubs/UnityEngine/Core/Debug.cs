@@ -32,7 +32,13 @@ namespace UnityEngine
 		public static void LogError(object message) { Write(LogType.Error, Str(message), null); }
 		public static void LogError(object message, Object context) { Write(LogType.Error, Str(message), null); }
 		public static void LogErrorFormat(string format, params object[] args) { Write(LogType.Error, string.Format(format, args), null); }
-		public static void LogException(Exception exception) { Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message, exception.ToString()); }
+		public static void LogException(Exception exception)
+		{
+			var st = exception.StackTrace ?? "";
+			lock (s_Lock) Console.Out.WriteLine("Exception: " + exception.GetType().Name + ": " + exception.Message + (st.Length > 0 ? "\n" + st : ""));
+			var h = Application.s_LogHandler;
+			if (h != null) { try { h(exception.GetType().Name + ": " + exception.Message, st, LogType.Exception); } catch (Exception) { } }
+		}
 		public static void LogException(Exception exception, Object context) { LogException(exception); }
 		public static void Assert(bool condition) { if (!condition) Write(LogType.Assert, "Assertion failed", null); }
 		public static void Assert(bool condition, object message) { if (!condition) Write(LogType.Assert, Str(message), null); }

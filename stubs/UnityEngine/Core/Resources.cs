@@ -60,11 +60,24 @@ namespace UnityEngine
 				return g.GetComponent(type);
 			}
 			if (type.IsAbstract || !typeof(Object).IsAssignableFrom(type)) return null;
-			Object o;
-			try { o = (Object)Activator.CreateInstance(type, true); }
-			catch (MissingMethodException) { o = (Object)RuntimeHelpers.GetUninitializedObject(type); }
+			var o = (Object)Make(type);
 			o.name = name;
 			return o;
+		}
+
+		// An empty object of the asked type: its parameterless constructor, else the first constructor that accepts defaults.
+		static object Make(Type type)
+		{
+			var ctors = type.GetConstructors(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+			Array.Sort(ctors, (a, b) => a.GetParameters().Length.CompareTo(b.GetParameters().Length));
+			foreach (var c in ctors)
+			{
+				var ps = c.GetParameters();
+				var args = new object[ps.Length];
+				for (int i = 0; i < ps.Length; i++) args[i] = ps[i].ParameterType.IsValueType ? Activator.CreateInstance(ps[i].ParameterType) : null;
+				try { return c.Invoke(args); } catch (Exception) { }
+			}
+			return RuntimeHelpers.GetUninitializedObject(type);
 		}
 
 		public static Object Load(string path) { return Load(path, typeof(Object)); }
