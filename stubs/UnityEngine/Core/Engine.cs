@@ -440,14 +440,22 @@ namespace UnityEngine
 			bool rooted = path.StartsWith("/");
 			var segs = path.Trim('/').Split(new[] { '/' }, 2);
 			GameObject placeholder = null;
+			bool named = false;
 			foreach (var g in LiveObjects())
 			{
+				if (g.name == segs[0]) named = true;
 				if (g.name != segs[0] || !g.activeInHierarchy) continue;
 				if (rooted && g.transform.m_Parent != null) continue;
 				if (segs.Length == 1) return g;
 				var t = FindExisting(g.transform, segs[1]);
 				if (t != null && t.m_GameObject.activeInHierarchy) return t.m_GameObject;
 				if (placeholder == null && g.m_Placeholder) placeholder = g;
+			}
+			// A scene the code loaded is a placeholder: what it looks up by name or path there exists.
+			if (placeholder == null && !named && SceneManagement.SceneManager.s_Placeholder)
+			{
+				placeholder = new GameObject(segs[0]) { m_Placeholder = true };
+				if (segs.Length == 1) return placeholder;
 			}
 			if (placeholder != null)
 			{

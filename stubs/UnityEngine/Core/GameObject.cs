@@ -184,7 +184,9 @@ namespace UnityEngine
 		public static GameObject FindGameObjectWithTag(string tag)
 		{
 			foreach (var g in Engine.LiveObjects()) if (g.m_Tag == tag && g.activeInHierarchy) return g;
-			return null;
+			if (!SceneManagement.SceneManager.s_Placeholder) return null;
+			foreach (var g in Engine.LiveObjects()) if (g.m_Tag == tag) return null;
+			return new GameObject(tag) { m_Placeholder = true, tag = tag };
 		}
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{

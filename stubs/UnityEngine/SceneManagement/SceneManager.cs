@@ -28,6 +28,7 @@ namespace UnityEngine.SceneManagement
 	{
 		static Scene s_Active;
 		internal static AsyncOperation s_Pending;
+		internal static bool s_Placeholder;   // the start scene is built by the host; scenes loaded later are placeholders
 		static readonly List<string> s_Names = new List<string>();
 
 		public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
@@ -40,6 +41,7 @@ namespace UnityEngine.SceneManagement
 			s_Active = new Scene { m_Name = "Start", m_Index = 0 };
 			s_Names.Add("Start");
 			s_Pending = null;
+			s_Placeholder = false;
 		}
 		public static int sceneCount { get { return 1; } }
 		public static int sceneCountInBuildSettings { get { return s_Names.Count; } }
@@ -80,6 +82,7 @@ namespace UnityEngine.SceneManagement
 				foreach (var g in Engine.Roots())
 					if (!Engine.IsKept(g)) Object.DestroyImmediate(g);
 			s_Active = new Scene { m_Name = name, m_Index = IndexOf(name) };
+			s_Placeholder = true;
 			Time.s_LevelLoadTime = Time.s_Time;
 			if (s_Pending == op) s_Pending = null;
 			op.Complete();
