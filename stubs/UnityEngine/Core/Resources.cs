@@ -29,17 +29,39 @@ namespace UnityEngine
 		static readonly Dictionary<string, Object> s_Cache = new Dictionary<string, Object>();
 		internal static void ClearCache() { s_Cache.Clear(); }
 
+		// Unity's resource paths ignore case and extension: "UI/Foo" matches Resources/ui/foo.prefab.
+		static string FindDir(string path)
+		{
+			var dir = Engine.ResourcesPath;
+			foreach (var seg in path.Replace('\\', '/').Split('/'))
+			{
+				if (seg.Length == 0) continue;
+				if (!Directory.Exists(dir)) return null;
+				var exact = Path.Combine(dir, seg);
+				if (Directory.Exists(exact)) { dir = exact; continue; }
+				string found = null;
+				foreach (var d in Directory.GetDirectories(dir)) if (string.Equals(Path.GetFileName(d), seg, StringComparison.OrdinalIgnoreCase)) { found = d; break; }
+				if (found == null) return null;
+				dir = found;
+			}
+			return Directory.Exists(dir) ? dir : null;
+		}
+
 		static string FindFile(string path)
 		{
-			var full = Path.Combine(Engine.ResourcesPath, path.Replace('\\', '/'));
-			var dir = Path.GetDirectoryName(full);
-			if (!Directory.Exists(dir)) return null;
-			string name = Path.GetFileName(full), best = null;
+			path = path.Replace('\\', '/');
+			int slash = path.LastIndexOf('/');
+			var dir = FindDir(slash < 0 ? "" : path.Substring(0, slash));
+			if (dir == null) return null;
+			string name = path.Substring(slash + 1), best = null;
+			bool bestExact = false;
 			foreach (var f in Directory.GetFiles(dir))
 			{
-				if (Path.GetFileNameWithoutExtension(f) != name && Path.GetFileName(f) != name) continue;
 				if (f.EndsWith(".meta")) continue;
-				if (best == null || string.CompareOrdinal(f, best) < 0) best = f;
+				string fn = Path.GetFileName(f), stem = Path.GetFileNameWithoutExtension(f);
+				bool exact = stem == name || fn == name;
+				if (!exact && !string.Equals(stem, name, StringComparison.OrdinalIgnoreCase) && !string.Equals(fn, name, StringComparison.OrdinalIgnoreCase)) continue;
+				if (best == null || exact && !bestExact || exact == bestExact && string.CompareOrdinal(f, best) < 0) { best = f; bestExact = exact; }
 			}
 			return best;
 		}
@@ -115,8 +137,8 @@ namespace UnityEngine
 		public static Object[] LoadAll(string path, Type systemTypeInstance)
 		{
 			var l = new List<Object>();
-			var dir = Path.Combine(Engine.ResourcesPath, path.Replace('\\', '/'));
-			if (Directory.Exists(dir) && systemTypeInstance.IsAssignableFrom(typeof(TextAsset)))
+			var dir = FindDir(path);
+			if (dir != null && systemTypeInstance.IsAssignableFrom(typeof(TextAsset)))
 			{
 				var files = Directory.GetFiles(dir, "*", SearchOption.AllDirectories);
 				Array.Sort(files, string.CompareOrdinal);
