@@ -151,32 +151,39 @@ namespace UnityEngine
 		}
 
 		// ---- messages ----
-		static readonly Dictionary<(Type, string), MethodInfo> s_Methods = new Dictionary<(Type, string), MethodInfo>();
+		static readonly Dictionary<(Type, string, bool), MethodInfo> s_Methods = new Dictionary<(Type, string, bool), MethodInfo>();
 		static readonly Type[] s_CoreTypes = { typeof(Object), typeof(Component), typeof(Behaviour), typeof(MonoBehaviour), typeof(object) };
 
-		internal static MethodInfo FindMethod(Type type, string name)
+		// The most derived instance method of that name (any visibility) taking no argument, or with withArg one argument first.
+		internal static MethodInfo FindMethod(Type type, string name, bool withArg)
 		{
 			MethodInfo m;
 			lock (s_Methods)
 			{
-				if (s_Methods.TryGetValue((type, name), out m)) return m;
-				for (var t = type; t != null && Array.IndexOf(s_CoreTypes, t) < 0 && m == null; t = t.BaseType)
+				if (s_Methods.TryGetValue((type, name, withArg), out m)) return m;
+				MethodInfo none = null, one = null;
+				for (var t = type; t != null && Array.IndexOf(s_CoreTypes, t) < 0; t = t.BaseType)
 					foreach (var mi in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-						if (mi.Name == name && mi.GetParameters().Length <= 1 && !mi.ContainsGenericParameters) { if (m == null || mi.GetParameters().Length == 0) m = mi; }
-				s_Methods[(type, name)] = m;
+					{
+						if (mi.Name != name || mi.ContainsGenericParameters) continue;
+						int n = mi.GetParameters().Length;
+						if (n == 0 && none == null) none = mi;
+						if (n == 1 && one == null) one = mi;
+					}
+				m = withArg ? one ?? none : none;
+				s_Methods[(type, name, withArg)] = m;
 			}
 			return m;
 		}
-		internal static bool HasMessage(Object target, string name) { return FindMethod(target.GetType(), name) != null; }
+		internal static bool HasMessage(Object target, string name) { return FindMethod(target.GetType(), name, true) != null; }
 		static object Call(Object target, string name)
 		{
-			var m = FindMethod(target.GetType(), name);
-			if (m == null || m.GetParameters().Length != 0) return null;
-			return Invoke(m, target, null);
+			var m = FindMethod(target.GetType(), name, false);
+			return m == null ? null : Invoke(m, target, null);
 		}
 		internal static object CallMessage(Object target, string name, object arg)
 		{
-			var m = FindMethod(target.GetType(), name);
+			var m = FindMethod(target.GetType(), name, arg != null);
 			if (m == null) return null;
 			return Invoke(m, target, m.GetParameters().Length == 0 ? null : new[] { arg });
 		}

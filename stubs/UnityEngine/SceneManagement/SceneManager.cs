@@ -86,7 +86,6 @@ namespace UnityEngine.SceneManagement
 			Time.s_LevelLoadTime = Time.s_Time;
 			if (s_Pending == op) s_Pending = null;
 			op.Complete();
-			Debug.Log("Scene loaded: " + name);
 			if (mode == LoadSceneMode.Single && sceneUnloaded != null) sceneUnloaded(old);
 			if (activeSceneChanged != null) activeSceneChanged(old, s_Active);
 			if (sceneLoaded != null) sceneLoaded(s_Active, mode);
