@@ -97,11 +97,11 @@ namespace UnityEngine.UI
 
 		protected override void OnEnable() { base.OnEnable(); }
 
-		// The sprite's own size in pixels.
+		// The sprite's own size in pixels (left as it is for a sprite of unknown size).
 		public override void SetNativeSize()
 		{
 			var s = overrideSprite;
-			if (s == null || rectTransform == null)
+			if (s == null || rectTransform == null || s.rect.width <= 0 || s.rect.height <= 0)
 				return;
 			rectTransform.anchorMax = rectTransform.anchorMin;
 			rectTransform.sizeDelta = s.rect.size;
@@ -115,7 +115,7 @@ namespace UnityEngine.UI
 
 		public override void SetNativeSize()
 		{
-			if (m_Texture == null || rectTransform == null)
+			if (m_Texture == null || rectTransform == null || m_Texture.width <= 0 || m_Texture.height <= 0)
 				return;
 			rectTransform.anchorMax = rectTransform.anchorMin;
 			rectTransform.sizeDelta = new Vector2(m_Texture.width, m_Texture.height);
