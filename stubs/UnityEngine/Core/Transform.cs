@@ -189,7 +189,17 @@ namespace UnityEngine
 			get { return new Vector3(m_AnchoredPosition.x, m_AnchoredPosition.y, m_LocalPosition.z); }
 			set { m_AnchoredPosition = new Vector2(value.x, value.y); m_LocalPosition.z = value.z; }
 		}
-		public Vector2 sizeDelta { get { return m_SizeDelta; } set { m_SizeDelta = value; hasChanged = true; } }
+		// A root screen-space canvas is as big as the screen, as Unity drives it.
+		bool ScreenCanvas
+		{
+			get
+			{
+				if (m_Parent != null || m_GameObject == null) return false;
+				var c = m_GameObject.Find(typeof(Canvas)) as Canvas;
+				return c != null && c.renderMode != RenderMode.WorldSpace;
+			}
+		}
+		public Vector2 sizeDelta { get { return ScreenCanvas ? new Vector2(Screen.width, Screen.height) : m_SizeDelta; } set { m_SizeDelta = value; hasChanged = true; } }
 		public Vector2 anchorMin { get { return m_AnchorMin; } set { m_AnchorMin = value; } }
 		public Vector2 anchorMax { get { return m_AnchorMax; } set { m_AnchorMax = value; } }
 		public Vector2 pivot { get { return m_Pivot; } set { m_Pivot = value; } }
@@ -197,8 +207,8 @@ namespace UnityEngine
 		{
 			get
 			{
-				var ps = ParentSize;
-				float w = m_SizeDelta.x + ps.x * (m_AnchorMax.x - m_AnchorMin.x), h = m_SizeDelta.y + ps.y * (m_AnchorMax.y - m_AnchorMin.y);
+				var ps = ParentSize; var sd = sizeDelta;
+				float w = sd.x + ps.x * (m_AnchorMax.x - m_AnchorMin.x), h = sd.y + ps.y * (m_AnchorMax.y - m_AnchorMin.y);
 				return new Rect(-m_Pivot.x * w, -m_Pivot.y * h, w, h);
 			}
 		}
