@@ -11,6 +11,7 @@ using g.txt;
 using com.tellaren.legend.net.protocol;
 using legend.battle.logic;
 using Libra.Unity.UI;
+using static UnityEngine.Object;
 
 public class Actor3D : GameEntity , IBuffArrowProcess
 {

@@ -71,6 +71,11 @@ public class ParticleAutoAlpha : MonoBehaviour {
         StartCoroutine(ModifyAlpha());
     }
 
+    // Restarts the fade with the values set on the component.
+    public void f() {
+        MyStart();
+    }
+
 
     #endregion
 

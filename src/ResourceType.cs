@@ -13,5 +13,6 @@ public enum ResourceType
 	ArenaScore,
 	FriendshipPoint,
     DungeonEventCoin,
-    CollectionCoin
+    CollectionCoin,
+	None = -1
 }

@@ -1846,7 +1846,7 @@ public partial class SceneManager3D : MonoBehaviour, IHitProcess
                             //被动释放buff
                             foreach (DoBuffResult dbResult in ar.passiveBuffShowList)
                             {
-                                if (dbResult.showTime==PassiveShowTime.BeforeAction)
+                                if (dbResult.showTime==ShowBuffResultTime.BeforeAction)
                                 {
                                     DoBuffResult(dbResult);
                                     yield return F03;

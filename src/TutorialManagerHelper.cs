@@ -437,7 +437,7 @@ public class TutorialManagerHelper
             player.items = new List<PItem> ();    
         }
         // The cast throws if SmithyLoot is not an equipment entry.
-        EquipmentData equipment = (EquipmentData)BaseTxtItemData.Create ( SmithyLoot );
+        EquipmentData equipment = (EquipmentData)BaseTxtItemData.Create ( SmithyLoot, 1 );
         if( equipment.makeUpData.material1 != null )
         {
             PItem excrescenceItem = new PItem ();

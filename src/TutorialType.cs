@@ -2,6 +2,7 @@ using UnityEngine;
 
 public enum TutorialType
 {
+	None = 0,
 	DemoBattle = 1,
 	StoryTutorial2HuangGong = 2,
 	StoryTutorial3JiaoXueGuan = 3,

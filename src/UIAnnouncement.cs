@@ -7,6 +7,7 @@ using UnityEngine.Events;
 using System.Collections.Generic;
 
 using UnityEngine.UI;
+using Drarador.Unity.UI;
 
 
 

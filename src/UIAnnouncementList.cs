@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using UnityEngine.Events;
 
 using Libra.Unity.UI;
+using Drarador.Unity.UI;
 
 
 

@@ -5,6 +5,7 @@ using g.http;
 using g.net;
 using System.Collections.Generic;
 using com.tellaren.legend.net.protocol;
+using PActorContent = com.tellaren.legend.net.protocol.PActorContent;
 
 public class UIArenaController : LIBUnityUIObj<UIArena>
 {

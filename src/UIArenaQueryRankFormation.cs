@@ -5,6 +5,7 @@ using Libra.Unity;
 using Libra.Unity.UI;
 using com.tellaren.legend.net.protocol;
 using legend.battle.logic;
+using static g.txt.TXTFactory;
 
 /// <summary>
 /// Shows an opponent's six-slot line-up. Computer-run players come from the arena and enemy tables;

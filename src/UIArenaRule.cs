@@ -11,6 +11,7 @@ using legend.ConstantEnum;
 using com.tellaren.legend.net.protocol;
 using legend.battle.logic;
 using Libra;
+using static g.txt.TXTFactory;
 
 /// <summary>
 /// Rules and rewards panel; SetType chooses which of the two panes is shown, and the reward pane

@@ -8,6 +8,7 @@ using com.tellaren.legend.net.protocol;
 using legend.ConstantEnum;
 using g.save;
 using g.utils;
+using static g.txt.TXTFactory;
 
 /// <summary>
 /// Points shop showing the eight items of the arena market table.

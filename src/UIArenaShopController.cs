@@ -5,6 +5,7 @@ using legend.battle.logic;
 using Libra.Unity;
 using com.tellaren.legend.net.protocol;
 using legend.ConstantEnum;
+using static g.txt.TXTFactory;
 
 /// <summary>
 /// Loads eight market entries and applies the player data that comes back in a purchase response.

@@ -231,7 +231,7 @@ public class UIBaseBag : MonoBehaviour, ComIconLayoutGroup.ISupplementalIcon
             {
                 if (current is EquipmentData)
                 {
-                    int itemType = current.itemType;
+                    ConstantItemType itemType = current.itemType;
                     if (itemType != ConstantItemType.Helmet)
                     {
                         if (itemType != ConstantItemType.Weapon)
@@ -271,7 +271,7 @@ public class UIBaseBag : MonoBehaviour, ComIconLayoutGroup.ISupplementalIcon
                 }
                 else
                 {
-                    int itemType2 = current.itemType;
+                    ConstantItemType itemType2 = current.itemType;
                     if (itemType2 != ConstantItemType.Transfer_Material)
                     {
                         switch (itemType2)

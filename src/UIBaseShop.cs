@@ -84,12 +84,12 @@ public class UIBaseShop : MonoBehaviour
         m_TxtRefreshPrice.text = string.Empty + shopData.refreshPrice;
         m_TxtTitleBg.text = shopData.shopTitleText;
 
-        PNGs.SetImage(m_ImgPriceType, shopData.normalPriceIconSpriteName, useNativeSize: true);
-        PNGs.SetImage(m_ImgBg, shopData.bgIconSpriteName, useNativeSize: true);
-        PNGs.SetImage(m_ImgTitleBg, shopData.titleBgIconSpriteName, useNativeSize: true);
-        PNGs.SetImage(m_ImgLeftShadow, shopData.bgShadowIconSpriteName, useNativeSize: true);
-        PNGs.SetImage(m_ImgRightShadow, shopData.bgShadowIconSpriteName, useNativeSize: true);
-        PNGs.SetImage(m_ImgRefreshPrice, shopData.refreshPriceIconSpriteName, useNativeSize: true);
+        PNGs.SetImage(m_ImgPriceType, shopData.normalPriceIconSpriteName);
+        PNGs.SetImage(m_ImgBg, shopData.bgIconSpriteName);
+        PNGs.SetImage(m_ImgTitleBg, shopData.titleBgIconSpriteName);
+        PNGs.SetImage(m_ImgLeftShadow, shopData.bgShadowIconSpriteName);
+        PNGs.SetImage(m_ImgRightShadow, shopData.bgShadowIconSpriteName);
+        PNGs.SetImage(m_ImgRefreshPrice, shopData.refreshPriceIconSpriteName);
 
         var goodsList = shopData.goodsList;
         if (goodsList != null)

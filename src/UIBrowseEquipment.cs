@@ -67,7 +67,7 @@ public class UIBrowseEquipment : UIBaseBagController
 		// Single selection; setDefaultSelect is turned on before each rebuild so a filter change
 		// picks an entry for the details panel.
 		this.baseBag.currentSelect = ComSelect.Build<ComSingleSelect>(base.gameObject, true);
-		this.baseBag.currentItemDataList = BaseTxtItemData.Transfer<EquipmentData>(GameData.GetInstance().GetEquipmentDataList());
+		this.baseBag.currentItemDataList = BaseTxtItemData.Transfer(GameData.GetInstance().GetEquipmentDataList());
 		this.baseBag.comEquipmentSort.Init(this.baseBag.currentSort as EquipmentSort, new UnityAction(this.baseBag.RefreshIcons));
 		this.baseBag.Init();
 		this.baseBag.onSingleSelectItem = new UIBaseBag.ItemDelegate(this.SelectItem);

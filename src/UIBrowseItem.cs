@@ -61,7 +61,7 @@ public class UIBrowseItem : UIBaseBagController
 		// used.
 		this.baseBag.currentUpdate = new ItemCountUpdate();
 		this.baseBag.currentSelect = ComSelect.Build<ComSingleSelect>(base.gameObject, true);
-		this.baseBag.currentItemDataList = BaseTxtItemData.Transfer<NormalItemData>(GameData.GetInstance().GetNormalItemDataList());
+		this.baseBag.currentItemDataList = BaseTxtItemData.Transfer(GameData.GetInstance().GetNormalItemDataList());
 		this.baseBag.comItemSort.Init(this.baseBag.currentSort as TxtItemSort, new UnityAction(this.baseBag.RefreshIcons));
 		this.baseBag.Init();
 		this.baseBag.onSingleSelectItem = new UIBaseBag.ItemDelegate(this.SelectItem);
@@ -86,7 +86,7 @@ public class UIBrowseItem : UIBaseBagController
 		// Keep the entry before Init and RefreshIcons, which may change m_LastBrowsedItem through
 		// the selection callbacks.
 		NormalItemData data = this.m_LastBrowsedItem;
-		this.baseBag.currentItemDataList = BaseTxtItemData.Transfer<NormalItemData>(GameData.GetInstance().GetNormalItemDataList());
+		this.baseBag.currentItemDataList = BaseTxtItemData.Transfer(GameData.GetInstance().GetNormalItemDataList());
 		this.baseBag.Init();
 		this.baseBag.RefreshIcons(false);
 		((ComSingleSelect)this.baseBag.currentSelect).SelectIndex(data);

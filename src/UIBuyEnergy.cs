@@ -80,10 +80,10 @@ public class UIBuyEnergy : Libra.Unity.UI.BaseUGUI {
     {
         m_ComSmallIcon.SetupIcon(
             LegendItemIcon.Create(
-            BaseTxtItemData.Create(22001)));
+            BaseTxtItemData.Create(22001, 1)));
         m_ComBigIcon.SetupIcon(
             LegendItemIcon.Create(
-            BaseTxtItemData.Create(22002)));
+            BaseTxtItemData.Create(22002, 1)));
          RefreshNum();
     }
 

@@ -3,6 +3,7 @@ using Libra.Unity;
 using Libra.Unity.UI;
 using UnityEngine;
 using UnityEngine.UI;
+using Drarador.Unity.UI;
 
 /// <summary>
 /// Quantity picker for multi-buy. It keeps buyNum within [minNum, maxBuyNum] across the slider, the
@@ -255,12 +256,12 @@ public class UIBuyMultipleGoods : MonoBehaviour
         }
         else if (goodsData.giftGoods != null)
         {
-            itemIcon.SetupIcon(LegendItemIcon.Create(goodsData.giftGoods, canLongtap: false));
+            itemIcon.SetupIcon(LegendItemIcon.Create(goodsData.giftGoods));
             illustrateText.text = goodsData.giftGoods.desc;
             itemNameText.text = goodsData.giftGoods.desc;
         }
         else{
-            itemIcon.SetupIcon(LegendItemIcon.Create(goodsData.goods, canLongtap: false));
+            itemIcon.SetupIcon(LegendItemIcon.Create(goodsData.goods));
             illustrateText.text = goodsData.goods.desc;
             itemNameText.text = goodsData.goods.name;
         }
@@ -290,8 +291,8 @@ public class UIBuyMultipleGoods : MonoBehaviour
         SetBuyNumText(minNum);
 
         var priceIconSpriteName = goodsData.priceIconSpriteName;
-        PNGs.SetImage(freeCoinImage, priceIconSpriteName, useNativeSize: true);
-        PNGs.SetImage(costCoinImage, priceIconSpriteName, useNativeSize: true);
+        PNGs.SetImage(freeCoinImage, priceIconSpriteName);
+        PNGs.SetImage(costCoinImage, priceIconSpriteName);
 
         SetPrice();
         if (goodsData.isPayOnly)

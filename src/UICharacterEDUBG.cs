@@ -47,7 +47,7 @@ public class UICharacterEDUBG : MonoBehaviour
 
 
         // Rarity 5 and above uses the max glow; the two glow objects are always toggled as a pair.
-        if (m_CharData.rare >= 5)
+        if ((int)m_CharData.rare >= 5)
         {
             m_glow.SetActive(false);
             m_glow_max.SetActive(true);

@@ -36,7 +36,7 @@ public class UICharacterEDUBase : MonoBehaviour
     [SerializeField]
     private Toggle m_TglSkillInfo;
     [SerializeField]
-    private Libra.Unity.UI.PanelManager m_PanelManager;
+    private Drarador.Unity.UI.PanelManager m_PanelManager;
     [SerializeField]
     private Animator m_AnimatorMainInfo;
     [SerializeField]

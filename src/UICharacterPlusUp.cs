@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
+using Drarador.Unity.UI;
 
 /// <summary>
 /// Panel listing the materials for raising a hero's plus rank; it colours shortfalls and runs the
@@ -163,7 +164,7 @@ public class UICharacterPlusUp : MonoBehaviour, ComIconLayoutGroup.IUpdateHandle
             // The handler is set before Build so the count sub-views are added while the icons are
             // created.
             m_MaterialLayoutGroup.SetUpdateHandler(this);
-            m_MaterialLayoutGroup.Build(showAnimation: true, animationDirection: false);
+            m_MaterialLayoutGroup.Build();
         }
 
         m_UICharacterPlusUpFinish.Refresh(

@@ -1,6 +1,7 @@
 using Libra.Unity.UI;
 using UnityEngine;
 using UnityEngine.UI;
+using Drarador.Unity.UI;
 
 /// <summary>
 /// Two-step reset view: the first confirm opens the second panel, and only the second confirm is

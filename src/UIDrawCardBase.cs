@@ -6,6 +6,7 @@ using UnityEngine.UI;
 using legend.battle.logic;
 using Libra.Unity.UI;
 using DG.Tweening;
+using Drarador.Unity.UI;
 
 /// <summary>
 /// Base for the summon screen. It plays single and ten-card draw sequences as coroutines and drives

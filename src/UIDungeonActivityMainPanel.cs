@@ -7,8 +7,6 @@ using UnityEngine.Events;
 using UnityEngine.UI;
 using UnityEngine;
 using Libra.Unity.UI;
-using TXTFactory_DungeonEvents = g.txt.TXTFactory.TXTdungeon_events;
-using TXTFactory_DungeonEventsLv = g.txt.TXTFactory.TXTdungeon_event_lv;
 
 /// <summary>
 /// View for the event dungeon panel. Button actions are added as listeners by the property setters,

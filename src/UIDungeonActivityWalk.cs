@@ -8,6 +8,7 @@ using System;
 using com.tellaren.legend.net.protocol;
 using DG.Tweening;
 using System.Collections.Generic;
+using Libra.Unity.UI;
 using static g.txt.TXTFactory;
 
 

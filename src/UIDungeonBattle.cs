@@ -5,6 +5,7 @@ using g.formula;
 using g.save;
 using com.tellaren.legend.net.protocol;
 using DG.Tweening;
+using Libra.Unity.UI;
 
 /// <summary>
 /// Battle entry screen: each entry object reports its index through onEntry.

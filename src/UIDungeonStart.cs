@@ -2,7 +2,7 @@ using legend.battle.logic;
 using Libra;
 using Libra.Unity;
 using Libra.Unity.UI;
-using Libra.Unity.UI.ComIconLayoutGroup;
+using static Libra.Unity.UI.ComIconLayoutGroup;
 using System.Collections;
 using System.Collections.Generic;
 using System.Text;

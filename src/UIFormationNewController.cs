@@ -14,6 +14,7 @@ using Libra.Unity.UI;
 
 using legend.battle.logic;
 using g.save;
+using legend.network.client;
 
 
 public class UIFormationNewController : LIBUnityUIObj<UIFormationNew>

@@ -4,6 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 using Libra.Unity.UI;
+using Drarador.Unity.UI;
 
 public class UIGacha : UIDrawCardBase
 {
@@ -242,7 +243,7 @@ public class UIGacha : UIDrawCardBase
             int count = gachaData.m_GachaPlayStep[0].GetPlayTimes();
             count = count % gachaData.m_GachaPlayStep.Length;
             m_ComPlayStepup.Refresh(gachaData.m_GachaPlayStep[count]);
-            if (m_ComPlayAgain.GetPlayData().playType == GachaPlayData.PlayType.PlayStepUp)
+            if (m_ComPlayAgain.GetPlayData().playType == GachaPlayData.PlayType.PlayStep)
             {
                 m_ComPlayAgain.Refresh(gachaData.m_GachaPlayStep[count]);
                 m_ComPlayAgain.gameObject.SetActive(false);

@@ -4,6 +4,7 @@ using System.Text;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
+using Drarador.Unity.UI;
 
 /// <summary>
 /// Confirmation dialog for a summon, showing gem balances before and after paying the price in the

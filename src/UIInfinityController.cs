@@ -153,75 +153,75 @@ public class UIInfinityController : LIBUnityUIObj<UIInfinity>
         int id = 51;
         List<PCharacter> list = new List<PCharacter>();
         PCharacter pCharacter = new PCharacter();
-        pCharacter.id = 1L;
-        pCharacter.characterId = 142L;
-        pCharacter.lv = 70L;
-        pCharacter.plus = 4L;
-        pCharacter.skill1Lv = 1L;
-        pCharacter.skill2Lv = 1L;
-        pCharacter.skill3Lv = 1L;
-        pCharacter.skill4Lv = 1L;
+        pCharacter.id = 1;
+        pCharacter.characterId = 142;
+        pCharacter.lv = 70;
+        pCharacter.plus = 4;
+        pCharacter.skill1Lv = 1;
+        pCharacter.skill2Lv = 1;
+        pCharacter.skill3Lv = 1;
+        pCharacter.skill4Lv = 1;
         list.Add(pCharacter);
         PCharacter pCharacter2 = new PCharacter();
-        pCharacter2.id = 2L;
-        pCharacter2.characterId = 138L;
-        pCharacter2.lv = 70L;
-        pCharacter2.plus = 4L;
-        pCharacter2.skill1Lv = 1L;
-        pCharacter2.skill2Lv = 1L;
-        pCharacter2.skill3Lv = 1L;
-        pCharacter2.skill4Lv = 1L;
+        pCharacter2.id = 2;
+        pCharacter2.characterId = 138;
+        pCharacter2.lv = 70;
+        pCharacter2.plus = 4;
+        pCharacter2.skill1Lv = 1;
+        pCharacter2.skill2Lv = 1;
+        pCharacter2.skill3Lv = 1;
+        pCharacter2.skill4Lv = 1;
         list.Add(pCharacter2);
         PCharacter pCharacter3 = new PCharacter();
-        pCharacter3.id = 3L;
-        pCharacter3.characterId = 146L;
-        pCharacter3.lv = 70L;
-        pCharacter3.plus = 4L;
-        pCharacter3.skill1Lv = 1L;
-        pCharacter3.skill2Lv = 1L;
-        pCharacter3.skill3Lv = 1L;
-        pCharacter3.skill4Lv = 1L;
+        pCharacter3.id = 3;
+        pCharacter3.characterId = 146;
+        pCharacter3.lv = 70;
+        pCharacter3.plus = 4;
+        pCharacter3.skill1Lv = 1;
+        pCharacter3.skill2Lv = 1;
+        pCharacter3.skill3Lv = 1;
+        pCharacter3.skill4Lv = 1;
         list.Add(pCharacter3);
         PCharacter pCharacter4 = new PCharacter();
-        pCharacter4.id = 4L;
-        pCharacter4.characterId = 144L;
-        pCharacter4.lv = 70L;
-        pCharacter4.plus = 4L;
-        pCharacter4.skill1Lv = 1L;
-        pCharacter4.skill2Lv = 1L;
-        pCharacter4.skill3Lv = 1L;
-        pCharacter4.skill4Lv = 1L;
+        pCharacter4.id = 4;
+        pCharacter4.characterId = 144;
+        pCharacter4.lv = 70;
+        pCharacter4.plus = 4;
+        pCharacter4.skill1Lv = 1;
+        pCharacter4.skill2Lv = 1;
+        pCharacter4.skill3Lv = 1;
+        pCharacter4.skill4Lv = 1;
         list.Add(pCharacter4);
         // A member slot of 0 is empty; here slots 1 and 4 are empty, and the order loop below
         // skips the same two indexes.
         PBattleFormation attacker = new PBattleFormation
         {
             member0 = pCharacter3.id,
-            member1 = 0L,
+            member1 = 0,
             member2 = pCharacter.id,
             member3 = pCharacter4.id,
-            member4 = 0L,
+            member4 = 0,
             member5 = pCharacter2.id,
             leader = pCharacter.id
         };
         List<PCharacter> list2 = new List<PCharacter>();
         PCharacter pCharacter5 = new PCharacter();
-        pCharacter5.id = 5L;
-        pCharacter5.characterId = 5006L;
-        pCharacter5.lv = 70L;
-        pCharacter5.plus = 4L;
-        pCharacter5.skill1Lv = 1L;
-        pCharacter5.skill2Lv = 1L;
-        pCharacter5.skill3Lv = 1L;
-        pCharacter5.skill4Lv = 1L;
+        pCharacter5.id = 5;
+        pCharacter5.characterId = 5006;
+        pCharacter5.lv = 70;
+        pCharacter5.plus = 4;
+        pCharacter5.skill1Lv = 1;
+        pCharacter5.skill2Lv = 1;
+        pCharacter5.skill3Lv = 1;
+        pCharacter5.skill4Lv = 1;
         list2.Add(pCharacter5);
         PBattleFormation pBattleFormation = new PBattleFormation();
-        pBattleFormation.member0 = 0L;
-        pBattleFormation.member1 = 0L;
-        pBattleFormation.member2 = 0L;
-        pBattleFormation.member3 = 0L;
+        pBattleFormation.member0 = 0;
+        pBattleFormation.member1 = 0;
+        pBattleFormation.member2 = 0;
+        pBattleFormation.member3 = 0;
         pBattleFormation.member4 = pCharacter5.id;
-        pBattleFormation.member5 = 0L;
+        pBattleFormation.member5 = 0;
         pBattleFormation.leader = pCharacter5.id;
         BattleOriginalInfo.GetInstance().OrderPackerTeachDemoInit();
         for (int i = 0; i < 6; i++)
@@ -277,7 +277,7 @@ public class UIInfinityController : LIBUnityUIObj<UIInfinity>
     public void OnSendBattleRequest(int levelID, sbyte[] friendID, int friendPostion)
     {
         // The formation id is set to 0 before the formation goes out with the start request.
-        BattleOriginalInfo.GetInstance().AttackerFormationList.id = 0L;
+        BattleOriginalInfo.GetInstance().AttackerFormationList.id = 0;
         NetworkManager.GetHandler().SendRequest(new StartInfinityBattleRequest(levelID, friendID, friendPostion, BattleOriginalInfo.GetInstance().AttackerFormationList));
     }
 

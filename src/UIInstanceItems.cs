@@ -99,7 +99,7 @@ public class UIInstanceItems : MonoBehaviour {
                     m_ItemIcons[i].SetupIcon(charIcon);
                 } else {
                     m_ItemIcons[i].SetupIcon(LegendItemIcon.Create(
-                        BaseTxtItemData.Create(dropItemList[i])));
+                        BaseTxtItemData.Create(dropItemList[i], 1)));
                 }
             } else {
                 m_ItemIcons[i].gameObject.SetActive(false);

@@ -47,7 +47,7 @@ public class UILevelReward : BaseUGUI
 
         List<IconView> iconList = LegendLevelRewardIcon.Create(rewardList, ReceiveReward);
 
-        m_Layout.SetIconData<IconView>(iconList);
+        m_Layout.SetIconData(iconList);
         m_Layout.Build(false, false);
     }
 

@@ -1,6 +1,7 @@
 using UnityEngine;
 using Libra.Unity.UI;
 using legend.battle.logic;
+using Drarador.Unity.UI;
 
 [RequireComponent (typeof(RichText))]
 public class UILocalRichText : MonoBehaviour

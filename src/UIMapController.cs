@@ -12,6 +12,8 @@ using g.save;
 using Libra.Unity.Time;
 using UnityEngine.UI;
 using com.tellaren.legend.net.protocol;
+using com.tellaren.legend;
+using static UnityEngine.Object;
 
 public class UIMapController : LIBUnityUIObj<HUDCityStateBar>, ITapObjectListener, UISixManListController.ISixManListHandler
 {

@@ -11,7 +11,7 @@ public class UIQuestAchievement : UIQuestBase<AchievementData>
 {
 	protected override LegendQuestIcon CreateQuestIcon(AchievementData achievementData)
     {
-        LegendQuestIcon icon = LegendQuestIcon.Create(achievementData);
+        LegendQuestIcon icon = (LegendQuestIcon)LegendQuestIcon.Create(achievementData);
 
         return icon;
     }

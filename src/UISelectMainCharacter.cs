@@ -6,6 +6,7 @@ using Libra.Unity.UI;
 using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
+using Drarador.Unity.UI;
 
 public class UISelectMainCharacter : MonoBehaviour {
 

@@ -73,7 +73,7 @@ public class UISellEquipment : UIBaseBagController
 		// Lets a selected count return to zero, which removes the entry from the sale.
 		comMultiTxtItemSelect.enableReturnToZero = true;
 		this.baseBag.currentSelect = comMultiTxtItemSelect;
-		this.baseBag.currentItemDataList = BaseTxtItemData.Transfer<EquipmentData>(GameData.GetInstance().GetEquipmentDataList());
+		this.baseBag.currentItemDataList = BaseTxtItemData.Transfer(GameData.GetInstance().GetEquipmentDataList());
 		this.baseBag.comEquipmentSort.Init(this.baseBag.currentSort as EquipmentSort, new UnityAction(this.baseBag.RefreshIcons));
 		this.baseBag.comCostLabel.SetLabel(0);
 		this.baseBag.Init();

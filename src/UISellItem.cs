@@ -46,7 +46,7 @@ public class UISellItem : UIBaseBagController
 		this.baseBag.currentFilter = new NormalItemFilter();
 		this.baseBag.currentSort = new TxtItemSort();
 		this.baseBag.currentSelect = ComSelect.Build<ComMultiTxtItemSelect>(base.gameObject, true);
-		this.baseBag.currentItemDataList = BaseTxtItemData.Transfer<NormalItemData>(GameData.GetInstance().GetOnSaleNormalItemDataList());
+		this.baseBag.currentItemDataList = BaseTxtItemData.Transfer(GameData.GetInstance().GetOnSaleNormalItemDataList());
 		this.baseBag.comItemSort.Init(this.baseBag.currentSort as TxtItemSort, new UnityAction(this.baseBag.RefreshIcons));
 		this.baseBag.comCostLabel.SetLabel(0);
 		this.baseBag.Init();

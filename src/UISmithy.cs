@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Libra.Unity.UI;
 using UnityEngine;
 using UnityEngine.UI;
+using com.tellaren.legend;
 
 /// <summary>
 /// Blacksmith screen: lists craftable gear, shows the materials and gold for the selected item, and

@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using UnityEngine.Events;
 using legend.battle.logic;
 using Libra.Localization;
+using Drarador.Unity.UI;
 
 public class UIStoryBox : UIStoryBoxBase 
 {

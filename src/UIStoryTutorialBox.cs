@@ -6,6 +6,7 @@ using DG.Tweening;
 using static g.txt.TXTFactory;
 using legend.battle.logic;
 using Libra.Unity.UI;
+using Drarador.Unity.UI;
 
 /// <summary>
 /// Tutorial dialogue box that steps through a story list one line per click, highlighting the
