@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using com.tellaren.legend.net.protocol;
 using Libra.Unity.UI;
 using g.formula;
+using legend.battle.logic;
 
 /// <summary>
 /// 游戏中的数据分类，其中之一

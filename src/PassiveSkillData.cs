@@ -1,6 +1,7 @@
 using UnityEngine;
 using static g.txt.TXTFactory;
 using g.formula;
+using legend.battle.logic;
 
 /// <summary>
 /// Passive skill view model. It has no level or icons, so those members return constants.

@@ -136,7 +136,7 @@ public partial class SceneManager3D : MonoBehaviour, IHitProcess
                 }
                 for (int j = 0; j < 4; j++)
                 {
-                    Skill s = list[i].GetSkillBySlot(j);
+                    Skill s = list[i].GetSkillBySlot(j, false);
                     if (s != null)
                     {
 
@@ -1087,7 +1087,7 @@ public partial class SceneManager3D : MonoBehaviour, IHitProcess
         {
             for (int j = 0; j < 4; j++)
             {
-                Skill s = ch[i].GetSkillBySlot(j);
+                Skill s = ch[i].GetSkillBySlot(j, false);
                 if (s != null)
                 {
                     selfSkillSprite.Add(PNGs.LoadSprite("skill"+s.skillTable.icon.ToString("000")));
@@ -1119,7 +1119,7 @@ public partial class SceneManager3D : MonoBehaviour, IHitProcess
             }
             for (int j = 0; j < 4; j++)
             {
-                Skill s = list[i].GetSkillBySlot(j);
+                Skill s = list[i].GetSkillBySlot(j, false);
                 if (s != null)
                 {
                     TXTskilleffect seTable = SkillEffectReader.GetInstance().GetTable((int)list[i].cType, (int)s.sID);
@@ -2494,7 +2494,7 @@ public partial class SceneManager3D : MonoBehaviour, IHitProcess
                 }
                 GameObject obj = Util3D.CreatePrefabGameObject(resName, actorList[ar.characterID].GetTransform().position, actorList[ar.characterID].GetTransform().rotation);
                 Summons3D pj3D = obj.GetComponent<Summons3D>();
-                pj3D.attackStandPos = actorList[ar.oneTimeResultList[0].chResultList[i].receiverID].TakeAttackPos(positions[ar.characterID].position);
+                pj3D.attackStandPos = actorList[ar.oneTimeResultList[0].chResultList[i].receiverID].TakeAttackPos(positions[ar.characterID].position, false);
                 pj3D.targetPos = positions[ar.oneTimeResultList[0].chResultList[i].receiverID].position;
                 pj3D.initPos = actorList[ar.characterID].GetTransform().position;
 

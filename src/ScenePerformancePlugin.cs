@@ -51,7 +51,7 @@ public class ScenePerformancePlugin
 		}
 		else
 		{
-			atkPos = actorList[chResultList[0].receiverID].TakeAttackPos(positions[characterID].position);
+			atkPos = actorList[chResultList[0].receiverID].TakeAttackPos(positions[characterID].position, false);
 		}
 		return atkPos;
 	}

@@ -9,7 +9,6 @@ using Libra;
 using Libra.Unity;
 using Libra.Unity.UI;
 using g.save;
-using Libra.Unity.Time;
 using UnityEngine.UI;
 using com.tellaren.legend.net.protocol;
 using com.tellaren.legend;

@@ -570,7 +570,7 @@ public class UISmithy : MonoBehaviour
 						logicSmithySelectMaterial.onSelectMaterial = delegate(EquipmentData selectedMaterial)
 						{
 							m_SelectedMaterialEquipmentDic[material] = selectedMaterial;
-							comIcon.AddSubView("include", new LegendSubNumIncludeIcon(current));
+							comIcon.AddSubView("include", new LegendSubNumIncludeIcon(current, 1));
 							comIcon.RemoveSubView("add");
 							comIcon.RemoveSubView("mask");
 							bool flag = true;

@@ -17,7 +17,7 @@ public class UIUnlockLevelDialog : MonoBehaviour {
     /// </summary>
     public void SetData(int levelID, UIUnlockLevelDialogType unlockType)
     {
-        if(unlockType == UIUnlockLevelDialogType.UnlockLevel)
+        if(unlockType == UIUnlockLevelDialogType.UnlockHard)
         {
             string stageName = LocalizationManager.GetInstance().GetString(LevelReader.GetInstance().GetTable(levelID).name);
             unlockText.text = LocalizationManager.GetInstance().GetString("${UI_BAT_34}", stageName);
