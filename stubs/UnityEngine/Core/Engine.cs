@@ -40,6 +40,7 @@ namespace UnityEngine
 			s_PendingDestroy = new List<KeyValuePair<Object, float>>();
 			s_EndOfFrame = new List<Action>();
 			Time.Reset();
+			Random.seed = 0;
 			Application.Reset(Path.GetFullPath(dataPath), Path.GetFullPath(persistentDataPath));
 			SceneManagement.SceneManager.Reset();
 			Resources.ClearCache();
