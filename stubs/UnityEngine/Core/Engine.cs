@@ -111,7 +111,7 @@ namespace UnityEngine
 		}
 
 		// ---- registry ----
-		internal static void Register(GameObject g) { if (!g.m_IsAsset) { g.m_Live = true; s_Objects.Add(g); } }
+		internal static void Register(GameObject g) { if (!g.m_IsAsset) s_Objects.Add(g); }
 		internal static IEnumerable<GameObject> LiveObjects()
 		{
 			foreach (var g in s_Objects.ToArray()) if (!g.m_Destroyed) yield return g;
@@ -122,7 +122,6 @@ namespace UnityEngine
 			foreach (var r in Roots()) { if (r == g) return i; i++; }
 			return 0;
 		}
-		internal static void ParentChanged(GameObject g) { }
 		internal static void KeepOnLoad(Object target)
 		{
 			var g = target as GameObject ?? (target is Component ? ((Component)target).gameObject : null);

@@ -13,7 +13,6 @@ namespace UnityEngine
 		internal bool m_IsAsset;       // a prefab asset (loaded, not in the scene): no lifecycle
 		internal bool m_Placeholder;   // a stand-in for a prefab or scene object that is not shipped
 		internal bool m_DontDestroy;
-		internal bool m_Live;          // registered with the engine
 		Transform m_Transform;
 		string m_Tag = "Untagged";
 

@@ -125,7 +125,6 @@ namespace UnityEngine
 			if (m_Parent != null) m_Parent.m_Children.Remove(this);
 			m_Parent = p == null ? null : p;
 			if (m_Parent != null) m_Parent.m_Children.Add(this);
-			Engine.ParentChanged(m_GameObject);
 			if (worldPositionStays)
 			{
 				position = wp; rotation = wr;
