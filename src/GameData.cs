@@ -2786,7 +2786,7 @@ public partial class GameData
         else
         {
             return currentStatus == ChallengeArenaStatus.Beat || 
-                   (currentStatus == ChallengeArenaStatus.Ongoing && Player.challengeInfo.battle_order > 1);
+                   (currentStatus == ChallengeArenaStatus.NextBattleEnable && Player.challengeInfo.battle_order > 1);
         }
     }
 
