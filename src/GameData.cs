@@ -11,7 +11,7 @@ using g.formula;
 using Libra.Unity;
 using LitJson;
 
-public class GameData
+public partial class GameData
 {
     private static GameData Instance = null;
 
@@ -2786,7 +2786,7 @@ public class GameData
         else
         {
             return currentStatus == ChallengeArenaStatus.Beat || 
-                   (currentStatus == ChallengeArenaStatus.Ongoing && Player.challengeInfo.battle_order > 1);
+                   (currentStatus == ChallengeArenaStatus.NextBattleEnable && Player.challengeInfo.battle_order > 1);
         }
     }
 
