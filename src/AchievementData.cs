@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using com.tellaren.legend.net.protocol;
 using static g.txt.TXTFactory;
+using legend.battle.logic;
 
 /// <summary>
 /// 成就信息 数据

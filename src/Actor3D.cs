@@ -18,6 +18,8 @@ public class Actor3D : GameEntity , IBuffArrowProcess
     {
         Short,
         Long,
+        None,
+        NORNMAL,
     }
 
     public Character character;
@@ -776,7 +778,7 @@ public class Actor3D : GameEntity , IBuffArrowProcess
 
         if (IsStunBuff(buff.buffType))
         {
-            PlayAnimatorFromStart("stun", WrapMode.Once);
+            PlayAnimatorFromStart("stun", WrapMode.Once, 1);
         }
 
         if (IsStone(buff.buffType))

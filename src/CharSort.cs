@@ -3,6 +3,7 @@ using Libra.Unity;
 using Libra.Unity.UI;
 using UnityEngine;
 using UnityEngine.UI;
+using System;
 
 public class ChangeCharSort : CharSort
 {

@@ -3,6 +3,7 @@ using Libra.Unity;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using com.tellaren.legend.net.protocol;
+using LitJson;
 
 /// <summary>
 /// Scripted tutorial for raising a character: level up, evolve, then plus-up, run on a demo player

@@ -169,7 +169,7 @@ public class ComArenaEnemyIcon : MonoBehaviour
             {
                 ptr.arenaPortrait = 4;
             }
-            CharacterData charData = new CharacterData(ptr.arenaPortrait, ptr.lv, CharacterOwnership.Self, 0);
+            CharacterData charData = new CharacterData(ptr.arenaPortrait, (short)ptr.lv, CharacterOwnership.Self, 0);
             m_Head.SetupIcon(LegendCharIcon.Create(charData, true));
         }
 

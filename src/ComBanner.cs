@@ -144,7 +144,7 @@ public class ComBanner : MonoBehaviour
 
                 m_ScrollRectHorizontalSnap.GotoIndex(index);
 
-                Libra.Unity.UI.ScrollRectHorizontalSnapAutoPlay scrollRectAutoPlay = m_ScrollRectHorizontalSnap.gameObject.GetComponent<Libra.Unity.UI.ScrollRectHorizontalSnapAutoPlay>();
+                Drarador.Unity.UI.ScrollRectHorizontalSnapAutoPlay scrollRectAutoPlay = m_ScrollRectHorizontalSnap.gameObject.GetComponent<Drarador.Unity.UI.ScrollRectHorizontalSnapAutoPlay>();
 
                 if (scrollRectAutoPlay != null)
 

@@ -3,6 +3,7 @@ using Libra.Unity;
 using Libra.Unity.UI;
 using UnityEngine.Events;
 using UnityEngine.UI;
+using LitJson;
 
 public class ComCharSortDropdown : MonoBehaviour
 {

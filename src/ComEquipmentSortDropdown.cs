@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Libra.Unity.UI;
+using LitJson;
 
 /// <summary>
 /// Sort dropdown for equipment lists; the chosen index is kept in PlayerData so the order survives

@@ -102,7 +102,7 @@ public class ComGachaPlay : MonoBehaviour {
 				m_Btn.enabled = true;
 			}
 			
-			if (playData.playType == GachaPlayData.PlayType.Step) {
+			if (playData.playType == GachaPlayData.PlayType.PlayStep) {
 				if (m_StepName != null)
 				{
 					m_StepName.gameObject.SetActive(true);

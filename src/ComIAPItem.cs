@@ -78,7 +78,7 @@ public class ComIAPItem : MonoBehaviour
     {
         if (iapGoodsData.iapid == "com.tellanor.ios.j3.gift01" || iapGoodsData.iapid == "com.tellanor.android.j3.gift01")
         {
-            if (gameObject.activeSelf && legend.battle.vo.GameData.GetInstance().Player.PPromotion != null && legend.battle.vo.GameData.GetInstance().Player.PPromotion.buyGrowth)
+            if (gameObject.activeSelf && GameData.GetInstance().Player.PPromotion != null && GameData.GetInstance().Player.PPromotion.buyGrowth)
             {
                 gameObject.SetActive(false);
             }

@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Libra.Unity.UI;
+using LitJson;
 
 /// <summary>
 /// Item sort dropdown; same pattern as the equipment one, with two options kept in

@@ -92,7 +92,7 @@ public class ComTournamentRankIcon : ComIcon
 			if (ptr.arenaPortrait == 0) {
 				ptr.arenaPortrait = 4;
 			}
-            CharacterData cd = new CharacterData(ptr.arenaPortrait, ptr.lv, legend.battle.logic.CharacterOwnership.Self);
+            CharacterData cd = new CharacterData(ptr.arenaPortrait, (short)ptr.lv, legend.battle.logic.CharacterOwnership.Self);
             this.m_Head.SetupIcon(LegendCharIcon.Create(cd, true));
         }
 
@@ -233,7 +233,7 @@ public class ComTournamentRankIcon : ComIcon
 			if (ptr.arenaPortrait == 0) {
 				ptr.arenaPortrait = 4;
 			}
-            CharacterData cd = new CharacterData(ptr.arenaPortrait, ptr.lv, legend.battle.logic.CharacterOwnership.Self);
+            CharacterData cd = new CharacterData(ptr.arenaPortrait, (short)ptr.lv, legend.battle.logic.CharacterOwnership.Self);
             this.m_Head.SetupIcon(LegendCharIcon.Create(cd, true));
         }
         this.scoreNum.text = ptr.score + string.Empty;
