@@ -151,32 +151,39 @@ namespace UnityEngine
 		}
 
 		// ---- messages ----
-		static readonly Dictionary<(Type, string), MethodInfo> s_Methods = new Dictionary<(Type, string), MethodInfo>();
+		static readonly Dictionary<(Type, string, bool), MethodInfo> s_Methods = new Dictionary<(Type, string, bool), MethodInfo>();
 		static readonly Type[] s_CoreTypes = { typeof(Object), typeof(Component), typeof(Behaviour), typeof(MonoBehaviour), typeof(object) };
 
-		internal static MethodInfo FindMethod(Type type, string name)
+		// The most derived instance method of that name (any visibility) taking no argument, or with withArg one argument first.
+		internal static MethodInfo FindMethod(Type type, string name, bool withArg)
 		{
 			MethodInfo m;
 			lock (s_Methods)
 			{
-				if (s_Methods.TryGetValue((type, name), out m)) return m;
-				for (var t = type; t != null && Array.IndexOf(s_CoreTypes, t) < 0 && m == null; t = t.BaseType)
+				if (s_Methods.TryGetValue((type, name, withArg), out m)) return m;
+				MethodInfo none = null, one = null;
+				for (var t = type; t != null && Array.IndexOf(s_CoreTypes, t) < 0; t = t.BaseType)
 					foreach (var mi in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-						if (mi.Name == name && mi.GetParameters().Length <= 1 && !mi.ContainsGenericParameters) { if (m == null || mi.GetParameters().Length == 0) m = mi; }
-				s_Methods[(type, name)] = m;
+					{
+						if (mi.Name != name || mi.ContainsGenericParameters) continue;
+						int n = mi.GetParameters().Length;
+						if (n == 0 && none == null) none = mi;
+						if (n == 1 && one == null) one = mi;
+					}
+				m = withArg ? one ?? none : none;
+				s_Methods[(type, name, withArg)] = m;
 			}
 			return m;
 		}
-		internal static bool HasMessage(Object target, string name) { return FindMethod(target.GetType(), name) != null; }
+		internal static bool HasMessage(Object target, string name) { return FindMethod(target.GetType(), name, true) != null; }
 		static object Call(Object target, string name)
 		{
-			var m = FindMethod(target.GetType(), name);
-			if (m == null || m.GetParameters().Length != 0) return null;
-			return Invoke(m, target, null);
+			var m = FindMethod(target.GetType(), name, false);
+			return m == null ? null : Invoke(m, target, null);
 		}
 		internal static object CallMessage(Object target, string name, object arg)
 		{
-			var m = FindMethod(target.GetType(), name);
+			var m = FindMethod(target.GetType(), name, arg != null);
 			if (m == null) return null;
 			return Invoke(m, target, m.GetParameters().Length == 0 ? null : new[] { arg });
 		}
@@ -248,7 +255,6 @@ namespace UnityEngine
 
 		static void Deactivate(GameObject g)
 		{
-			if (!g.m_ActiveSelf && g.transform.m_Parent != null && g.transform.m_Parent.m_GameObject.activeInHierarchy) return;
 			foreach (var c in g.m_Components.ToArray())
 			{
 				var b = c as Behaviour;
@@ -441,14 +447,22 @@ namespace UnityEngine
 			bool rooted = path.StartsWith("/");
 			var segs = path.Trim('/').Split(new[] { '/' }, 2);
 			GameObject placeholder = null;
+			bool named = false;
 			foreach (var g in LiveObjects())
 			{
+				if (g.name == segs[0]) named = true;
 				if (g.name != segs[0] || !g.activeInHierarchy) continue;
 				if (rooted && g.transform.m_Parent != null) continue;
 				if (segs.Length == 1) return g;
 				var t = FindExisting(g.transform, segs[1]);
 				if (t != null && t.m_GameObject.activeInHierarchy) return t.m_GameObject;
 				if (placeholder == null && g.m_Placeholder) placeholder = g;
+			}
+			// A scene the code loaded is a placeholder: what it looks up by name or path there exists.
+			if (placeholder == null && !named && SceneManagement.SceneManager.s_Placeholder)
+			{
+				placeholder = new GameObject(segs[0]) { m_Placeholder = true };
+				if (segs.Length == 1) return placeholder;
 			}
 			if (placeholder != null)
 			{
