@@ -1882,7 +1882,7 @@ public class Actor3D : GameEntity , IBuffArrowProcess
                 SpecialSkillEffectScript.GetInstance().CreatVfxEffect(vfx1, GetPosition(), GetRotation());
                 // The second effect travels toward the killer, so killer must be set before this
                 // runs.
-                SceneManager3D.GetInstance().CreatBulletEffect(vfx2,string.Empty, GetPosition(), GetRotation(), 1.1f, this.killer, 0.8f);
+                SceneManager3D.GetInstance().CreatBulletEffect(vfx2,string.Empty, GetPosition(), GetRotation(), 1.1f, this.killer, 0.8f, null);
             }
         }
     }

@@ -260,7 +260,7 @@ public class DebugHUDScript : UIMenuBase {
                 foreach (legend.battle.logic.CharacterResult chResult in oneTimeResult.chResultList) {
                     debugInfoText[i].text = "第" + (i + 1) + "个目标" + chResult.receiverID + "号" + LocalizationManager.GetInstance().GetString(battleManager.GetCharacter(chResult.receiverID).Name) + "\r\n";
 
-                    if (chResult.aniType == legend.battle.logic.TargetAniType.Hit) {
+                    if (chResult.aniType == legend.battle.logic.TargetAniType.Beaten) {
                         debugInfoText[i].text += "最终命中几率" + chResult.debugInfo.hitChance + "\r\n";
                         debugInfoText[i].text += "最终命中随机数" + chResult.debugInfo.hitChanceRnd + "\r\n";
                         debugInfoText[i].text += "是否命中" + chResult.debugInfo.isHit + "\r\n";
