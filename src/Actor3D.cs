@@ -18,6 +18,8 @@ public class Actor3D : GameEntity , IBuffArrowProcess
     {
         Short,
         Long,
+        None,
+        NORNMAL,
     }
 
     public Character character;
@@ -776,7 +778,7 @@ public class Actor3D : GameEntity , IBuffArrowProcess
 
         if (IsStunBuff(buff.buffType))
         {
-            PlayAnimatorFromStart("stun", WrapMode.Once);
+            PlayAnimatorFromStart("stun", WrapMode.Once, 1);
         }
 
         if (IsStone(buff.buffType))
@@ -1880,7 +1882,7 @@ public class Actor3D : GameEntity , IBuffArrowProcess
                 SpecialSkillEffectScript.GetInstance().CreatVfxEffect(vfx1, GetPosition(), GetRotation());
                 // The second effect travels toward the killer, so killer must be set before this
                 // runs.
-                SceneManager3D.GetInstance().CreatBulletEffect(vfx2,string.Empty, GetPosition(), GetRotation(), 1.1f, this.killer, 0.8f);
+                SceneManager3D.GetInstance().CreatBulletEffect(vfx2,string.Empty, GetPosition(), GetRotation(), 1.1f, this.killer, 0.8f, null);
             }
         }
     }
