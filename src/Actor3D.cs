@@ -19,6 +19,8 @@ public class Actor3D : GameEntity , IBuffArrowProcess
     {
         Short,
         Long,
+        None,
+        NORNMAL,
     }
 
     public Character character;
@@ -777,7 +779,7 @@ public class Actor3D : GameEntity , IBuffArrowProcess
 
         if (IsStunBuff(buff.buffType))
         {
-            PlayAnimatorFromStart("stun", WrapMode.Once);
+            PlayAnimatorFromStart("stun", WrapMode.Once, 1);
         }
 
         if (IsStone(buff.buffType))
@@ -1881,7 +1883,7 @@ public class Actor3D : GameEntity , IBuffArrowProcess
                 SpecialSkillEffectScript.GetInstance().CreatVfxEffect(vfx1, GetPosition(), GetRotation());
                 // The second effect travels toward the killer, so killer must be set before this
                 // runs.
-                SceneManager3D.GetInstance().CreatBulletEffect(vfx2,string.Empty, GetPosition(), GetRotation(), 1.1f, this.killer, 0.8f);
+                SceneManager3D.GetInstance().CreatBulletEffect(vfx2,string.Empty, GetPosition(), GetRotation(), 1.1f, this.killer, 0.8f, null);
             }
         }
     }
