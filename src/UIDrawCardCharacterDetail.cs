@@ -165,8 +165,8 @@ public class UIDrawCardCharacterDetail : MonoBehaviour
         Camera.main.transform.position -= new Vector3(4, 0, 0);
 
 
-        NetworkManager.GetHandler().RegisterResponseReceiver((ushort)CommandList.CommonUpdate, OnMsg_CommonUpdate);
-        NetworkManager.GetHandler().RegisterResponseReceiver((ushort)CommandList.MailItemInfo, OnMsg_MailItemInfo);
+        NetworkManager.GetHandler().RegisterResponseReceiver((short)CommandList.CommonUpdate, OnMsg_CommonUpdate);
+        NetworkManager.GetHandler().RegisterResponseReceiver((short)CommandList.MailItemInfo, OnMsg_MailItemInfo);
 
         if (equipPanel != null)
         {
@@ -185,7 +185,7 @@ public class UIDrawCardCharacterDetail : MonoBehaviour
     void OnDestroy()
     {
         Camera.main.transform.position = cameraInitPos;
-        NetworkManager.GetHandler().CancelResponseReceiver((ushort)CommandList.CommonUpdate, OnMsg_CommonUpdate);
-        NetworkManager.GetHandler().CancelResponseReceiver((ushort)CommandList.MailItemInfo, OnMsg_MailItemInfo);
+        NetworkManager.GetHandler().CancelResponseReceiver((short)CommandList.CommonUpdate, OnMsg_CommonUpdate);
+        NetworkManager.GetHandler().CancelResponseReceiver((short)CommandList.MailItemInfo, OnMsg_MailItemInfo);
     }
 }
