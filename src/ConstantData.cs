@@ -542,4 +542,16 @@ public class ConstantData
 			return "materialicon_qita";
 		}
 	}
+
+	/// <summary>
+	/// Help pages that UserData.doNotShowHelp marks, the HelpWithImageData keys (LegendRoot.PopHelpWithImage).
+	/// </summary>
+	public enum HelpPageType
+	{
+		Daily = HelpWithImageData.DAILY,
+		Dungeon = HelpWithImageData.DUNGEON,
+		Infinity = HelpWithImageData.INFINITY,
+		Arena = HelpWithImageData.ARENA,
+		MaxPageNum
+	}
 }

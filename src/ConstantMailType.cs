@@ -5,4 +5,6 @@ public enum ConstantMailType
     /// </summary>
     System = 0,//系统消息
     Friend = 1,//好友消息
+    PlayerToPlayer = 2,
+    Spirit = 3,
 }

@@ -1,3 +1,4 @@
+using Drarador.Unity.UI;
 using UnityEngine;
 using System.Collections;
 using Libra.Unity.UI;

@@ -1,3 +1,5 @@
+using com.tellaren.legend;
+using Drarador.Unity.UI;
 using System;
 using System.Collections;
 using System.Collections.Generic;

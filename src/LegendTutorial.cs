@@ -1,3 +1,4 @@
+using Drarador.Unity.UI;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;

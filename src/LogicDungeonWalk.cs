@@ -1,4 +1,4 @@
-using g.save;using g.net;using g.txt.TXTFactory;using g.formula;using g.txt;using g.skill;using g.unit;using g.TXTFactory;using g.battle;using g.battleField;using g.Resource;using g.ui;using g.data;using g.calculateModule;using g.triggerControl;using g.RunPara;using g.roleData;using g.skillProperty;using g.appEvents;using g.battleAI;using g.ai2;using g.baseLogic;using g.Timers;using g.PlayerAction;using g.net.script;using g.file;using System;using UnityEngine;
+using g.save;using g.net;using static g.txt.TXTFactory;using g.formula;using g.txt;using System;using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using com.tellaren.legend.net.protocol;

@@ -1,3 +1,4 @@
+using com.tellaren.legend;
 using UnityEngine;
 using UnityEngine.Events;
 using System.Collections.Generic;

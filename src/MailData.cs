@@ -56,7 +56,7 @@ public class MailData
         {
             // Player-to-player and spirit mail show as friend mail; every other type shows as
             // system mail.
-            if (m_PMail.type == ConstantMailType.PlayerToPlayer || m_PMail.type == ConstantMailType.Spirit)
+            if (m_PMail.type == (sbyte)ConstantMailType.PlayerToPlayer || m_PMail.type == (sbyte)ConstantMailType.Spirit)
             {
                 return ConstantMailType.Friend;
             }

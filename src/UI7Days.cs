@@ -102,7 +102,7 @@ public class UI7Days : MonoBehaviour
         {
             LegendRoot.GetInstance().PopConfirmIconDialog(LocalizationManager.GetInstance().GetString("${UI_ACH_16}"),
                 LocalizationManager.GetInstance().GetString("${UI_EQU_35}"), signdata.giftData.BuildDataIconList(),
-                getHandler, onClose: null, itemLevelImageName: string.Empty, modelType: 0x12);
+                getHandler, onClick: null, positiveBtnName: string.Empty, fontsize: 0x12);
             m_ObjAnimBlock.SetActive(false);
         });
     }

@@ -22,6 +22,8 @@ namespace Libra.Unity
             int GetOffsetMillisecond();
             void RegisterResponseReceiver(short responseID, UnityAction<LResponse> onReceive);
             void CancelResponseReceiver(short responseID, UnityAction<LResponse> onReceive);
+            void RegisterResponseReceiver(ushort responseID, UnityAction<LResponse> onReceive);
+            void CancelResponseReceiver(ushort responseID, UnityAction<LResponse> onReceive);
         }
 
         /// <summary>
