@@ -1,0 +1,237 @@
+// The host example: does what Unity does for the game. It starts the server stand-ins, points the client at
+// them, builds the start scene's root objects (main camera, LegendRoot), runs frames and takes commands on stdin.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+public static class Program
+{
+	public static int Main(string[] args)
+	{
+		string runDir = Path.Combine(Path.GetTempPath(), "legend-host-" + Environment.ProcessId);
+		using (Servers.StandInServers servers = Boot(runDir))
+		{
+			string line;
+			while ((line = Console.ReadLine()) != null)
+			{
+				if (!Command(line.Trim()))
+				{
+					break;
+				}
+			}
+		}
+		return 0;
+	}
+
+	/// <summary>
+	/// Starts the stand-ins, points the client at them, imports the Resources folder and builds the start scene:
+	/// the main camera and the LegendRoot object. The tests boot the same way.
+	/// </summary>
+	public static Servers.StandInServers Boot(string runDir)
+	{
+		string dataDir = Path.Combine(AppContext.BaseDirectory, "Data");
+		Servers.StandInServers servers = Servers.StandInServers.Start(dataDir);
+		var proxy = new System.Net.WebProxy(servers.ProxyAddress);
+		System.Net.Http.HttpClient.DefaultProxy = proxy;
+		System.Net.WebRequest.DefaultWebProxy = proxy;
+		Engine.ResourcesPath = ImportResources(Path.Combine(AppContext.BaseDirectory, "Resources"), Path.Combine(runDir, "Resources"));
+		Engine.Init(Path.Combine(runDir, "data"), Path.Combine(runDir, "persistent"));
+		servers.InstallScripts(Path.Combine(Application.persistentDataPath, "uLua", "lua"), dataDir);
+		var camera = new GameObject("Main Camera");
+		camera.tag = "MainCamera";
+		camera.AddComponent<Camera>();
+		BuildUIRoot();
+		new GameObject("LegendRoot").AddComponent<LegendRoot>();
+		Engine.Frame();
+		return servers;
+	}
+
+	/// <summary>The start scene's UI root, with the children UIRootScript looks up.</summary>
+	static void BuildUIRoot()
+	{
+		var root = new GameObject(ConstantData.TAG_UI_ROOT);
+		root.tag = ConstantData.TAG_UI_ROOT;
+		root.AddComponent<Canvas>();
+		root.AddComponent<CanvasScaler>();
+		foreach (string child in new[] { "UIs", "Fade", "LoadingTips", "MouseEffect", "UICamera" })
+		{
+			new GameObject(child).transform.SetParent(root.transform);
+		}
+		root.transform.Find("MouseEffect").gameObject.AddComponent<Drarador.Unity.UI.MouseEffectPanel>();
+		root.transform.Find("UICamera").gameObject.AddComponent<Camera>();
+		root.AddComponent<Libra.Unity.UI.UIRootPlayerScript>();
+	}
+
+	/// <summary>Unity's asset import: config tables under Resources/Config become packed .bytes assets.</summary>
+	static string ImportResources(string from, string to)
+	{
+		foreach (string file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+		{
+			string relative = Path.GetRelativePath(from, file);
+			string target = Path.Combine(to, relative);
+			Directory.CreateDirectory(Path.GetDirectoryName(target));
+			if (relative.StartsWith("Config"))
+			{
+				File.WriteAllBytes(Path.ChangeExtension(target, ".bytes"), Servers.PatchPacker.Xtxt(File.ReadAllBytes(file)));
+			}
+			else
+			{
+				File.Copy(file, target, true);
+			}
+		}
+		return to;
+	}
+
+	public static bool Command(string line)
+	{
+		string[] words = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+		if (words.Length == 0)
+		{
+			return true;
+		}
+		try
+		{
+			switch (words[0])
+			{
+			case "quit":
+				return false;
+			case "frames":
+				Frames(int.Parse(words[1]));
+				break;
+			case "seconds":
+				Frames((int)Math.Ceiling(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture) / Engine.StepSeconds));
+				break;
+			case "screen":
+				Console.Write(Screen());
+				break;
+			case "click":
+			case "toggle":
+				Click(Find(Rest(words, 1)));
+				break;
+			case "type":
+				Type(Find(words[1]), words.Length > 2 ? words[2] : string.Empty);
+				break;
+			case "select":
+				Find(words[1]).GetComponent<Dropdown>().value = int.Parse(words[2]);
+				break;
+			default:
+				Console.WriteLine("unknown command: " + words[0]);
+				break;
+			}
+		}
+		catch (Exception e)
+		{
+			Console.WriteLine("command failed: " + e.Message);
+		}
+		return true;
+	}
+
+	/// <summary>Runs frames, giving the network a few real milliseconds each, as a device's frame time would.</summary>
+	public static void Frames(int n)
+	{
+		for (int i = 0; i < n; i++)
+		{
+			Engine.Frame();
+			System.Threading.Thread.Sleep(5);
+		}
+	}
+
+	static string Rest(string[] words, int from)
+	{
+		return string.Join(" ", words.Skip(from));
+	}
+
+	/// <summary>The active UI: each object with a Text, Button, Toggle, InputField or Dropdown, by path.</summary>
+	public static string Screen()
+	{
+		var sb = new StringBuilder();
+		foreach (var root in Engine.Roots())
+		{
+			Print(root.transform, root.name, sb);
+		}
+		return sb.ToString();
+	}
+
+	static void Print(Transform t, string path, StringBuilder sb)
+	{
+		if (!t.gameObject.activeInHierarchy)
+		{
+			return;
+		}
+		var parts = new List<string>();
+		if (t.GetComponent<Button>() != null) parts.Add("[button]");
+		var toggle = t.GetComponent<Toggle>();
+		if (toggle != null) parts.Add(toggle.isOn ? "[x]" : "[ ]");
+		var input = t.GetComponent<InputField>();
+		if (input != null) parts.Add("input \"" + input.text + "\"");
+		var dropdown = t.GetComponent<Dropdown>();
+		if (dropdown != null) parts.Add("select " + dropdown.value);
+		var text = t.GetComponent<Text>();
+		if (text != null && !string.IsNullOrEmpty(text.text) && input == null) parts.Add("\"" + text.text.Replace("\n", "\\n") + "\"");
+		if (parts.Count > 0 || Environment.GetEnvironmentVariable("HOST_ALL") != null)
+		{
+			sb.Append(path).Append(' ').Append(string.Join(" ", parts)).Append('\n');
+		}
+		for (int i = 0; i < t.childCount; i++)
+		{
+			var child = t.GetChild(i);
+			Print(child, path + "/" + child.name, sb);
+		}
+	}
+
+	/// <summary>An active object by its path (or the end of it), or a button by its visible text.</summary>
+	public static GameObject Find(string pathOrText)
+	{
+		var all = new List<KeyValuePair<string, GameObject>>();
+		foreach (var root in Engine.Roots())
+		{
+			Collect(root.transform, root.name, all);
+		}
+		foreach (var p in all)
+		{
+			if (p.Key == pathOrText) return p.Value;
+		}
+		foreach (var p in all)
+		{
+			if (p.Key.EndsWith("/" + pathOrText)) return p.Value;
+		}
+		foreach (var p in all)
+		{
+			var text = p.Value.GetComponentInChildren<Text>();
+			if (text != null && text.text == pathOrText && (p.Value.GetComponent<Button>() != null || p.Value.GetComponent<Toggle>() != null)) return p.Value;
+		}
+		throw new ArgumentException("no active object " + pathOrText);
+	}
+
+	static void Collect(Transform t, string path, List<KeyValuePair<string, GameObject>> all)
+	{
+		if (!t.gameObject.activeInHierarchy)
+		{
+			return;
+		}
+		all.Add(new KeyValuePair<string, GameObject>(path, t.gameObject));
+		for (int i = 0; i < t.childCount; i++)
+		{
+			Collect(t.GetChild(i), path + "/" + t.GetChild(i).name, all);
+		}
+	}
+
+	public static void Click(GameObject target)
+	{
+		ExecuteEvents.Execute(target, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
+		Frames(1);
+	}
+
+	public static void Type(GameObject target, string text)
+	{
+		var input = target.GetComponent<InputField>();
+		input.text = text;
+		input.onEndEdit.Invoke(text);
+		Frames(1);
+	}
+}
