@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Text.RegularExpressions;
 using g.txt;
 using KeraLua;
+using Servers;
 using Xunit;
 
 namespace Legend.Tests
@@ -18,13 +19,22 @@ namespace Legend.Tests
 			public override void TxtComplete(List<GTXT> dataList) { list = dataList; }
 		}
 
+		/// <summary>Repository folder holding src/Legend.csproj, found upwards from the test binaries.</summary>
+		internal static string Root()
+		{
+			string dir = AppContext.BaseDirectory;
+			while (!File.Exists(Path.Combine(dir, "src", "Legend.csproj")))
+				dir = Path.GetDirectoryName(dir);
+			return dir;
+		}
+
 		static readonly Regex LoadCall = new Regex(@"TXTFactory\.Load\(\w+ \+ ""/Config/(\w+)\.xtxt"", \(?(?:GTXTStorage\)\s*)?(\w+)\.GetInstance\(\), new TXTFactory\.(\w+)\(\)\)");
 
 		/// <summary>Packs a shipped table into a temp Config folder and reads it with the client's own Load overload.</summary>
 		static void Load(string dir, string plain, string name, GTXTStorage storage, string type)
 		{
 			string path = Path.Combine(dir, name + ".xtxt");
-			File.WriteAllBytes(path, DataPacking.Xtxt(File.ReadAllText(plain), 0x5a, 0xa5));
+			File.WriteAllBytes(path, PatchPacker.Xtxt(File.ReadAllBytes(plain)));
 			Type t = typeof(TXTFactory).GetNestedType(type);
 			MethodInfo load = typeof(TXTFactory).GetMethod("Load", new[] { typeof(string), typeof(GTXTStorage), t });
 			Assert.True(load != null, "no TXTFactory.Load for " + type);
@@ -58,7 +68,7 @@ namespace Legend.Tests
 		[Fact]
 		public void EveryShippedTableLoadsThroughItsOverloadAndReader()
 		{
-			string root = DataPacking.Root();
+			string root = Root();
 			string src = File.ReadAllText(Path.Combine(root, "src", "GameApp.cs")) + File.ReadAllText(Path.Combine(root, "src", "LocalizationManager.cs"));
 			string config = Path.Combine(root, "src", "Data", "Config");
 			string dir = Path.Combine(Path.GetTempPath(), "legend-data-" + Guid.NewGuid().ToString("N"));
@@ -78,9 +88,8 @@ namespace Legend.Tests
 					Type reader = typeof(TXTFactory).Assembly.GetTypes().FirstOrDefault(t => t.Name == m.Groups[2].Value);
 					if (reader != null)
 					{
-						object instance = reader.GetMethod("GetInstance").Invoke(null, null);
-						if (reader.Name == "LanguageReader")
-							reader.GetMethod("Clear").Invoke(instance, null);
+						// a fresh one: the game's own instances are filled once, by GameApp.InitConfig
+						object instance = Activator.CreateInstance(reader, true);
 						Load(dir, plain, name, (GTXTStorage)instance, type);
 					}
 					loaded.Add(name);
@@ -103,7 +112,7 @@ namespace Legend.Tests
 		[Fact]
 		public void EveryFormulaTheClientCallsIsInTheFormulaFile()
 		{
-			string root = DataPacking.Root();
+			string root = Root();
 			var names = new HashSet<string>();
 			foreach (string file in Directory.GetFiles(Path.Combine(root, "src"), "*.cs", SearchOption.AllDirectories))
 			{

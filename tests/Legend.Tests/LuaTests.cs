@@ -4,7 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using g.formula;
-using g.utils;
+using Servers;
 using UnityEngine;
 using Xunit;
 
@@ -55,10 +55,7 @@ namespace Legend.Tests
 		public void FormulasRunThroughGFormula()
 		{
 			string lua = "-- " + string.Join(",", Enumerable.Range(0, 80).Select(i => i * i)) + "\nfunction Atk(a, b) return a * 1.5 + b end\nfunction Half(n) return n / 2 end\nfunction Three() return 3 end\n";
-			byte[] c = GCompressUtil.Compress(Encoding.UTF8.GetBytes(lua));
-			int key = c.Length;
-			for (int i = 0; i < c.Length / 100; i++, key++)
-				c[i] = (byte)(c[i] ^ key);
+			byte[] c = PatchPacker.Fml(Encoding.UTF8.GetBytes(lua));
 			string path = Path.Combine(Path.GetTempPath(), "fml-" + Guid.NewGuid().ToString("N") + ".txt");
 			File.WriteAllBytes(path, c);
 			try

@@ -189,7 +189,7 @@ namespace legend.battle.logic
                     // not read.
                     if (pcharacter.plus > 0)
                     {
-                        plusAttrParam = GetPlusAttrParam(pcharacter.characterId, pcharacter.plus);
+                        plusAttrParam = GetPlusAttrParam(characterID, pcharacter.plus);
                     }
 
                     // 基本属性

@@ -18,8 +18,8 @@ namespace legend.battle.logic
 		public bool isLoadLevelTxt = false;
 		public int random = 0;
 		public TestCharacter[] testChars = new TestCharacter[12];
-		/// <summary>Levels kept per player slot while a saved setting is read.</summary>
-		public int[] tempLv = new int[6];
+		/// <summary>Levels kept per slot (both sides) while a saved setting is read.</summary>
+		public int[] tempLv = new int[12];
 		/// <summary>The battle scenes the bench can load, and their names in its list.</summary>
 		public string[] levelName = ConstantData.levelName;
 		public string[] levelNameDisp = ConstantData.levelName;
@@ -27,13 +27,15 @@ namespace legend.battle.logic
 		private LocalTestApp()
 		{
 			Init();
+			localTest = false;
 		}
 
 		/// <summary>
-		/// Empties all twelve slots.
+		/// Called by the benches when they start: turns local test on and empties all twelve slots.
 		/// </summary>
 		public void Init()
 		{
+			localTest = true;
 			for (int i = 0; i < testChars.Length; i++)
 			{
 				testChars[i] = new TestCharacter();
@@ -43,11 +45,11 @@ namespace legend.battle.logic
 
 		/// <summary>
 		/// Whether the bench offers secondary attribute id for equipment slot itemPos; the tables
-		/// hold no limit by slot, so every attribute is offered.
+		/// hold no limit by slot, so every attribute the table holds is offered.
 		/// </summary>
 		public bool SecondAttrInThisItemPos(int itemPos, int id)
 		{
-			return true;
+			return SecondaryAttributeReader.GetInstance().GetTable(id) != null;
 		}
 	}
 }
