@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -84,6 +85,102 @@ namespace Legend.Tests
 			Assert.Equal(new[] { "True", "True", "True" }, Regex.Matches(log, "是否胜利：(\\w+)").Select(m => m.Groups[1].Value));
 			Assert.Contains("角色名字:Slime", log);
 			Assert.Equal("3/3", bench.logicProgressBarText.text);
+		}
+
+		// A headless battle as the bench runs it (LocalTestApp slots, AutoBattleCalculator), one turn per frame; returns each turn's actions.
+		static List<List<ActionResult>> Run(AutoBattleCalculator calc, int turns = 200, bool limit = false)
+		{
+			var log = new List<List<ActionResult>>();
+			calc.StartCoroutine(calc.AutoRun());
+			for (int t = 0; t < turns && !calc.isOver; t++)
+			{
+				Turn turn = calc.battleManager.GPlayer.GetCurrentTurn();
+				if (log.Count == 0 || turn.resultList != log[log.Count - 1])
+					log.Add(turn.resultList);
+				if (limit && !calc.battleManager.GPlayer.isEnd)
+					calc.battleManager.GPlayer.CheckBattleIsOverLimit();
+				Engine.Frame();
+			}
+			return log;
+		}
+
+		static AutoBattleCalculator Local(int seed, params (int pos, int type, short lv)[] chars)
+		{
+			LocalTestApp app = LocalTestApp.GetInstance();
+			app.Init();
+			app.random = seed;
+			foreach (var c in chars)
+			{
+				app.testChars[c.pos].charType = c.type;
+				app.testChars[c.pos].pChar.lv = c.lv;
+				app.testChars[c.pos].pChar.skill1Lv = app.testChars[c.pos].pChar.skill2Lv = 1;
+			}
+			GameApp.GetInstance().InitConfig();
+			BattleOriginalInfo.GetInstance().battleManagerData = new BattleManagerData();
+			AutoBattleCalculator calc = new GameObject("calc").AddComponent<AutoBattleCalculator>();
+			calc.BattleManagerInit();
+			return calc;
+		}
+
+		// Knight, Mage, Priest, Archer (lv 30) against a Goblin, a Slime (lv 40) and a lv-1 Dragon.
+		static AutoBattleCalculator Mixed(int seed)
+		{
+			return Local(seed, (0, 1, 30), (1, 2, 30), (2, 3, 30), (3, 4, 30), (6, 35, 40), (7, 21, 40), (8, 113, 1));
+		}
+
+		[Fact]
+		public void WholeBattleHasItsWinnerAndRepeatsWithItsSeed()
+		{
+			AutoBattleCalculator first = Mixed(7);
+			int turns = Run(first).Count;
+			Assert.True(first.isOver);
+			Assert.False(first.GetIsVictor());
+			Assert.Equal(1, first.battleManager.GPlayer.winTeam);
+			Assert.True(Enumerable.Range(0, 6).All(i => first.battleManager.GetCharacter(i).IsDead));
+			Assert.False(first.battleManager.GetCharacter(8).IsDead);
+			AutoBattleCalculator again = Mixed(7);
+			Assert.Equal(turns, Run(again).Count);
+			Assert.Equal(first.battleManager.battleLog, again.battleManager.battleLog);
+		}
+
+		[Fact]
+		public void CritRaisesSkillDamageByCritDamage()
+		{
+			AutoBattleCalculator calc = Mixed(7);
+			var hits = Run(calc).SelectMany(t => t).Where(a => a.characterID == 0 && a.skill != null && (int)a.skill.sID == 101)
+				.SelectMany(a => a.oneTimeResultList).SelectMany(o => o.chResultList).Where(c => !c.miss).ToList();
+			Assert.Contains(hits, c => c.isCriticalHit);
+			Assert.Contains(hits, c => !c.isCriticalHit);
+			foreach (CharacterResult c in hits)
+			{
+				int expected = c.isCriticalHit ? c.debugInfo.baseDamage * (100 + c.debugInfo.criticalDamage) / 100 : c.debugInfo.baseDamage;
+				Assert.Equal(expected, c.debugInfo.skillDamage);
+			}
+		}
+
+		[Fact]
+		public void FasterCharactersActFirstEachTurn()
+		{
+			AutoBattleCalculator calc = Mixed(7);
+			var turns = Run(calc);
+			Assert.Equal(new[] { 8, 3, 1, 0, 6, 7 }, turns[0].Select(a => a.characterID));
+			foreach (var turn in turns)
+			{
+				int[] speeds = turn.Select(a => calc.battleManager.GetCharacter(a.characterID).cAttribute.value[CharAttrType.Speed]).ToArray();
+				Assert.Equal(speeds.OrderByDescending(v => v), speeds);
+			}
+		}
+
+		// Two priests that cannot finish each other: the battle stops at the formula's turn limit (30) as a loss.
+		[Fact]
+		public void TurnLimitEndsTheBattleAsALoss()
+		{
+			AutoBattleCalculator calc = Local(3, (0, 3, 10), (6, 3, 10));
+			var turns = Run(calc, 100, true);
+			Assert.Equal(30, turns.Count);
+			Assert.True(calc.battleManager.GPlayer.isEnd);
+			Assert.Equal(1, calc.battleManager.GPlayer.winTeam);
+			Assert.False(calc.battleManager.GetCharacter(0).IsDead || calc.battleManager.GetCharacter(6).IsDead);
 		}
 	}
 }
