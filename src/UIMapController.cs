@@ -9,9 +9,10 @@ using Libra;
 using Libra.Unity;
 using Libra.Unity.UI;
 using g.save;
-using Libra.Unity.Time;
 using UnityEngine.UI;
 using com.tellaren.legend.net.protocol;
+using com.tellaren.legend;
+using static UnityEngine.Object;
 
 public class UIMapController : LIBUnityUIObj<HUDCityStateBar>, ITapObjectListener, UISixManListController.ISixManListHandler
 {

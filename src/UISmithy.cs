@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Libra.Unity.UI;
 using UnityEngine;
 using UnityEngine.UI;
+using com.tellaren.legend;
 
 /// <summary>
 /// Blacksmith screen: lists craftable gear, shows the materials and gold for the selected item, and
@@ -569,7 +570,7 @@ public class UISmithy : MonoBehaviour
 						logicSmithySelectMaterial.onSelectMaterial = delegate(EquipmentData selectedMaterial)
 						{
 							m_SelectedMaterialEquipmentDic[material] = selectedMaterial;
-							comIcon.AddSubView("include", new LegendSubNumIncludeIcon(current));
+							comIcon.AddSubView("include", new LegendSubNumIncludeIcon(current, 1));
 							comIcon.RemoveSubView("add");
 							comIcon.RemoveSubView("mask");
 							bool flag = true;
