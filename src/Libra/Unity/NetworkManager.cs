@@ -112,6 +112,16 @@ namespace Libra.Unity
                 m_RespReceiverDic[responseID].Add(voidDelegate);
         }
 
+        public void RegisterResponseReceiver(ushort responseID, UnityAction<LResponse> voidDelegate)
+        {
+            RegisterResponseReceiver((short)responseID, voidDelegate);
+        }
+
+        public void CancelResponseReceiver(ushort responseID, UnityAction<LResponse> voidDelegate)
+        {
+            CancelResponseReceiver((short)responseID, voidDelegate);
+        }
+
         public void CancelResponseReceiver(short responseID, UnityAction<LResponse> voidDelegate)
         {
             if (m_RespReceiverDic.ContainsKey(responseID))
