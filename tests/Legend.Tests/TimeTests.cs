@@ -1,0 +1,22 @@
+using System;
+using Xunit;
+
+namespace Legend.Tests
+{
+	public class TimeTests
+	{
+		/// <summary>A shop's refresh countdown runs on the server time the client was last given.</summary>
+		[Fact]
+		public void CountDownRunsOnServerTime()
+		{
+			DateTime now = new DateTime(2026, 1, 1, 10, 0, 0);
+			TimeUtil.Update(TimeUtil.DateTimeToStamp(now), 0);
+			CountDownData refresh = new CountDownData(now.AddSeconds(3723));
+			Assert.False(refresh.isTimeUp);
+			Assert.Equal("01:02:03", refresh.remainingTimeStr);
+			TimeUtil.Update(TimeUtil.DateTimeToStamp(now.AddSeconds(3723)), 0);
+			Assert.True(refresh.isTimeUp);
+			Assert.Equal("00:00:00", refresh.remainingTimeStr);
+		}
+	}
+}
