@@ -106,6 +106,17 @@ public static class Program
 			case "seconds":
 				Frames((int)Math.Ceiling(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture) / Engine.StepSeconds));
 				break;
+			case "co":
+				{
+					var bf = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Instance;
+					var list = (System.Collections.IList)typeof(Engine).GetField("s_Coroutines", bf).GetValue(null);
+					foreach (var c in list)
+					{
+						var st = (System.Collections.IEnumerable)c.GetType().GetField("m_Stack", bf).GetValue(c);
+						Console.WriteLine("co: " + string.Join(" <- ", st.Cast<object>().Select(o => o.GetType().Name)) + " wait=" + c.GetType().GetField("m_Wait", bf).GetValue(c));
+					}
+				}
+				break;
 			case "screen":
 				Console.Write(Screen());
 				break;
@@ -117,7 +128,7 @@ public static class Program
 				Type(Find(words[1]), words.Length > 2 ? words[2] : string.Empty);
 				break;
 			case "select":
-				Find(words[1]).GetComponent<Dropdown>().value = int.Parse(words[2]);
+				Get<Dropdown>(Find(words[1])).value = int.Parse(words[2]);
 				break;
 			default:
 				Console.WriteLine("unknown command: " + words[0]);
@@ -164,14 +175,14 @@ public static class Program
 			return;
 		}
 		var parts = new List<string>();
-		if (t.GetComponent<Button>() != null) parts.Add("[button]");
-		var toggle = t.GetComponent<Toggle>();
+		if (Get<Button>(t.gameObject) != null) parts.Add("[button]");
+		var toggle = Get<Toggle>(t.gameObject);
 		if (toggle != null) parts.Add(toggle.isOn ? "[x]" : "[ ]");
-		var input = t.GetComponent<InputField>();
+		var input = Get<InputField>(t.gameObject);
 		if (input != null) parts.Add("input \"" + input.text + "\"");
-		var dropdown = t.GetComponent<Dropdown>();
+		var dropdown = Get<Dropdown>(t.gameObject);
 		if (dropdown != null) parts.Add("select " + dropdown.value);
-		var text = t.GetComponent<Text>();
+		var text = Get<Text>(t.gameObject);
 		if (text != null && !string.IsNullOrEmpty(text.text) && input == null) parts.Add("\"" + text.text.Replace("\n", "\\n") + "\"");
 		if (parts.Count > 0 || Environment.GetEnvironmentVariable("HOST_ALL") != null)
 		{
@@ -182,6 +193,12 @@ public static class Program
 			var child = t.GetChild(i);
 			Print(child, path + "/" + child.name, sb);
 		}
+	}
+
+	/// <summary>A component the object has (GetComponent would add one to a placeholder object).</summary>
+	static T Get<T>(GameObject go) where T : Component
+	{
+		return go.GetComponents<T>().FirstOrDefault();
 	}
 
 	/// <summary>An active object by its path (or the end of it), or a button by its visible text.</summary>
@@ -202,8 +219,12 @@ public static class Program
 		}
 		foreach (var p in all)
 		{
-			var text = p.Value.GetComponentInChildren<Text>();
-			if (text != null && text.text == pathOrText && (p.Value.GetComponent<Button>() != null || p.Value.GetComponent<Toggle>() != null)) return p.Value;
+			if (Get<Button>(p.Value) == null && Get<Toggle>(p.Value) == null) continue;
+			foreach (var q in all)
+			{
+				var text = Get<Text>(q.Value);
+				if (text != null && text.text == pathOrText && (q.Value == p.Value || q.Key.StartsWith(p.Key + "/"))) return p.Value;
+			}
 		}
 		throw new ArgumentException("no active object " + pathOrText);
 	}
@@ -229,7 +250,7 @@ public static class Program
 
 	public static void Type(GameObject target, string text)
 	{
-		var input = target.GetComponent<InputField>();
+		var input = Get<InputField>(target);
 		input.text = text;
 		input.onEndEdit.Invoke(text);
 		Frames(1);

@@ -28,7 +28,8 @@ namespace UnityEngine
 
 		class InvokeEntry { public MonoBehaviour owner; public string method; public float due; public float repeat; }
 
-		public static void Init(string dataPath, string persistentDataPath)
+		/// <summary>Starts afresh in the start scene (the host builds its objects): "Entry" is the game's first scene.</summary>
+		public static void Init(string dataPath, string persistentDataPath, string startScene = "Entry")
 		{
 			Directory.CreateDirectory(dataPath);
 			Directory.CreateDirectory(persistentDataPath);
@@ -42,7 +43,7 @@ namespace UnityEngine
 			Time.Reset();
 			Random.seed = 0;
 			Application.Reset(Path.GetFullPath(dataPath), Path.GetFullPath(persistentDataPath));
-			SceneManagement.SceneManager.Reset();
+			SceneManagement.SceneManager.Reset(startScene);
 			Resources.ClearCache();
 			PlayerPrefs.Reload();
 			Input.Reset();

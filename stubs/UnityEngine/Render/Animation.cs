@@ -31,8 +31,9 @@ namespace UnityEngine
 		internal int m_Hash;
 		internal float m_Time;
 		internal float m_Length;
+		internal bool m_AnyState;
 
-		public bool IsName(string name) { return name == m_Name || Animator.StringToHash(name) == m_Hash || (m_Name != null && name == "Base Layer." + m_Name); }
+		public bool IsName(string name) { return m_AnyState || name == m_Name || Animator.StringToHash(name) == m_Hash || (m_Name != null && name == "Base Layer." + m_Name); }
 		public int nameHash { get { return m_Hash; } }
 		public int shortNameHash { get { return m_Hash; } }
 		public int fullPathHash { get { return m_Hash; } }
@@ -46,6 +47,7 @@ namespace UnityEngine
 		readonly List<AnimatorControllerParameter> m_Parameters = new List<AnimatorControllerParameter>();
 		string m_State;
 		int m_StateHash;
+		bool m_AnyState = true;
 		float m_StateStart = float.NaN;
 		float m_StartOffset;
 
@@ -92,8 +94,11 @@ namespace UnityEngine
 		public void SetFloat(int id, float value) { Set(null, id, value, AnimatorControllerParameterType.Float); }
 		public float GetFloat(string name) { return Get<float>(StringToHash(name)); }
 		public float GetFloat(int id) { return Get<float>(id); }
-		public void SetTrigger(string name) { Set(name, StringToHash(name), true, AnimatorControllerParameterType.Trigger); }
-		public void SetTrigger(int id) { Set(null, id, true, AnimatorControllerParameterType.Trigger); }
+		// No controller asset is loaded, so its default state and a trigger's transitions are unknown and finish at
+		// once: until a Play names a state, the current state is whichever state the code asks about.
+		public void SetTrigger(string name) { Set(name, StringToHash(name), true, AnimatorControllerParameterType.Trigger); Triggered(); }
+		public void SetTrigger(int id) { Set(null, id, true, AnimatorControllerParameterType.Trigger); Triggered(); }
+		void Triggered() { Enter(null, 0, 0f); m_AnyState = true; }
 		public void ResetTrigger(string name) { Set(name, StringToHash(name), false, AnimatorControllerParameterType.Trigger); }
 		public void ResetTrigger(int id) { Set(null, id, false, AnimatorControllerParameterType.Trigger); }
 
@@ -109,6 +114,7 @@ namespace UnityEngine
 
 		void Enter(string name, int hash, float normalizedTime)
 		{
+			m_AnyState = false;
 			m_State = name;
 			m_StateHash = hash;
 			m_StateStart = Now();
@@ -125,7 +131,7 @@ namespace UnityEngine
 		{
 			if (float.IsNaN(m_StateStart))
 				m_StateStart = Now();
-			return new AnimatorStateInfo { m_Name = m_State, m_Hash = m_StateHash, m_Length = 1f, m_Time = m_StartOffset + (Now() - m_StateStart) * speed };
+			return new AnimatorStateInfo { m_Name = m_State, m_Hash = m_StateHash, m_AnyState = m_AnyState, m_Length = 1f, m_Time = m_StartOffset + (Now() - m_StateStart) * speed };
 		}
 	}
 

@@ -35,11 +35,11 @@ namespace UnityEngine.SceneManagement
 		public static event UnityAction<Scene> sceneUnloaded;
 		public static event UnityAction<Scene, Scene> activeSceneChanged;
 
-		internal static void Reset()
+		internal static void Reset(string startScene)
 		{
 			s_Names.Clear();
-			s_Active = new Scene { m_Name = "Start", m_Index = 0 };
-			s_Names.Add("Start");
+			s_Active = new Scene { m_Name = startScene, m_Index = 0 };
+			s_Names.Add(startScene);
 			s_Pending = null;
 			s_Placeholder = false;
 		}
