@@ -921,7 +921,7 @@ public class FileUpdate : MonoBehaviour {
 						yield return 0;
 					}
 					
-					t1.Abort();
+					t1.Join();
 
 					if(dt.isCorrectlyOver)
 					{

@@ -125,9 +125,10 @@ namespace Servers
 				// Anything but ConstantData.VERSION: the client then picks the official server.
 				return Reply.Text("official");
 			}
-			if (path.StartsWith("/assets/"))
+			if (path.StartsWith("/assets/") || path.StartsWith("/game_assets/"))
 			{
-				byte[] file = m_Owner.Patch.Get(path.Substring("/assets/".Length));
+				PatchPacker patch = path.StartsWith("/assets/") ? m_Owner.Patch : m_Owner.ArtPatch;
+				byte[] file = patch.Get(path.Substring(path.LastIndexOf('/') + 1));
 				if (file == null)
 				{
 					Reply nf = Reply.Text("not found");

@@ -39,7 +39,7 @@ namespace Servers
 			{
 				using (ZipArchive zip = new ZipArchive(ms, ZipArchiveMode.Create, true))
 				{
-					string config = Path.Combine(dataDir, "Config");
+					string config = dataDir == null ? null : Path.Combine(dataDir, "Config");
 					if (Directory.Exists(config))
 					{
 						foreach (string f in Directory.GetFiles(config))
@@ -47,7 +47,7 @@ namespace Servers
 							Add(zip, "Config/" + Path.GetFileNameWithoutExtension(f) + ".xtxt", Xtxt(File.ReadAllBytes(f)));
 						}
 					}
-					string formula = Path.Combine(dataDir, "Formula");
+					string formula = dataDir == null ? null : Path.Combine(dataDir, "Formula");
 					if (Directory.Exists(formula))
 					{
 						foreach (string f in Directory.GetFiles(formula))

@@ -13,6 +13,8 @@ namespace Servers
 	public sealed class StandInServers : IDisposable
 	{
 		internal readonly PatchPacker Patch;
+		/// <summary>The art asset-bundle host's patch: no bundles are shipped, so its one version is an empty zip.</summary>
+		internal readonly PatchPacker ArtPatch = new PatchPacker(null);
 		internal readonly GameServer Game;
 		internal readonly HttpServer Http;
 		private readonly DataTables m_Tables;
