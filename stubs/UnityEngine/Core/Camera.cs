@@ -18,7 +18,9 @@ namespace UnityEngine
 					var c = (Camera)o;
 					if (c.enabled && c.CompareTag("MainCamera")) return c;
 				}
-				return null;
+				// A loaded (placeholder) scene has its main camera, blank.
+				var g = GameObject.FindGameObjectWithTag("MainCamera");
+				return g == null ? null : g.GetComponent<Camera>();
 			}
 		}
 		public static Camera current { get { return main; } }
