@@ -25,6 +25,8 @@ public static class Program
 				}
 			}
 		}
+		// The game's socket threads are foreground threads: the host ends the process, as closing the app does.
+		Environment.Exit(0);
 		return 0;
 	}
 
@@ -176,6 +178,7 @@ public static class Program
 		}
 		var parts = new List<string>();
 		if (Get<Button>(t.gameObject) != null) parts.Add("[button]");
+		else if (Get<Toggle>(t.gameObject) == null && Get<IPointerClickHandler>(t.gameObject) != null) parts.Add("[tap]");
 		var toggle = Get<Toggle>(t.gameObject);
 		if (toggle != null) parts.Add(toggle.isOn ? "[x]" : "[ ]");
 		var input = Get<InputField>(t.gameObject);
@@ -196,9 +199,9 @@ public static class Program
 	}
 
 	/// <summary>A component the object has (GetComponent would add one to a placeholder object).</summary>
-	static T Get<T>(GameObject go) where T : Component
+	static T Get<T>(GameObject go) where T : class
 	{
-		return go.GetComponents<T>().FirstOrDefault();
+		return go.GetComponents<Component>().OfType<T>().FirstOrDefault();
 	}
 
 	/// <summary>An active object by its path (or the end of it), or a button by its visible text.</summary>
@@ -219,7 +222,7 @@ public static class Program
 		}
 		foreach (var p in all)
 		{
-			if (Get<Button>(p.Value) == null && Get<Toggle>(p.Value) == null) continue;
+			if (Get<IPointerClickHandler>(p.Value) == null) continue;
 			foreach (var q in all)
 			{
 				var text = Get<Text>(q.Value);
@@ -248,11 +251,21 @@ public static class Program
 		Frames(1);
 	}
 
+	/// <summary>Types character by character, through the field's input check, then ends the edit.</summary>
 	public static void Type(GameObject target, string text)
 	{
 		var input = Get<InputField>(target);
-		input.text = text;
-		input.onEndEdit.Invoke(text);
+		string value = string.Empty;
+		foreach (char c in text)
+		{
+			char added = input.onValidateInput != null ? input.onValidateInput(value, value.Length, c) : c;
+			if (added != 0)
+			{
+				value += added;
+			}
+		}
+		input.text = value;
+		input.onEndEdit.Invoke(value);
 		Frames(1);
 	}
 }
