@@ -491,8 +491,11 @@ namespace UnityEngine
 
 		static readonly List<Type> s_FillChain = new List<Type>();
 
-		// Serialized fields of a component asked of a placeholder: strings "", arrays/lists empty, GameObject/Transform/
-		// Component fields a placeholder child named after the field (a type already being filled recurses at most twice).
+		// Serialized fields of a component asked of a placeholder: strings "", GameObject/Transform/Component fields a
+		// placeholder child named after the field (a type already being filled recurses at most twice); arrays and lists
+		// hold PlaceholderArrayLength elements: such children (field name + index), or blank values and strings, and
+		// are empty for other element types.
+		public const int PlaceholderArrayLength = 5;
 		internal static void FillPlaceholder(Component c, int depth)
 		{
 			s_FillChain.Add(c.GetType());
@@ -507,19 +510,32 @@ namespace UnityEngine
 					if (!IsSerialized(f) || f.GetValue(c) != null) continue;
 					var ft = f.FieldType;
 					if (ft == typeof(string)) f.SetValue(c, "");
-					else if (ft.IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
-					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(ft));
+					else if (ft.IsArray || (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)))
+					{
+						var et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
+						bool parts = Placeable(et) && depth < 12, blank = et.IsValueType || et == typeof(string);
+						var a = Array.CreateInstance(et, parts || blank ? PlaceholderArrayLength : 0);
+						for (int i = 0; i < a.Length; i++) a.SetValue(parts ? PlaceholderPart(c, f.Name + i, et, depth) : et == typeof(string) ? "" : Activator.CreateInstance(et), i);
+						f.SetValue(c, ft.IsArray ? a : Activator.CreateInstance(ft, a));
+					}
 					else if (ft == typeof(GameObject)) f.SetValue(c, FindChild(c.transform, f.Name).gameObject);
 					else if (typeof(Transform).IsAssignableFrom(ft)) f.SetValue(c, FindChild(c.transform, f.Name));
 					else if (typeof(Component).IsAssignableFrom(ft) && CanMake(ft) && depth < 12 && (depth < 2 || !s_FillChain.Contains(ft)))
-					{
-						var child = FindChild(c.transform, f.Name).gameObject;
-						var comp = child.Find(ft);
-						if (comp == null) comp = AddComponent(child, ft, true, depth + 1);
-						f.SetValue(c, comp);
-					}
+						f.SetValue(c, PlaceholderPart(c, f.Name, ft, depth));
 				}
 			}
+		}
+		static bool Placeable(Type t)
+		{
+			return t == typeof(GameObject) || typeof(Transform).IsAssignableFrom(t) || (typeof(Component).IsAssignableFrom(t) && CanMake(t) && !s_FillChain.Contains(t));
+		}
+		static object PlaceholderPart(Component c, string name, Type t, int depth)
+		{
+			var child = FindChild(c.transform, name);
+			if (t == typeof(GameObject)) return child.gameObject;
+			if (typeof(Transform).IsAssignableFrom(t)) return child;
+			var comp = child.gameObject.Find(t);
+			return comp ?? AddComponent(child.gameObject, t, true, depth + 1);
 		}
 
 		// ---- instantiate ----

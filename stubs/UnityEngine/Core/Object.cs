@@ -52,7 +52,13 @@ namespace UnityEngine
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Engine.Clone(original, null, false, position, rotation); }
 
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-		public static Object FindObjectOfType(Type type) { foreach (var o in Engine.FindAll(type)) return o; return null; }
+		// A loaded (placeholder) scene holds the component the code looks for, on a blank object named after its type.
+		public static Object FindObjectOfType(Type type)
+		{
+			foreach (var o in Engine.FindAll(type)) return o;
+			if (!SceneManagement.SceneManager.s_Placeholder || !typeof(Component).IsAssignableFrom(type) || !Engine.CanMake(type)) return null;
+			return new GameObject(type.Name) { m_Placeholder = true }.GetComponent(type);
+		}
 		public static T[] FindObjectsOfType<T>() where T : Object { var l = new List<T>(); foreach (var o in Engine.FindAll(typeof(T))) l.Add((T)o); return l.ToArray(); }
 		public static Object[] FindObjectsOfType(Type type) { return new List<Object>(Engine.FindAll(type)).ToArray(); }
 	}
