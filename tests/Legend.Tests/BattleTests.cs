@@ -76,8 +76,8 @@ namespace Legend.Tests
 			BattleTestConfigUIScript bench = GameObject.Find("BattleTestConfig").GetComponent<BattleTestConfigUIScript>();
 			Engine.Frame();
 			BattleTestConfigItem[] items = Enumerable.Range(0, 12).Select(i => GameObject.Find("Canvas").transform.Find("Char" + i).GetComponent<BattleTestConfigItem>()).ToArray();
-			items[0].charDropDown.value = 1;    // Knight
-			items[6].charDropDown.value = 5;    // Slime
+			items[0].charDropDown.value = items[0].charDropDown.options.FindIndex(o => o.text.StartsWith("Knight "));
+			items[6].charDropDown.value = items[6].charDropDown.options.FindIndex(o => o.text.StartsWith("Slime "));
 			bench.battleTimesInputField.text = "3";
 			Click(bench.startLogicBtn);
 			Engine.Frames(200);
