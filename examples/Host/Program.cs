@@ -92,7 +92,7 @@ public static class Program
 	public static bool Command(string line)
 	{
 		string[] words = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
-		if (words.Length == 0)
+		if (words.Length == 0 || words[0].StartsWith("#"))
 		{
 			return true;
 		}
