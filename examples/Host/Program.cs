@@ -49,8 +49,28 @@ public static class Program
 		camera.AddComponent<Camera>();
 		BuildUIRoot();
 		new GameObject("LegendRoot").AddComponent<LegendRoot>();
+		UnityEngine.SceneManagement.SceneManager.sceneLoaded += (scene, mode) => BuildScene(scene.name);
 		Engine.Frame();
 		return servers;
+	}
+
+	/// <summary>
+	/// A loaded scene's own root objects: a battle level (ConstantData.levelName) holds the SceneManager3D object and
+	/// its main camera with the shake script; everything else there is found by lookup.
+	/// </summary>
+	public static void BuildScene(string name)
+	{
+		if (Array.IndexOf(ConstantData.levelName, name) < 0)
+		{
+			return;
+		}
+		var camera = new GameObject("Main Camera");
+		camera.tag = "MainCamera";
+		camera.AddComponent<Camera>();
+		camera.AddComponent<CameraShakeScript>();
+		new GameObject("SceneManager3D").AddComponent<SceneManager3D>();
+		// The battle HUD prefab's own script (its parts are found by the placeholder's lookups).
+		((GameObject)Resources.Load("UI/HUD")).GetComponent<HUDScript>();
 	}
 
 	/// <summary>The start scene's UI root, with the children UIRootScript looks up.</summary>

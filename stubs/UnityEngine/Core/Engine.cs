@@ -507,8 +507,15 @@ namespace UnityEngine
 			{
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (!IsSerialized(f) || f.GetValue(c) != null) continue;
 					var ft = f.FieldType;
+					// An array the field's initializer sized (new T[n]) holds n parts, as the scene's serialized array would.
+					var sized = f.GetValue(c) as Array;
+					if (IsSerialized(f) && ft.IsArray && sized != null && sized.Length > 0 && sized.GetValue(0) == null && Placeable(ft.GetElementType()) && depth < 12)
+					{
+						for (int i = 0; i < sized.Length; i++) sized.SetValue(PlaceholderPart(c, f.Name + i, ft.GetElementType(), depth), i);
+						continue;
+					}
+					if (!IsSerialized(f) || f.GetValue(c) != null) continue;
 					if (ft == typeof(string)) f.SetValue(c, "");
 					else if (ft.IsArray || (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)))
 					{

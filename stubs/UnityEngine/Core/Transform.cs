@@ -135,6 +135,9 @@ namespace UnityEngine
 		}
 		public Transform GetChild(int index)
 		{
+			// A placeholder holds the children the code reaches by index, as blank placeholder objects.
+			while (index >= m_Children.Count && m_GameObject.m_Placeholder)
+				new GameObject("Child" + m_Children.Count) { m_Placeholder = true }.transform.SetParent(this, false);
 			if (index < 0 || index >= m_Children.Count) throw new UnityException("Transform child out of bounds");
 			return m_Children[index];
 		}

@@ -53,7 +53,13 @@ namespace UnityEngine
 
 		public float speed { get; set; } = 1f;
 		public AnimatorUpdateMode updateMode { get; set; }
-		public RuntimeAnimatorController runtimeAnimatorController { get; set; }
+		RuntimeAnimatorController m_Controller;
+		// A placeholder object's Animator holds a blank controller (no clips), as the unshipped asset's would stand.
+		public RuntimeAnimatorController runtimeAnimatorController
+		{
+			get { if (m_Controller == null && gameObject != null && gameObject.m_Placeholder) m_Controller = new RuntimeAnimatorController(); return m_Controller; }
+			set { m_Controller = value; }
+		}
 		// The parameters the code has set so far (no controller is loaded to list them).
 		public AnimatorControllerParameter[] parameters { get { return m_Parameters.ToArray(); } }
 
