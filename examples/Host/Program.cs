@@ -48,6 +48,7 @@ public static class Program
 		camera.tag = "MainCamera";
 		camera.AddComponent<Camera>();
 		BuildUIRoot();
+		UnityEngine.SceneManagement.SceneManager.sceneLoaded += BuildCityScene;
 		new GameObject("LegendRoot").AddComponent<LegendRoot>();
 		Engine.Frame();
 		return servers;
@@ -67,6 +68,22 @@ public static class Program
 		root.transform.Find("MouseEffect").gameObject.AddComponent<Drarador.Unity.UI.MouseEffectPanel>();
 		root.transform.Find("UICamera").gameObject.AddComponent<Camera>();
 		root.AddComponent<Libra.Unity.UI.UIRootPlayerScript>();
+	}
+
+	/// <summary>The city scene's buildings: one tappable object per building the city's HUD asks for by tag, named as
+	/// the tutorials name them.</summary>
+	static void BuildCityScene(UnityEngine.SceneManagement.Scene scene, UnityEngine.SceneManagement.LoadSceneMode mode)
+	{
+		if (scene.name != "main_1_xiaoguai")
+		{
+			return;
+		}
+		foreach (string building in new[] { "MainTask", "Arena", "ChallengeArena", "DrawCard", "Dungeon", "Unlimit", "Formation", "Smithy", "Daily", "MailBox", "Shop" })
+		{
+			var go = new GameObject(building);
+			go.tag = "Building_" + building;
+			go.AddComponent<Libra.Unity.TapObjectScript>();
+		}
 	}
 
 	/// <summary>Unity's asset import: config tables under Resources/Config become packed .bytes assets.</summary>
@@ -126,6 +143,9 @@ public static class Program
 			case "toggle":
 				Click(Find(Rest(words, 1)));
 				break;
+			case "tap":
+				Tap(Find(Rest(words, 1)));
+				break;
 			case "type":
 				Type(Find(words[1]), words.Length > 2 ? words[2] : string.Empty);
 				break;
@@ -179,6 +199,7 @@ public static class Program
 		var parts = new List<string>();
 		if (Get<Button>(t.gameObject) != null) parts.Add("[button]");
 		else if (Get<Toggle>(t.gameObject) == null && Get<IPointerClickHandler>(t.gameObject) != null) parts.Add("[tap]");
+		else if (Get<Libra.Unity.TapObjectScript>(t.gameObject) != null) parts.Add("[tap]");
 		var toggle = Get<Toggle>(t.gameObject);
 		if (toggle != null) parts.Add(toggle.isOn ? "[x]" : "[ ]");
 		var input = Get<InputField>(t.gameObject);
@@ -249,6 +270,38 @@ public static class Program
 	{
 		ExecuteEvents.Execute(target, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
 		Frames(1);
+	}
+
+	/// <summary>A touch on the object as Input reports it: the pointer over it, the button down one frame and up the
+	/// next. A UI object is what the event system's raycast hits (the tutorial's tap overlay reads that); a scene
+	/// object gets OnMouseDown/OnMouseUp as a collider under the touch does.</summary>
+	public static void Tap(GameObject target)
+	{
+		bool ui = false;
+		for (var t = target.transform; t != null; t = t.parent)
+		{
+			ui |= Get<Canvas>(t.gameObject) != null;
+		}
+		EventSystem.current.pointerTarget = ui ? target : null;
+		Input.mousePosition = Vector3.zero;
+		Input.MouseDown[0] = Input.MouseHeld[0] = true;
+		Input.TouchList.Add(new Touch { fingerId = 0, phase = TouchPhase.Began, tapCount = 1 });
+		if (!ui)
+		{
+			target.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
+		}
+		Frames(1);
+		Input.MouseDown[0] = Input.MouseHeld[0] = false;
+		Input.MouseUp[0] = true;
+		Input.TouchList[0] = new Touch { fingerId = 0, phase = TouchPhase.Ended, tapCount = 1 };
+		if (!ui)
+		{
+			target.SendMessage("OnMouseUp", SendMessageOptions.DontRequireReceiver);
+		}
+		Frames(1);
+		Input.MouseUp[0] = false;
+		Input.TouchList.Clear();
+		EventSystem.current.pointerTarget = null;
 	}
 
 	/// <summary>Types character by character, through the field's input check, then ends the edit.</summary>

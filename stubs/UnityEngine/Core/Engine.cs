@@ -207,9 +207,10 @@ namespace UnityEngine
 			if (g == null) throw new NullReferenceException();
 			if (typeof(Transform).IsAssignableFrom(type)) return g.transform;
 			if (!CanMake(type)) { Debug.LogError("AddComponent asking for invalid type " + type); return null; }
+			// A component required on a placeholder is part of the prefab: filled as one asked of it.
 			foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
 				foreach (var rt in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-					if (rt != null && g.Find(rt) == null && CanMake(rt)) AddComponent(g, rt, fill, depth);
+					if (rt != null && g.Find(rt) == null && CanMake(rt)) AddComponent(g, rt, fill || g.m_Placeholder, depth);
 			var c = (Component)Activator.CreateInstance(type, true);
 			c.m_GameObject = g;
 			g.m_Components.Add(c);
@@ -493,9 +494,9 @@ namespace UnityEngine
 
 		// Serialized fields of a component asked of a placeholder: strings "", GameObject/Transform/Component fields a
 		// placeholder child named after the field (a type already being filled recurses at most twice); arrays and lists
-		// hold PlaceholderArrayLength elements: such children (field name + index), or blank values and strings, and
+		// hold PlaceholderArrayLength elements (a formation's six slots): such children (field name + index), or blank values and strings, and
 		// are empty for other element types.
-		public const int PlaceholderArrayLength = 5;
+		public const int PlaceholderArrayLength = 6;
 		internal static void FillPlaceholder(Component c, int depth)
 		{
 			s_FillChain.Add(c.GetType());
