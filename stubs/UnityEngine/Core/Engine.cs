@@ -16,7 +16,7 @@ namespace UnityEngine
 		public static string ResourcesPath
 		{
 			get { return s_ResourcesPath ?? Path.Combine(AppContext.BaseDirectory, "Resources"); }
-			set { s_ResourcesPath = value; Resources.ClearCache(); }
+			set { s_ResourcesPath = value; Resources.ClearCache(); s_PartPaths = null; }
 		}
 
 		static List<GameObject> s_Objects = new List<GameObject>();
@@ -519,12 +519,40 @@ namespace UnityEngine
 						for (int i = 0; i < a.Length; i++) a.SetValue(parts ? PlaceholderPart(c, f.Name + i, et, depth) : et == typeof(string) ? "" : Activator.CreateInstance(et), i);
 						f.SetValue(c, ft.IsArray ? a : Activator.CreateInstance(ft, a));
 					}
-					else if (ft == typeof(GameObject)) f.SetValue(c, FindChild(c.transform, f.Name).gameObject);
-					else if (typeof(Transform).IsAssignableFrom(ft)) f.SetValue(c, FindChild(c.transform, f.Name));
-					else if (typeof(Component).IsAssignableFrom(ft) && CanMake(ft) && depth < 12 && (depth < 2 || !s_FillChain.Contains(ft)))
-						f.SetValue(c, PlaceholderPart(c, f.Name, ft, depth));
+					else if (ft == typeof(GameObject)) f.SetValue(c, FindChild(c.transform, PartPath(c, f.Name)).gameObject);
+					else if (typeof(Transform).IsAssignableFrom(ft)) f.SetValue(c, FindChild(c.transform, PartPath(c, f.Name)));
+					else if (typeof(Component).IsAssignableFrom(ft) && CanMake(Concrete(ft)) && depth < 12 && (depth < 2 || !s_FillChain.Contains(ft)))
+						f.SetValue(c, PlaceholderPart(c, f.Name, Concrete(ft), depth));
 				}
 			}
+		}
+		// A part the prefab holds at a path the code also names (Resources/PlaceholderParts.txt: component type, field
+		// name (+ index), path from the component's object) is made at that path, so both names reach one object.
+		static Dictionary<string, string> s_PartPaths;
+		static string PartPath(Component c, string name)
+		{
+			if (s_PartPaths == null)
+			{
+				s_PartPaths = new Dictionary<string, string>();
+				string file = Path.Combine(ResourcesPath, "PlaceholderParts.txt");
+				if (File.Exists(file))
+					foreach (var line in File.ReadAllLines(file))
+					{
+						var cols = line.Split('\t');
+						if (cols.Length == 3 && !line.StartsWith("#")) s_PartPaths[cols[0] + "." + cols[1]] = cols[2];
+					}
+			}
+			string path;
+			return s_PartPaths.TryGetValue(c.GetType().Name + "." + name, out path) ? path : name;
+		}
+		// A field of an abstract component type (e.g. LayoutGroup) holds a concrete one: the first by name the stand-in has.
+		static Type Concrete(Type t)
+		{
+			if (!t.IsAbstract) return t;
+			Type found = t;
+			foreach (var s in t.Assembly.GetTypes())
+				if (t.IsAssignableFrom(s) && CanMake(s) && (found == t || string.CompareOrdinal(s.Name, found.Name) < 0)) found = s;
+			return found;
 		}
 		static bool Placeable(Type t)
 		{
@@ -532,7 +560,7 @@ namespace UnityEngine
 		}
 		static object PlaceholderPart(Component c, string name, Type t, int depth)
 		{
-			var child = FindChild(c.transform, name);
+			var child = FindChild(c.transform, PartPath(c, name));
 			if (t == typeof(GameObject)) return child.gameObject;
 			if (typeof(Transform).IsAssignableFrom(t)) return child;
 			var comp = child.gameObject.Find(t);
