@@ -181,7 +181,8 @@ namespace Servers
 
 		/// <summary>
 		/// The battle-check server (GDefaultHttpCoder layout): 2933 carries the client's orders (POrdersPacker); the
-		/// reply is a POverInfo accepting the client's result, and the game server pushes the battle result.
+		/// reply is a POverInfo accepting the client's result (no replay here, so no result string to compare), and the
+		/// game server pushes the battle result.
 		/// 2936 is an error log.
 		/// </summary>
 		private Reply Battle(Request req)
@@ -218,7 +219,6 @@ namespace Servers
 			over.battleID = 0;
 			over.winFlag = victory;
 			over.overTurn = 0;
-			over.resultString = string.Empty;
 			over.downLoadData = new sbyte[0];
 			GByteBuf outBuf = new GByteBuf();
 			outBuf.WriteShort(code);

@@ -522,16 +522,27 @@ namespace UnityEngine
 					{
 						var et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
 						bool parts = Placeable(et) && depth < 12, blank = et.IsValueType || et == typeof(string);
-						var a = Array.CreateInstance(et, parts || blank ? PlaceholderArrayLength : 0);
+						var a = Array.CreateInstance(et, parts || blank ? ArrayLength(c, f.Name) : 0);
 						for (int i = 0; i < a.Length; i++) a.SetValue(parts ? PlaceholderPart(c, f.Name + i, et, depth) : et == typeof(string) ? "" : Activator.CreateInstance(et), i);
 						f.SetValue(c, ft.IsArray ? a : Activator.CreateInstance(ft, a));
 					}
 					else if (ft == typeof(GameObject)) f.SetValue(c, FindChild(c.transform, PartPath(c, f.Name)).gameObject);
 					else if (typeof(Transform).IsAssignableFrom(ft)) f.SetValue(c, FindChild(c.transform, PartPath(c, f.Name)));
+					// A sprite the prefab shows (an Image's, a SpriteRenderer's): blank, named after its object.
+					else if (ft == typeof(Sprite)) f.SetValue(c, new Sprite { name = c.gameObject.name, texture = new Texture2D(0, 0) { name = c.gameObject.name } });
+					else if (typeof(Component).IsAssignableFrom(ft) && SceneObject(ft) != null) f.SetValue(c, SceneObject(ft));
 					else if (typeof(Component).IsAssignableFrom(ft) && CanMake(Concrete(ft)) && depth < 12 && (depth < 2 || !s_FillChain.Contains(ft)))
 						f.SetValue(c, PlaceholderPart(c, f.Name, Concrete(ft), depth));
 				}
 			}
+		}
+		// A game script a scene object holds (one the scene built, not a placeholder) is the one a prefab's field of its
+		// type refers to, as the scene wires it; a second one would take over its static instance in Awake.
+		static Component SceneObject(Type t)
+		{
+			if (t.Assembly == typeof(Component).Assembly) return null;
+			foreach (var o in FindAll(t)) if (!((Component)o).gameObject.m_Placeholder) return (Component)o;
+			return null;
 		}
 		// A part the prefab holds at a path the code also names (Resources/PlaceholderParts.txt: component type, field
 		// name (+ index), path from the component's object) is made at that path, so both names reach one object.
@@ -551,6 +562,12 @@ namespace UnityEngine
 			}
 			string path;
 			return s_PartPaths.TryGetValue(c.GetType().Name + "." + name, out path) ? path : name;
+		}
+		// The length of a placeholder's array the prefab holds at another size (PlaceholderParts.txt: field + ".Length").
+		static int ArrayLength(Component c, string name)
+		{
+			int n;
+			return int.TryParse(PartPath(c, name + ".Length"), out n) ? n : PlaceholderArrayLength;
 		}
 		// A field of an abstract component type (e.g. LayoutGroup) holds a concrete one: the first by name the stand-in has.
 		static Type Concrete(Type t)

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: Animator, Animation, clips and curves. No controller runs: an Animator keeps its
-// parameters and the state last played, and reports that state with its time going on at one length per second.
+// parameters and the state last played, and reports that state with its time going on at one length per second
+// until one length has run.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -54,11 +55,24 @@ namespace UnityEngine
 		public float speed { get; set; } = 1f;
 		public AnimatorUpdateMode updateMode { get; set; }
 		RuntimeAnimatorController m_Controller;
-		// A placeholder object's Animator holds a blank controller (no clips), as the unshipped asset's would stand.
+		// A placeholder object's Animator holds a blank controller, as the unshipped asset's would stand: its clips are the
+		// ones Resources/PlaceholderClips.txt names (clip name, length in seconds), those the code looks up by name.
 		public RuntimeAnimatorController runtimeAnimatorController
 		{
-			get { if (m_Controller == null && gameObject != null && gameObject.m_Placeholder) m_Controller = new RuntimeAnimatorController(); return m_Controller; }
+			get { if (m_Controller == null && gameObject != null && gameObject.m_Placeholder) m_Controller = new RuntimeAnimatorController { animationClips = PlaceholderClips() }; return m_Controller; }
 			set { m_Controller = value; }
+		}
+		static AnimationClip[] PlaceholderClips()
+		{
+			var clips = new List<AnimationClip>();
+			string file = System.IO.Path.Combine(Engine.ResourcesPath ?? "", "PlaceholderClips.txt");
+			if (System.IO.File.Exists(file))
+				foreach (var line in System.IO.File.ReadAllLines(file))
+				{
+					var cols = line.Split('\t');
+					if (cols.Length == 2 && !line.StartsWith("#")) clips.Add(new AnimationClip { name = cols[0], length = float.Parse(cols[1], System.Globalization.CultureInfo.InvariantCulture) });
+				}
+			return clips.ToArray();
 		}
 		// The parameters the code has set so far (no controller is loaded to list them).
 		public AnimatorControllerParameter[] parameters { get { return m_Parameters.ToArray(); } }
@@ -137,6 +151,9 @@ namespace UnityEngine
 		{
 			if (float.IsNaN(m_StateStart))
 				m_StateStart = Now();
+			// A state played runs one length; then the controller's (unknown) transitions finish at once.
+			if (!m_AnyState && m_StartOffset + (Now() - m_StateStart) * speed >= 1f)
+				m_AnyState = true;
 			return new AnimatorStateInfo { m_Name = m_State, m_Hash = m_StateHash, m_AnyState = m_AnyState, m_Length = 1f, m_Time = m_StartOffset + (Now() - m_StateStart) * speed };
 		}
 	}

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Canvas, CanvasGroup, CanvasRenderer. They keep their values.
+// Stand-in for the Unity engine: Canvas, CanvasGroup, CanvasRenderer. They keep their values; a placeholder canvas has its camera.
 namespace UnityEngine
 {
 	public enum RenderMode { ScreenSpaceOverlay = 0, ScreenSpaceCamera = 1, WorldSpace = 2 }
@@ -6,7 +6,22 @@ namespace UnityEngine
 	public class Canvas : Behaviour
 	{
 		public RenderMode renderMode { get; set; }
-		public Camera worldCamera { get; set; }
+		Camera m_WorldCamera;
+		// A placeholder canvas (a prefab not shipped) renders through a camera of its own, blank.
+		public Camera worldCamera
+		{
+			get
+			{
+				if (m_WorldCamera == null && gameObject.m_Placeholder)
+				{
+					var g = new GameObject("worldCamera") { m_Placeholder = true };
+					g.transform.SetParent(transform, false);
+					m_WorldCamera = g.AddComponent<Camera>();
+				}
+				return m_WorldCamera;
+			}
+			set { m_WorldCamera = value; }
+		}
 		public int sortingOrder { get; set; }
 		public bool overrideSorting { get; set; }
 	}

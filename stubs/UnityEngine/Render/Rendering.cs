@@ -164,7 +164,8 @@ namespace UnityEngine
 
 	public class SpriteRenderer : Renderer
 	{
-		public Sprite sprite { get; set; }
+		[SerializeField] Sprite m_Sprite;
+		public Sprite sprite { get { return m_Sprite; } set { m_Sprite = value; } }
 		public Color color { get; set; } = Color.white;
 	}
 
