@@ -126,6 +126,9 @@ public static class Program
 			case "toggle":
 				Click(Find(Rest(words, 1)));
 				break;
+			case "tap":
+				Tap(Find(Rest(words, 1)));
+				break;
 			case "type":
 				Type(Find(words[1]), words.Length > 2 ? words[2] : string.Empty);
 				break;
@@ -249,6 +252,23 @@ public static class Program
 	{
 		ExecuteEvents.Execute(target, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
 		Frames(1);
+	}
+
+	/// <summary>
+	/// A press and release of the pointer over the object, seen by what reads the input itself (e.g. a tutorial's
+	/// click overlay, which covers the screen and passes the tap on to its target).
+	/// </summary>
+	public static void Tap(GameObject target)
+	{
+		EventSystem.current.pointerTarget = target;
+		Input.mousePosition = target.transform.position;
+		Input.MouseDown[0] = Input.MouseHeld[0] = true;
+		Frames(1);
+		Input.MouseDown[0] = Input.MouseHeld[0] = false;
+		Input.MouseUp[0] = true;
+		Frames(1);
+		Input.MouseUp[0] = false;
+		EventSystem.current.pointerTarget = null;
 	}
 
 	/// <summary>Types character by character, through the field's input check, then ends the edit.</summary>

@@ -209,6 +209,17 @@ namespace Servers
 			return null;
 		}
 
+		/// <summary>An id no character of the player holds yet.</summary>
+		internal int NextCharacterId()
+		{
+			int id = 0;
+			foreach (PCharacter c in Player.character)
+			{
+				id = Math.Max(id, c.id);
+			}
+			return id + 1;
+		}
+
 		internal PBattleFormation Formation(int id)
 		{
 			foreach (PBattleFormation bf in Player.playerFight.battleFormation)
@@ -221,7 +232,7 @@ namespace Servers
 			return null;
 		}
 
-		private static PCharacter NewCharacter(int id, int characterId, sbyte[] pid)
+		internal static PCharacter NewCharacter(int id, int characterId, sbyte[] pid)
 		{
 			PCharacter c = new PCharacter();
 			c.id = id;

@@ -84,8 +84,8 @@ namespace Servers
 
 			On((sv, r) => S(sv.State.Player, DateTime.UtcNow.AddDays(1)), 1059);
 			On(player, 1060, 1061, 1098, 1117, 1122, 1121, 1123, 1134, 1136, 1137);
-			On((sv, r) => S(false, "0", "[]"), 1107);
-			On((sv, r) => S(sv.State.Player, new int[0], new int[0], new int[0], new int[0], 0, new int[0], new int[0], Gifts()), 1108);
+			On((sv, r) => Gacha.List(r.GetString(0)), 1107);
+			On((sv, r) => Gacha.Buy(sv, r.GetInt(1), r.GetInt(2)), 1108);
 			On((sv, r) => S(new int[0], new int[0], 0), 1135);
 			On(none, 1138);
 			On((sv, r) => S(0, 0), 1139);
@@ -114,7 +114,7 @@ namespace Servers
 			return d;
 		}
 
-		private static PGifts Gifts()
+		internal static PGifts Gifts()
 		{
 			PGifts g = new PGifts();
 			g.goldCoin = 0;

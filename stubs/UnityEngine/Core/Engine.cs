@@ -16,7 +16,7 @@ namespace UnityEngine
 		public static string ResourcesPath
 		{
 			get { return s_ResourcesPath ?? Path.Combine(AppContext.BaseDirectory, "Resources"); }
-			set { s_ResourcesPath = value; Resources.ClearCache(); }
+			set { s_ResourcesPath = value; s_Layout = null; Resources.ClearCache(); }
 		}
 
 		static List<GameObject> s_Objects = new List<GameObject>();
@@ -207,9 +207,10 @@ namespace UnityEngine
 			if (g == null) throw new NullReferenceException();
 			if (typeof(Transform).IsAssignableFrom(type)) return g.transform;
 			if (!CanMake(type)) { Debug.LogError("AddComponent asking for invalid type " + type); return null; }
+			// A component a placeholder requires stands for the prefab's own one, so it is filled.
 			foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
 				foreach (var rt in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-					if (rt != null && g.Find(rt) == null && CanMake(rt)) AddComponent(g, rt, fill, depth);
+					if (rt != null && g.Find(rt) == null && CanMake(rt)) AddComponent(g, rt, fill || g.m_Placeholder, depth);
 			var c = (Component)Activator.CreateInstance(type, true);
 			c.m_GameObject = g;
 			g.m_Components.Add(c);
@@ -490,6 +491,7 @@ namespace UnityEngine
 		}
 
 		static readonly List<Type> s_FillChain = new List<Type>();
+		static Component s_FillRoot;
 
 		// Serialized fields of a component asked of a placeholder: strings "", GameObject/Transform/Component fields a
 		// placeholder child named after the field (a type already being filled recurses at most twice); arrays and lists
@@ -498,6 +500,7 @@ namespace UnityEngine
 		public const int PlaceholderArrayLength = 5;
 		internal static void FillPlaceholder(Component c, int depth)
 		{
+			if (s_FillChain.Count == 0) s_FillRoot = c;
 			s_FillChain.Add(c.GetType());
 			try { Fill(c, depth); } finally { s_FillChain.RemoveAt(s_FillChain.Count - 1); }
 		}
@@ -508,7 +511,7 @@ namespace UnityEngine
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					if (!IsSerialized(f) || f.GetValue(c) != null) continue;
-					var ft = f.FieldType;
+					var ft = Concrete(f.FieldType);
 					if (ft == typeof(string)) f.SetValue(c, "");
 					else if (ft.IsArray || (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)))
 					{
@@ -518,12 +521,69 @@ namespace UnityEngine
 						for (int i = 0; i < a.Length; i++) a.SetValue(parts ? PlaceholderPart(c, f.Name + i, et, depth) : et == typeof(string) ? "" : Activator.CreateInstance(et), i);
 						f.SetValue(c, ft.IsArray ? a : Activator.CreateInstance(ft, a));
 					}
-					else if (ft == typeof(GameObject)) f.SetValue(c, FindChild(c.transform, f.Name).gameObject);
-					else if (typeof(Transform).IsAssignableFrom(ft)) f.SetValue(c, FindChild(c.transform, f.Name));
+					else if (ft == typeof(GameObject)) f.SetValue(c, FieldObject(c, f).gameObject);
+					else if (typeof(Transform).IsAssignableFrom(ft)) f.SetValue(c, FieldObject(c, f));
 					else if (typeof(Component).IsAssignableFrom(ft) && CanMake(ft) && depth < 12 && (depth < 2 || !s_FillChain.Contains(ft)))
-						f.SetValue(c, PlaceholderPart(c, f.Name, ft, depth));
+						f.SetValue(c, PlaceholderPart(c, FieldPath(c, f), ft, depth));
 				}
 			}
+		}
+		// What a prefab that is not shipped holds where the game reaches it by path too, or asks a known kind of it
+		// (Resources/PlaceholderLayout.txt, tab-separated: the filled component's type, the field (after the path of
+		// its owner under that component, for a nested one), the object's path (empty: the field's name), the
+		// component the object holds (optional); '#' starts a comment line).
+		static Dictionary<string, string[]> s_Layout;
+		static string[] Layout(Component c, FieldInfo f)
+		{
+			if (s_Layout == null)
+			{
+				s_Layout = new Dictionary<string, string[]>();
+				var file = Path.Combine(ResourcesPath, "PlaceholderLayout.txt");
+				if (File.Exists(file))
+					foreach (var line in File.ReadAllLines(file))
+					{
+						var cells = line.Split('\t');
+						if (cells.Length >= 3 && !line.StartsWith("#")) s_Layout[cells[0] + "." + cells[1]] = cells;
+					}
+			}
+			if (c == null) return null;
+			string owner = "";
+			for (var t = c.transform; s_FillRoot != null && t != null && t != s_FillRoot.transform; t = t.parent) owner = t.name + "/" + owner;
+			string[] cells2;
+			return s_FillRoot != null && s_Layout.TryGetValue(s_FillRoot.GetType().Name + "." + owner + f.Name, out cells2) ? cells2 : null;
+		}
+		// A placeholder scene's object (by tag) holding a component that must wake with the scene (a line
+		// "<scene>.unity, tag, component"), e.g. one that sets a static instance in its Awake.
+		internal static void PlaceScene(string scene)
+		{
+			Layout(null, null);
+			foreach (var cells in s_Layout.Values)
+			{
+				if (cells[0] != scene + ".unity" || cells.Length < 3 || FindType(cells[2]) == null) continue;
+				var g = GameObject.FindGameObjectWithTag(cells[1]);
+				if (g != null) g.FindOrMake(FindType(cells[2]));
+			}
+		}
+		static string FieldPath(Component c, FieldInfo f)
+		{
+			var l = Layout(c, f);
+			return l != null && l[2].Length > 0 ? l[2] : f.Name;
+		}
+		static Transform FieldObject(Component c, FieldInfo f)
+		{
+			var t = FindChild(c.transform, FieldPath(c, f));
+			var l = Layout(c, f);
+			if (l != null && l.Length > 3 && FindType(l[3]) != null) t.gameObject.FindOrMake(FindType(l[3]));
+			return t;
+		}
+		// An engine component field of an abstract type (e.g. LayoutGroup) holds some concrete kind in a prefab: the first by name.
+		static Type Concrete(Type t)
+		{
+			if (!t.IsAbstract || t.Assembly != typeof(Engine).Assembly || !typeof(Component).IsAssignableFrom(t)) return t;
+			Type found = null;
+			foreach (var k in t.Assembly.GetTypes())
+				if (t.IsAssignableFrom(k) && CanMake(k) && (found == null || string.CompareOrdinal(k.FullName, found.FullName) < 0)) found = k;
+			return found ?? t;
 		}
 		static bool Placeable(Type t)
 		{

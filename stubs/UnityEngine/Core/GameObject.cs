@@ -67,11 +67,13 @@ namespace UnityEngine
 			foreach (var c in m_Components) if (!c.m_Destroyed && type.IsInstanceOfType(c)) return c;
 			return null;
 		}
-		// A placeholder object gets the component the code asks of it.
+		// A placeholder object gets the component the code asks of it; one that has a click handler (a Button, Toggle,
+		// listener...) is not given a second one, as a prefab's control has one.
 		internal Component FindOrMake(Type type)
 		{
 			var c = Find(type);
-			if (c == null && m_Placeholder && Engine.CanMake(type)) c = Engine.AddComponent(this, type, true);
+			var click = typeof(EventSystems.IPointerClickHandler);
+			if (c == null && m_Placeholder && Engine.CanMake(type) && !(click.IsAssignableFrom(type) && Find(click) != null)) c = Engine.AddComponent(this, type, true);
 			return c;
 		}
 		public T GetComponent<T>() { return (T)(object)FindOrMake(typeof(T)); }
@@ -116,14 +118,15 @@ namespace UnityEngine
 		public void GetComponentsInChildren<T>(bool includeInactive, List<T> results)
 		{
 			results.Clear();
-			var all = new List<Component>();
-			Collect(typeof(T), includeInactive, all);
-			foreach (var c in all) results.Add((T)(object)c);
+			foreach (var c in GetComponentsInChildren(typeof(T), includeInactive)) results.Add((T)(object)c);
 		}
+		// A placeholder holding none of them gets one, as with GetComponent.
 		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
 		{
 			var all = new List<Component>();
 			Collect(type, includeInactive, all);
+			var made = all.Count == 0 && (includeInactive || activeInHierarchy) ? FindOrMake(type) : null;
+			if (made != null) all.Add(made);
 			return all.ToArray();
 		}
 		void Collect(Type type, bool includeInactive, List<Component> into)

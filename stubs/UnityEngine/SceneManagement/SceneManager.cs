@@ -83,6 +83,7 @@ namespace UnityEngine.SceneManagement
 					if (!Engine.IsKept(g)) Object.DestroyImmediate(g);
 			s_Active = new Scene { m_Name = name, m_Index = IndexOf(name) };
 			s_Placeholder = true;
+			Engine.PlaceScene(name);
 			Time.s_LevelLoadTime = Time.s_Time;
 			if (s_Pending == op) s_Pending = null;
 			op.Complete();
