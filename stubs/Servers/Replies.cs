@@ -60,7 +60,8 @@ namespace Servers
 			On(player, 1010, 1026, 1025, 1027, 1028, 1039, 1040, 1024, 1075);
 			On(playerDl, 1021, 1095);
 			On((sv, r) => { PCharacter c = sv.State.Character(((PCharacter)r.Get(1)).id); return S(c, c); }, 1018);
-			On(playerGifts, 1058, 1030);
+			On(playerGifts, 1058);
+			On((sv, r) => SignIn(sv.State), 1030);
 			On((sv, r) => S(Actor(sv, null)), 1089, 1076);
 
 			On(battle, 1014, 1031, 1032, 1033, 1048, 1093, 1097, 1037, 1119);
@@ -90,7 +91,8 @@ namespace Servers
 			On(none, 1138);
 			On((sv, r) => S(0, 0), 1139);
 
-			On(player, 1029, 1047, 1064, 1071, 1113, 1099, 1112, 1131, 1132, 1078);
+			On((sv, r) => SevenDays(sv.State), 1071);
+			On(player, 1029, 1047, 1064, 1113, 1099, 1112, 1131, 1132, 1078);
 			On((sv, r) => S(0, 0), 1077);
 			On((sv, r) => S(Friend(sv, r.GetString(0))), 1079);
 			On((sv, r) => S(ItemOrEmpty(sv, r.GetInt(0))), 1090);
@@ -155,6 +157,50 @@ namespace Servers
 			st.Player.initCharacterId = (short)(up.position * 4 + 2);
 			st.Player.lifetime = st.Player.lifetime | 1L;
 			return S(st.Player);
+		}
+
+		/// <summary>The login reward: once a day, the next row of the 7days table (its gems and money), while rows remain.</summary>
+		private static object[] SevenDays(PlayerState st)
+		{
+			PDaily d = st.Player.daily;
+			List<Dictionary<string, string>> rows = st.Tables.Rows("7days");
+			if (d.reward7Days < rows.Count && d.reward7DaysLastTime.Date != DateTime.UtcNow.Date)
+			{
+				Dictionary<string, string> row = rows[d.reward7Days];
+				st.Player.gameCoin += int.Parse(st.Tables.Cell(row, "gem"));
+				st.Player.goldCoin += int.Parse(st.Tables.Cell(row, "money"));
+				d.reward7Days++;
+				d.reward7DaysLastTime = DateTime.UtcNow;
+			}
+			return S(st.Player);
+		}
+
+		/// <summary>The daily sign-in: once a day, the next day's gift of the sign table (gems, gold, energy).</summary>
+		private static object[] SignIn(PlayerState st)
+		{
+			PDaily d = st.Player.daily;
+			PGifts gift = Gifts();
+			List<Dictionary<string, string>> signs = st.Tables.Rows("sign");
+			if (d.lastTime.Date != DateTime.UtcNow.Date && signs.Count > 0)
+			{
+				string giftId = st.Tables.Cell(signs[d.days % signs.Count], "giftid");
+				foreach (Dictionary<string, string> row in st.Tables.Rows("gift"))
+				{
+					if (row["#0"] == giftId)
+					{
+						gift.giftId = int.Parse(giftId);
+						gift.gameCoin = int.Parse(st.Tables.Cell(row, "gem"));
+						gift.goldCoin = int.Parse(st.Tables.Cell(row, "gold"));
+						gift.energy = int.Parse(st.Tables.Cell(row, "energy"));
+					}
+				}
+				st.Player.gameCoin += gift.gameCoin;
+				st.Player.goldCoin += gift.goldCoin;
+				st.Player.playerFight.energy += gift.energy;
+				d.days++;
+				d.lastTime = DateTime.UtcNow;
+			}
+			return S(st.Player, gift);
 		}
 
 		private static object[] ReadMail(PlayerState st, int mailId)

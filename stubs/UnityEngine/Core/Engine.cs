@@ -432,6 +432,21 @@ namespace UnityEngine
 			return cur;
 		}
 
+		// A field's placeholder whose parent the code asks for sits in a blank group of its own (as in a real prefab,
+		// where hiding a button's group does not hide the whole panel).
+		internal static void Group(Transform part)
+		{
+			part.m_Part = false;
+			var owner = part.m_Parent;
+			if (owner == null) return;
+			var g = MakeChild(owner.m_GameObject, part.m_GameObject.name + "Group").transform;
+			owner.m_Children.Remove(g);
+			owner.m_Children.Insert(owner.m_Children.IndexOf(part), g);
+			owner.m_Children.Remove(part);
+			part.m_Parent = g;
+			g.m_Children.Add(part);
+		}
+
 		internal static GameObject MakeChild(GameObject parent, string name)
 		{
 			var g = new GameObject(name, parent.m_IsAsset);
@@ -520,22 +535,32 @@ namespace UnityEngine
 					}
 					else if (ft == typeof(GameObject)) f.SetValue(c, FindChild(c.transform, f.Name).gameObject);
 					else if (typeof(Transform).IsAssignableFrom(ft)) f.SetValue(c, FindChild(c.transform, f.Name));
-					else if (typeof(Component).IsAssignableFrom(ft) && CanMake(ft) && depth < 12 && (depth < 2 || !s_FillChain.Contains(ft)))
+					else if (typeof(Component).IsAssignableFrom(ft) && CanMake(Made(ft)) && depth < 12 && (depth < 2 || !s_FillChain.Contains(ft)))
 						f.SetValue(c, PlaceholderPart(c, f.Name, ft, depth));
 				}
 			}
 		}
 		static bool Placeable(Type t)
 		{
-			return t == typeof(GameObject) || typeof(Transform).IsAssignableFrom(t) || (typeof(Component).IsAssignableFrom(t) && CanMake(t) && !s_FillChain.Contains(t));
+			return t == typeof(GameObject) || typeof(Transform).IsAssignableFrom(t) || (typeof(Component).IsAssignableFrom(t) && CanMake(Made(t)) && !s_FillChain.Contains(t));
+		}
+		// A field of an abstract engine type (LayoutGroup, Graphic) holds the first concrete engine type, by name, under it.
+		static Type Made(Type t)
+		{
+			if (!t.IsAbstract || t.Assembly != typeof(Component).Assembly) return t;
+			Type made = null;
+			foreach (var s in t.Assembly.GetTypes())
+				if (s.IsSubclassOf(t) && CanMake(s) && (made == null || string.CompareOrdinal(s.Name, made.Name) < 0)) made = s;
+			return made ?? t;
 		}
 		static object PlaceholderPart(Component c, string name, Type t, int depth)
 		{
 			var child = FindChild(c.transform, name);
+			child.m_Part = child.m_Parent == c.transform && child.m_GameObject.m_Placeholder;
 			if (t == typeof(GameObject)) return child.gameObject;
 			if (typeof(Transform).IsAssignableFrom(t)) return child;
 			var comp = child.gameObject.Find(t);
-			return comp ?? AddComponent(child.gameObject, t, true, depth + 1);
+			return comp ?? AddComponent(child.gameObject, Made(t), true, depth + 1);
 		}
 
 		// ---- instantiate ----
@@ -582,6 +607,7 @@ namespace UnityEngine
 			map[src] = g;
 			g.m_ActiveSelf = src.m_ActiveSelf;
 			g.m_Placeholder = src.m_Placeholder;
+			g.transform.m_Part = src.transform.m_Part;
 			g.tag = src.tag;
 			g.layer = src.layer;
 			g.isStatic = src.isStatic;

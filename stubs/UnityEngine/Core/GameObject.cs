@@ -112,7 +112,14 @@ namespace UnityEngine
 			return null;
 		}
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) { var l = new List<T>(); GetComponentsInChildren(includeInactive, l); return l.ToArray(); }
+		// A placeholder that holds none gets one (as GetComponentInChildren does): a cloned list template holds its item.
+		public T[] GetComponentsInChildren<T>(bool includeInactive)
+		{
+			var l = new List<T>();
+			GetComponentsInChildren(includeInactive, l);
+			if (l.Count == 0 && m_Placeholder && Engine.CanMake(typeof(T))) l.Add((T)(object)Engine.AddComponent(this, typeof(T), true));
+			return l.ToArray();
+		}
 		public void GetComponentsInChildren<T>(bool includeInactive, List<T> results)
 		{
 			results.Clear();

@@ -10,6 +10,7 @@ namespace UnityEngine
 	public class Transform : Component, IEnumerable
 	{
 		internal Transform m_Parent;
+		internal bool m_Part;          // a placeholder made for a serialized field, still right under its component's object
 		internal readonly List<Transform> m_Children = new List<Transform>();
 		internal Vector3 m_LocalPosition;
 		internal Quaternion m_LocalRotation = Quaternion.identity;
@@ -111,7 +112,7 @@ namespace UnityEngine
 		}
 
 		// ---- hierarchy ----
-		public Transform parent { get { return m_Parent; } set { SetParent(value, true); } }
+		public Transform parent { get { if (m_Part) Engine.Group(this); return m_Parent; } set { SetParent(value, true); } }
 		public Transform root { get { var t = this; while (t.m_Parent != null) t = t.m_Parent; return t; } }
 		public int childCount { get { return m_Children.Count; } }
 		public int GetChildCount() { return m_Children.Count; }
@@ -119,6 +120,7 @@ namespace UnityEngine
 		public void SetParent(Transform p, bool worldPositionStays)
 		{
 			if (p == m_Parent) return;
+			m_Part = false;
 			for (var t = p; t != null; t = t.m_Parent) if (t == this) { Debug.LogError("SetParent: a transform cannot be its own ancestor"); return; }
 			Vector3 wp = position, ws = lossyScale; Quaternion wr = rotation;
 			bool wasActive = m_GameObject.activeInHierarchy;
