@@ -48,9 +48,30 @@ public static class Program
 		camera.tag = "MainCamera";
 		camera.AddComponent<Camera>();
 		BuildUIRoot();
+		UnityEngine.SceneManagement.SceneManager.sceneLoaded += BuildCityScene;
 		new GameObject("LegendRoot").AddComponent<LegendRoot>();
+		UnityEngine.SceneManagement.SceneManager.sceneLoaded += (scene, mode) => BuildScene(scene.name);
 		Engine.Frame();
 		return servers;
+	}
+
+	/// <summary>
+	/// A loaded scene's own root objects: a battle level (ConstantData.levelName) holds the SceneManager3D object and
+	/// its main camera with the shake script; everything else there is found by lookup.
+	/// </summary>
+	public static void BuildScene(string name)
+	{
+		if (Array.IndexOf(ConstantData.levelName, name) < 0)
+		{
+			return;
+		}
+		var camera = new GameObject("Main Camera");
+		camera.tag = "MainCamera";
+		camera.AddComponent<Camera>();
+		camera.AddComponent<CameraShakeScript>();
+		new GameObject("SceneManager3D").AddComponent<SceneManager3D>();
+		// The battle HUD prefab's own script (its parts are found by the placeholder's lookups).
+		((GameObject)Resources.Load("UI/HUD")).GetComponent<HUDScript>();
 	}
 
 	/// <summary>The start scene's UI root, with the children UIRootScript looks up.</summary>
@@ -67,6 +88,22 @@ public static class Program
 		root.transform.Find("MouseEffect").gameObject.AddComponent<Drarador.Unity.UI.MouseEffectPanel>();
 		root.transform.Find("UICamera").gameObject.AddComponent<Camera>();
 		root.AddComponent<Libra.Unity.UI.UIRootPlayerScript>();
+	}
+
+	/// <summary>The city scene's buildings: one tappable object per building the city's HUD asks for by tag, named as
+	/// the tutorials name them.</summary>
+	static void BuildCityScene(UnityEngine.SceneManagement.Scene scene, UnityEngine.SceneManagement.LoadSceneMode mode)
+	{
+		if (scene.name != "main_1_xiaoguai")
+		{
+			return;
+		}
+		foreach (string building in new[] { "MainTask", "Arena", "ChallengeArena", "DrawCard", "Dungeon", "Unlimit", "Formation", "Smithy", "Daily", "MailBox", "Shop" })
+		{
+			var go = new GameObject(building);
+			go.tag = "Building_" + building;
+			go.AddComponent<Libra.Unity.TapObjectScript>();
+		}
 	}
 
 	/// <summary>Unity's asset import: config tables under Resources/Config become packed .bytes assets.</summary>
@@ -92,7 +129,7 @@ public static class Program
 	public static bool Command(string line)
 	{
 		string[] words = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
-		if (words.Length == 0)
+		if (words.Length == 0 || words[0].StartsWith("#"))
 		{
 			return true;
 		}
@@ -182,6 +219,7 @@ public static class Program
 		var parts = new List<string>();
 		if (Get<Button>(t.gameObject) != null) parts.Add("[button]");
 		else if (Get<Toggle>(t.gameObject) == null && Get<IPointerClickHandler>(t.gameObject) != null) parts.Add("[tap]");
+		else if (Get<Libra.Unity.TapObjectScript>(t.gameObject) != null) parts.Add("[tap]");
 		var toggle = Get<Toggle>(t.gameObject);
 		if (toggle != null) parts.Add(toggle.isOn ? "[x]" : "[ ]");
 		var input = Get<InputField>(t.gameObject);
@@ -254,20 +292,35 @@ public static class Program
 		Frames(1);
 	}
 
-	/// <summary>
-	/// A press and release of the pointer over the object, seen by what reads the input itself (e.g. a tutorial's
-	/// click overlay, which covers the screen and passes the tap on to its target).
-	/// </summary>
+	/// <summary>A touch on the object as Input reports it: the pointer over it, the button down one frame and up the
+	/// next. A UI object is what the event system's raycast hits (the tutorial's tap overlay reads that); a scene
+	/// object gets OnMouseDown/OnMouseUp as a collider under the touch does.</summary>
 	public static void Tap(GameObject target)
 	{
-		EventSystem.current.pointerTarget = target;
-		Input.mousePosition = target.transform.position;
+		bool ui = false;
+		for (var t = target.transform; t != null; t = t.parent)
+		{
+			ui |= Get<Canvas>(t.gameObject) != null;
+		}
+		EventSystem.current.pointerTarget = ui ? target : null;
+		Input.mousePosition = Vector3.zero;
 		Input.MouseDown[0] = Input.MouseHeld[0] = true;
+		Input.TouchList.Add(new Touch { fingerId = 0, phase = TouchPhase.Began, tapCount = 1 });
+		if (!ui)
+		{
+			target.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
+		}
 		Frames(1);
 		Input.MouseDown[0] = Input.MouseHeld[0] = false;
 		Input.MouseUp[0] = true;
+		Input.TouchList[0] = new Touch { fingerId = 0, phase = TouchPhase.Ended, tapCount = 1 };
+		if (!ui)
+		{
+			target.SendMessage("OnMouseUp", SendMessageOptions.DontRequireReceiver);
+		}
 		Frames(1);
 		Input.MouseUp[0] = false;
+		Input.TouchList.Clear();
 		EventSystem.current.pointerTarget = null;
 	}
 

@@ -16,7 +16,7 @@ namespace UnityEngine
 		public static string ResourcesPath
 		{
 			get { return s_ResourcesPath ?? Path.Combine(AppContext.BaseDirectory, "Resources"); }
-			set { s_ResourcesPath = value; s_Layout = null; Resources.ClearCache(); }
+			set { s_ResourcesPath = value; Resources.ClearCache(); s_PartPaths = null; }
 		}
 
 		static List<GameObject> s_Objects = new List<GameObject>();
@@ -207,7 +207,7 @@ namespace UnityEngine
 			if (g == null) throw new NullReferenceException();
 			if (typeof(Transform).IsAssignableFrom(type)) return g.transform;
 			if (!CanMake(type)) { Debug.LogError("AddComponent asking for invalid type " + type); return null; }
-			// A component a placeholder requires stands for the prefab's own one, so it is filled.
+			// A component required on a placeholder is part of the prefab: filled as one asked of it.
 			foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
 				foreach (var rt in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
 					if (rt != null && g.Find(rt) == null && CanMake(rt)) AddComponent(g, rt, fill || g.m_Placeholder, depth);
@@ -433,6 +433,21 @@ namespace UnityEngine
 			return cur;
 		}
 
+		// A field's placeholder whose parent the code asks for sits in a blank group of its own (as in a real prefab,
+		// where hiding a button's group does not hide the whole panel).
+		internal static void Group(Transform part)
+		{
+			part.m_Part = false;
+			var owner = part.m_Parent;
+			if (owner == null) return;
+			var g = MakeChild(owner.m_GameObject, part.m_GameObject.name + "Group").transform;
+			owner.m_Children.Remove(g);
+			owner.m_Children.Insert(owner.m_Children.IndexOf(part), g);
+			owner.m_Children.Remove(part);
+			part.m_Parent = g;
+			g.m_Children.Add(part);
+		}
+
 		internal static GameObject MakeChild(GameObject parent, string name)
 		{
 			var g = new GameObject(name, parent.m_IsAsset);
@@ -491,16 +506,14 @@ namespace UnityEngine
 		}
 
 		static readonly List<Type> s_FillChain = new List<Type>();
-		static Component s_FillRoot;
 
 		// Serialized fields of a component asked of a placeholder: strings "", GameObject/Transform/Component fields a
 		// placeholder child named after the field (a type already being filled recurses at most twice); arrays and lists
-		// hold PlaceholderArrayLength elements: such children (field name + index), or blank values and strings, and
+		// hold PlaceholderArrayLength elements (a formation's six slots): such children (field name + index), or blank values and strings, and
 		// are empty for other element types.
-		public const int PlaceholderArrayLength = 5;
+		public const int PlaceholderArrayLength = 6;
 		internal static void FillPlaceholder(Component c, int depth)
 		{
-			if (s_FillChain.Count == 0) s_FillRoot = c;
 			s_FillChain.Add(c.GetType());
 			try { Fill(c, depth); } finally { s_FillChain.RemoveAt(s_FillChain.Count - 1); }
 		}
@@ -510,8 +523,15 @@ namespace UnityEngine
 			{
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
+					var ft = f.FieldType;
+					// An array the field's initializer sized (new T[n]) holds n parts, as the scene's serialized array would.
+					var sized = f.GetValue(c) as Array;
+					if (IsSerialized(f) && ft.IsArray && sized != null && sized.Length > 0 && sized.GetValue(0) == null && Placeable(ft.GetElementType()) && depth < 12)
+					{
+						for (int i = 0; i < sized.Length; i++) sized.SetValue(PlaceholderPart(c, f.Name + i, ft.GetElementType(), depth), i);
+						continue;
+					}
 					if (!IsSerialized(f) || f.GetValue(c) != null) continue;
-					var ft = Concrete(f.FieldType);
 					if (ft == typeof(string)) f.SetValue(c, "");
 					else if (ft.IsArray || (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)))
 					{
@@ -521,81 +541,80 @@ namespace UnityEngine
 						for (int i = 0; i < a.Length; i++) a.SetValue(parts ? PlaceholderPart(c, f.Name + i, et, depth) : et == typeof(string) ? "" : Activator.CreateInstance(et), i);
 						f.SetValue(c, ft.IsArray ? a : Activator.CreateInstance(ft, a));
 					}
-					else if (ft == typeof(GameObject)) f.SetValue(c, FieldObject(c, f).gameObject);
-					else if (typeof(Transform).IsAssignableFrom(ft)) f.SetValue(c, FieldObject(c, f));
-					else if (typeof(Component).IsAssignableFrom(ft) && CanMake(ft) && depth < 12 && (depth < 2 || !s_FillChain.Contains(ft)))
-						f.SetValue(c, PlaceholderPart(c, FieldPath(c, f), ft, depth));
+					else if (ft == typeof(GameObject)) f.SetValue(c, PartAt(c, f.Name).gameObject);
+					else if (typeof(Transform).IsAssignableFrom(ft)) f.SetValue(c, PartAt(c, f.Name));
+					else if (typeof(Component).IsAssignableFrom(ft) && CanMake(Made(ft)) && depth < 12 && (depth < 2 || !s_FillChain.Contains(ft)))
+						f.SetValue(c, PlaceholderPart(c, f.Name, ft, depth));
 				}
 			}
 		}
-		// What a prefab that is not shipped holds where the game reaches it by path too, or asks a known kind of it
-		// (Resources/PlaceholderLayout.txt, tab-separated: the filled component's type, the field (after the path of
-		// its owner under that component, for a nested one), the object's path (empty: the field's name), the
-		// component the object holds (optional); '#' starts a comment line).
-		static Dictionary<string, string[]> s_Layout;
-		static string[] Layout(Component c, FieldInfo f)
+		// A part the prefab holds at a path the code also names (Resources/PlaceholderParts.txt: component type, or
+		// "<its object's name>/<type>" for one instance, field name (+ index), path from the component's object, and
+		// optionally the component the part holds, e.g. a list template's item) is made at that path, so both names
+		// reach one object. A line "<scene>.unity, tag, component": that object of a loaded scene holds that component.
+		static Dictionary<string, string[]> s_PartPaths;
+		static string[] PartLine(Component c, string name)
 		{
-			if (s_Layout == null)
+			if (s_PartPaths == null)
 			{
-				s_Layout = new Dictionary<string, string[]>();
-				var file = Path.Combine(ResourcesPath, "PlaceholderLayout.txt");
+				s_PartPaths = new Dictionary<string, string[]>();
+				string file = Path.Combine(ResourcesPath, "PlaceholderParts.txt");
 				if (File.Exists(file))
 					foreach (var line in File.ReadAllLines(file))
 					{
-						var cells = line.Split('\t');
-						if (cells.Length >= 3 && !line.StartsWith("#")) s_Layout[cells[0] + "." + cells[1]] = cells;
+						var cols = line.Split('\t');
+						if (cols.Length >= 3 && !line.StartsWith("#")) s_PartPaths[cols[0] + "." + cols[1]] = cols;
 					}
 			}
+			string[] found;
 			if (c == null) return null;
-			string owner = "";
-			for (var t = c.transform; s_FillRoot != null && t != null && t != s_FillRoot.transform; t = t.parent) owner = t.name + "/" + owner;
-			string[] cells2;
-			return s_FillRoot != null && s_Layout.TryGetValue(s_FillRoot.GetType().Name + "." + owner + f.Name, out cells2) ? cells2 : null;
+			if (s_PartPaths.TryGetValue(c.gameObject.name + "/" + c.GetType().Name + "." + name, out found)) return found;
+			return s_PartPaths.TryGetValue(c.GetType().Name + "." + name, out found) ? found : null;
 		}
-		// A placeholder scene's object (by tag) holding a component that must wake with the scene (a line
-		// "<scene>.unity, tag, component"), e.g. one that sets a static instance in its Awake.
-		internal static void PlaceScene(string scene)
+		static string PartPath(Component c, string name)
 		{
-			Layout(null, null);
-			foreach (var cells in s_Layout.Values)
-			{
-				if (cells[0] != scene + ".unity" || cells.Length < 3 || FindType(cells[2]) == null) continue;
-				var g = GameObject.FindGameObjectWithTag(cells[1]);
-				if (g != null) g.FindOrMake(FindType(cells[2]));
-			}
+			var cols = PartLine(c, name);
+			return cols != null ? cols[2] : name;
 		}
-		static string FieldPath(Component c, FieldInfo f)
+		static Transform PartAt(Component c, string name)
 		{
-			var l = Layout(c, f);
-			return l != null && l[2].Length > 0 ? l[2] : f.Name;
-		}
-		static Transform FieldObject(Component c, FieldInfo f)
-		{
-			var t = FindChild(c.transform, FieldPath(c, f));
-			var l = Layout(c, f);
-			if (l != null && l.Length > 3 && FindType(l[3]) != null) t.gameObject.FindOrMake(FindType(l[3]));
+			var t = FindChild(c.transform, PartPath(c, name));
+			var cols = PartLine(c, name);
+			if (cols != null && cols.Length > 3 && FindType(cols[3]) != null) t.gameObject.FindOrMake(FindType(cols[3]));
 			return t;
 		}
-		// An engine component field of an abstract type (e.g. LayoutGroup) holds some concrete kind in a prefab: the first by name.
-		static Type Concrete(Type t)
+		// A scene component that must wake with the scene (e.g. one setting a static instance in its Awake).
+		internal static void PlaceScene(string scene)
 		{
-			if (!t.IsAbstract || t.Assembly != typeof(Engine).Assembly || !typeof(Component).IsAssignableFrom(t)) return t;
-			Type found = null;
-			foreach (var k in t.Assembly.GetTypes())
-				if (t.IsAssignableFrom(k) && CanMake(k) && (found == null || string.CompareOrdinal(k.FullName, found.FullName) < 0)) found = k;
-			return found ?? t;
+			PartLine(null, null);
+			foreach (var cols in s_PartPaths.Values)
+			{
+				if (cols[0] != scene + ".unity" || FindType(cols[2]) == null) continue;
+				var g = GameObject.FindGameObjectWithTag(cols[1]);
+				if (g != null) g.FindOrMake(FindType(cols[2]));
+			}
 		}
 		static bool Placeable(Type t)
 		{
-			return t == typeof(GameObject) || typeof(Transform).IsAssignableFrom(t) || (typeof(Component).IsAssignableFrom(t) && CanMake(t) && !s_FillChain.Contains(t));
+			return t == typeof(GameObject) || typeof(Transform).IsAssignableFrom(t) || (typeof(Component).IsAssignableFrom(t) && CanMake(Made(t)) && !s_FillChain.Contains(t));
+		}
+		// A field of an abstract engine type (LayoutGroup, Graphic) holds the first concrete engine type, by name, under it.
+		static Type Made(Type t)
+		{
+			if (!t.IsAbstract || t.Assembly != typeof(Component).Assembly) return t;
+			Type made = null;
+			foreach (var s in t.Assembly.GetTypes())
+				if (s.IsSubclassOf(t) && CanMake(s) && (made == null || string.CompareOrdinal(s.Name, made.Name) < 0)) made = s;
+			return made ?? t;
 		}
 		static object PlaceholderPart(Component c, string name, Type t, int depth)
 		{
-			var child = FindChild(c.transform, name);
+			var child = FindChild(c.transform, PartPath(c, name));
+			child.m_Part = child.m_Parent == c.transform && child.m_GameObject.m_Placeholder;
 			if (t == typeof(GameObject)) return child.gameObject;
 			if (typeof(Transform).IsAssignableFrom(t)) return child;
 			var comp = child.gameObject.Find(t);
-			return comp ?? AddComponent(child.gameObject, t, true, depth + 1);
+			return comp ?? AddComponent(child.gameObject, Made(t), true, depth + 1);
 		}
 
 		// ---- instantiate ----
@@ -642,6 +661,7 @@ namespace UnityEngine
 			map[src] = g;
 			g.m_ActiveSelf = src.m_ActiveSelf;
 			g.m_Placeholder = src.m_Placeholder;
+			g.transform.m_Part = src.transform.m_Part;
 			g.tag = src.tag;
 			g.layer = src.layer;
 			g.isStatic = src.isStatic;

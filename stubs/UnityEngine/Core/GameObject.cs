@@ -114,19 +114,25 @@ namespace UnityEngine
 			return null;
 		}
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) { var l = new List<T>(); GetComponentsInChildren(includeInactive, l); return l.ToArray(); }
+		// A placeholder that holds none gets one (as GetComponentInChildren does): a cloned list template holds its item.
+		public T[] GetComponentsInChildren<T>(bool includeInactive)
+		{
+			var l = new List<T>();
+			GetComponentsInChildren(includeInactive, l);
+			if (l.Count == 0 && m_Placeholder && Engine.CanMake(typeof(T))) l.Add((T)(object)Engine.AddComponent(this, typeof(T), true));
+			return l.ToArray();
+		}
 		public void GetComponentsInChildren<T>(bool includeInactive, List<T> results)
 		{
 			results.Clear();
-			foreach (var c in GetComponentsInChildren(typeof(T), includeInactive)) results.Add((T)(object)c);
+			var all = new List<Component>();
+			Collect(typeof(T), includeInactive, all);
+			foreach (var c in all) results.Add((T)(object)c);
 		}
-		// A placeholder holding none of them gets one, as with GetComponent.
 		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
 		{
 			var all = new List<Component>();
 			Collect(type, includeInactive, all);
-			var made = all.Count == 0 && (includeInactive || activeInHierarchy) ? FindOrMake(type) : null;
-			if (made != null) all.Add(made);
 			return all.ToArray();
 		}
 		void Collect(Type type, bool includeInactive, List<Component> into)
