@@ -433,6 +433,21 @@ namespace UnityEngine
 			return cur;
 		}
 
+		// A field's placeholder whose parent the code asks for sits in a blank group of its own (as in a real prefab,
+		// where hiding a button's group does not hide the whole panel).
+		internal static void Group(Transform part)
+		{
+			part.m_Part = false;
+			var owner = part.m_Parent;
+			if (owner == null) return;
+			var g = MakeChild(owner.m_GameObject, part.m_GameObject.name + "Group").transform;
+			owner.m_Children.Remove(g);
+			owner.m_Children.Insert(owner.m_Children.IndexOf(part), g);
+			owner.m_Children.Remove(part);
+			part.m_Parent = g;
+			g.m_Children.Add(part);
+		}
+
 		internal static GameObject MakeChild(GameObject parent, string name)
 		{
 			var g = new GameObject(name, parent.m_IsAsset);
@@ -526,13 +541,13 @@ namespace UnityEngine
 						for (int i = 0; i < a.Length; i++) a.SetValue(parts ? PlaceholderPart(c, f.Name + i, et, depth) : et == typeof(string) ? "" : Activator.CreateInstance(et), i);
 						f.SetValue(c, ft.IsArray ? a : Activator.CreateInstance(ft, a));
 					}
-					else if (ft == typeof(GameObject)) f.SetValue(c, FindChild(c.transform, PartPath(c, f.Name)).gameObject);
-					else if (typeof(Transform).IsAssignableFrom(ft)) f.SetValue(c, FindChild(c.transform, PartPath(c, f.Name)));
+					else if (ft == typeof(GameObject)) f.SetValue(c, PartAt(c, f.Name).gameObject);
+					else if (typeof(Transform).IsAssignableFrom(ft)) f.SetValue(c, PartAt(c, f.Name));
 					// A sprite the prefab shows (an Image's, a SpriteRenderer's): blank, named after its object.
 					else if (ft == typeof(Sprite)) f.SetValue(c, new Sprite { name = c.gameObject.name, texture = new Texture2D(0, 0) { name = c.gameObject.name } });
 					else if (typeof(Component).IsAssignableFrom(ft) && SceneObject(ft) != null) f.SetValue(c, SceneObject(ft));
-					else if (typeof(Component).IsAssignableFrom(ft) && CanMake(Concrete(ft)) && depth < 12 && (depth < 2 || !s_FillChain.Contains(ft)))
-						f.SetValue(c, PlaceholderPart(c, f.Name, Concrete(ft), depth));
+					else if (typeof(Component).IsAssignableFrom(ft) && CanMake(Made(ft)) && depth < 12 && (depth < 2 || !s_FillChain.Contains(ft)))
+						f.SetValue(c, PlaceholderPart(c, f.Name, ft, depth));
 				}
 			}
 		}
@@ -544,24 +559,28 @@ namespace UnityEngine
 			foreach (var o in FindAll(t)) if (!((Component)o).gameObject.m_Placeholder) return (Component)o;
 			return null;
 		}
-		// A part the prefab holds at a path the code also names (Resources/PlaceholderParts.txt: component type, field
-		// name (+ index), path from the component's object) is made at that path, so both names reach one object.
-		static Dictionary<string, string> s_PartPaths;
-		static string PartPath(Component c, string name)
+		// A part the prefab holds at a path the code also names (Resources/PlaceholderParts.txt: component type, or
+		// "<its object's name>/<type>" for one instance, field name (+ index), path from the component's object, and
+		// optionally the component the part holds, e.g. a list template's item) is made at that path, so both names
+		// reach one object. A line "<scene>.unity, tag, component": that object of a loaded scene holds that component.
+		static Dictionary<string, string[]> s_PartPaths;
+		static string[] PartLine(Component c, string name)
 		{
 			if (s_PartPaths == null)
 			{
-				s_PartPaths = new Dictionary<string, string>();
+				s_PartPaths = new Dictionary<string, string[]>();
 				string file = Path.Combine(ResourcesPath, "PlaceholderParts.txt");
 				if (File.Exists(file))
 					foreach (var line in File.ReadAllLines(file))
 					{
 						var cols = line.Split('\t');
-						if (cols.Length == 3 && !line.StartsWith("#")) s_PartPaths[cols[0] + "." + cols[1]] = cols[2];
+						if (cols.Length >= 3 && !line.StartsWith("#")) s_PartPaths[cols[0] + "." + cols[1]] = cols;
 					}
 			}
-			string path;
-			return s_PartPaths.TryGetValue(c.GetType().Name + "." + name, out path) ? path : name;
+			string[] found;
+			if (c == null) return null;
+			if (s_PartPaths.TryGetValue(c.gameObject.name + "/" + c.GetType().Name + "." + name, out found)) return found;
+			return s_PartPaths.TryGetValue(c.GetType().Name + "." + name, out found) ? found : null;
 		}
 		// The length of a placeholder's array the prefab holds at another size (PlaceholderParts.txt: field + ".Length").
 		static int ArrayLength(Component c, string name)
@@ -569,26 +588,50 @@ namespace UnityEngine
 			int n;
 			return int.TryParse(PartPath(c, name + ".Length"), out n) ? n : PlaceholderArrayLength;
 		}
-		// A field of an abstract component type (e.g. LayoutGroup) holds a concrete one: the first by name the stand-in has.
-		static Type Concrete(Type t)
+		static string PartPath(Component c, string name)
 		{
-			if (!t.IsAbstract) return t;
-			Type found = t;
-			foreach (var s in t.Assembly.GetTypes())
-				if (t.IsAssignableFrom(s) && CanMake(s) && (found == t || string.CompareOrdinal(s.Name, found.Name) < 0)) found = s;
-			return found;
+			var cols = PartLine(c, name);
+			return cols != null ? cols[2] : name;
+		}
+		static Transform PartAt(Component c, string name)
+		{
+			var t = FindChild(c.transform, PartPath(c, name));
+			var cols = PartLine(c, name);
+			if (cols != null && cols.Length > 3 && FindType(cols[3]) != null) t.gameObject.FindOrMake(FindType(cols[3]));
+			return t;
+		}
+		// A scene component that must wake with the scene (e.g. one setting a static instance in its Awake).
+		internal static void PlaceScene(string scene)
+		{
+			PartLine(null, null);
+			foreach (var cols in s_PartPaths.Values)
+			{
+				if (cols[0] != scene + ".unity" || FindType(cols[2]) == null) continue;
+				var g = GameObject.FindGameObjectWithTag(cols[1]);
+				if (g != null) g.FindOrMake(FindType(cols[2]));
+			}
 		}
 		static bool Placeable(Type t)
 		{
-			return t == typeof(GameObject) || typeof(Transform).IsAssignableFrom(t) || (typeof(Component).IsAssignableFrom(t) && CanMake(t) && !s_FillChain.Contains(t));
+			return t == typeof(GameObject) || typeof(Transform).IsAssignableFrom(t) || (typeof(Component).IsAssignableFrom(t) && CanMake(Made(t)) && !s_FillChain.Contains(t));
+		}
+		// A field of an abstract engine type (LayoutGroup, Graphic) holds the first concrete engine type, by name, under it.
+		static Type Made(Type t)
+		{
+			if (!t.IsAbstract || t.Assembly != typeof(Component).Assembly) return t;
+			Type made = null;
+			foreach (var s in t.Assembly.GetTypes())
+				if (s.IsSubclassOf(t) && CanMake(s) && (made == null || string.CompareOrdinal(s.Name, made.Name) < 0)) made = s;
+			return made ?? t;
 		}
 		static object PlaceholderPart(Component c, string name, Type t, int depth)
 		{
 			var child = FindChild(c.transform, PartPath(c, name));
+			child.m_Part = child.m_Parent == c.transform && child.m_GameObject.m_Placeholder;
 			if (t == typeof(GameObject)) return child.gameObject;
 			if (typeof(Transform).IsAssignableFrom(t)) return child;
 			var comp = child.gameObject.Find(t);
-			return comp ?? AddComponent(child.gameObject, t, true, depth + 1);
+			return comp ?? AddComponent(child.gameObject, Made(t), true, depth + 1);
 		}
 
 		// ---- instantiate ----
@@ -635,6 +678,7 @@ namespace UnityEngine
 			map[src] = g;
 			g.m_ActiveSelf = src.m_ActiveSelf;
 			g.m_Placeholder = src.m_Placeholder;
+			g.transform.m_Part = src.transform.m_Part;
 			g.tag = src.tag;
 			g.layer = src.layer;
 			g.isStatic = src.isStatic;
