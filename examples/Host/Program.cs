@@ -245,13 +245,21 @@ public static class Program
 		return go.GetComponents<Component>().OfType<T>().FirstOrDefault();
 	}
 
-	/// <summary>An active object by its path (or the end of it), or a button by its visible text.</summary>
+	/// <summary>An active object by its path (or the end of it), or a button by its visible text; PATH#N is the Nth
+	/// (from 0) of the objects at one path.</summary>
 	public static GameObject Find(string pathOrText)
 	{
 		var all = new List<KeyValuePair<string, GameObject>>();
 		foreach (var root in Engine.Roots())
 		{
 			Collect(root.transform, root.name, all);
+		}
+		int hash = pathOrText.LastIndexOf('#'), nth;
+		if (hash > 0 && int.TryParse(pathOrText.Substring(hash + 1), out nth))
+		{
+			string path = pathOrText.Substring(0, hash);
+			var same = all.Where(p => p.Key == path || p.Key.EndsWith("/" + path)).ToList();
+			if (nth < same.Count) return same[nth].Value;
 		}
 		foreach (var p in all)
 		{
