@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Text;
 using Xunit;
@@ -9,13 +10,14 @@ namespace Legend.Tests
 	[Collection("Engine")]
 	public class StartTests
 	{
-		// Runs the host (examples/Host, its own process: the game keeps its state in statics) with typed commands:
-		// review flag, patch download, sign-in, terms (tick and Start), server choice, TCP login and 1012 player
-		// data; a new account has no name, so the game asks for one.
+		// Runs the host (examples/Host, its own process: the game keeps its state in statics) with a new player's typed
+		// commands (NewPlayer.txt): review flag, patch download, sign-in, terms (tick and Start), server choice, TCP
+		// login and 1012 player data; an empty name is refused and a typed one sent (1002); the story tutorials; the
+		// first hero (1038); the gacha tutorial's two draws (1108); then the city with its HUD.
 		[Fact]
-		public void NewPlayerReachesTheNameScreen()
+		public void NewPlayerGoesFromTheStartThroughTheTutorialIntoTheCity()
 		{
-			string script = "seconds 10\ntoggle m_Tick\nclick m_BtnStart\n" + string.Concat(Enumerable.Repeat("seconds 2\nscreen\n", 20)) + "quit\n";
+			string script = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "NewPlayer.txt")) + "quit\n";
 			ProcessStartInfo start = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet", "\"" + typeof(Program).Assembly.Location + "\"");
 			start.RedirectStandardInput = true;
 			start.RedirectStandardOutput = true;
@@ -27,7 +29,7 @@ namespace Legend.Tests
 				host.BeginOutputReadLine();
 				host.StandardInput.Write(script);
 				host.StandardInput.Close();
-				if (!host.WaitForExit(180000))
+				if (!host.WaitForExit(300000))
 				{
 					host.Kill(true);
 				}
@@ -35,10 +37,15 @@ namespace Legend.Tests
 			}
 			string log;
 			lock (output) log = output.ToString();
-			int data = log.IndexOf("receive response 1012");
-			int name = log.IndexOf("UIRoot/UIs/UICreatName/m_IFName ");
-			Assert.True(data >= 0 && name > data, log.Substring(Math.Max(0, log.Length - 3000)));
-			Assert.Contains(log.Substring(data, name - data).Split('\n'), line => line.TrimEnd() == "playername :");
+			int at = 0;
+			foreach (string step in new[] { "receive response 1012", "playername : \n", "UIRoot/UIs/UICreatName/m_IFName input \"\"",
+				"send request 1002", "finish DemoBattle", "send request 1038", "send request 1108", "send request 1108", "finish DrawCard",
+				"HUDCityStateBar/m_TxtNickName \"Arthur\"" })
+			{
+				int found = log.Replace("\r", "").IndexOf(step, at);
+				Assert.True(found >= 0, "missing after " + at + ": " + step + "\n" + log.Substring(Math.Max(0, log.Length - 3000)));
+				at = found + step.Length;
+			}
 		}
 	}
 }
