@@ -166,6 +166,12 @@ public static class Program
 			case "tap":
 				Tap(Find(Rest(words, 1)));
 				break;
+			case "drag":
+				{
+					string[] ends = Rest(words, 1).Split(new[] { " -> " }, StringSplitOptions.None);
+					Drag(Find(ends[0]), Find(ends[1]));
+				}
+				break;
 			case "type":
 				Type(Find(words[1]), words.Length > 2 ? words[2] : string.Empty);
 				break;
@@ -322,6 +328,31 @@ public static class Program
 		Input.MouseUp[0] = false;
 		Input.TouchList.Clear();
 		EventSystem.current.pointerTarget = null;
+	}
+
+	/// <summary>A drag of one UI object onto another as the event system reports it: begin at the first object's
+	/// screen point, move and end at the second's (its place on the screen: the canvas centre plus its position
+	/// scaled as the root canvas scales to the screen).</summary>
+	public static void Drag(GameObject from, GameObject to)
+	{
+		var start = ScreenPoint(from);
+		var end = ScreenPoint(to);
+		var data = new PointerEventData(EventSystem.current) { position = start, pressPosition = start, pointerDrag = from };
+		ExecuteEvents.Execute(from, data, ExecuteEvents.beginDragHandler);
+		Frames(1);
+		data.position = end;
+		ExecuteEvents.Execute(from, data, ExecuteEvents.dragHandler);
+		Frames(1);
+		ExecuteEvents.Execute(from, data, ExecuteEvents.endDragHandler);
+		Frames(1);
+	}
+
+	static Vector2 ScreenPoint(GameObject go)
+	{
+		var scaler = Get<CanvasScaler>(go.transform.root.gameObject);
+		float scale = scaler == null ? 1f : Math.Min(UnityEngine.Screen.width / scaler.referenceResolution.x, UnityEngine.Screen.height / scaler.referenceResolution.y);
+		var p = go.transform.position - go.transform.root.position;
+		return new Vector2(UnityEngine.Screen.width / 2f + p.x * scale, UnityEngine.Screen.height / 2f + p.y * scale);
 	}
 
 	/// <summary>Types character by character, through the field's input check, then ends the edit.</summary>

@@ -39,7 +39,8 @@ namespace Servers
 
 			On((sv, r) => S(sv.State.Player, sv.ServerInfo()), 1012);
 			On((sv, r) => { sv.State.Player.name = ((PUploadParams1)r.Get(0)).name; return S(sv.State.Player); }, 1002);
-			On((sv, r) => { sv.State.Player.tutorial = (sbyte[])r.GetObject(0); return S(sv.State.Player); }, 1088);
+			// A tutorial step done: the player's change only (the client may hold a tutorial's stand-in player then).
+			On((sv, r) => { sv.State.Player.tutorial = (sbyte[])r.GetObject(0); return S(new PPlayer { tutorial = sv.State.Player.tutorial }); }, 1088);
 			On((sv, r) => { sv.State.Reset(); return S(); }, 1110);
 			On((sv, r) => { sv.State.Player.pushSetting = r.GetInt(0); return S(sv.State.Player); }, 1116);
 			On((sv, r) => { sv.State.Player.playerFight.volunteerId = r.GetInt(0); return S(sv.State.Player.playerFight); }, 1115);

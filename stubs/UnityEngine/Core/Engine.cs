@@ -528,7 +528,7 @@ namespace UnityEngine
 					var sized = f.GetValue(c) as Array;
 					if (IsSerialized(f) && ft.IsArray && sized != null && sized.Length > 0 && sized.GetValue(0) == null && Placeable(ft.GetElementType()) && depth < 12)
 					{
-						for (int i = 0; i < sized.Length; i++) sized.SetValue(PlaceholderPart(c, f.Name + i, ft.GetElementType(), depth), i);
+						for (int i = 0; i < sized.Length; i++) sized.SetValue(PlaceholderPart(c, f.Name + i, ft.GetElementType(), depth, i), i);
 						continue;
 					}
 					if (!IsSerialized(f) || f.GetValue(c) != null) continue;
@@ -538,7 +538,7 @@ namespace UnityEngine
 						var et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
 						bool parts = Placeable(et) && depth < 12, blank = et.IsValueType || et == typeof(string);
 						var a = Array.CreateInstance(et, parts || blank ? PlaceholderArrayLength : 0);
-						for (int i = 0; i < a.Length; i++) a.SetValue(parts ? PlaceholderPart(c, f.Name + i, et, depth) : et == typeof(string) ? "" : Activator.CreateInstance(et), i);
+						for (int i = 0; i < a.Length; i++) a.SetValue(parts ? PlaceholderPart(c, f.Name + i, et, depth, i) : et == typeof(string) ? "" : Activator.CreateInstance(et), i);
 						f.SetValue(c, ft.IsArray ? a : Activator.CreateInstance(ft, a));
 					}
 					else if (ft == typeof(GameObject)) f.SetValue(c, FindChild(c.transform, PartPath(c, f.Name)).gameObject);
@@ -580,9 +580,13 @@ namespace UnityEngine
 				if (s.IsSubclassOf(t) && CanMake(s) && (made == null || string.CompareOrdinal(s.Name, made.Name) < 0)) made = s;
 			return made ?? t;
 		}
-		static object PlaceholderPart(Component c, string name, Type t, int depth)
+		// The parts of an array sit side by side, a part's width apart (as a prefab lays out a row of slots).
+		static object PlaceholderPart(Component c, string name, Type t, int depth, int index = -1)
 		{
+			bool made = FindExisting(c.transform, PartPath(c, name)) == null;
 			var child = FindChild(c.transform, PartPath(c, name));
+			var rt = child as RectTransform;
+			if (made && index > 0 && rt != null) rt.anchoredPosition = new Vector2(index * rt.sizeDelta.x, 0f);
 			child.m_Part = child.m_Parent == c.transform && child.m_GameObject.m_Placeholder;
 			if (t == typeof(GameObject)) return child.gameObject;
 			if (typeof(Transform).IsAssignableFrom(t)) return child;

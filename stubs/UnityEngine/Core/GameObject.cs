@@ -67,11 +67,13 @@ namespace UnityEngine
 			foreach (var c in m_Components) if (!c.m_Destroyed && type.IsInstanceOfType(c)) return c;
 			return null;
 		}
-		// A placeholder object gets the component the code asks of it.
+		// A placeholder object gets the component the code asks of it; one that has a click handler (a Button, Toggle,
+		// listener...) is not given a second one, as a prefab's control has one.
 		internal Component FindOrMake(Type type)
 		{
 			var c = Find(type);
-			if (c == null && m_Placeholder && Engine.CanMake(type)) c = Engine.AddComponent(this, type, true);
+			var click = typeof(EventSystems.IPointerClickHandler);
+			if (c == null && m_Placeholder && Engine.CanMake(type) && !(click.IsAssignableFrom(type) && Find(click) != null)) c = Engine.AddComponent(this, type, true);
 			return c;
 		}
 		public T GetComponent<T>() { return (T)(object)FindOrMake(typeof(T)); }
