@@ -541,31 +541,58 @@ namespace UnityEngine
 						for (int i = 0; i < a.Length; i++) a.SetValue(parts ? PlaceholderPart(c, f.Name + i, et, depth, i) : et == typeof(string) ? "" : Activator.CreateInstance(et), i);
 						f.SetValue(c, ft.IsArray ? a : Activator.CreateInstance(ft, a));
 					}
-					else if (ft == typeof(GameObject)) f.SetValue(c, FindChild(c.transform, PartPath(c, f.Name)).gameObject);
-					else if (typeof(Transform).IsAssignableFrom(ft)) f.SetValue(c, FindChild(c.transform, PartPath(c, f.Name)));
+					else if (ft == typeof(GameObject)) f.SetValue(c, PartAt(c, f.Name).gameObject);
+					else if (typeof(Transform).IsAssignableFrom(ft)) f.SetValue(c, PartAt(c, f.Name));
 					else if (typeof(Component).IsAssignableFrom(ft) && CanMake(Made(ft)) && depth < 12 && (depth < 2 || !s_FillChain.Contains(ft)))
 						f.SetValue(c, PlaceholderPart(c, f.Name, ft, depth));
 				}
 			}
 		}
-		// A part the prefab holds at a path the code also names (Resources/PlaceholderParts.txt: component type, field
-		// name (+ index), path from the component's object) is made at that path, so both names reach one object.
-		static Dictionary<string, string> s_PartPaths;
-		static string PartPath(Component c, string name)
+		// A part the prefab holds at a path the code also names (Resources/PlaceholderParts.txt: component type, or
+		// "<its object's name>/<type>" for one instance, field name (+ index), path from the component's object, and
+		// optionally the component the part holds, e.g. a list template's item) is made at that path, so both names
+		// reach one object. A line "<scene>.unity, tag, component": that object of a loaded scene holds that component.
+		static Dictionary<string, string[]> s_PartPaths;
+		static string[] PartLine(Component c, string name)
 		{
 			if (s_PartPaths == null)
 			{
-				s_PartPaths = new Dictionary<string, string>();
+				s_PartPaths = new Dictionary<string, string[]>();
 				string file = Path.Combine(ResourcesPath, "PlaceholderParts.txt");
 				if (File.Exists(file))
 					foreach (var line in File.ReadAllLines(file))
 					{
 						var cols = line.Split('\t');
-						if (cols.Length == 3 && !line.StartsWith("#")) s_PartPaths[cols[0] + "." + cols[1]] = cols[2];
+						if (cols.Length >= 3 && !line.StartsWith("#")) s_PartPaths[cols[0] + "." + cols[1]] = cols;
 					}
 			}
-			string path;
-			return s_PartPaths.TryGetValue(c.GetType().Name + "." + name, out path) ? path : name;
+			string[] found;
+			if (c == null) return null;
+			if (s_PartPaths.TryGetValue(c.gameObject.name + "/" + c.GetType().Name + "." + name, out found)) return found;
+			return s_PartPaths.TryGetValue(c.GetType().Name + "." + name, out found) ? found : null;
+		}
+		static string PartPath(Component c, string name)
+		{
+			var cols = PartLine(c, name);
+			return cols != null ? cols[2] : name;
+		}
+		static Transform PartAt(Component c, string name)
+		{
+			var t = FindChild(c.transform, PartPath(c, name));
+			var cols = PartLine(c, name);
+			if (cols != null && cols.Length > 3 && FindType(cols[3]) != null) t.gameObject.FindOrMake(FindType(cols[3]));
+			return t;
+		}
+		// A scene component that must wake with the scene (e.g. one setting a static instance in its Awake).
+		internal static void PlaceScene(string scene)
+		{
+			PartLine(null, null);
+			foreach (var cols in s_PartPaths.Values)
+			{
+				if (cols[0] != scene + ".unity" || FindType(cols[2]) == null) continue;
+				var g = GameObject.FindGameObjectWithTag(cols[1]);
+				if (g != null) g.FindOrMake(FindType(cols[2]));
+			}
 		}
 		static bool Placeable(Type t)
 		{
