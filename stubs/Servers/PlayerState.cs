@@ -23,7 +23,7 @@ namespace Servers
 			Reset();
 		}
 
-		/// <summary>A new account: no name, no tutorial step done, a few characters and items, one team.</summary>
+		/// <summary>A new account: no name, no tutorial step done, a few characters and items, its teams empty until the first hero is chosen.</summary>
 		internal void Reset()
 		{
 			DateTime now = DateTime.UtcNow;
@@ -92,7 +92,7 @@ namespace Servers
 			sbyte[] ftypes = { 0, 0, 0, 1, 2, 3, 6 };
 			for (int i = 0; i < ftypes.Length; i++)
 			{
-				formations.Add(NewFormation(i + 1, ftypes[i], i == 0 ? characters : null));
+				formations.Add(NewFormation(i + 1, ftypes[i], null));
 			}
 			f.battleFormation = formations;
 			f.lastBattleFormationId = 1;

@@ -153,9 +153,15 @@ namespace Servers
 		}
 
 		/// <summary>The first hero: the slot the player picked (the client's own rule: index * 4 + 2); the player has entered.</summary>
+		/// <summary>The first hero: the position-th of the heroes the client offers (GameData.GetInitCharacters: 4, 8, 12, 16) joins the account and leads team 1.</summary>
 		private static object[] FirstCharacter(PlayerState st, PUploadParams1 up)
 		{
-			st.Player.initCharacterId = (short)(up.position * 4 + 2);
+			int characterId = (up.position + 1) * 4;
+			PCharacter hero = PlayerState.NewCharacter(st.NextCharacterId(), characterId, st.Player.pid);
+			st.Player.character.Add(hero);
+			PBattleFormation team = st.Player.playerFight.battleFormation[0];
+			team.leader = team.member0 = hero.id;
+			st.Player.initCharacterId = (short)characterId;
 			st.Player.lifetime = st.Player.lifetime | 1L;
 			return S(st.Player);
 		}

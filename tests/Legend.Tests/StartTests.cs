@@ -13,7 +13,7 @@ namespace Legend.Tests
 		// Runs the host (examples/Host, its own process: the game keeps its state in statics) with a new player's typed
 		// commands (NewPlayer.txt): review flag, patch download, sign-in, terms (tick and Start), server choice, TCP
 		// login and 1012 player data; an empty name is refused and a typed one sent (1002); the story tutorials; the
-		// first hero (1038); the gacha tutorial's two draws (1108); then the city with its HUD.
+		// first hero (1038); the gacha tutorial's two draws (1108); the formation tutorial; then the city with its HUD.
 		[Fact]
 		public void NewPlayerGoesFromTheStartThroughTheTutorialIntoTheCity()
 		{
@@ -40,7 +40,7 @@ namespace Legend.Tests
 			int at = 0;
 			foreach (string step in new[] { "receive response 1012", "playername : \n", "UIRoot/UIs/UICreatName/m_IFName input \"\"",
 				"send request 1002", "finish DemoBattle", "send request 1038", "send request 1108", "send request 1108", "finish DrawCard",
-				"HUDCityStateBar/m_TxtNickName \"Arthur\"" })
+				"finish SetFormation", "HUDCityStateBar/m_TxtNickName \"Arthur\"" })
 			{
 				int found = log.Replace("\r", "").IndexOf(step, at);
 				Assert.True(found >= 0, "missing after " + at + ": " + step + "\n" + log.Substring(Math.Max(0, log.Length - 3000)));

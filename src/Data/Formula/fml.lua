@@ -280,11 +280,8 @@ function max_friend_num() return 30 end
 
 -- unlocks and tutorial
 function forge_unlock_level() return 8 end
-function init_character_num() return 2 end
-function init_character_id(index)
-	if index == 1 then return 2 end
-	return 1
-end
+function init_character_num() return 4 end
+function init_character_id(index) return (index + 1) * 4 end
 function tutorial_gacha_chara1() return 3 end
 function tutorial_gacha_chara2() return 4 end
 function tutorial_gold_default() return 1000 end
