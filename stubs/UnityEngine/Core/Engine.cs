@@ -455,7 +455,19 @@ namespace UnityEngine
 			g.layer = parent.layer;
 			g.transform.m_Parent = parent.transform;
 			parent.transform.m_Children.Add(g.transform);
+			PlacePrefabPart(g);
 			return g;
+		}
+		// A line "<prefab>.prefab, path, component": the object at that path in that prefab holds that component (a
+		// control no field names, wired in the prefab itself, e.g. a menu toggle a tutorial taps).
+		static void PlacePrefabPart(GameObject g)
+		{
+			PartLine(null, null);
+			string path = g.name;
+			string[] cols;
+			for (var a = g.transform.m_Parent; a != null; path = a.m_GameObject.name + "/" + path, a = a.m_Parent)
+				if (s_PartPaths.TryGetValue(a.m_GameObject.name + ".prefab." + path, out cols) && FindType(cols[2]) != null)
+					g.FindOrMake(FindType(cols[2]));
 		}
 
 		internal static GameObject FindByPath(string path)
