@@ -39,7 +39,8 @@ namespace Servers
 
 			On((sv, r) => S(sv.State.Player, sv.ServerInfo()), 1012);
 			On((sv, r) => { sv.State.Player.name = ((PUploadParams1)r.Get(0)).name; return S(sv.State.Player); }, 1002);
-			On((sv, r) => { sv.State.Player.tutorial = (sbyte[])r.GetObject(0); return S(sv.State.Player); }, 1088);
+			// A tutorial step done: the player's change only (the client may hold a tutorial's stand-in player then).
+			On((sv, r) => { sv.State.Player.tutorial = (sbyte[])r.GetObject(0); return S(new PPlayer { tutorial = sv.State.Player.tutorial }); }, 1088);
 			On((sv, r) => { sv.State.Reset(); return S(); }, 1110);
 			On((sv, r) => { sv.State.Player.pushSetting = r.GetInt(0); return S(sv.State.Player); }, 1116);
 			On((sv, r) => { sv.State.Player.playerFight.volunteerId = r.GetInt(0); return S(sv.State.Player.playerFight); }, 1115);
@@ -152,9 +153,15 @@ namespace Servers
 		}
 
 		/// <summary>The first hero: the slot the player picked (the client's own rule: index * 4 + 2); the player has entered.</summary>
+		/// <summary>The first hero: the position-th of the heroes the client offers (GameData.GetInitCharacters: 4, 8, 12, 16) joins the account and leads team 1.</summary>
 		private static object[] FirstCharacter(PlayerState st, PUploadParams1 up)
 		{
-			st.Player.initCharacterId = (short)(up.position * 4 + 2);
+			int characterId = (up.position + 1) * 4;
+			PCharacter hero = PlayerState.NewCharacter(st.NextCharacterId(), characterId, st.Player.pid);
+			st.Player.character.Add(hero);
+			PBattleFormation team = st.Player.playerFight.battleFormation[0];
+			team.leader = team.member0 = hero.id;
+			st.Player.initCharacterId = (short)characterId;
 			st.Player.lifetime = st.Player.lifetime | 1L;
 			return S(st.Player);
 		}

@@ -17,7 +17,7 @@ namespace Legend.Tests
 	public class CampaignTests
 	{
 		// A campaign stage as the player fights it, through the game as the host runs it: boot with the stand-ins
-		// (an account past the tutorials, set on the server stand-in), sign in to the city; the stage's
+		// (an account past the tutorials, with a team of three, set on the server stand-in), sign in to the city; the stage's
 		// StartBattleRequest (1014) sent as the map's battle callback sends it, its reply through the formation
 		// screen's StartBattleListener to GotoBattle; one skill ordered by input, then auto battle; the battle
 		// check (2933); frames until the settlement screen shows the result the game computed. Stage 101 is won;
@@ -67,6 +67,10 @@ namespace Legend.Tests
 			{
 				account.tutorial[i] = -1;
 			}
+			PBattleFormation team = account.playerFight.battleFormation[0];
+			team.leader = team.member0 = account.character[0].id;
+			team.member1 = account.character[1].id;
+			team.member2 = account.character[2].id;
 			foreach (string command in new[] { "seconds 10", "toggle m_Tick", "click m_BtnStart", "seconds 25" })
 			{
 				Program.Command(command);
