@@ -94,6 +94,10 @@ public static class Program
 	/// the tutorials name them.</summary>
 	static void BuildCityScene(UnityEngine.SceneManagement.Scene scene, UnityEngine.SceneManagement.LoadSceneMode mode)
 	{
+		if (scene.name == "Level_map")
+		{
+			BuildMapScene();
+		}
 		if (scene.name != "main_1_xiaoguai")
 		{
 			return;
@@ -102,6 +106,19 @@ public static class Program
 		{
 			var go = new GameObject(building);
 			go.tag = "Building_" + building;
+			go.AddComponent<Libra.Unity.TapObjectScript>();
+		}
+	}
+
+	/// <summary>The map scene's fifteen region colliders, in region order (the map takes a tapped region's index from its
+	/// sibling index).</summary>
+	static void BuildMapScene()
+	{
+		var regions = new GameObject("Regions");
+		for (int i = 0; i < 15; i++)
+		{
+			var go = new GameObject("Region" + i);
+			go.transform.SetParent(regions.transform);
 			go.AddComponent<Libra.Unity.TapObjectScript>();
 		}
 	}

@@ -17,11 +17,12 @@ namespace Legend.Tests
 	public class CampaignTests
 	{
 		// A campaign stage as the player fights it, through the game as the host runs it: boot with the stand-ins
-		// (an account past the tutorials, with a team of three, set on the server stand-in), sign in to the city; the stage's
-		// StartBattleRequest (1014) sent as the map's battle callback sends it, its reply through the formation
-		// screen's StartBattleListener to GotoBattle; one skill ordered by input, then auto battle; the battle
-		// check (2933); frames until the settlement screen shows the result the game computed. Stage 101 is won;
-		// on stage 103 a level-60 dragon waits in the second wave, and the settlement takes the defeat path.
+		// (an account past the tutorials and stages 1-1 and 1-2, with a team of three, set on the server stand-in), sign
+		// in to the city; the map building, the first region, chapter 1, the stage, its battle button, the helper list
+		// (1015) skipped, the formation screen's battle button (1014); one skill ordered by input, then auto battle; the
+		// battle check (2933); frames until the settlement screen shows the result the game computed, and its button
+		// back to the map. Stage 1-1 (101) is won; on stage 1-3 (103) a level-60 dragon waits in the second wave, and
+		// the settlement takes the defeat path.
 		// The game keeps its state in statics (as do the other tests), so the run gets fresh copies of the game's
 		// assemblies in a load context of its own, as a process of its own would.
 		[Fact]
@@ -71,29 +72,39 @@ namespace Legend.Tests
 			team.leader = team.member0 = account.character[0].id;
 			team.member1 = account.character[1].id;
 			team.member2 = account.character[2].id;
-			foreach (string command in new[] { "seconds 10", "toggle m_Tick", "click m_BtnStart", "seconds 25" })
+			foreach (int passed in new[] { 3, 101, 102 })
+			{
+				account.playerFight.levelsHistory[passed] = new PLevelPass { levelID = passed };
+			}
+			foreach (string command in new[] { "seconds 10", "toggle m_Tick", "click m_BtnStart", "seconds 25",
+				"click UI7Days/m_BtnEsc", "seconds 2", "click UIQuest/m_BtnEsc", "seconds 2",
+				"click UIAnnouncementList/m_BtnEsc", "seconds 2", "click UIBanner/m_BtnEsc", "seconds 2",
+				"tap MainTask", "seconds 10", "tap Regions/Region0", "seconds 5" })
 			{
 				Program.Command(command);
 			}
 			Assert.Equal("Arthur", GameData.GetInstance().Player.name);
 
-			Assert.Equal("Victory", Fight(101, true));
-			Assert.Equal("Defeat", Fight(103, false));
+			Assert.Equal("Victory", Fight(101, 0, true));
+			Assert.Equal("Defeat", Fight(103, 2, false));
 			servers.Dispose();
 		}
 
-		static string Fight(int levelId, bool orderBySkill)
+		static string Fight(int levelId, int stage, bool orderBySkill)
 		{
 			UISettlement[] earlier = UnityEngine.Object.FindObjectsOfType<UISettlement>();
-			PBattleFormation formation = GameData.GetInstance().Player.playerFight.battleFormation[0];
-			BattleOriginalInfo.GetInstance().BattleType = 1;
-			BattleOriginalInfo.GetInstance().LevelID = levelId;
-			BattleOriginalInfo.GetInstance().AttackerFormationList = formation;
-			LogicFormationCompiled formationScreen = new LogicFormationCompiled();
-			NetworkManager.GetHandler().RegisterResponseReceiver(1014, formationScreen.StartBattleListener);
-			NetworkManager.GetHandler().SendRequest(new StartBattleRequest(levelId, null, 0, formation));
-			Program.Command("seconds 10");
-			NetworkManager.GetHandler().CancelResponseReceiver(1014, formationScreen.StartBattleListener);
+			foreach (string command in new[] { "click chapter1_0", "seconds 3", "click levelListParent/DetailLevel" + stage, "seconds 3",
+				"click UIMapFunction/detailLevelBattleBtn", "seconds 5", "click UISixMan/skipBtn", "seconds 5",
+				"click UIFormationCompiled/battleBtn", "seconds 10" })
+			{
+				Program.Command(command);
+			}
+			Assert.Equal(levelId, BattleOriginalInfo.GetInstance().LevelID);
+			if (Program.Screen().Contains("UIStory/m_BtnSkip"))
+			{
+				Program.Command("click UIStory/m_BtnSkip");
+				Program.Command("seconds 5");
+			}
 			Assert.Contains("Turn 1/", Program.Screen());
 
 			if (orderBySkill)
@@ -120,6 +131,9 @@ namespace Legend.Tests
 			string title = settlement.titleTxt.GetComponents<Image>().Single().sprite.name;
 			string shown = title.Contains("failure") ? "Defeat" : "Victory";
 			Assert.Equal(BattleOriginalInfo.GetInstance().Result ? "Victory" : "Defeat", shown);
+			Program.Command("click UISettlement/gotoCityBtn");
+			Program.Command("seconds 10");
+			Assert.Contains("UIMapFunction", Program.Screen());
 			return shown;
 		}
 

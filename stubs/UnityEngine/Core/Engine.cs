@@ -558,10 +558,19 @@ namespace UnityEngine
 					// A sprite the prefab shows (an Image's, a SpriteRenderer's): blank, named after its object.
 					else if (ft == typeof(Sprite)) f.SetValue(c, new Sprite { name = c.gameObject.name, texture = new Texture2D(0, 0) { name = c.gameObject.name } });
 					else if (typeof(Component).IsAssignableFrom(ft) && SceneObject(ft) != null) f.SetValue(c, SceneObject(ft));
-					else if (typeof(Component).IsAssignableFrom(ft) && CanMake(Made(ft)) && depth < 12 && (depth < 2 || !s_FillChain.Contains(ft)))
+					else if (typeof(Component).IsAssignableFrom(ft) && CanMake(Made(ft)) && depth < 12 && (depth < 2 || !s_FillChain.Contains(ft)) && !RefersBack(ft, c.GetType()))
 						f.SetValue(c, PlaceholderPart(c, f.Name, ft, depth));
 				}
 			}
+		}
+		// Two game views that refer to each other (a map and its chapter list) are two prefabs the code loads and wires
+		// itself: neither holds the other as a part.
+		static bool RefersBack(Type part, Type owner)
+		{
+			if (part.Assembly == typeof(Component).Assembly) return false;
+			foreach (var f in part.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+				if (f.FieldType == owner && IsSerialized(f)) return true;
+			return false;
 		}
 		// A game script a scene object holds (one the scene built, not a placeholder) is the one a prefab's field of its
 		// type refers to, as the scene wires it; a second one would take over its static instance in Awake.
