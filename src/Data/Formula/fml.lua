@@ -145,7 +145,7 @@ function character_attr(base, grow, plus, lv)
 end
 
 function character_exp(exp)
-	return math.floor(exp)
+	return math.floor(exp / 10)
 end
 
 function character_exp_transfer_scale() return 80 end
@@ -284,4 +284,4 @@ function init_character_num() return 4 end
 function init_character_id(index) return (index + 1) * 4 end
 function tutorial_gacha_chara1() return 3 end
 function tutorial_gacha_chara2() return 4 end
-function tutorial_gold_default() return 1000 end
+function tutorial_gold_default() return 5000 end
