@@ -162,17 +162,6 @@ public static class Program
 			case "seconds":
 				Frames((int)Math.Ceiling(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture) / Engine.StepSeconds));
 				break;
-			case "co":
-				{
-					var bf = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Instance;
-					var list = (System.Collections.IList)typeof(Engine).GetField("s_Coroutines", bf).GetValue(null);
-					foreach (var c in list)
-					{
-						var st = (System.Collections.IEnumerable)c.GetType().GetField("m_Stack", bf).GetValue(c);
-						Console.WriteLine("co: " + string.Join(" <- ", st.Cast<object>().Select(o => o.GetType().Name)) + " wait=" + c.GetType().GetField("m_Wait", bf).GetValue(c));
-					}
-				}
-				break;
 			case "screen":
 				Console.Write(Screen());
 				break;
@@ -251,7 +240,7 @@ public static class Program
 		if (dropdown != null) parts.Add("select " + dropdown.value);
 		var text = Get<Text>(t.gameObject);
 		if (text != null && !string.IsNullOrEmpty(text.text) && input == null) parts.Add("\"" + text.text.Replace("\n", "\\n") + "\"");
-		if (parts.Count > 0 || Environment.GetEnvironmentVariable("HOST_ALL") != null)
+		if (parts.Count > 0)
 		{
 			sb.Append(path).Append(' ').Append(string.Join(" ", parts)).Append('\n');
 		}
