@@ -88,7 +88,7 @@ namespace Legend.Tests
 		}
 
 		// A headless battle as the bench runs it (LocalTestApp slots, AutoBattleCalculator), one turn per frame; returns each turn's actions.
-		static List<List<ActionResult>> Run(AutoBattleCalculator calc, int turns = 200, bool limit = false)
+		static List<List<ActionResult>> Run(AutoBattleCalculator calc, int turns = 200, bool limit = false, Action<Turn> each = null)
 		{
 			var log = new List<List<ActionResult>>();
 			calc.StartCoroutine(calc.AutoRun());
@@ -96,7 +96,10 @@ namespace Legend.Tests
 			{
 				Turn turn = calc.battleManager.GPlayer.GetCurrentTurn();
 				if (log.Count == 0 || turn.resultList != log[log.Count - 1])
+				{
 					log.Add(turn.resultList);
+					each?.Invoke(turn);
+				}
 				if (limit && !calc.battleManager.GPlayer.isEnd)
 					calc.battleManager.GPlayer.CheckBattleIsOverLimit();
 				Engine.Frame();
@@ -156,6 +159,28 @@ namespace Legend.Tests
 				int expected = c.isCriticalHit ? c.debugInfo.baseDamage * (100 + c.debugInfo.criticalDamage) / 100 : c.debugInfo.baseDamage;
 				Assert.Equal(expected, c.debugInfo.skillDamage);
 			}
+		}
+
+		// Guard Break (102) gives its caster buff 1, Strength +100% of base for 2 turns, counted after each of the
+		// caster's actions (the casting one too). A Berserker (102 with mana) against a Knight casts it now and then.
+		[Fact]
+		public void SkillBuffRaisesStrengthUntilItsTurnsRunOut()
+		{
+			AutoBattleCalculator calc = Local(7, (0, 1, 30), (6, 5, 30));
+			var casts = new List<bool>();
+			Run(calc, each: turn =>
+			{
+				Character c = calc.battleManager.GetCharacter(6);
+				ActionResult a = turn.resultList.FirstOrDefault(r => r.characterID == 6);
+				if (a == null || calc.battleManager.GPlayer.isEnd)
+					return;
+				bool cast = (int)a.skill.sID == 102;
+				int strength = c.cAttribute.baseValue[CharAttrType.Strength];
+				Assert.Equal(cast ? 1 : (int?)null, c.GetBuff(BuffType.AttUpPercent)?.duration);
+				Assert.Equal(cast ? 2 * strength : strength, c.cAttribute.value[CharAttrType.Strength]);
+				casts.Add(cast);
+			});
+			Assert.Contains(casts.Zip(casts.Skip(1)), p => p.First && !p.Second);
 		}
 
 		[Fact]
