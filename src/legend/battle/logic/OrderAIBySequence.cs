@@ -57,6 +57,7 @@ namespace legend.battle.logic
             Skill skill = chara.GetSkillBySlot(skillSlot, chara.isMirroring);
             Order order = new Order();
             order.characterID = charID;
+            order.skillSlotID = skillSlot;
             order.targets=skill.GetTargets(order.characterID);
             return order;
         }
