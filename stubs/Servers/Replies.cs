@@ -3,6 +3,7 @@
 // carries is stored (name, formation, tutorial flags, volunteer, push setting, lock, read mail, first hero).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using g.net;
 using com.tellaren.legend.net.protocol;
 
@@ -52,7 +53,8 @@ namespace Servers
 
 			On(player, 1013, 1016, 1019, 1020, 1091, 2001);
 			On((sv, r) => S(LimitPackage(sv)), 1092);
-			On((sv, r) => S(Dl(sv)), 1109, 1065, 1015, 1006);
+			On((sv, r) => S(Dl(sv)), 1109, 1065, 1006);
+			On((sv, r) => S(Helpers(sv)), 1015);
 			On((sv, r) => S(sv.State.Player, string.Empty), 1111);
 			On((sv, r) => S(new string[0]), 2111);
 			On((sv, r) => S(0), 3111);
@@ -114,6 +116,26 @@ namespace Servers
 			d.formationSeed = sv.NextSeed();
 			d.stringValue = "[]";
 			d.timeValue = DateTime.UtcNow;
+			return d;
+		}
+
+		/// <summary>The helper list (1015): this machine has one player, so one stranger (its id the player's reversed) of the
+		/// player's level lends the first hero of the character table the player does not own; the name joins the first
+		/// word of each part of the name dictionary, as the client's random names join them.</summary>
+		private static PDownloadParams Helpers(GameServer sv)
+		{
+			PlayerState st = sv.State;
+			PDownloadParams d = Dl(sv);
+			int heroId = st.Tables.Ids("character").Find(id => !st.Player.character.Exists(c => c.characterId == id));
+			sbyte[] pid = (sbyte[])st.Player.pid.Clone();
+			Array.Reverse(pid);
+			PCharacter helper = PlayerState.NewCharacter(1, heroId, pid);
+			helper.lv = st.Player.lv;
+			helper.playerLv = st.Player.lv;
+			helper.playerName = string.Concat(st.Tables.Rows("name_dictionary").GroupBy(row => row["type"]).Select(words => words.First()["word"]));
+			helper.isFriend = 0;
+			helper.lastLoginTime = DateTime.UtcNow;
+			d.characters.Add(helper);
 			return d;
 		}
 

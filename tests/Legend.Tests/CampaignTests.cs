@@ -19,10 +19,10 @@ namespace Legend.Tests
 		// A campaign stage as the player fights it, through the game as the host runs it: boot with the stand-ins
 		// (an account past the tutorials and stages 1-1 and 1-2, with a team of three, set on the server stand-in), sign
 		// in to the city; the map building, the first region, chapter 1, the stage, its battle button, the helper list
-		// (1015) skipped, the formation screen's battle button (1014); one skill ordered by input, then auto battle; the
-		// battle check (2933); frames until the settlement screen shows the result the game computed, and its button
-		// back to the map. Stage 1-1 (101) is won; on stage 1-3 (103) a level-60 dragon waits in the second wave, and
-		// the settlement takes the defeat path.
+		// (1015), the formation screen's battle button (1014); one skill ordered by input, then auto battle; the battle
+		// check (2933); frames until the settlement screen shows the result the game computed, and its button back to
+		// the map. Stage 1-1 (101) is won with the server's helper picked, who fights in the battle; on stage 1-3 (103),
+		// the helper skipped, a level-60 dragon waits in the second wave, and the settlement takes the defeat path.
 		// The game keeps its state in statics (as do the other tests), so the run gets fresh copies of the game's
 		// assemblies in a load context of its own, as a process of its own would.
 		[Fact]
@@ -90,11 +90,11 @@ namespace Legend.Tests
 			servers.Dispose();
 		}
 
-		static string Fight(int levelId, int stage, bool orderBySkill)
+		static string Fight(int levelId, int stage, bool withHelper)
 		{
 			UISettlement[] earlier = UnityEngine.Object.FindObjectsOfType<UISettlement>();
 			foreach (string command in new[] { "click chapter1_0", "seconds 3", "click levelListParent/DetailLevel" + stage, "seconds 3",
-				"click UIMapFunction/detailLevelBattleBtn", "seconds 5", "click UISixMan/skipBtn", "seconds 5",
+				"click UIMapFunction/detailLevelBattleBtn", "seconds 5", withHelper ? "click UISixMan/m_Layout/Content/T_1" : "click UISixMan/skipBtn", "seconds 5",
 				"click UIFormationCompiled/battleBtn", "seconds 10" })
 			{
 				Program.Command(command);
@@ -107,12 +107,15 @@ namespace Legend.Tests
 			}
 			Assert.Contains("Turn 1/", Program.Screen());
 
-			if (orderBySkill)
+			if (withHelper)
 			{
-				// The mage's fireball on the first enemy (the fourth target rect): its HP bar drops.
+				PCharacter helper = GameData.GetInstance().SixManList.Single();
+				Assert.Contains(SceneManager3D.GetInstance().battleManager.GetCharacterList(), c => c.pCharacter == helper);
+				// The helper, the fastest, acts first: its first skill on the first enemy (the fifth target rect), whose
+				// HP bar drops.
 				string before = Program.Screen();
 				Program.Command("click HUD/skillIcons0");
-				Program.Command("click HUD/Center/RolesRect/RoleBody(Clone)#3");
+				Program.Command("click HUD/Center/RolesRect/RoleBody(Clone)#4");
 				Program.Command("seconds 5");
 				Assert.NotEqual(HpTexts(before), HpTexts(Program.Screen()));
 			}
