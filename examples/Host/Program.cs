@@ -111,13 +111,13 @@ public static class Program
 	}
 
 	/// <summary>The map scene's fifteen region colliders, in region order (the map takes a tapped region's index from its
-	/// sibling index).</summary>
+	/// sibling index); the first is the tutorial's "Teach".</summary>
 	static void BuildMapScene()
 	{
 		var regions = new GameObject("Regions");
 		for (int i = 0; i < 15; i++)
 		{
-			var go = new GameObject("Region" + i);
+			var go = new GameObject(i == 0 ? "Teach" : "Region" + i);
 			go.transform.SetParent(regions.transform);
 			go.AddComponent<Libra.Unity.TapObjectScript>();
 		}

@@ -17,11 +17,12 @@ namespace Legend.Tests
 	public class CampaignTests
 	{
 		// A campaign stage as the player fights it, through the game as the host runs it: boot with the stand-ins
-		// (an account past the tutorials and stages 1-1 and 1-2, with a team of three, set on the server stand-in), sign
-		// in to the city; the map building, the first region, chapter 1, the stage, its battle button, the helper list
+		// (an account past the tutorials, whose battles are chapter 1's first three levels, and levels 101 and 102, with a
+		// team of three, set on the server stand-in), sign in to the city; the map building, the first region ("Teach"),
+		// chapter 1, the stage, its battle button, the helper list
 		// (1015) skipped, the formation screen's battle button (1014); one skill ordered by input, then auto battle; the
 		// battle check (2933); frames until the settlement screen shows the result the game computed, and its button
-		// back to the map. Stage 1-1 (101) is won; on stage 1-3 (103) a level-60 dragon waits in the second wave, and
+		// back to the map. Stage 1-4 (101) is won; on stage 1-6 (103) a level-60 dragon waits in the second wave, and
 		// the settlement takes the defeat path.
 		// The game keeps its state in statics (as do the other tests), so the run gets fresh copies of the game's
 		// assemblies in a load context of its own, as a process of its own would.
@@ -72,30 +73,30 @@ namespace Legend.Tests
 			team.leader = team.member0 = account.character[0].id;
 			team.member1 = account.character[1].id;
 			team.member2 = account.character[2].id;
-			foreach (int passed in new[] { 3, 101, 102 })
+			foreach (int passed in new[] { 1, 2, 3, 101, 102 })
 			{
 				account.playerFight.levelsHistory[passed] = new PLevelPass { levelID = passed };
 			}
 			foreach (string command in new[] { "seconds 10", "toggle m_Tick", "click m_BtnStart", "seconds 25",
 				"click UI7Days/m_BtnEsc", "seconds 2", "click UIQuest/m_BtnEsc", "seconds 2",
 				"click UIAnnouncementList/m_BtnEsc", "seconds 2", "click UIBanner/m_BtnEsc", "seconds 2",
-				"tap MainTask", "seconds 10", "tap Regions/Region0", "seconds 5" })
+				"tap MainTask", "seconds 10", "tap Regions/Teach", "seconds 5" })
 			{
 				Program.Command(command);
 			}
 			Assert.Equal("Arthur", GameData.GetInstance().Player.name);
 
-			Assert.Equal("Victory", Fight(101, 0, true));
-			Assert.Equal("Defeat", Fight(103, 2, false));
+			Assert.Equal("Victory", Fight(101, 3, true));
+			Assert.Equal("Defeat", Fight(103, 5, false));
 			servers.Dispose();
 		}
 
 		static string Fight(int levelId, int stage, bool orderBySkill)
 		{
 			UISettlement[] earlier = UnityEngine.Object.FindObjectsOfType<UISettlement>();
-			foreach (string command in new[] { "click chapter1_0", "seconds 3", "click levelListParent/DetailLevel" + stage, "seconds 3",
-				"click UIMapFunction/detailLevelBattleBtn", "seconds 5", "click UISixMan/skipBtn", "seconds 5",
-				"click UIFormationCompiled/battleBtn", "seconds 10" })
+			foreach (string command in new[] { "click C1Grass_0", "seconds 3", "click Content/DetailLevel" + stage, "seconds 3",
+				"click DetailLevelPanel/battleBtn", "seconds 5", "click UISixMan/skipBtn", "seconds 5",
+				"click UIFormationCompiled/Mask/BG/BG/BattleBtn", "seconds 10" })
 			{
 				Program.Command(command);
 			}

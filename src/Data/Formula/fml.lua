@@ -283,5 +283,5 @@ function forge_unlock_level() return 8 end
 function init_character_num() return 4 end
 function init_character_id(index) return (index + 1) * 4 end
 function tutorial_gacha_chara1() return 3 end
-function tutorial_gacha_chara2() return 4 end
+function tutorial_gacha_chara2() return 1 end
 function tutorial_gold_default() return 5000 end
