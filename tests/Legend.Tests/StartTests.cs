@@ -13,7 +13,8 @@ namespace Legend.Tests
 		// Runs the host (examples/Host, its own process: the game keeps its state in statics) with a new player's typed
 		// commands (NewPlayer.txt): review flag, patch download, sign-in, terms (tick and Start), server choice, TCP
 		// login and 1012 player data; an empty name is refused and a typed one sent (1002); the story tutorials; the
-		// first hero (1038); the gacha tutorial's two draws (1108); the formation tutorial; then the city with its HUD.
+		// first hero (1038); the gacha tutorial's two draws (1108); the formation tutorial; then the city with its HUD; the
+		// first-battle tutorial (map, its tutorial region, level 1, battle type 52 won) and the next tutorial's story.
 		[Fact]
 		public void NewPlayerGoesFromTheStartThroughTheTutorialIntoTheCity()
 		{
@@ -40,7 +41,8 @@ namespace Legend.Tests
 			int at = 0;
 			foreach (string step in new[] { "receive response 1012", "playername : \n", "UIRoot/UIs/UICreatName/m_IFName input \"\"",
 				"send request 1002", "finish DemoBattle", "send request 1038", "send request 1108", "send request 1108", "finish DrawCard",
-				"finish SetFormation", "HUDCityStateBar/m_TxtNickName \"Arthur\"" })
+				"finish SetFormation", "HUDCityStateBar/m_TxtNickName \"Arthur\"", "Click building:Teach", "inBAttleController bType:52",
+				"IsVictory?True", "finish FirstBattle", "UIStoryTutorial/m_TxtDialog \"${STORY_T_181}\"" })
 			{
 				int found = log.Replace("\r", "").IndexOf(step, at);
 				Assert.True(found >= 0, "missing after " + at + ": " + step + "\n" + log.Substring(Math.Max(0, log.Length - 3000)));
