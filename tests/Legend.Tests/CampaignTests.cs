@@ -17,12 +17,12 @@ namespace Legend.Tests
 	public class CampaignTests
 	{
 		// A campaign stage as the player fights it, through the game as the host runs it: boot with the stand-ins
-		// (an account past the tutorials, whose battles are chapter 1's first three levels, and levels 101 and 102, with a
+		// (an account past the tutorials, whose battles are chapter 1's first three levels, and levels 4 and 5, with a
 		// team of three, set on the server stand-in), sign in to the city; the map building, the first region ("Teach"),
 		// chapter 1, the stage, its battle button, the helper list (1015), the formation screen's battle button (1014);
 		// one skill ordered by input, then auto battle; the battle check (2933); frames until the settlement screen shows
-		// the result the game computed, and its button back to the map. Stage 1-4 (101) is won with the server's helper
-		// picked, who fights in the battle; on stage 1-6 (103), the helper skipped, a level-60 dragon waits in the second
+		// the result the game computed, and its button back to the map. Stage 1-4 (level 4) is won with the server's helper
+		// picked, who fights in the battle; on stage 1-6 (level 6), the helper skipped, a level-60 dragon waits in the second
 		// wave, and the settlement takes the defeat path.
 		// The game keeps its state in statics (as do the other tests), so the run gets fresh copies of the game's
 		// assemblies in a load context of its own, as a process of its own would.
@@ -73,7 +73,7 @@ namespace Legend.Tests
 			team.leader = team.member0 = account.character[0].id;
 			team.member1 = account.character[1].id;
 			team.member2 = account.character[2].id;
-			foreach (int passed in new[] { 1, 2, 3, 101, 102 })
+			foreach (int passed in new[] { 1, 2, 3, 4, 5 })
 			{
 				account.playerFight.levelsHistory[passed] = new PLevelPass { levelID = passed };
 			}
@@ -86,8 +86,8 @@ namespace Legend.Tests
 			}
 			Assert.Equal("Arthur", GameData.GetInstance().Player.name);
 
-			Assert.Equal("Victory", Fight(101, 3, true));
-			Assert.Equal("Defeat", Fight(103, 5, false));
+			Assert.Equal("Victory", Fight(4, 3, true));
+			Assert.Equal("Defeat", Fight(6, 5, false));
 			servers.Dispose();
 		}
 
