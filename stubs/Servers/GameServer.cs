@@ -21,7 +21,6 @@ namespace Servers
 
 		private readonly TcpListener m_Listener;
 		private readonly List<Session> m_Sessions = new List<Session>();
-		private volatile bool m_Running = true;
 		private int m_Seed = 12345;
 
 		internal readonly PlayerState State;
@@ -36,13 +35,8 @@ namespace Servers
 		internal GameServer(PlayerState state)
 		{
 			State = state;
-			m_Listener = new TcpListener(IPAddress.Loopback, 0);
-			m_Listener.Start();
+			m_Listener = StandInServers.Listen("StandIn GameServer", Accept);
 			Port = ((IPEndPoint)m_Listener.LocalEndpoint).Port;
-			Thread t = new Thread(AcceptLoop);
-			t.IsBackground = true;
-			t.Name = "StandIn GameServer";
-			t.Start();
 		}
 
 		internal PServerInfo ServerInfo()
@@ -105,29 +99,17 @@ namespace Servers
 			Push(8, State.Player, Replies.Dl(this));
 		}
 
-		private void AcceptLoop()
+		private void Accept(TcpClient client)
 		{
-			while (m_Running)
+			Session s = new Session(this, client);
+			lock (m_Sessions)
 			{
-				TcpClient client;
-				try
-				{
-					client = m_Listener.AcceptTcpClient();
-				}
-				catch (Exception)
-				{
-					return;
-				}
-				Session s = new Session(this, client);
-				lock (m_Sessions)
-				{
-					m_Sessions.Add(s);
-				}
-				Thread t = new Thread(s.Run);
-				t.IsBackground = true;
-				t.Name = "StandIn GameServer session";
-				t.Start();
+				m_Sessions.Add(s);
 			}
+			Thread t = new Thread(s.Run);
+			t.IsBackground = true;
+			t.Name = "StandIn GameServer session";
+			t.Start();
 		}
 
 		private void Handle(Session s, GSocketResponse req)
@@ -162,7 +144,6 @@ namespace Servers
 
 		public void Dispose()
 		{
-			m_Running = false;
 			m_Listener.Stop();
 			lock (m_Sessions)
 			{

@@ -18,7 +18,6 @@ namespace Servers
 	{
 		private readonly TcpListener m_Listener;
 		private readonly StandInServers m_Owner;
-		private volatile bool m_Running = true;
 
 		public int Port { get; private set; }
 
@@ -28,30 +27,8 @@ namespace Servers
 		internal HttpServer(StandInServers owner)
 		{
 			m_Owner = owner;
-			m_Listener = new TcpListener(IPAddress.Loopback, 0);
-			m_Listener.Start();
+			m_Listener = StandInServers.Listen("StandIn HttpServer", client => ThreadPool.QueueUserWorkItem(delegate { Serve(client); }));
 			Port = ((IPEndPoint)m_Listener.LocalEndpoint).Port;
-			Thread t = new Thread(AcceptLoop);
-			t.IsBackground = true;
-			t.Name = "StandIn HttpServer";
-			t.Start();
-		}
-
-		private void AcceptLoop()
-		{
-			while (m_Running)
-			{
-				TcpClient client;
-				try
-				{
-					client = m_Listener.AcceptTcpClient();
-				}
-				catch (Exception)
-				{
-					return;
-				}
-				ThreadPool.QueueUserWorkItem(delegate { Serve(client); });
-			}
 		}
 
 		private sealed class Request
@@ -335,7 +312,6 @@ namespace Servers
 
 		public void Dispose()
 		{
-			m_Running = false;
 			m_Listener.Stop();
 		}
 	}

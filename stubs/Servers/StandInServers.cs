@@ -5,8 +5,11 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
+using System.Threading;
 
 namespace Servers
 {
@@ -39,6 +42,34 @@ namespace Servers
 			Game = new GameServer(new PlayerState(m_Tables));
 			Http = new HttpServer(this);
 			Game.VerifyPort = Http.Port;
+		}
+
+		/// <summary>Listens on a free loopback port; a background thread named name hands each accepted client to serve
+		/// until the listener stops.</summary>
+		internal static TcpListener Listen(string name, Action<TcpClient> serve)
+		{
+			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+			listener.Start();
+			Thread t = new Thread(() =>
+			{
+				while (true)
+				{
+					TcpClient client;
+					try
+					{
+						client = listener.AcceptTcpClient();
+					}
+					catch (Exception)
+					{
+						return;
+					}
+					serve(client);
+				}
+			});
+			t.IsBackground = true;
+			t.Name = name;
+			t.Start();
+			return listener;
 		}
 
 		/// <summary>
