@@ -6,7 +6,7 @@ using com.tellaren.legend.net.protocol;
 
 namespace Servers
 {
-	internal sealed class PlayerState
+	internal sealed partial class PlayerState
 	{
 		internal static readonly DateTime Epoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
 

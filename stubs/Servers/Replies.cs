@@ -11,7 +11,7 @@ namespace Servers
 {
 	internal delegate object[] Handler(GameServer server, GSocketResponse req);
 
-	internal static class Replies
+	internal static partial class Replies
 	{
 		internal static readonly Dictionary<short, Handler> Table = new Dictionary<short, Handler>();
 
@@ -99,7 +99,25 @@ namespace Servers
 			On((sv, r) => S(0, 0), 1077);
 			On((sv, r) => S(Friend(sv, r.GetString(0))), 1079);
 			On((sv, r) => S(ItemOrEmpty(sv, r.GetInt(0))), 1090);
+			// Each group of jobs registers its own handlers last (Replies.<Group>.cs), replacing the plain ones above.
+			RegisterPve();
+			RegisterDungeon();
+			RegisterCharacters();
+			RegisterPvp();
+			RegisterShops();
+			RegisterRewards();
+			RegisterPlayer();
+			RegisterTools();
 		}
+
+		static partial void RegisterPve();
+		static partial void RegisterDungeon();
+		static partial void RegisterCharacters();
+		static partial void RegisterPvp();
+		static partial void RegisterShops();
+		static partial void RegisterRewards();
+		static partial void RegisterPlayer();
+		static partial void RegisterTools();
 
 		internal static PDownloadParams Dl(GameServer sv)
 		{

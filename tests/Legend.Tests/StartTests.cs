@@ -1,13 +1,8 @@
 using System;
-using System.Diagnostics;
-using System.IO;
-using System.Linq;
-using System.Text;
 using Xunit;
 
 namespace Legend.Tests
 {
-	[Collection("Engine")]
 	public class StartTests
 	{
 		// Runs the host (examples/Host, its own process: the game keeps its state in statics) with a new player's typed
@@ -20,38 +15,13 @@ namespace Legend.Tests
 		[Fact]
 		public void NewPlayerGoesFromTheStartThroughTheTutorialIntoTheCity()
 		{
-			string script = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "NewPlayer.txt")) + "quit\n";
-			ProcessStartInfo start = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet", "\"" + typeof(Program).Assembly.Location + "\"");
-			start.RedirectStandardInput = true;
-			start.RedirectStandardOutput = true;
-			start.UseShellExecute = false;
-			StringBuilder output = new StringBuilder();
-			using (Process host = Process.Start(start))
-			{
-				host.OutputDataReceived += (s, e) => { lock (output) output.AppendLine(e.Data); };
-				host.BeginOutputReadLine();
-				host.StandardInput.Write(script);
-				host.StandardInput.Close();
-				if (!host.WaitForExit(300000))
-				{
-					host.Kill(true);
-				}
-				host.WaitForExit();
-			}
-			string log;
-			lock (output) log = output.ToString();
-			int at = 0;
-			foreach (string step in new[] { "receive response 1012", "playername : \n", "UIRoot/UIs/UICreatName/m_IFName input \"\"",
+			string log = HostRun.Run("NewPlayer.txt");
+			HostRun.InOrder(log, "receive response 1012", "playername : \n", "UIRoot/UIs/UICreatName/m_IFName input \"\"",
 				"send request 1002", "finish DemoBattle", "send request 1038", "send request 1108", "send request 1108", "finish DrawCard",
 				"finish SetFormation", "HUDCityStateBar/m_TxtNickName \"Arthur\"", "Click building:Teach", "inBAttleController bType:52",
 				"IsVictory?True", "finish FirstBattle", "UIStoryTutorial/m_TxtDialog \"${STORY_T_181}\"", "finish CharacterEDU1",
 				"finish StoryTutorialEnd", "send tutorialData -1", "HUDCityStateBar/m_TxtNickName \"Arthur\"",
-				"UIPlayerInfo/m_TxtPlayerName \"Arthur\"", "UIPlayerInfo/m_TxtPlayerGold \"11500\"", "UIPlayerInfo/m_TxtPlayerDiamond \"120\"" })
-			{
-				int found = log.Replace("\r", "").IndexOf(step, at);
-				Assert.True(found >= 0, "missing after " + at + ": " + step + "\n" + log.Substring(Math.Max(0, log.Length - 3000)));
-				at = found + step.Length;
-			}
+				"UIPlayerInfo/m_TxtPlayerName \"Arthur\"", "UIPlayerInfo/m_TxtPlayerGold \"11500\"", "UIPlayerInfo/m_TxtPlayerDiamond \"120\"");
 		}
 	}
 }
