@@ -38,6 +38,7 @@ public static class Program
 	{
 		string dataDir = Path.Combine(AppContext.BaseDirectory, "Data");
 		Servers.StandInServers servers = Servers.StandInServers.Start(dataDir);
+		s_Servers = servers;
 		var proxy = new System.Net.WebProxy(servers.ProxyAddress);
 		System.Net.Http.HttpClient.DefaultProxy = proxy;
 		System.Net.WebRequest.DefaultWebProxy = proxy;
@@ -143,6 +144,8 @@ public static class Program
 		return to;
 	}
 
+	static Servers.StandInServers s_Servers;
+
 	public static bool Command(string line)
 	{
 		string[] words = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
@@ -183,6 +186,10 @@ public static class Program
 				break;
 			case "select":
 				Get<Dropdown>(Find(words[1])).value = int.Parse(words[2]);
+				break;
+			case "drop":
+				// The connection lost: the game server stand-in closes the player's connection.
+				s_Servers.GameServer.DropConnections();
 				break;
 			default:
 				Console.WriteLine("unknown command: " + words[0]);

@@ -142,6 +142,18 @@ namespace Servers
 			}
 		}
 
+		/// <summary>Closes every player's connection (a lost connection), keeping the listener.</summary>
+		public void DropConnections()
+		{
+			lock (m_Sessions)
+			{
+				foreach (Session s in m_Sessions)
+				{
+					s.Close();
+				}
+			}
+		}
+
 		public void Dispose()
 		{
 			m_Listener.Stop();
