@@ -52,6 +52,7 @@ public static class Program
 		UnityEngine.SceneManagement.SceneManager.sceneLoaded += BuildCityScene;
 		new GameObject("LegendRoot").AddComponent<LegendRoot>();
 		UnityEngine.SceneManagement.SceneManager.sceneLoaded += (scene, mode) => BuildScene(scene.name);
+		UnityEngine.SceneManagement.SceneManager.sceneLoaded += (scene, mode) => BuildTestScene(scene.name);
 		Engine.Frame();
 		return servers;
 	}
@@ -73,6 +74,33 @@ public static class Program
 		new GameObject("SceneManager3D").AddComponent<SceneManager3D>();
 		// The battle HUD prefab's own script (its parts are found by the placeholder's lookups).
 		((GameObject)Resources.Load("UI/HUD")).GetComponent<HUDScript>();
+	}
+
+	/// <summary>The test scenes the host has loaded by name, with the game scripts their root object holds.</summary>
+	static readonly Dictionary<string, string[]> s_TestScenes = new Dictionary<string, string[]>();
+
+	/// <summary>
+	/// A developer test scene's root object, named after its first script and holding the scene's game scripts: those
+	/// the `scene` command named for it, or (a scene the game's own code loads, as the IAP demo's do) the script
+	/// named as the scene.
+	/// </summary>
+	static void BuildTestScene(string name)
+	{
+		string[] scripts;
+		if (!s_TestScenes.TryGetValue(name, out scripts))
+		{
+			Type type = typeof(LegendRoot).Assembly.GetType(name);
+			if (type == null || !type.IsSubclassOf(typeof(MonoBehaviour)))
+			{
+				return;
+			}
+			scripts = new[] { name };
+		}
+		var root = new GameObject(scripts[0].Substring(scripts[0].LastIndexOf('.') + 1));
+		foreach (string script in scripts)
+		{
+			root.AddComponent(typeof(LegendRoot).Assembly.GetType(script));
+		}
 	}
 
 	/// <summary>The start scene's UI root, with the children UIRootScript looks up.</summary>
@@ -187,6 +215,17 @@ public static class Program
 			case "select":
 				Get<Dropdown>(Find(words[1])).value = int.Parse(words[2]);
 				break;
+			case "scene":
+				// A developer test scene: loaded as the game loads a scene, its root object built with the named scripts.
+				s_TestScenes[words[1]] = Rest(words, 2).Split(' ');
+				UnityEngine.SceneManagement.SceneManager.LoadScene(words[1]);
+				Frames(1);
+				break;
+			case "gui":
+				// A click on the OnGUI button of that label (\n for a line break in it).
+				GUI.Clicked = Rest(words, 1).Replace("\\n", "\n");
+				Frames(1);
+				break;
 			case "drop":
 				// The connection lost: the game server stand-in closes the player's connection.
 				s_Servers.GameServer.DropConnections();
@@ -225,6 +264,10 @@ public static class Program
 		foreach (var root in Engine.Roots())
 		{
 			Print(root.transform, root.name, sb);
+		}
+		foreach (string drawn in GUI.Drawn)
+		{
+			sb.Append(drawn).Append('\n');
 		}
 		return sb.ToString();
 	}

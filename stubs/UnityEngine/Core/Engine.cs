@@ -92,6 +92,10 @@ namespace UnityEngine
 				if (!b.m_Destroyed && b.m_Started && b.isActiveAndEnabled) Call(b, "Update");
 			foreach (var b in s_Behaviours.ToArray())
 				if (!b.m_Destroyed && b.m_Started && b.isActiveAndEnabled) Call(b, "LateUpdate");
+			GUI.s_Drawn.Clear();
+			foreach (var b in s_Behaviours.ToArray())
+				if (!b.m_Destroyed && b.m_Started && b.isActiveAndEnabled) Call(b, "OnGUI");
+			GUI.Clicked = null;
 
 			foreach (var c in s_Coroutines.ToArray())
 				if (!c.m_Done && c.m_Wait is WaitForEndOfFrame) Step(c);

@@ -84,11 +84,23 @@ namespace UnityEngine
 		public static Color color { get; set; } = Color.white;
 		public static bool enabled { get; set; } = true;
 		public static int depth { get; set; }
-		public static bool Button(Rect position, string text) { return false; }
-		public static bool Button(Rect position, string text, GUIStyle style) { return false; }
+		// OnGUI's immediate-mode controls: the buttons and labels drawn in the last frame's OnGUI pass (the host's
+		// screen lists them), and a button label the host clicks, which the next pass's Button of that label takes once.
+		internal static readonly List<string> s_Drawn = new List<string>();
+		public static IEnumerable<string> Drawn { get { return s_Drawn; } }
+		public static string Clicked { get; set; }
+		internal static bool Press(string text)
+		{
+			s_Drawn.Add("[gui button] \"" + text.Replace("\n", "\\n") + "\"");
+			if (text != Clicked) return false;
+			Clicked = null;
+			return true;
+		}
+		public static bool Button(Rect position, string text) { return Press(text); }
+		public static bool Button(Rect position, string text, GUIStyle style) { return Press(text); }
 		public static bool Button(Rect position, GUIContent content) { return false; }
 		public static bool Button(Rect position, Texture image) { return false; }
-		public static void Label(Rect position, string text) { }
+		public static void Label(Rect position, string text) { s_Drawn.Add("[gui] \"" + text + "\""); }
 		public static void Label(Rect position, string text, GUIStyle style) { }
 		public static void Label(Rect position, GUIContent content) { }
 		public static void Box(Rect position, string text) { }
@@ -98,7 +110,7 @@ namespace UnityEngine
 	}
 	public static class GUILayout
 	{
-		public static bool Button(string text, params GUILayoutOption[] options) { return false; }
+		public static bool Button(string text, params GUILayoutOption[] options) { return GUI.Press(text); }
 		public static void Label(string text, params GUILayoutOption[] options) { }
 		public static string TextField(string text, params GUILayoutOption[] options) { return text; }
 		public static void BeginHorizontal(params GUILayoutOption[] options) { }

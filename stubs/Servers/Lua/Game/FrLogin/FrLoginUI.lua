@@ -12,11 +12,16 @@ function FrLoginUI.LaunchLoginSystem(loginManager, ignoreIfAccountExist)
 	manager:OnLoginSuccessfully({
 		id = ConstantData.accountId,
 		name = "local",
+		-- No sign-in service signs this local account: no signature or token.
+		signature = "",
+		token = "",
 		otherId = "",
 		deviceId = deviceId,
 		email = "",
 		roleInfo = {},
 		serverId = 1.0,
+		serversId = {},
+		accountJson = "{\"id\":\"" .. ConstantData.accountId .. "\",\"name\":\"local\"}",
 	})
 end
 
