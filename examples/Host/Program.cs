@@ -96,11 +96,7 @@ public static class Program
 			}
 			scripts = new[] { name };
 		}
-		var root = new GameObject(scripts[0].Substring(scripts[0].LastIndexOf('.') + 1));
-		foreach (string script in scripts)
-		{
-			root.AddComponent(typeof(LegendRoot).Assembly.GetType(script));
-		}
+		Engine.SceneRoot(scripts[0].Substring(scripts[0].LastIndexOf('.') + 1), scripts.Select(s => typeof(LegendRoot).Assembly.GetType(s)).ToArray());
 	}
 
 	/// <summary>The start scene's UI root, with the children UIRootScript looks up.</summary>
@@ -225,6 +221,13 @@ public static class Program
 				// A click on the OnGUI button of that label (\n for a line break in it).
 				GUI.Clicked = Rest(words, 1).Replace("\\n", "\n");
 				Frames(1);
+				break;
+			case "file":
+				// A file the game wrote under its persistent data path (a name pattern as the folder's listing takes).
+				foreach (string file in Directory.GetFiles(Path.Combine(Application.persistentDataPath, Path.GetDirectoryName(words[1])), Path.GetFileName(words[1])))
+				{
+					Console.WriteLine(File.ReadAllText(file));
+				}
 				break;
 			case "drop":
 				// The connection lost: the game server stand-in closes the player's connection.

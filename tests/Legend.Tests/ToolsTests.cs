@@ -9,6 +9,17 @@ namespace Legend.Tests
 	{
 		static readonly Lazy<string> s_Scenes = new Lazy<string>(() => HostRun.Run("Tools.txt"));
 
+		// The battle test bench: slots set, a preset saved, the empty preset refused, the saved one loaded back; three
+		// headless battles each with its winner in the day's log; infinity level 501 fought and back to the bench.
+		[Fact]
+		public void BenchSetsSlotsSavesLoadsAndRunsBattles()
+		{
+			HostRun.InOrder(s_Scenes.Value, "Error: 无路径！", "Char0/charDropDown/m_CaptionText \"Mage 3星\"", "Error: 载入路径：", "Char0/charDropDown/m_CaptionText \"Knight 3星\"",
+				"Error: 第3战结束", "logicProgressBarText \"3/3\"", "第1战", "角色名字:Slime", "是否胜利：True", "第2战", "是否胜利：True",
+				"第3战", "是否胜利：True", "infinityLevelTempelate(Clone) [tap] \"501 Endless 1\"", "IsVictory?True", "HUD/TopTurnLabel",
+				"BattleTestConfigUIScript/startLogicBtn", "Char0/charDropDown/m_CaptionText \"Knight 3星\"");
+		}
+
 		// The SDK samples: both login samples get the sign-in stand-in's account, the complete one and the server-list
 		// sample the server-list stand-in's server; the IAP demo logs in, lists the products and both purchases are refused.
 		[Fact]
