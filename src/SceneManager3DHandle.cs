@@ -101,6 +101,7 @@ public partial class SceneManager3D : MonoBehaviour, IHitProcess
                 positions[i] = folder.transform.Find(i.ToString());
             }
             HUDScript.GetInstance().SetInit(battleManager);
+            if (DebugHUDScript.GetInstance() != null) DebugHUDScript.GetInstance().SetBattleManager(battleManager);
             battleManager.InitEnemy();
             //当前状态的修改
             Time.timeScale = 1.4f;

@@ -96,7 +96,33 @@ public static class Program
 			}
 			scripts = new[] { name };
 		}
-		Engine.SceneRoot(scripts[0].Substring(scripts[0].LastIndexOf('.') + 1), scripts.Select(s => typeof(LegendRoot).Assembly.GetType(s)).ToArray());
+		Add(scripts[0].Substring(scripts[0].LastIndexOf('.') + 1), scripts);
+	}
+
+	static Type[] Scripts(IEnumerable<string> names)
+	{
+		return names.Select(s => typeof(LegendRoot).Assembly.GetType(s)).ToArray();
+	}
+
+	/// <summary>
+	/// Developer scripts a scene holds, each field=value after them an inspector value: on the root object of that name
+	/// (the start scene's LegendRoot, kept across scene loads), or on a root object of that name built in the scene now
+	/// loaded.
+	/// </summary>
+	static void Add(string name, string[] scripts)
+	{
+		Type[] types = Scripts(scripts.Where(s => !s.Contains('=')));
+		GameObject root = Engine.Roots().FirstOrDefault(g => g.name == name) ?? new GameObject(name);
+		foreach (Type type in types)
+		{
+			Engine.AddSceneScript(root, type);
+		}
+		foreach (string[] value in scripts.Where(s => s.Contains('=')).Select(s => s.Split('=')))
+		{
+			Component script = root.GetComponents<Component>().Last(c => c.GetType().GetField(value[0]) != null);
+			System.Reflection.FieldInfo field = script.GetType().GetField(value[0]);
+			field.SetValue(script, Convert.ChangeType(value[1], field.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+		}
 	}
 
 	/// <summary>The start scene's UI root, with the children UIRootScript looks up.</summary>
@@ -215,6 +241,10 @@ public static class Program
 				// A developer test scene: loaded as the game loads a scene, its root object built with the named scripts.
 				s_TestScenes[words[1]] = Rest(words, 2).Split(' ');
 				UnityEngine.SceneManagement.SceneManager.LoadScene(words[1]);
+				Frames(1);
+				break;
+			case "add":
+				Add(words[1], words[2].Split(' '));
 				Frames(1);
 				break;
 			case "gui":

@@ -8,6 +8,25 @@ namespace Legend.Tests
 	public class ToolsTests
 	{
 		static readonly Lazy<string> s_Scenes = new Lazy<string>(() => HostRun.Run("Tools.txt"));
+		static readonly Lazy<string> s_Game = new Lazy<string>(() => HostRun.Run("NewPlayer.txt", "ToolsGame.txt"));
+
+		// OutLog writes the bench's refused battle count (an exception) to its file.
+		[Fact]
+		public void OutLogWritesAnExceptionToItsFile()
+		{
+			HostRun.InOrder(s_Scenes.Value, "Exception: FormatException: The input string 'three'", "\nFormatException: The input string 'three'");
+		}
+
+		// The version and frame rate in the running game; BattleTestScript's buttons close the top screen (the player
+		// panel) and start a battle; the overlay shows a hit's breakdown, the fighters' stats and another action's hit.
+		[Fact]
+		public void BattleToolsCloseTheTopScreenFightAndBreakDownHits()
+		{
+			HostRun.InOrder(s_Game.Value, "LegendRoot/m_TxtUdid \"V1.02\"", "LegendRoot/m_TxtFPS \"FPS:30", "[gui button] \"战斗\"",
+				"UIRoot/UIs/UIQuest", "inBAttleController bType:1", "LegendRoot/debugInfoText0 \"第1个目标", "是否命中True",
+				"LegendRoot/textArray0 \"Paladin EARTH", "攻 120", "LegendRoot/textArray6 \"Slime WATER", "arDropDown select 1",
+				"IsVictory?True");
+		}
 
 		// The battle test bench: slots set, a preset saved, the empty preset refused, the saved one loaded back; three
 		// headless battles each with its winner in the day's log; infinity level 501 fought and back to the bench.

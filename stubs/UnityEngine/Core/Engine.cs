@@ -625,14 +625,14 @@ namespace UnityEngine
 			if (cols != null && cols.Length > 3 && FindType(cols[3]) != null) t.gameObject.FindOrMake(FindType(cols[3]));
 			return t;
 		}
-		// A scene's own root object holding its game scripts (the host builds a test scene's so): their serialized parts
-		// filled as the scene wires them, and the object a prefab's field of their type refers to.
-		public static GameObject SceneRoot(string name, params Type[] scripts)
+		// A game script a scene object holds (the host builds a test scene's so): its serialized parts filled as the scene
+		// wires them, and the one a prefab's field of its type refers to.
+		public static Component AddSceneScript(GameObject g, Type type)
 		{
-			var g = new GameObject(name) { m_Placeholder = true };
-			foreach (var t in scripts) AddComponent(g, t, true);
-			g.m_Placeholder = false;
-			return g;
+			bool placeholder = g.m_Placeholder;
+			g.m_Placeholder = true;
+			try { return AddComponent(g, type, true); }
+			finally { g.m_Placeholder = placeholder; }
 		}
 		// A scene component that must wake with the scene (e.g. one setting a static instance in its Awake).
 		internal static void PlaceScene(string scene)
