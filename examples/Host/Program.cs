@@ -105,9 +105,9 @@ public static class Program
 	}
 
 	/// <summary>
-	/// Developer scripts a scene holds, each field=value after them an inspector value: on the root object of that name
-	/// (the start scene's LegendRoot, kept across scene loads), or on a root object of that name built in the scene now
-	/// loaded.
+	/// Developer scripts a scene holds, each field=value after them an inspector value (a button field=a method its click
+	/// calls): on the root object of that name (the start scene's LegendRoot, kept across scene loads), or on a root
+	/// object of that name built in the scene now loaded.
 	/// </summary>
 	static void Add(string name, string[] scripts)
 	{
@@ -121,7 +121,16 @@ public static class Program
 		{
 			Component script = root.GetComponents<Component>().Last(c => c.GetType().GetField(value[0]) != null);
 			System.Reflection.FieldInfo field = script.GetType().GetField(value[0]);
-			field.SetValue(script, Convert.ChangeType(value[1], field.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+			System.Reflection.MethodInfo method = script.GetType().GetMethod(value[1]);
+			if (method == null)
+			{
+				field.SetValue(script, Convert.ChangeType(value[1], field.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+				continue;
+			}
+			// A button field's click calls a public method of the script (the scene's persistent listener).
+			object part = field.GetValue(script);
+			Button button = (part as GameObject ?? ((Component)part).gameObject).GetComponent<Button>();
+			button.onClick.AddListener(() => method.Invoke(script, null));
 		}
 	}
 

@@ -1,7 +1,8 @@
 // Stand-in for the client's HTTP hosts (one HTTP/1.1 server on 127.0.0.1, a free port): the review flag, the
 // resource-patch host (versions.txt and the zip, with Range), the IAP server (TellarenCharge: products from the
 // data, nothing ever paid), the battle-check server (codes 2933/2936), the active-message, role-info and
-// data-transfer password sinks. Requests come in absolute form through the proxy setting or in origin form.
+// data-transfer password sinks, and the chat server (HttpServer.Chat.cs). Requests come in absolute form through the
+// proxy setting or in origin form.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -14,7 +15,7 @@ using g.net;
 
 namespace Servers
 {
-	public sealed class HttpServer : IDisposable
+	public sealed partial class HttpServer : IDisposable
 	{
 		private readonly TcpListener m_Listener;
 		private readonly StandInServers m_Owner;
@@ -120,6 +121,10 @@ namespace Servers
 			if (path.StartsWith("/TellarenCharge/"))
 			{
 				return Iap(path.Substring("/TellarenCharge/".Length));
+			}
+			if (path.StartsWith("/ChatSrv/"))
+			{
+				return Chat(req);
 			}
 			if (path.StartsWith("/battle"))
 			{
@@ -236,7 +241,7 @@ namespace Servers
 			if (target.StartsWith("http://", StringComparison.OrdinalIgnoreCase))
 			{
 				Uri u = new Uri(target);
-				req.Host = u.Host;
+				req.Host = u.Authority;
 				target = u.PathAndQuery;
 			}
 			else

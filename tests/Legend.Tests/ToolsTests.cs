@@ -39,6 +39,15 @@ namespace Legend.Tests
 				"BattleTestConfigUIScript/startLogicBtn", "Char0/charDropDown/m_CaptionText \"Knight 3星\"");
 		}
 
+		// The chat test scene logs in, sends two lines and polls them back over HTTP through the proxy setting.
+		[Fact]
+		public void ChatSceneLogsInSendsAndPolls()
+		{
+			HostRun.InOrder(s_Scenes.Value, "ChatUI/loginBtn [button]", "connection succ", "LoginResp ProtocolCode: False: 2000",
+				"SendResp ProtocolCode: False: 2001", "SendResp ProtocolCode: False: 2001", "playerId = 1001", "playerId = 1001",
+				"GetMsgResp ProtocolCode: False: 2002", "templateText(Clone) \"hello\"", "templateText(Clone) \"second\"");
+		}
+
 		// The SDK samples: both login samples get the sign-in stand-in's account, the complete one and the server-list
 		// sample the server-list stand-in's server; the IAP demo logs in, lists the products and both purchases are refused.
 		[Fact]
