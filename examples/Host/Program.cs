@@ -112,7 +112,7 @@ public static class Program
 	static void Add(string name, string[] scripts)
 	{
 		Type[] types = Scripts(scripts.Where(s => !s.Contains('=')));
-		GameObject root = Engine.Roots().FirstOrDefault(g => g.name == name) ?? new GameObject(name);
+		GameObject root = Engine.Roots().FirstOrDefault(g => g.name == name) ?? Engine.SceneRoot(name);
 		foreach (Type type in types)
 		{
 			Engine.AddSceneScript(root, type);

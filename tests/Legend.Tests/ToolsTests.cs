@@ -39,6 +39,15 @@ namespace Legend.Tests
 				"BattleTestConfigUIScript/startLogicBtn", "Char0/charDropDown/m_CaptionText \"Knight 3星\"");
 		}
 
+		// The character viewer steps to the next character, plays its first skill, picks one from its list and steps back.
+		[Fact]
+		public void CharacterViewerStepsThroughCharactersAndPlaysASkill()
+		{
+			HostRun.InOrder(s_Scenes.Value, "skillBtn0 [tap] \"Slash\"", "CharacterCollectionsSceneScript/info \"Knight", "Create prefab:Char/2",
+				"skillBtn0 [tap] \"Fireball\"", "CharacterCollectionsSceneScript/info \"Mage", "skillBtn1", "attack01", "value:4",
+				"Create prefab:Char/3", "skillBtn0 [tap] \"Heal\"", "CharacterCollectionsSceneScript/info \"Priest");
+		}
+
 		// The chat test scene logs in, sends two lines and polls them back over HTTP through the proxy setting.
 		[Fact]
 		public void ChatSceneLogsInSendsAndPolls()

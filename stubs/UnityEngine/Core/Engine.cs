@@ -581,7 +581,7 @@ namespace UnityEngine
 		static Component SceneObject(Type t)
 		{
 			if (t.Assembly == typeof(Component).Assembly) return null;
-			foreach (var o in FindAll(t)) if (!((Component)o).gameObject.m_Placeholder) return (Component)o;
+			foreach (var o in FindAll(t)) if (!((Component)o).gameObject.m_Placeholder || s_SceneObjects.Contains(((Component)o).gameObject)) return (Component)o;
 			return null;
 		}
 		// A part the prefab holds at a path the code also names (Resources/PlaceholderParts.txt: component type, or
@@ -626,11 +626,20 @@ namespace UnityEngine
 			return t;
 		}
 		// A game script a scene object holds (the host builds a test scene's so): its serialized parts filled as the scene
-		// wires them, and the one a prefab's field of its type refers to.
+		// wires them, the objects it looks up under it there, and the one a prefab's field of its type refers to.
+		// A test scene's own root is a placeholder; the start scene's objects stay as the host built them.
+		static readonly HashSet<GameObject> s_SceneObjects = new HashSet<GameObject>();
+		public static GameObject SceneRoot(string name)
+		{
+			var g = new GameObject(name) { m_Placeholder = true };
+			s_SceneObjects.Add(g);
+			return g;
+		}
 		public static Component AddSceneScript(GameObject g, Type type)
 		{
 			bool placeholder = g.m_Placeholder;
 			g.m_Placeholder = true;
+			s_SceneObjects.Add(g);
 			try { return AddComponent(g, type, true); }
 			finally { g.m_Placeholder = placeholder; }
 		}
