@@ -65,6 +65,14 @@ namespace Servers
 			return row.TryGetValue(title, out v) ? v : null;
 		}
 
+		/// <summary>A constant of the formula file (Formula/fml.lua: "function name() return value end").</summary>
+		internal string Constant(string function)
+		{
+			string path = Path.Combine(m_DataDir, "Formula", "fml.lua");
+			System.Text.RegularExpressions.Match m = System.Text.RegularExpressions.Regex.Match(File.ReadAllText(path), "function " + function + @"\(\) return ([^ ]+) end");
+			return m.Success ? m.Groups[1].Value : null;
+		}
+
 		private string Find(string name)
 		{
 			string dir = Path.Combine(m_DataDir, "Config");

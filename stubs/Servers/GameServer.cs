@@ -73,10 +73,11 @@ namespace Servers
 		}
 
 		/// <summary>The battle server's word that a battle was checked: push 8 (result) with the player.</summary>
-		internal void BattleChecked(bool victory)
+		internal void BattleChecked(bool victory, com.battle.check.POrdersPacker packer)
 		{
 			lock (State.Sync)
 			{
+				State.DungeonBattleChecked(victory, packer);
 				if (victory && State.LastLevelId > 0)
 				{
 					Dictionary<int, PLevelPass> history = State.Player.playerFight.levelsHistory;

@@ -208,7 +208,7 @@ namespace Servers
 			// Arena (11, 12) and tournament (71, 72) battles fetch their result themselves.
 			if (battleType != 11 && battleType != 12 && battleType != 71 && battleType != 72)
 			{
-				m_Owner.Game.BattleChecked(victory);
+				m_Owner.Game.BattleChecked(victory, packer);
 			}
 			return r;
 		}
