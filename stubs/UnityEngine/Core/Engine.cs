@@ -544,6 +544,8 @@ namespace UnityEngine
 						continue;
 					}
 					if (!IsSerialized(f) || f.GetValue(c) != null) continue;
+					// A field the prefab leaves unset (the code fills it itself): PlaceholderParts.txt gives "-" as its path.
+					if (PartPath(c, f.Name) == "-") continue;
 					if (ft == typeof(string)) f.SetValue(c, "");
 					else if (ft.IsArray || (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)))
 					{
