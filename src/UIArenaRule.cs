@@ -177,6 +177,11 @@ public class UIArenaRule : BaseUGUI
         selfPT = pt;
         // Builds the rewards from HighestRewardId with reward type 1.
         List<Libra.Unity.UI.IconView> list = LegendTournamentRewardIcon.Create(tableList, pt.HighestRewardId,1);
+        // A row's claim button asks for the first reward of its tier.
+        foreach (LegendTournamentRewardIcon icon in list)
+        {
+            icon.ReceiveBtnClickEvent = tableId => GetRewardRequest(tableId);
+        }
         m_Layout.SetIconData(list);
         m_Layout.Build(true, false);
     }

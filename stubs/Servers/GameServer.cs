@@ -94,6 +94,7 @@ namespace Servers
 					}
 					pass.clearNum = (sbyte)Math.Min(127, pass.clearNum + 1);
 					pass.updateTime = DateTime.UtcNow;
+					State.GainPlayerExp(State.LastLevelId);
 				}
 			}
 			Push(8, State.Player, Replies.Dl(this));

@@ -196,7 +196,9 @@ namespace Servers
 			over.battleID = 0;
 			over.winFlag = victory;
 			over.overTurn = 0;
-			over.downLoadData = new sbyte[0];
+			// A battle report's replay (by its battle id) carries the two sides it was fought with.
+			sbyte[] replay = packer != null ? Replies.Replay(m_Owner.Game, packer.battleID) : null;
+			over.downLoadData = replay ?? new sbyte[0];
 			GByteBuf outBuf = new GByteBuf();
 			outBuf.WriteShort(code);
 			outBuf.WriteByte((byte)1);
@@ -204,10 +206,22 @@ namespace Servers
 			over.write(outBuf);
 			r.Body = outBuf.GetCopy();
 			r.Headers["item-size"] = "1";
-			int battleType = packer != null ? packer.battleType : 0;
-			// Arena (11, 12) and tournament (71, 72) battles fetch their result themselves.
-			if (battleType != 11 && battleType != 12 && battleType != 71 && battleType != 72)
+			if (replay != null)
 			{
+				return r;
+			}
+			int battleType = packer != null ? packer.battleType : 0;
+			// Tournament battles (71, 72) start and end through the game server; arena battles (11, 12) fetch their result themselves.
+			if (battleType == 71 || battleType == 72)
+			{
+				Replies.TournamentChecked(m_Owner.Game, victory);
+			}
+			else if (battleType != 11 && battleType != 12)
+			{
+				if (battleType == 60)
+				{
+					Replies.ChallengeChecked(m_Owner.Game, victory);
+				}
 				m_Owner.Game.BattleChecked(victory);
 			}
 			return r;

@@ -173,7 +173,7 @@ namespace Servers
 			p.chargeEventInfo = new Dictionary<short, short>();
 			PChallengeInfo challenge = new PChallengeInfo();
 			challenge.status = 0;
-			challenge.refresh_time = now;
+			challenge.refresh_time = Epoch;
 			challenge.rewardPool = string.Empty;
 			p.challengeInfo = challenge;
 			p.startTasks = new List<PStartTask>();

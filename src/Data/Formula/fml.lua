@@ -223,16 +223,16 @@ function tournament_max_times() return 5 end
 function tournament_recovery_time() return 3600 end
 function tournament_max_buy_times() return 5 end
 function tournament_buy_price(times) return 50 * ((times or 0) + 1) end
-function tournament_unlock_level() return 20 end
+function tournament_unlock_level() return 2 end
 
 -- challenge
 function challenge_chance_per_day() return 3 end
 function challenge_chance_refresh_time() return 5 * 3600 end
 function challenge_penalty() return 600 end
-function challenge_power_barrier() return 1000 end
+function challenge_power_barrier() return 100 end
 function challenge_refresh_time() return 5 * 3600 end
 function challenge_refresh_weekday() return 1 end
-function challenge_unlock_level() return 25 end
+function challenge_unlock_level() return 2 end
 
 -- infinity
 function infinity_max() return 5 end

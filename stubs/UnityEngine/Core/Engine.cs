@@ -652,7 +652,8 @@ namespace UnityEngine
 			var child = FindChild(c.transform, PartPath(c, name));
 			var rt = child as RectTransform;
 			if (made && index > 0 && rt != null) rt.anchoredPosition = new Vector2(index * rt.sizeDelta.x, 0f);
-			child.m_Part = child.m_Parent == c.transform && child.m_GameObject.m_Placeholder;
+			// A part PlaceholderParts.txt places sits where the file says, not in a group of its own.
+			child.m_Part = child.m_Parent == c.transform && child.m_GameObject.m_Placeholder && PartLine(c, name) == null;
 			if (t == typeof(GameObject)) return child.gameObject;
 			if (typeof(Transform).IsAssignableFrom(t)) return child;
 			var comp = child.gameObject.Find(t);

@@ -1,0 +1,282 @@
+// Stand-in for the game server's tournament, arena, challenge arena and collection event handlers: one player's
+// record, ranks of that one player, its own team as the rival.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using com.tellaren.legend.net.protocol;
+
+namespace Servers
+{
+	internal static partial class Replies
+	{
+		static partial void RegisterPvp()
+		{
+			On((sv, r) => S(Record(sv.State), 1), 1106);
+			On((sv, r) => Rival(sv, (PBattleFormation)r.Get(0)), 1100);
+			On((sv, r) => BuyTournamentTimes(sv.State), 1101);
+			On((sv, r) => S(1, Rank(sv.State)), 1103);
+			On((sv, r) => S(Rank(sv.State)), 1105);
+			On((sv, r) => CollectionAll(sv.State), 1135);
+			On((sv, r) => FirstReward(sv.State, r.GetInt(0)), 1130);
+			On((sv, r) => sv.State.Reports.Cast<object>().ToArray(), 1046);
+			On((sv, r) => RegisterChallenge(sv, (PChallengeInfo)r.Get(0)), 1094);
+			On((sv, r) => BeginChallenge(sv), 1095);
+			On((sv, r) => ClaimChallenge(sv.State), 1096);
+		}
+
+		private static PTournament Record(PlayerState st)
+		{
+			if (st.TournamentRecord == null)
+			{
+				st.TournamentRecord = Tournament();
+			}
+			st.TournamentRecord.HighestRewardId = Math.Max(st.TournamentRecord.HighestRewardId, Tier(st, st.TournamentRecord.score, 1));
+			return st.TournamentRecord;
+		}
+
+		/// <summary>The tournament tier a score and rank reach, as the client's GameData.GetTournamentTableId reads the table.</summary>
+		private static int Tier(PlayerState st, int score, int rank)
+		{
+			int tier = 1;
+			foreach (Dictionary<string, string> row in st.Tables.Rows("tournament"))
+			{
+				Func<string, int> cell = title => int.Parse(st.Tables.Cell(row, title));
+				if (score < cell("score_min"))
+				{
+					continue;
+				}
+				if (cell("score_max") != 0 ? score <= cell("score_max") : cell("rank_min") == -1 || (rank >= cell("rank_min") && rank <= cell("rank_max")))
+				{
+					tier = cell("id");
+				}
+			}
+			return tier;
+		}
+
+		/// <summary>A tier's first reward (1130), once, for a tier reached: its first_gem and first_arena_score.</summary>
+		private static object[] FirstReward(PlayerState st, int tier)
+		{
+			foreach (Dictionary<string, string> row in st.Tables.Rows("tournament"))
+			{
+				if (row["#0"] == tier.ToString() && tier <= Record(st).HighestRewardId && (st.Player.tournamentRewardInfo >> (tier - 1) & 1) == 0)
+				{
+					st.Player.tournamentRewardInfo |= 1 << (tier - 1);
+					st.Player.gameCoin += int.Parse(st.Tables.Cell(row, "first_gem"));
+					st.Player.arenaScore += int.Parse(st.Tables.Cell(row, "first_arena_score"));
+				}
+			}
+			return S(st.Player);
+		}
+
+		/// <summary>The rival (1100): the player's own team (the one player this machine holds); one battle of the day is used.</summary>
+		private static object[] Rival(GameServer sv, PBattleFormation sent)
+		{
+			PPlayer p = sv.State.Player;
+			p.playerFight.tournamentFightCount++;
+			sv.State.TournamentRival = Actor(sv, sent);
+			sv.State.TournamentTeam = sent;
+			return S(sv.State.TournamentRival, p, Record(sv.State).score, 1);
+		}
+
+		/// <summary>The battle check of a tournament battle (HTTP 2933, sent as the battle starts): the battle's result is the
+		/// one the client's check carries, with a seed to play it out (push 14); the record counts it (push 13) and keeps its report.</summary>
+		internal static void TournamentChecked(GameServer sv, bool victory)
+		{
+			lock (sv.State.Sync)
+			{
+				PTournament t = Record(sv.State);
+				sv.State.TournamentSeed = sv.NextSeed();
+				if (victory)
+				{
+					t.totalVictoryNum++;
+					t.seasonVictoryNum++;
+					t.weeklyWinStreak++;
+				}
+				else
+				{
+					t.totalDefeatNum++;
+					t.seasonDefeatNum++;
+					t.weeklyWinStreak = 0;
+				}
+				Report(sv.State, victory);
+			}
+			sv.Push(14, victory, sv.State.TournamentSeed);
+			sv.Push(13, sv.State.Player);
+		}
+
+		/// <summary>A tournament battle fought: its report (the player attacked) and its replay, the two sides' verify data each
+		/// behind its length (high * 128 + low) after the report format's version byte 0, as LogicArenaBattleReport reads it.</summary>
+		private static void Report(PlayerState st, bool victory)
+		{
+			PActorContent rival = st.TournamentRival;
+			PArenaBattleReport report = new PArenaBattleReport();
+			report.battleId = "tournament" + (st.Reports.Count + 1);
+			report.attacker = true;
+			report.targetName = rival.name;
+			report.targetRanking = 1;
+			report.time = DateTime.UtcNow;
+			report.result = victory;
+			report.targetId = rival.pid;
+			report.arenaPortrait = st.Player.arenaPortrait;
+			report.rankingBefore = 1;
+			report.rankingAfter = 1;
+			report.targetBattlepoint = 0;
+			report.targetLv = rival.lv;
+			st.Reports.Add(report);
+			List<byte> data = new List<byte> { 0 };
+			foreach (PFightVerify side in new[] { Verify(st.Player.pid, st.TournamentTeam, st.Player.character, st.TournamentSeed), Verify(rival.pid, rival.battleFormation, rival.characterList, st.TournamentSeed) })
+			{
+				g.utils.GByteBuf buf = new g.utils.GByteBuf();
+				side.write(buf);
+				byte[] bytes = buf.GetCopy();
+				data.Add((byte)(bytes.Length / 128));
+				data.Add((byte)(bytes.Length % 128));
+				data.AddRange(bytes);
+			}
+			st.Replays[report.battleId] = data.Select(b => (sbyte)b).ToArray();
+		}
+
+		private static PFightVerify Verify(sbyte[] target, PBattleFormation team, List<PCharacter> characters, int seed)
+		{
+			PFightVerify v = new PFightVerify();
+			v.target = target;
+			v.battleFormation = team;
+			v.characters = characters;
+			v.randseed = seed;
+			return v;
+		}
+
+		/// <summary>The replay of a battle report (HTTP 2933 with its battle id), null for any other battle check.</summary>
+		internal static sbyte[] Replay(GameServer sv, string battleId)
+		{
+			sbyte[] data;
+			lock (sv.State.Sync)
+			{
+				return battleId != null && sv.State.Replays.TryGetValue(battleId, out data) ? data : null;
+			}
+		}
+
+		/// <summary>The challenge arena's team registered (1094): the team the request carries, at its time; its battles are
+		/// against challenge_charalib's characters, at the strength the client reads (ability 100, challenge_power_barrier's
+		/// base power).</summary>
+		private static object[] RegisterChallenge(GameServer sv, PChallengeInfo sent)
+		{
+			PPlayer p = sv.State.Player;
+			PChallengeInfo c = p.challengeInfo;
+			c.characterPos1 = sent.characterPos1;
+			c.characterPos2 = sent.characterPos2;
+			c.characterPos3 = sent.characterPos3;
+			c.characterPos4 = sent.characterPos4;
+			c.characterPos5 = sent.characterPos5;
+			c.characterPos6 = sent.characterPos6;
+			c.refresh_time = sent.refresh_time;
+			int[] enemies = sv.State.Tables.Ids("challenge_charalib").Concat(new int[6]).Take(6).ToArray();
+			c.enemyPos1 = enemies[0];
+			c.enemyPos2 = enemies[1];
+			c.enemyPos3 = enemies[2];
+			c.enemyPos4 = enemies[3];
+			c.enemyPos5 = enemies[4];
+			c.enemyPos6 = enemies[5];
+			c.abilityPos1 = c.abilityPos2 = c.abilityPos3 = c.abilityPos4 = c.abilityPos5 = c.abilityPos6 = 100;
+			c.basePower = (int)sv.State.Tables.Formula("challenge_power_barrier");
+			c.random_seed = sv.NextSeed();
+			c.battle_order = 1;
+			c.status = 0;
+			c.rewardPool = "{}";
+			return S(p);
+		}
+
+		/// <summary>A challenge battle begins (1095): the run is in battle until the battle check tells its result.</summary>
+		private static object[] BeginChallenge(GameServer sv)
+		{
+			sv.State.Player.challengeInfo.status = 1;
+			sv.State.LastLevelId = 0;
+			return S(sv.State.Player, Dl(sv));
+		}
+
+		/// <summary>The battle check of a challenge battle (HTTP 2933, battle type 60): a win adds the battle's reward
+		/// (challenge_config) to the pool and opens the next battle, or beats the run after the last; a loss fails it and
+		/// uses one of the day's chances.</summary>
+		internal static void ChallengeChecked(GameServer sv, bool victory)
+		{
+			lock (sv.State.Sync)
+			{
+				PPlayer p = sv.State.Player;
+				PChallengeInfo c = p.challengeInfo;
+				if (!victory)
+				{
+					c.status = 3;
+					p.daily.challengeDefeatedNum++;
+					p.daily.challengeDefeatedRefreshTime = DateTime.UtcNow;
+					return;
+				}
+				List<Dictionary<string, string>> battles = sv.State.Tables.Rows("challenge_config");
+				Dictionary<string, string> row = battles.Find(b => b["#0"] == c.battle_order.ToString());
+				LitJson.JsonData pool = LitJson.JsonMapper.ToObject(c.rewardPool);
+				string kind = new[] { null, "gem", null, "gold" }[int.Parse(row["reward_type"])];
+				if (kind != null)
+				{
+					pool[kind] = (pool.Keys.Contains(kind) ? (int)pool[kind] : 0) + int.Parse(row["reward_num"]);
+				}
+				c.rewardPool = pool.ToJson();
+				if (c.battle_order < battles.Count)
+				{
+					c.battle_order++;
+					c.status = 0;
+				}
+				else
+				{
+					c.status = 2;
+				}
+			}
+		}
+
+		/// <summary>The challenge's rewards claimed (1096): the pool's gems and gold join the player.</summary>
+		private static object[] ClaimChallenge(PlayerState st)
+		{
+			PChallengeInfo c = st.Player.challengeInfo;
+			LitJson.JsonData pool = LitJson.JsonMapper.ToObject(string.IsNullOrEmpty(c.rewardPool) ? "{}" : c.rewardPool);
+			st.Player.gameCoin += pool.Keys.Contains("gem") ? (int)pool["gem"] : 0;
+			st.Player.goldCoin += pool.Keys.Contains("gold") ? (int)pool["gold"] : 0;
+			c.rewardPool = "{}";
+			c.status = 4;
+			return S(st.Player);
+		}
+
+		/// <summary>More tournament battles (1101) at the price the client shows (tournament_buy_price of the purchase's number).</summary>
+		private static object[] BuyTournamentTimes(PlayerState st)
+		{
+			PPlayerFight f = st.Player.playerFight;
+			int price = (int)st.Tables.Formula("tournament_buy_price", f.tournamentBuyCount + 1);
+			st.Player.gameCoin -= price;
+			f.tournamentBuyCount++;
+			f.tournamentFightCount--;
+			return S(st.Player);
+		}
+
+		/// <summary>The collection event's totals (1135): the event items gathered by all players are this one player's, who ranks first.</summary>
+		private static object[] CollectionAll(PlayerState st)
+		{
+			int[] ids = st.Tables.Ids("collectionall").ToArray();
+			int[] nums = new int[Math.Max(1, ids.Length)];
+			foreach (int n in st.Player.collectionPersonal.Values)
+			{
+				nums[0] += n;
+			}
+			return S(ids, nums, 1);
+		}
+
+		/// <summary>The rank list: the one player this machine holds, first.</summary>
+		private static PTournamentRank Rank(PlayerState st)
+		{
+			PTournamentRank r = new PTournamentRank();
+			r.pid = st.Player.pid;
+			r.name = st.Player.name;
+			r.lv = st.Player.lv;
+			r.arenaPortrait = st.Player.arenaPortrait;
+			r.score = Record(st).score;
+			r.rank = 1;
+			return r;
+		}
+	}
+}

@@ -1,0 +1,39 @@
+using System;
+using Xunit;
+
+namespace Legend.Tests
+{
+	public class PvpTests
+	{
+		// One host run for the group: a new player's start (NewPlayer.txt), then Pvp.txt from the city.
+		static readonly Lazy<string> s_Log = new Lazy<string>(() => HostRun.Run("NewPlayer.txt", "Pvp.txt"));
+
+		// The Arena building at level 1 is refused; chapter 1's fifth stage brings level 2; back in the city the Arena
+		// tutorial taps the building for the player; the tournament (1106, ranks 1103 and 1105); a purchase of battles
+		// (1101, 100 gems) and a second one refused for too few gems; the arena team chosen, the rival (1100), the battle
+		// check (2933) whose result (push 14) the battle plays out, the settlement, and the tournament screen again.
+		[Fact]
+		public void TournamentFromTheArenaBuildingThroughABattle()
+		{
+			HostRun.InOrder(s_Log.Value, "UIAlertDialog/m_TxtMsg \"Unlocks at player level 2.\"",
+				"HUDCityStateBar/m_TxtLv \"2\"", "Pop StoryDialogBox 234end:235", "Click building:Arena",
+				"send request 1106", "send request 1103", "send request 1105", "finish Arena",
+				"UIArenaNew/FriendRankList/Content/T_1/m_TxtNickName \"Arthur\"",
+				"UIArenaNew/gemTxt \"120\"", "send request 1101", "UIArenaNew/gemTxt \"20\"", "UIArenaNew/arenaTimes \"6\"",
+				"UIAlertDialog/m_TxtMsg \"Not enough gems.\"",
+				"send request 1011", "send request 1100", "receive response 14", "inBAttleController bType:72", "BattleEnds..",
+				"send request 1106", "UISettlement/rankText \"Champion\"", "UIArenaNew/totalBattleRecordTxt");
+		}
+
+		// The rules; the rewards, whose first reward of the tier reached is claimed (1130, 20 gems); the battle reports
+		// (1046) with the battle fought, and its replay fetched over HTTP (2933) and played (battle type 12).
+		[Fact]
+		public void ArenaRulesRewardAndBattleReportReplay()
+		{
+			HostRun.InOrder(s_Log.Value, "Create prefab:UI/Arena/UIArenaRule", "UIArenaRule/titleText",
+				"UIArenaRule/RewardList/Content/T_1/m_TxtRankNameGroup/m_TxtRankName \"Champion\"", "send request 1130",
+				"receive response 1130", "send request 1046", "ArenaBattleReportItem(Clone)/m_TxtNickName \"Arthur\"",
+				"bID:tournament1", "inBAttleController bType:12", "BattleEnds..", "UISettlement/");
+		}
+	}
+}
