@@ -48,6 +48,13 @@ namespace Legend.Tests
 				"Create prefab:Char/3", "skillBtn0 [tap] \"Heal\"", "CharacterCollectionsSceneScript/info \"Priest");
 		}
 
+		// The fountain's animation scene makes the twenty water effects it reuses.
+		[Fact]
+		public void TreviSceneMakesItsWaterEffects()
+		{
+			Assert.Equal(20, System.Text.RegularExpressions.Regex.Matches(s_Scenes.Value, "Create prefab:VFX_effect/shengshui_shui").Count);
+		}
+
 		// The chat test scene logs in, sends two lines and polls them back over HTTP through the proxy setting.
 		[Fact]
 		public void ChatSceneLogsInSendsAndPolls()
