@@ -40,6 +40,7 @@ namespace UnityEngine
 			s_Invokes = new List<InvokeEntry>();
 			s_PendingDestroy = new List<KeyValuePair<Object, float>>();
 			s_EndOfFrame = new List<Action>();
+			s_SceneObjects.Clear();
 			Time.Reset();
 			Random.seed = 0;
 			Application.Reset(Path.GetFullPath(dataPath), Path.GetFullPath(persistentDataPath));

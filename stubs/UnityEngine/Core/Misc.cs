@@ -89,9 +89,10 @@ namespace UnityEngine
 		internal static readonly List<string> s_Drawn = new List<string>();
 		public static IEnumerable<string> Drawn { get { return s_Drawn; } }
 		public static string Clicked { get; set; }
+		static void Draw(string kind, string text) { s_Drawn.Add(kind + " \"" + text.Replace("\n", "\\n") + "\""); }
 		internal static bool Press(string text)
 		{
-			s_Drawn.Add("[gui button] \"" + text.Replace("\n", "\\n") + "\"");
+			Draw("[gui button]", text);
 			if (text != Clicked) return false;
 			Clicked = null;
 			return true;
@@ -100,7 +101,7 @@ namespace UnityEngine
 		public static bool Button(Rect position, string text, GUIStyle style) { return Press(text); }
 		public static bool Button(Rect position, GUIContent content) { return false; }
 		public static bool Button(Rect position, Texture image) { return false; }
-		public static void Label(Rect position, string text) { s_Drawn.Add("[gui] \"" + text + "\""); }
+		public static void Label(Rect position, string text) { Draw("[gui]", text); }
 		public static void Label(Rect position, string text, GUIStyle style) { }
 		public static void Label(Rect position, GUIContent content) { }
 		public static void Box(Rect position, string text) { }
