@@ -77,6 +77,7 @@ namespace Servers
 		{
 			lock (State.Sync)
 			{
+				State.PveChecked(this, victory);
 				if (victory && State.LastLevelId > 0)
 				{
 					Dictionary<int, PLevelPass> history = State.Player.playerFight.levelsHistory;

@@ -119,7 +119,7 @@ namespace Servers
 			fiend.lastChallengeNumRevTime = now;
 			fiend.fiendHP = 0;
 			fiend.fiendMP = 0;
-			fiend.levelID = 0;
+			fiend.levelID = Tables.Ids("levelfiend").Count > 0 ? Tables.Ids("levelfiend")[0] : 0;
 			f.fiendInfo = fiend;
 			f.tournamentFightCount = 0;
 			f.tournamentBuyCount = 0;

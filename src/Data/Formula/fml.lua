@@ -243,7 +243,7 @@ function infinity_buy_price(times) return 50 * ((times or 0) + 1) end
 function infinity_diff_decrease(lose_count) return clamp(100 * (lose_count or 0), 0, 500) end
 function infinity_diff_lose_count() return 3 end
 function infinity_diff_lose_max_count() return 5 end
-function infinitylevel_unlock_level() return 10 end
+function infinitylevel_unlock_level() return 2 end
 
 -- dungeon
 function dungeon_unlock_level() return 15 end
@@ -265,7 +265,7 @@ function event_dungeon_shop_start_time() return 0 end
 function event_dungeon_shop_end_time() return 0 end
 
 -- fiend
-function fiend_unlock() return 30 end
+function fiend_unlock() return 1 end
 function fined_challenge_max() return 3 end
 function fined_challenge_rev_time() return 3600 end
 

@@ -545,6 +545,8 @@ namespace UnityEngine
 					}
 					if (!IsSerialized(f) || f.GetValue(c) != null) continue;
 					if (ft == typeof(string)) f.SetValue(c, "");
+					// A serialized RectOffset (a layout's padding) is never null in a prefab.
+					else if (ft == typeof(RectOffset)) f.SetValue(c, new RectOffset());
 					else if (ft.IsArray || (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)))
 					{
 						var et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
@@ -656,7 +658,9 @@ namespace UnityEngine
 			if (t == typeof(GameObject)) return child.gameObject;
 			if (typeof(Transform).IsAssignableFrom(t)) return child;
 			var comp = child.gameObject.Find(t);
-			return comp ?? AddComponent(child.gameObject, Made(t), true, depth + 1);
+			// The component the prefab holds there may be a subclass of the field's type (PlaceholderParts.txt's 4th column).
+			var cols = PartLine(c, name);
+			return comp ?? AddComponent(child.gameObject, cols != null && cols.Length > 3 && FindType(cols[3]) != null ? FindType(cols[3]) : Made(t), true, depth + 1);
 		}
 
 		// ---- instantiate ----
