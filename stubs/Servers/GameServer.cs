@@ -78,6 +78,7 @@ namespace Servers
 			lock (State.Sync)
 			{
 				State.DungeonBattleChecked(victory, packer);
+				State.PveChecked(this, victory);
 				if (victory && State.LastLevelId > 0)
 				{
 					Dictionary<int, PLevelPass> history = State.Player.playerFight.levelsHistory;
