@@ -21,5 +21,15 @@ namespace Legend.Tests
 				"IsVictory?True", "UISettlementDungeon/allScoreCountText \"2\"", "UIDungeonActivityWalk/treviCoinText \"2\"",
 				"UIDungeonChest/infoText \"Potion\"", "send request 1125");
 		}
+
+		// C15: room 2's trevi (1127) with the table's two boons; the first bought for the hero (1128, coins 2 -> 1, sold
+		// out), the second (5 coins) refused; leaving it (1126) walks on to room 3.
+		[Fact]
+		public void EventDungeonTreviSellsABoonAndRefusesOneTooDear()
+		{
+			HostRun.InOrder(s_Log.Value, "send request 1125", "UIDungeonActivityWalk/currentBattleText \"2\"", "send request 1127",
+				"UIDungeonTrevi/treviObjs1/costTxt \"5\"", "send request 1128", "UIDungeonTrevi/NowCoinTxt \"1\"",
+				"UIDungeonTrevi/NotEnoughObj \"${LOC_DUNGEON_UI_MESSAGE_6}\"", "send request 1126", "UIDungeonActivityWalk/currentBattleText \"3\"");
+		}
 	}
 }
