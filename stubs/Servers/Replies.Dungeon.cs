@@ -113,11 +113,18 @@ namespace Servers
 			return S(st.Player);
 		}
 
-		/// <summary>The event dungeon's shop: goods of its table paid in the event's shop coin, the count bought kept.</summary>
+		/// <summary>The event dungeon's shop: goods of its table paid in the event's shop coin (too few coins: nothing
+		/// changes), the count bought kept.</summary>
 		private static object[] EventShopBuy(PlayerState st, int goodsId, short num)
 		{
 			Dictionary<string, string> goods = st.Tables.Rows("dungeonshop_event").Find(row => row["id"] == goodsId.ToString());
-			st.GiveItem(int.Parse(st.Tables.Constant("event_dungeon_shop_coin_id")), -int.Parse(goods["price"]) * num);
+			int coin = int.Parse(st.Tables.Constant("event_dungeon_shop_coin_id"));
+			PItem coins = st.Player.items.Find(i => i.itemId == coin);
+			if (coins == null || coins.num < int.Parse(goods["price"]) * num)
+			{
+				return S(st.Player);
+			}
+			st.GiveItem(coin, -int.Parse(goods["price"]) * num);
 			st.GiveItem(int.Parse(goods["item_id"]), num);
 			Dictionary<int, short> bought = st.Player.playerShop.eventMarkets;
 			bought[goodsId] = (short)((bought.ContainsKey(goodsId) ? bought[goodsId] : 0) + num);

@@ -28,8 +28,18 @@ namespace Legend.Tests
 		public void EventDungeonTreviSellsABoonAndRefusesOneTooDear()
 		{
 			HostRun.InOrder(s_Log.Value, "send request 1125", "UIDungeonActivityWalk/currentBattleText \"2\"", "send request 1127",
-				"UIDungeonTrevi/treviObjs1/costTxt \"5\"", "send request 1128", "UIDungeonTrevi/NowCoinTxt \"1\"",
+				"send request 1128", "UIDungeonTrevi/NowCoinTxt \"1\"", "UIDungeonTrevi/treviObjs1/costTxt \"5\"",
 				"UIDungeonTrevi/NotEnoughObj \"${LOC_DUNGEON_UI_MESSAGE_6}\"", "send request 1126", "UIDungeonActivityWalk/currentBattleText \"3\"");
+		}
+
+		// C15: room 3, the floor's last battle: the boon's buff on the hero (the run's buff list), won (1119), its drops
+		// (coins 1 -> 4), and the floor cleared.
+		[Fact]
+		public void EventDungeonLastRoomClearsTheFloor()
+		{
+			HostRun.InOrder(s_Log.Value, "send request 1126", "diff:1level:3", "send request 1119", "buff type:1 charID:1", "IsVictory?True",
+				"UISettlementDungeon/allScoreCountText \"3\"", "UIDungeonActivityWalk/treviCoinText \"4\"",
+				"UIDungeonActivityWalk/bottomTips \"${LOC_DUNGEON_UI_MESSAGE_10}\"");
 		}
 	}
 }

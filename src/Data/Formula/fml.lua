@@ -215,7 +215,7 @@ function arena_buy_price(times) return 50 * (times or 1) end
 function arena_list() return 21 end
 function arena_refresh() return 10 end
 function arena_reward_time() return 75600 end
-function arena_market_refresh_time() return 3 * 3600 end
+function arena_market_refresh_time() return 3 end
 function arena_market_refresh_price(times) return 20 * (times or 1) end
 
 -- tournament
@@ -247,10 +247,10 @@ function infinitylevel_unlock_level() return 10 end
 
 -- dungeon
 function dungeon_unlock_level() return 15 end
-function dungeon_refresh_time() return 5 * 3600 end
+function dungeon_refresh_time() return 5 end
 function dungeon_reset_times() return 1 end
 function dungeon_reset_price() return 100 end
-function dungeonshop_refresh_time() return 3 * 3600 end
+function dungeonshop_refresh_time() return 3 end
 function dungeonshop_refresh_price(times) return 20 * (times or 1) end
 function dungeonshop_refresh_item_num() return 6 end
 function reward_dungeonshop_coin(level_type) return 10 * (level_type or 1) end
