@@ -21,5 +21,25 @@ namespace Legend.Tests
 				"IsVictory?True", "UISettlementDungeon/allScoreCountText \"2\"", "UIDungeonActivityWalk/treviCoinText \"2\"",
 				"UIDungeonChest/infoText \"Potion\"", "send request 1125");
 		}
+
+		// C15: room 2's trevi (1127) with the table's two boons; the first bought for the hero (1128, coins 2 -> 1, sold
+		// out), the second (5 coins) refused; leaving it (1126) walks on to room 3.
+		[Fact]
+		public void EventDungeonTreviSellsABoonAndRefusesOneTooDear()
+		{
+			HostRun.InOrder(s_Log.Value, "send request 1125", "UIDungeonActivityWalk/currentBattleText \"2\"", "send request 1127",
+				"send request 1128", "UIDungeonTrevi/NowCoinTxt \"1\"", "UIDungeonTrevi/treviObjs1/costTxt \"5\"",
+				"UIDungeonTrevi/NotEnoughObj \"${LOC_DUNGEON_UI_MESSAGE_6}\"", "send request 1126", "UIDungeonActivityWalk/currentBattleText \"3\"");
+		}
+
+		// C15: room 3, the floor's last battle: the boon's buff on the hero (the run's buff list), won (1119), its drops
+		// (coins 1 -> 4), and the floor cleared.
+		[Fact]
+		public void EventDungeonLastRoomClearsTheFloor()
+		{
+			HostRun.InOrder(s_Log.Value, "send request 1126", "diff:1level:3", "send request 1119", "buff type:1 charID:1", "IsVictory?True",
+				"UISettlementDungeon/allScoreCountText \"3\"", "UIDungeonActivityWalk/treviCoinText \"4\"",
+				"UIDungeonActivityWalk/bottomTips \"${LOC_DUNGEON_UI_MESSAGE_10}\"");
+		}
 	}
 }
