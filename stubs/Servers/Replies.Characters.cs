@@ -22,6 +22,8 @@ namespace Servers
 			On((sv, r) => Wear(sv.State, sv.State.Item(((PItem)r.Get(0)).id), sv.State.Character(((PCharacter)r.Get(1)).id)), 1018);
 			On((sv, r) => TakeOff(sv.State, ((PItem)r.Get(0)).id, sv.State.Character(((PCharacter)r.Get(1)).id)), 1039);
 			On((sv, r) => Sell(sv.State, Sent(r, 0)), 1040);
+			On((sv, r) => Upgrade(sv.State, sv.State.Item(((PItem)r.Get(0)).id), Sent(r, 1)), 1075);
+			On((sv, r) => Forge(sv.State, ((PUploadParams1)r.Get(0)).templateId), 1024);
 		}
 
 		/// <summary>The list the request carries from one slot on (the client sends an array as one slot per element).</summary>
@@ -238,6 +240,54 @@ namespace Servers
 				st.Player.goldCoin += st.Int(st.ItemRow(held.itemId), "price") * s.num;
 				st.Spend(held, s.num, changed);
 			}
+			return S(st.Changes(changed));
+		}
+
+		/// <summary>1075: the materials' exp (their table exp; a piece's adds its own upgrades' exp * equip_exp_transfer_scale
+		/// / 100) raises the piece through the equipment_upgrade_exp table (its rarity's column) up to its equip_max_upgrade,
+		/// for the materials' effect_gold.</summary>
+		private static object[] Upgrade(PlayerState st, PItem piece, List<PItem> materials)
+		{
+			List<PItem> changed = new List<PItem>();
+			Dictionary<string, string> row = st.ItemRow(piece.itemId);
+			string column = "rare_" + st.Int(row, "rare") + "_exp";
+			int exp = piece.exp;
+			foreach (PItem m in materials)
+			{
+				PItem held = st.Item(m.id);
+				Dictionary<string, string> material = st.ItemRow(held.itemId);
+				int own = held.exp;
+				for (int lv = 1; lv < held.lv; lv++)
+				{
+					own += st.Int(st.Row("equipment_upgrade_exp", lv), st.Tables.Cell(material, "equip_quality") != null ? "rare_" + st.Int(material, "rare") + "_exp" : column);
+				}
+				int gained = st.Int(material, "exp") + (st.Tables.Cell(material, "equip_quality") != null ? own * st.Formula("equip_exp_transfer_scale") / 100 : 0);
+				exp += gained * m.num;
+				st.Player.goldCoin -= st.Int(material, "effect_gold") * m.num;
+				st.Spend(held, m.num, changed);
+			}
+			int maxLv = st.Int(row, "equip_max_upgrade");
+			while (piece.lv < maxLv && exp >= st.Int(st.Row("equipment_upgrade_exp", piece.lv), column))
+			{
+				exp -= st.Int(st.Row("equipment_upgrade_exp", piece.lv), column);
+				piece.lv++;
+			}
+			piece.exp = (short)(piece.lv < maxLv ? exp : 0);
+			changed.Add(piece);
+			return S(st.Changes(changed));
+		}
+
+		/// <summary>1024: the makeup row of the piece: its materials and need_gold spent, a new piece of it in the bag.</summary>
+		private static object[] Forge(PlayerState st, int itemId)
+		{
+			Dictionary<string, string> row = st.Row("makeup", itemId);
+			List<PItem> changed = new List<PItem>();
+			for (int i = 1; i <= 6; i++)
+			{
+				st.SpendByItemId(st.Int(row, "material_" + i), st.Int(row, "material_" + i + "_quantity"), changed);
+			}
+			st.Player.goldCoin -= st.Int(row, "need_gold");
+			st.Gain(itemId, 1, changed);
 			return S(st.Changes(changed));
 		}
 

@@ -3,14 +3,15 @@ using Xunit;
 
 namespace Legend.Tests
 {
-	// Characters, gear, items, storage and the smithy (issue 18) as a player runs them: the host with the new player's
-	// start (NewPlayer.txt), then examples/Host/Characters.txt from the city. One host run; each job its own check on
-	// what the run printed (the requests sent and the screens after the replies).
+	// Characters, gear, items and the smithy (issue 18) as a player runs them: the host with the new player's start
+	// (NewPlayer.txt), then examples/Host/Characters.txt from the city. One host run; each job its own check on what
+	// the run printed (the requests sent and the screens after the replies).
 	public class CharactersTests
 	{
 		static readonly Lazy<string> s_Log = new Lazy<string>(() => HostRun.Run("NewPlayer.txt", "Characters.txt"));
 
-		static string After(string marker)
+		/// <summary>The run's output from the first line holding the marker on.</summary>
+		static string From(string marker)
 		{
 			string log = s_Log.Value;
 			int at = log.IndexOf(marker);
@@ -21,44 +22,91 @@ namespace Legend.Tests
 		// D20: two heroes placed from the filtered character list, the leader taken out (the Mage, first filled slot,
 		// leads), the team saved (1011); the next battle fights with it (the Mage's 600 HP and the Priest's 650).
 		[Fact]
-		public void FormationPlacesTwoHeroesChangesTheLeaderAndTheBattleUsesIt()
+		public void FormationPlacesTwoHeroesChangesTheLeaderAndTheNextBattleUsesIt()
 		{
-			string log = After("Create prefab:UI/Formation/UIFormationCompiled");
-			HostRun.InOrder(log, "Create prefab:UI/Character/UICharacterList",
-				"charList/Image (2)/tempObj(Clone)/lvTxt",
-				"charList/Image (3)/tempObj(Clone)/lvTxt",
-				"send request 1011",
-				"send request 1014",
-				"HPText \"600\"", "HPText \"650\"");
+			HostRun.InOrder(From("Create prefab:UI/Formation/UIFormationCompiled"), "Create prefab:UI/Character/UICharacterList",
+				"charList/Image (2)/tempObj(Clone)/lvTxt", "charList/Image (3)/tempObj(Clone)/lvTxt",
+				"send request 1011", "send request 1014", "HPText \"600\"", "HPText \"650\"");
 		}
 
-		// E23: the free Priest's details (main tab), locked (1022), its skill and equipment tabs; locked, it can't be
-		// picked for retiring: the confirmation sends nothing and the count stays 6/50; unlocked (1022 again).
+		// E23: the free Priest's details, locked (1022), its skill and equipment tabs; locked, it can't be picked for
+		// retiring: the confirmation sends nothing and the count stays 6/50; then unlocked (1022).
 		[Fact]
 		public void DetailsTabsLockAndTheLockedHeroCannotBeRetired()
 		{
-			string log = After("Create prefab:UI/Character/UICharacterEDUList");
+			string log = From("Create prefab:UI/Character/UICharacterEDUList");
 			HostRun.InOrder(log, "m_ComNickName/m_TxtEName \"Priest\"", "send request 1022",
 				"UIChar_MenuSkill(Clone)", "UIChar_MenuEquipment(Clone)",
-				"UIAlertDialog/m_TxtMsg \"${UI_WARNING_54}\"", "m_TxtCharCount \"6/50\"", "send request 1022");
-			string refused = log.Substring(log.IndexOf("UIAlertDialog/m_TxtMsg \"${UI_WARNING_54}\""));
-			Assert.True(refused.IndexOf("send request 1021") > refused.IndexOf("send request 1022"));
+				"UIAlertDialog/m_TxtMsg \"${UI_WARNING_54}\"", "m_TxtCharCount \"6/50\"", "send request 1022", "send request 1021");
 		}
 
 		// E22: the unlocked Priest retired (1021): the count drops to 5/50 and its pieces (the Potion) show.
 		[Fact]
 		public void RetireRemovesTheHeroAndShowsItsPieces()
 		{
-			string log = After("send request 1021");
-			HostRun.InOrder(log, "receive response 1021", "m_TxtCharCount \"5/50\"", "UIIconAlertDialog/m_LayoutGroup/m_IconScrollRect/Name \"Potion\"");
+			HostRun.InOrder(From("send request 1021"), "receive response 1021", "m_TxtCharCount \"5/50\"",
+				"UIIconAlertDialog/m_LayoutGroup/m_IconScrollRect/Name \"Potion\"");
 		}
 
-		// E24: a Knight with two Exp Books (10000 exp for 1000 gold): 1010, then level 18 shown.
+		// E24: the Knight with three Exp Books (15000 exp, 1500 gold): 1010, level 20 (his cap), gold 11500 -> 10000.
 		[Fact]
-		public void LevelUpWithTwoBooksRaisesTheLevel()
+		public void LevelUpWithThreeBooksReachesTheCap()
 		{
-			string log = After("Create prefab:UI/Character/UICharacterLevelUp");
-			HostRun.InOrder(log, "UIBuyMultipleGoods/quantityText \"2\"", "send request 1010", "receive response 1010", "m_ComExp/m_TxtPrevLv \"18\"");
+			HostRun.InOrder(From("Create prefab:UI/Character/UICharacterLevelUp"), "m_GoldCount \"11500\"",
+				"costCoinNumText \"300\"", "send request 1010", "receive response 1010", "m_ComExp/m_TxtPrevLv \"20\"", "m_GoldCount \"10000\"");
+		}
+
+		// E25: at his cap the Knight evolves (1025) into the Berserker; the finish screen, then his details show it.
+		[Fact]
+		public void EvolveTurnsTheKnightIntoTheBerserker()
+		{
+			HostRun.InOrder(From("Create prefab:UI/Character/UICharacterEvolve"), "UICharacterEvolve/m_ComNickName/m_TxtEName \"Knight\"",
+				"send request 1025", "receive response 1025", "UICharacterEvolveFinish", "m_ComNickName/m_TxtEName \"Berserker\"");
+		}
+
+		// E28: the Berserker's plus up (1026): the finish screen, then his details show (+1).
+		[Fact]
+		public void PlusUpRaisesThePlus()
+		{
+			HostRun.InOrder(From("Create prefab:UI/Character/UICharacterPlusUp"), "send request 1026", "receive response 1026",
+				"UICharacterPlusUpFinish", "Menu_Ability/m_ComPlus/m_TxtLabel \"(+1)\"");
+		}
+
+		// E29: the Bronze Sword worn (1018): the main tab shows its 20 strength on top of his own; taken off (1039); sold
+		// from the sell dialog (1040).
+		[Fact]
+		public void GearWornChangesTheStatsThenTakenOffAndSold()
+		{
+			HostRun.InOrder(From("send request 1018"), "receive response 1018", "m_TxtStrInc \"20\"", "send request 1039",
+				"receive response 1039", "UISellItemDialog/m_TxtPrice \"500\"", "send request 1040", "receive response 1040");
+		}
+
+		// E33: the smithy's sword forged twice (1024, the finish screen each time); the Leather Armor's recipe, whose
+		// Awaken Stone the player lacks, offers no forge button (no third 1024).
+		[Fact]
+		public void SmithyForgesTwiceAndRefusesWithoutTheMaterials()
+		{
+			string log = From("Create prefab:UI/Smithy/UISmithy");
+			HostRun.InOrder(log, "m_IconMaterial1/Include", "send request 1024", "UISmithyFinish/m_EquipmentIcon/Name \"Bronze Sword\"",
+				"send request 1024", "m_EquipmentDetails/m_EquipmentName/m_TxtEName \"Leather Armor\"");
+			string refused = log.Substring(log.IndexOf("m_EquipmentDetails/m_EquipmentName/m_TxtEName \"Leather Armor\""));
+			Assert.DoesNotContain("send request 1024", refused);
+		}
+
+		// E30: the equipment bag: one new sword upgraded with the other (1075, level 1 -> 3), then sold (1040).
+		[Fact]
+		public void EquipmentBagUpgradesAPieceAndSellsIt()
+		{
+			HostRun.InOrder(From("Create prefab:UI/Bag/UIBag"), "btnUpgrade", "m_TxtNextLv \"3\"", "send request 1075",
+				"receive response 1075", "m_TxtPrevLv \"3\"", "send request 1040", "receive response 1040");
+		}
+
+		// E31: the item bag: the Potion and the Exp Book sold in bulk (1040).
+		[Fact]
+		public void ItemBagSellsTwoItems()
+		{
+			string log = From("Create prefab:UI/Bag/UIBag");
+			HostRun.InOrder(log.Substring(log.IndexOf("comItemDetails/m_ItemName")), "btnSellInBulk", "UISellItemIconAlertDialog", "send request 1040", "receive response 1040");
 		}
 	}
 }
