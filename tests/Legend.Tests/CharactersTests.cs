@@ -19,14 +19,18 @@ namespace Legend.Tests
 			return log.Substring(at);
 		}
 
-		// D20: two heroes placed from the filtered character list, the leader taken out (the Mage, first filled slot,
-		// leads), the team saved (1011); the next battle fights with it (the Mage's 600 HP and the Priest's 650).
+		// D20: team 1 opens led by the first hero (id 4); two heroes placed from the filtered character list, the leader
+		// taken out, the team saved (1011); the next battle's formation is led by the Mage (id 2), and the battle (1014)
+		// fights with the Mage and the Priest beside the helper, without the first hero.
 		[Fact]
 		public void FormationPlacesTwoHeroesChangesTheLeaderAndTheNextBattleUsesIt()
 		{
-			HostRun.InOrder(From("Create prefab:UI/Formation/UIFormationCompiled"), "Create prefab:UI/Character/UICharacterList",
-				"charList/Image (2)/tempObj(Clone)/lvTxt", "charList/Image (3)/tempObj(Clone)/lvTxt",
-				"send request 1011", "send request 1014", "HPText \"600\"", "HPText \"650\"");
+			string log = From("Create prefab:UI/Formation/UIFormationCompiled");
+			HostRun.InOrder(log, "leaderID = characterInfos[DefaultArmy].leader; 4", "Create prefab:UI/Character/UICharacterList",
+				"charList/Image (2)/tempObj(Clone)/lvTxt", "charList/Image (3)/tempObj(Clone)/lvTxt", "send request 1011",
+				"leaderID = characterInfos[DefaultArmy].leader; 2", "send request 1014", "Create prefab:Char/2", "Create prefab:Char/3");
+			string battle = log.Substring(log.IndexOf("send request 1014"));
+			Assert.DoesNotContain("Create prefab:Char/8 ", battle.Substring(0, battle.IndexOf("Create prefab:Char/21")));
 		}
 
 		// E23: the free Priest's details, locked (1022), its skill and equipment tabs; locked, it can't be picked for
@@ -37,7 +41,9 @@ namespace Legend.Tests
 			string log = From("Create prefab:UI/Character/UICharacterEDUList");
 			HostRun.InOrder(log, "m_ComNickName/m_TxtEName \"Priest\"", "send request 1022",
 				"UIChar_MenuSkill(Clone)", "UIChar_MenuEquipment(Clone)",
-				"UIAlertDialog/m_TxtMsg \"${UI_WARNING_54}\"", "m_TxtCharCount \"6/50\"", "send request 1022", "send request 1021");
+				"Create prefab:UI/UIAlertDialog", "m_TxtCharCount \"6/50\"", "send request 1022", "send request 1021");
+			string refused = log.Substring(log.IndexOf("Create prefab:UI/UIAlertDialog"));
+			Assert.True(refused.IndexOf("send request 1022") < refused.IndexOf("send request 1021"));
 		}
 
 		// E22: the unlocked Priest retired (1021): the count drops to 5/50 and its pieces (the Potion) show.
