@@ -78,6 +78,24 @@ namespace Legend.Tests
 				"UICharacterPlusUpFinish", "Menu_Ability/m_ComPlus/m_TxtLabel \"(+1)\"");
 		}
 
+		// E27: the enchant screen opens; with no enchant card held nothing can be picked, and Confirm sends nothing (no 1027).
+		[Fact]
+		public void EnchantWithoutCardsSendsNothing()
+		{
+			HostRun.InOrder(From("Create prefab:UI/Character/UICharacterEnchantUp"), "UICharacterEnchantUp/m_ComHpExp/m_TxtMaxExp");
+			Assert.DoesNotContain("send request 1027", s_Log.Value);
+		}
+
+		// E26: the first skill's level-up panel (its tomes, none held, 0% chance); Upgrade with nothing picked is refused
+		// with the game's warning, and nothing is sent (no 1028).
+		[Fact]
+		public void SkillLevelUpWithoutMaterialsIsRefused()
+		{
+			HostRun.InOrder(From("m_PanelLvUp/m_NameLabel/m_TxtLabel"), "m_UpgradeChanceLabel/m_TxtLabel \"0%\"",
+				"UIAlertDialog/m_TxtMsg \"${UI_WARNING_60}\"");
+			Assert.DoesNotContain("send request 1028", s_Log.Value);
+		}
+
 		// E29: the Bronze Sword worn (1018): the main tab shows its 20 strength on top of his own; taken off (1039); sold
 		// from the sell dialog (1040).
 		[Fact]
