@@ -177,18 +177,18 @@ public class UIArenaRule : BaseUGUI
         selfPT = pt;
         // Builds the rewards from HighestRewardId with reward type 1.
         List<Libra.Unity.UI.IconView> list = LegendTournamentRewardIcon.Create(tableList, pt.HighestRewardId,1);
-        // A row's claim button asks for the first reward of its tier.
-        foreach (LegendTournamentRewardIcon icon in list)
-        {
-            icon.ReceiveBtnClickEvent = tableId => GetRewardRequest(tableId);
-        }
         m_Layout.SetIconData(list);
         m_Layout.Build(true, false);
     }
 
     public void RefreshItem(int rewardType)
     {
-        List<Libra.Unity.UI.IconView> list = LegendTournamentRewardIcon.Create(tableList, 1, rewardType);
+        // The tiers up to the highest reached can be claimed; a row's claim button asks for its tier's first reward.
+        List<Libra.Unity.UI.IconView> list = LegendTournamentRewardIcon.Create(tableList, selfPT.HighestRewardId, rewardType);
+        foreach (LegendTournamentRewardIcon icon in list)
+        {
+            icon.ReceiveBtnClickEvent = tableId => GetRewardRequest(tableId);
+        }
         m_Layout.SetIconData(list);
         m_Layout.Build(true, false);
         // Needs selfPTR, so SetSelfRank must come before any tab changes.

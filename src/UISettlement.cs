@@ -191,6 +191,8 @@ public class UISettlement : BaseUGUI
         titleTxt.GetComponent<Image>().SetNativeSize();
         starParent.SetActive(false);
         propBg.SetActive(false);
+        // As on the defeat screen, a tap leaves the result.
+        AddBtnDelegateEvent(settlementLayer, OnSettlementLayer);
     }
 
     private void ChallengeDefeat()

@@ -17,6 +17,9 @@ namespace Servers
 			On((sv, r) => S(1, Rank(sv.State)), 1103);
 			On((sv, r) => S(Rank(sv.State)), 1105);
 			On((sv, r) => CollectionAll(sv.State), 1135);
+			On((sv, r) => S(1, CollectionPoints(sv.State), CollectionRank(sv.State)), 1139);
+			On((sv, r) => CollectionMarket(sv.State), 1134);
+			On((sv, r) => CollectionBuy(sv.State, r.GetShort(0), r.GetInt(1)), 1133);
 			On((sv, r) => FirstReward(sv.State, r.GetInt(0)), 1130);
 			On((sv, r) => sv.State.Reports.Cast<object>().ToArray(), 1046);
 			On((sv, r) => RegisterChallenge(sv, (PChallengeInfo)r.Get(0)), 1094);
@@ -259,11 +262,48 @@ namespace Servers
 		{
 			int[] ids = st.Tables.Ids("collectionall").ToArray();
 			int[] nums = new int[Math.Max(1, ids.Length)];
-			foreach (int n in st.Player.collectionPersonal.Values)
-			{
-				nums[0] += n;
-			}
+			nums[0] = CollectionPoints(st);
 			return S(ids, nums, 1);
+		}
+
+		private static int CollectionPoints(PlayerState st)
+		{
+			return st.Player.collectionPersonal.Values.Sum();
+		}
+
+		/// <summary>The collection rank (1139): the one player, first, with the event items gathered.</summary>
+		private static PRank CollectionRank(PlayerState st)
+		{
+			PRank r = new PRank();
+			r.rank = 1;
+			r.name = st.Player.name;
+			r.lv = st.Player.lv;
+			r.portrait = st.Player.portrait;
+			r.score = CollectionPoints(st);
+			return r;
+		}
+
+		/// <summary>The collection shop (1134): one of each good of the collectionmarket table.</summary>
+		private static object[] CollectionMarket(PlayerState st)
+		{
+			st.Player.playerShop.collectionMarkets = st.Tables.Ids("collectionmarket").Select((id, i) => new PShop { id = i, shopId = id, surplusNum = 1 }).ToList();
+			return S(st.Player);
+		}
+
+		/// <summary>A collection good bought (1133): its need_item_num of event items for its item.</summary>
+		private static object[] CollectionBuy(PlayerState st, short shopId, int position)
+		{
+			Dictionary<string, string> row = st.Tables.Rows("collectionmarket").Find(m => m["#0"] == shopId.ToString());
+			PItem coins = st.Player.items.Find(i => i.itemId == int.Parse(row["need_item"]));
+			int price = int.Parse(row["need_item_num"]);
+			if (coins == null || coins.num < price)
+			{
+				return S(false, st.Player);
+			}
+			coins.num -= (short)price;
+			st.Player.items.Add(new PItem { id = st.Player.items.Max(i => i.id) + 1, itemId = int.Parse(row["item_id"]), num = 1, lv = 1, exp = 0, secondaryId = new sbyte[0], secondaryValue = new short[0] });
+			st.Player.playerShop.collectionMarkets[position].surplusNum--;
+			return S(false, st.Player);
 		}
 
 		/// <summary>The rank list: the one player this machine holds, first.</summary>

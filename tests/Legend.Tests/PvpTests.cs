@@ -35,5 +35,29 @@ namespace Legend.Tests
 				"receive response 1130", "send request 1046", "ArenaBattleReportItem(Clone)/m_TxtNickName \"Arthur\"",
 				"bID:tournament1", "inBAttleController bType:12", "BattleEnds..", "UISettlement/");
 		}
+
+		// The challenge arena building refused at level 1; at level 2 a team of two registered (1094), the battle begun
+		// (1095) against the trial's character and won on auto, the result and the rewards pool shown back at the building,
+		// the rewards claimed (1096).
+		[Fact]
+		public void ChallengeArenaRegisterBattleAndClaim()
+		{
+			HostRun.InOrder(s_Log.Value, "Unlocks at player level 2.", "Click building:Arena", "finish Arena",
+				"Create prefab:UI/ChallengeArena/UIChallengeArena", "send request 1094", "m_UIChallengeArenaBattle/m_EnemyLayout",
+				"send request 1095", "inBAttleController bType:60", "IsVictory?True", "receive response 8",
+				"rewardPoolJsonStr {\"gem\":1}", "UIIconAlertDialog/m_TxtTitle \"${LOC_TRIALROAD_3}\"", "send request 1096",
+				"receive response 1096");
+		}
+
+		// The collection event from the HUD: its totals (1135), the rank with this one player first (1139), the rules and
+		// rewards, the shop (1134) with its good, refused for want of event items.
+		[Fact]
+		public void CollectionEventScreens()
+		{
+			HostRun.InOrder(s_Log.Value, "send request 1096", "Create prefab:UI/Collection/UICollectionActivity", "send request 1135",
+				"UICollectionActivity/m_TxtRank \"1\"", "send request 1139", "CollectionRankList/Content/T_1/m_TxtNickName \"Arthur\"",
+				"Create prefab:UI/Collection/UICollectionRule", "UICollectionRule/m_TxtAllPoint \"0\"", "send request 1134",
+				"UIShop/GoodsList/Content/T_1/m_TxtName \"Potion\"", "UIAlertDialog/m_TxtMsg \"Not enough event items.\"");
+		}
 	}
 }

@@ -215,7 +215,7 @@ function arena_buy_price(times) return 50 * (times or 1) end
 function arena_list() return 21 end
 function arena_refresh() return 10 end
 function arena_reward_time() return 75600 end
-function arena_market_refresh_time() return 3 * 3600 end
+function arena_market_refresh_time() return 3 end
 function arena_market_refresh_price(times) return 20 * (times or 1) end
 
 -- tournament
