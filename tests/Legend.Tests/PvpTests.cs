@@ -1,12 +1,14 @@
-using System;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace Legend.Tests
 {
 	public class PvpTests
 	{
-		// One host run for the group: a new player's start (NewPlayer.txt), then Pvp.txt from the city.
-		static readonly Lazy<string> s_Log = new Lazy<string>(() => HostRun.Run("NewPlayer.txt", "Pvp.txt"));
+		// Two host runs side by side, each a new player's start (NewPlayer.txt), then from the city: Pvp.txt (tournament,
+		// arena side screens, challenge arena) and PvpCollection.txt (the collection event).
+		static readonly Task<string> s_Log = Task.Run(() => HostRun.Run("NewPlayer.txt", "Pvp.txt"));
+		static readonly Task<string> s_CollectionLog = Task.Run(() => HostRun.Run("NewPlayer.txt", "PvpCollection.txt"));
 
 		// The Arena building at level 1 is refused; chapter 1's fifth stage brings level 2; back in the city the Arena
 		// tutorial taps the building for the player; the tournament (1106, ranks 1103 and 1105); a purchase of battles
@@ -15,7 +17,7 @@ namespace Legend.Tests
 		[Fact]
 		public void TournamentFromTheArenaBuildingThroughABattle()
 		{
-			HostRun.InOrder(s_Log.Value, "UIAlertDialog/m_TxtMsg \"Unlocks at player level 2.\"",
+			HostRun.InOrder(s_Log.Result, "UIAlertDialog/m_TxtMsg \"Unlocks at player level 2.\"",
 				"HUDCityStateBar/m_TxtLv \"2\"", "Pop StoryDialogBox 234end:235", "Click building:Arena",
 				"send request 1106", "send request 1103", "send request 1105", "finish Arena",
 				"UIArenaNew/FriendRankList/Content/T_1/m_TxtNickName \"Arthur\"",
@@ -30,7 +32,7 @@ namespace Legend.Tests
 		[Fact]
 		public void ArenaRulesRewardAndBattleReportReplay()
 		{
-			HostRun.InOrder(s_Log.Value, "Create prefab:UI/Arena/UIArenaRule", "UIArenaRule/titleText",
+			HostRun.InOrder(s_Log.Result, "Create prefab:UI/Arena/UIArenaRule", "UIArenaRule/titleText",
 				"UIArenaRule/RewardList/Content/T_1/m_TxtRankNameGroup/m_TxtRankName \"Champion\"", "send request 1130",
 				"receive response 1130", "send request 1046", "ArenaBattleReportItem(Clone)/m_TxtNickName \"Arthur\"",
 				"bID:tournament1", "inBAttleController bType:12", "BattleEnds..", "UISettlement/");
@@ -42,7 +44,7 @@ namespace Legend.Tests
 		[Fact]
 		public void ChallengeArenaRegisterBattleAndClaim()
 		{
-			HostRun.InOrder(s_Log.Value, "Unlocks at player level 2.", "Click building:Arena", "finish Arena",
+			HostRun.InOrder(s_Log.Result, "Unlocks at player level 2.", "Click building:Arena", "finish Arena",
 				"Create prefab:UI/ChallengeArena/UIChallengeArena", "send request 1094", "m_UIChallengeArenaBattle/m_EnemyLayout",
 				"send request 1095", "inBAttleController bType:60", "IsVictory?True", "receive response 8",
 				"rewardPoolJsonStr {\"gem\":1}", "UIIconAlertDialog/m_TxtTitle \"${LOC_TRIALROAD_3}\"", "send request 1096",
@@ -54,10 +56,10 @@ namespace Legend.Tests
 		[Fact]
 		public void CollectionEventScreens()
 		{
-			HostRun.InOrder(s_Log.Value, "send request 1096", "Create prefab:UI/Collection/UICollectionActivity", "send request 1135",
+			HostRun.InOrder(s_CollectionLog.Result, "Create prefab:UI/Collection/UICollectionActivity", "send request 1135",
 				"UICollectionActivity/m_TxtRank \"1\"", "send request 1139", "CollectionRankList/Content/T_1/m_TxtNickName \"Arthur\"",
 				"Create prefab:UI/Collection/UICollectionRule", "UICollectionRule/m_TxtAllPoint \"0\"", "send request 1134",
-				"UIShop/GoodsList/Content/T_1/m_TxtName \"Potion\"", "UIAlertDialog/m_TxtMsg \"Not enough event items.\"");
+				"UIShop/m_Layout/Content/T_1/m_TxtName \"Potion\"", "UIAlertDialog/m_TxtMsg \"Not enough event items.\"");
 		}
 	}
 }
