@@ -15,6 +15,12 @@ namespace Servers
 			m_DataDir = dataDir;
 		}
 
+		/// <summary>The data folder (Config/, Formula/).</summary>
+		internal string Dir
+		{
+			get { return m_DataDir; }
+		}
+
 		/// <summary>Rows of Config/&lt;name&gt; (any extension), each as title -> cell; empty when the table is absent.</summary>
 		internal List<Dictionary<string, string>> Rows(string name)
 		{

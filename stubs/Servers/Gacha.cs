@@ -63,14 +63,10 @@ namespace Servers
 				price = (int)g["st" + playType + "_price"];
 				onlyPay = (bool)g["st" + playType + "_onlyPayGem"];
 			}
-			int free = onlyPay ? 0 : Math.Min(price, p.gameCoin);
-			if (free + p.gameCoinPay < price)
+			if (!sv.State.PayGems(price, onlyPay))
 			{
 				return Reply(p, new int[0], new int[0]);
 			}
-			p.gameCoin -= free;
-			p.gameCoinPay -= price - free;
-			p.consumeGem += price;
 
 			Random rng = new Random(sv.NextSeed());
 			int[] characterIds = new int[count];
@@ -101,7 +97,7 @@ namespace Servers
 			return new object[] { p, characterIds, new int[0], linkIds, new int[0], 0, new int[0], new int[0], Replies.Gifts() };
 		}
 
-		private static JsonData Find(int id)
+		internal static JsonData Find(int id)
 		{
 			for (int i = 0; i < s_Data.Count; i++)
 			{
@@ -114,7 +110,7 @@ namespace Servers
 		}
 
 		/// <summary>One id from a flat pool of (id, count, weight, weight4Up) records, by weight.</summary>
-		private static int Draw(JsonData pool, Random rng)
+		internal static int Draw(JsonData pool, Random rng)
 		{
 			int total = 0;
 			for (int i = 0; i < pool.Count; i += 4)

@@ -135,6 +135,11 @@ namespace Servers
 				}
 				Handler h;
 				object[] slots = Replies.Table.TryGetValue(code, out h) ? h(this, req) : new object[0];
+				if (slots.Length == 1 && slots[0] is Refusal)
+				{
+					s.Send(code, new object[] { ((Refusal)slots[0]).Code }, true);
+					return;
+				}
 				object[] all = new object[slots.Length + 1];
 				all[0] = 0;
 				Array.Copy(slots, 0, all, 1, slots.Length);

@@ -184,7 +184,7 @@ function energy(player_lv) return 50 + (player_lv or 1) end
 function energy_re() return 300 end
 function energy_repoint() return 1 end
 function max_buy_energy() return 5 end
-function price(times) return 50 * (times or 1) end
+function price(times) return 10 * (times or 1) end
 function friend_gold() return 100 end
 function stranger_gold() return 50 end
 
@@ -215,7 +215,7 @@ function arena_buy_price(times) return 50 * (times or 1) end
 function arena_list() return 21 end
 function arena_refresh() return 10 end
 function arena_reward_time() return 75600 end
-function arena_market_refresh_time() return 3 * 3600 end
+function arena_market_refresh_time() return 3 end
 function arena_market_refresh_price(times) return 20 * (times or 1) end
 
 -- tournament

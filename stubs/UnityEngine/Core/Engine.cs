@@ -581,7 +581,7 @@ namespace UnityEngine
 			return null;
 		}
 		// A part the prefab holds at a path the code also names (Resources/PlaceholderParts.txt: component type, or
-		// "<its object's name>/<type>" for one instance, field name (+ index), path from the component's object, and
+		// "<its object's name>/<type>" or "<its parent's name>/<its object's name>/<type>" for one instance, field name (+ index), path from the component's object, and
 		// optionally the component the part holds, e.g. a list template's item) is made at that path, so both names
 		// reach one object. A line "<scene>.unity, tag, component": that object of a loaded scene holds that component.
 		static Dictionary<string, string[]> s_PartPaths;
@@ -600,6 +600,7 @@ namespace UnityEngine
 			}
 			string[] found;
 			if (c == null) return null;
+			if (c.transform.m_Parent != null && s_PartPaths.TryGetValue(c.transform.m_Parent.m_GameObject.name + "/" + c.gameObject.name + "/" + c.GetType().Name + "." + name, out found)) return found;
 			if (s_PartPaths.TryGetValue(c.gameObject.name + "/" + c.GetType().Name + "." + name, out found)) return found;
 			return s_PartPaths.TryGetValue(c.GetType().Name + "." + name, out found) ? found : null;
 		}
