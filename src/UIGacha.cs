@@ -369,7 +369,8 @@ public class UIGacha : UIDrawCardBase
             }
             else
             {
-                if (gachaData.AllGachaOutOfLimit())
+                // The ticket entry has no plays to run out of: it stays while tickets are held.
+                if (gachaData.gachaType != GachaData.GachaType.GachaTicket && gachaData.AllGachaOutOfLimit())
                 {
                     Debug.LogError("gachaData.AllGachaOutOfLimit()");
                     if (GameData.GetInstance().selectedInitGacha == selectedNO)

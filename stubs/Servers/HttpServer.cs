@@ -119,7 +119,7 @@ namespace Servers
 			}
 			if (path.StartsWith("/TellarenCharge/"))
 			{
-				return Iap(path.Substring("/TellarenCharge/".Length));
+				return Iap(path.Substring("/TellarenCharge/".Length), req.Query);
 			}
 			if (path.StartsWith("/battle"))
 			{
@@ -133,9 +133,17 @@ namespace Servers
 			return Reply.Text("ok");
 		}
 
-		/// <summary>The IAP server: the products of the iap table, all switched on; no order is ever paid.</summary>
-		private Reply Iap(string action)
+		/// <summary>The IAP server: the products of the iap table, all switched on; an order is opened for the product asked,
+		/// which the store then refuses to pay; no order is ever paid.</summary>
+		private Reply Iap(string action, string query)
 		{
+			if (action.StartsWith("FrCreateOrder"))
+			{
+				string param = Uri.UnescapeDataString(query.Substring(query.IndexOf("param=") + "param=".Length));
+				LitJson.JsonData asked = LitJson.JsonMapper.ToObject(Encoding.UTF8.GetString(Convert.FromBase64String(param)));
+				string iapId = asked["iapId"].ToString();
+				return Reply.Text("[{\"code\":0},{\"orderId\":\"order-" + iapId + "\",\"productId\":\"" + iapId + "\",\"iapId\":\"" + iapId + "\",\"platformInfo\":\"\"}]");
+			}
 			if (action.StartsWith("FrGetIapInfo"))
 			{
 				StringBuilder sb = new StringBuilder("[{\"code\":0},{\"infoList\":[");
@@ -152,7 +160,7 @@ namespace Servers
 			{
 				return Reply.Text("[{\"code\":0}]");
 			}
-			// FrSingleGet, FrCreateOrder, FrReceiptVerify: refused (not paid).
+			// FrSingleGet, FrReceiptVerify: refused (not paid).
 			return Reply.Text("[{\"code\":1}]");
 		}
 
