@@ -173,7 +173,11 @@ public static class Program
 				Click(Find(Rest(words, 1)));
 				break;
 			case "tap":
-				Tap(Find(Rest(words, 1)));
+				Tap(Find(Rest(words, 1)), 0);
+				break;
+			case "press":
+				// A long press: the touch held for a second before it lifts (an icon's details).
+				Tap(Find(Rest(words, 1)), (int)Math.Ceiling(1f / Engine.StepSeconds));
 				break;
 			case "drag":
 				{
@@ -186,6 +190,10 @@ public static class Program
 				break;
 			case "select":
 				Get<Dropdown>(Find(words[1])).value = int.Parse(words[2]);
+				break;
+			case "push":
+				// A push the game server stand-in sends on its own (a friend's answer, a rolling message: push 2 TEXT).
+				s_Servers.GameServer.ServerPush(short.Parse(words[1]), words.Length > 2 ? words[2] : string.Empty);
 				break;
 			case "drop":
 				// The connection lost: the game server stand-in closes the player's connection.
@@ -321,8 +329,8 @@ public static class Program
 
 	/// <summary>A touch on the object as Input reports it: the pointer over it, the button down one frame and up the
 	/// next. A UI object is what the event system's raycast hits (the tutorial's tap overlay reads that); a scene
-	/// object gets OnMouseDown/OnMouseUp as a collider under the touch does.</summary>
-	public static void Tap(GameObject target)
+	/// object gets OnMouseDown/OnMouseUp as a collider under the touch does. A long press holds it held frames.</summary>
+	public static void Tap(GameObject target, int held)
 	{
 		bool ui = false;
 		for (var t = target.transform; t != null; t = t.parent)
@@ -338,7 +346,10 @@ public static class Program
 			target.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
 		}
 		Frames(1);
-		Input.MouseDown[0] = Input.MouseHeld[0] = false;
+		Input.MouseDown[0] = false;
+		Input.TouchList[0] = new Touch { fingerId = 0, phase = TouchPhase.Stationary, tapCount = 1 };
+		Frames(held);
+		Input.MouseHeld[0] = false;
 		Input.MouseUp[0] = true;
 		Input.TouchList[0] = new Touch { fingerId = 0, phase = TouchPhase.Ended, tapCount = 1 };
 		if (!ui)

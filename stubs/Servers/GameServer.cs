@@ -52,6 +52,17 @@ namespace Servers
 			return Interlocked.Increment(ref m_Seed);
 		}
 
+		/// <summary>A push the server sends on its own (a friend's answer, a rolling message...), after the change it reports.</summary>
+		public void ServerPush(short code, string text)
+		{
+			object[] slots;
+			lock (State.Sync)
+			{
+				slots = Replies.Pushed(this, code, text);
+			}
+			Push(code, slots);
+		}
+
 		/// <summary>Sends a push (a reply nobody asked for) to every connected client; slot 0 = 0 is added.</summary>
 		public void Push(short code, params object[] slots)
 		{

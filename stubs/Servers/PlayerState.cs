@@ -195,6 +195,7 @@ namespace Servers
 			Mails = new List<PMail>();
 			BattleCount = 0;
 			LastLevelId = 0;
+			RewardsReset();
 		}
 
 		internal PCharacter Character(int id)

@@ -1,0 +1,98 @@
+using System;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Legend.Tests
+{
+	public class RewardsTests
+	{
+		// One host run for the group (examples/Host/Rewards.txt after NewPlayer.txt): rewards, mail, friends,
+		// announcements, help and info pop-ups from the city, each job checked on its output.
+		static readonly Lazy<string> s_Log = new Lazy<string>(() => HostRun.Run("NewPlayer.txt", "Rewards.txt"));
+
+		// J46: the login chain's quest screen (dailies refreshed, signed in); the tutorial's two summons finished a daily,
+		// a weekly and an achievement quest, each claimed; from the HUD's button, the daily quest's link opens the summon
+		// screen.
+		[Fact]
+		public void QuestsAreClaimedAndTheLinkOpensTheFeature()
+		{
+			HostRun.InOrder(s_Log.Value, "send request 1113", "send request 1030", "m_GoPnlDailyQuest/m_Layout/m_IconScrollRect/m_QuestName \"Daily Summon\"",
+				"m_QuestCount \"2\"", "send request 1064", "receive response 1064", "send request 1112", "receive response 1112",
+				"send request 1047", "receive response 1047", "Create prefab:UI/Quest/UIQuest", "send request 1113", "UIRoot/UIs/UIGacha/m_BtnEsc");
+		}
+
+		// J47: the starter task finished by the summons is claimed; the overall task counts it.
+		[Fact]
+		public void StarterTaskIsClaimed()
+		{
+			HostRun.InOrder(s_Log.Value, "UIStartTask/m_Layout/m_IconScrollRect/m_QuestName \"Day 1 Summon（2/2）\"", "send request 1099",
+				"receive response 1099", "UIStartTask/m_IconFinalStartTask/m_QuestName \"All tasks（2/3）\"");
+		}
+
+		// J48: the login chain claimed day 1; the player panel's 7-day button opens the panel again, which sends no
+		// second claim the same day.
+		[Fact]
+		public void SevenDayRewardIsClaimedOnceADay()
+		{
+			HostRun.InOrder(s_Log.Value, "send request 1071", "receive response 1071", "send request 1131", "Create prefab:UI/Shop/UI7Days",
+				"UIRoot/UIs/UI7Days/m_BtnEsc");
+			Assert.Single(Regex.Matches(s_Log.Value, "send request 1071\n"));
+		}
+
+		// J49: level 1's growth reward is claimed and shows as taken; spend and purchase (J50): each tab's reachable
+		// milestone is claimed; the gold the rewards gave shows on the player panel.
+		[Fact]
+		public void LevelAndMilestoneRewardsAreClaimed()
+		{
+			HostRun.InOrder(s_Log.Value, "UILevelReward/m_Layout/templeteItem/titleTxt \"Level 1\"", "send request 1070", "receive response 1070",
+				"UILevelReward/m_Layout/templeteItem/receiveBtnGroup/receiveBtn [button] \"${UI_ACH_15}\"",
+				"send request 1132", "receive response 1132", "send request 1131", "receive response 1131",
+				"UIRechargeReward/m_Layout/templeteItem/receiveBtnGroup/receiveBtn [button] \"${UI_ACH_15}\"", "UIPlayerInfo/m_TxtPlayerGold \"13700\"");
+		}
+
+		// K51: the mailbox lists the server's mails; one claimed (its gold, push 3), one read, the rest read at once.
+		[Fact]
+		public void MailIsClaimedAndRead()
+		{
+			HostRun.InOrder(s_Log.Value, "send request 1003", "Content/T_1/m_TxtTitleName \"Supplies\"", "send request 1005", "receive response 3",
+				"receive response 1005", "UIMailGetDialog/mailGetInfoParent/mailGetInfoTemp(Clone)/Child1 \"500\"", "send request 1005",
+				"receive response 1005", "Content/T_1/m_TxtTitleName \"Starter Pack\"", "send request 1005", "receive response 1005");
+		}
+
+		// K52: an empty search refused; the other player found and asked; its answer (push 11) makes a friend; a mail
+		// sent, the friend deleted; its request (push 4) agreed; its deletion (push 5); a second request rejected.
+		[Fact]
+		public void FriendsAreFoundAskedAgreedAndDeleted()
+		{
+			HostRun.InOrder(s_Log.Value, "send request 1006", "UIAlertDialog/m_TxtMsg \"${UI_WARNING_31}\"", "send request 1079", "UISearchFriendResult/",
+				"send request 1004", "receive response 11", "send request 1006", "m_FriendTxt \"1/30\"", "send request 1082", "send request 1007",
+				"m_FriendTxt \"0/30\"", "receive response 4", "send request 1080", "m_FriendTxt \"1/30\"", "receive response 5", "m_FriendTxt \"0/30\"",
+				"receive response 4", "send request 1081");
+		}
+
+		// L54: the announcement list (1065) and an announcement; the login banner (1109) whose link opens the
+		// announcement; the rolling message (push 2).
+		[Fact]
+		public void AnnouncementsBannerAndRollingMessageShow()
+		{
+			HostRun.InOrder(s_Log.Value, "send request 1065", "UIAnnouncementList/m_AnnouncementLayout/Content/T_1/m_TxtName \"Welcome to Legend\"",
+				"UIAnnouncement/m_RichTxtTitle/Text \"Welcome to Legend\"", "send request 1109", "UIBanner/m_ComBanner/m_BannerLayout/Content/T_1",
+				"UIAnnouncement/m_RichTxtTitle/Text \"Welcome to Legend\"", "receive response 2", "RollingMsg/m_TxtMsg \"Maintenance tonight at 2:00\"");
+		}
+
+		// L55 and L56: the player panel's help, FAQ, rules and handbook (all heroes, then the fire ones).
+		[Fact]
+		public void HelpAndHandbookOpenFromThePlayerPanel()
+		{
+			HostRun.InOrder(s_Log.Value, "UIHelp/m_CategoryLayoutGroup/T_3/m_TxtTitle \"Battle\"", "UIFAQ/m_ContentLayoutGroup/T_3/m_TxtTitle \"Saving\"",
+				"UIRule/m_ContentLayout/T_3/m_TxtTitle \"Terms\"", "UIHandbook/m_ComBookPage/m_TxtCharName", "UIHandbook/m_TglTypeFire");
+		}
+
+		// L57: long presses: a reward item's tips; the friend's hero, asked of the server (1089).
+		[Fact]
+		public void LongPressesShowInfoPopUps()
+		{
+			HostRun.InOrder(s_Log.Value, "Create prefab:UI/Tips/UITipsItem", "send request 1089", "receive response 1089", "UITipsCharacter/");
+		}
+	}
+}
