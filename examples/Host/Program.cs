@@ -173,7 +173,7 @@ public static class Program
 				Click(Find(Rest(words, 1)));
 				break;
 			case "tap":
-				Tap(Find(Rest(words, 1)), 0);
+				Tap(Find(Rest(words, 1)));
 				break;
 			case "press":
 				// A long press: the touch held for a second before it lifts (an icon's details).
@@ -330,7 +330,7 @@ public static class Program
 	/// <summary>A touch on the object as Input reports it: the pointer over it, the button down one frame and up the
 	/// next. A UI object is what the event system's raycast hits (the tutorial's tap overlay reads that); a scene
 	/// object gets OnMouseDown/OnMouseUp as a collider under the touch does. A long press holds it held frames.</summary>
-	public static void Tap(GameObject target, int held)
+	public static void Tap(GameObject target, int held = 0)
 	{
 		bool ui = false;
 		for (var t = target.transform; t != null; t = t.parent)

@@ -14,9 +14,8 @@ namespace Servers
 
 		internal List<PFriend> Friends;
 
-		partial void RewardsReset();
-
-		partial void RewardsReset()
+		/// <summary>A new account's quests (not started), growth plan, mail and friends (none).</summary>
+		private void RewardsReset()
 		{
 			DateTime now = DateTime.UtcNow;
 			foreach (Dictionary<string, string> row in Tables.Rows("daily_task").FindAll(r => r["sequence"] == "1"))

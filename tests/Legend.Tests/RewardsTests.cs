@@ -80,19 +80,26 @@ namespace Legend.Tests
 				"UIAnnouncement/m_RichTxtTitle/Text \"Welcome to Legend\"", "receive response 2", "RollingMsg/m_TxtMsg \"Maintenance tonight at 2:00\"");
 		}
 
-		// L55 and L56: the player panel's help, FAQ, rules and handbook (all heroes, then the fire ones).
+		// L55 and L56: the player panel's help, FAQ, rules and handbook (all heroes, then the fire ones: the
+		// first shown is no longer the earth Knight); push 12.
 		[Fact]
 		public void HelpAndHandbookOpenFromThePlayerPanel()
 		{
 			HostRun.InOrder(s_Log.Value, "UIHelp/m_CategoryLayoutGroup/T_3/m_TxtTitle \"Battle\"", "UIFAQ/m_ContentLayoutGroup/T_3/m_TxtTitle \"Saving\"",
-				"UIRule/m_ContentLayout/T_3/m_TxtTitle \"Terms\"", "UIHandbook/m_ComBookPage/m_TxtCharName", "UIHandbook/m_TglTypeFire");
+				"UIRule/m_ContentLayout/T_3/m_TxtTitle \"Terms\"", "UIHandbook/m_ComBookPage/m_TxtCharName \"Knight\"",
+				"UIHandbook/m_ComBookPage/m_TxtCharName \"Mage\"", "UIHandbook/m_TglTypeFireGroup/m_TglTypeFire [x]",
+				"receive response 12");
 		}
 
-		// L57: long presses: a reward item's tips; the friend's hero, asked of the server (1089).
+		// L57: long presses: a reward item's tips; the friend's hero, asked of the server (1089), and its skill; a gear's
+		// tips; the player's own hero (nothing asked) and its passive skill.
 		[Fact]
 		public void LongPressesShowInfoPopUps()
 		{
-			HostRun.InOrder(s_Log.Value, "Create prefab:UI/Tips/UITipsItem", "send request 1089", "receive response 1089", "UITipsCharacter/");
+			HostRun.InOrder(s_Log.Value, "UITipsItem/m_TxtItemName \"Potion\"", "send request 1089", "receive response 1089",
+				"UITipsCharacter/m_TxtCharName \"Archer\"", "UITipsActiveSkill/m_ComActiveSkill/m_TxtName \"Arrow\"",
+				"UITipsEquipment/m_DetailsItem/m_EquipmentName/m_TxtEName \"Bronze Sword\"", "UITipsCharacter/m_TxtCharName \"Knight\"",
+				"UITipsPassiveSkill/m_TxtName \"Iron Will\"");
 		}
 	}
 }
