@@ -21,6 +21,13 @@ public class DropdownListUtils
 	public DropdownListUtils(Dropdown dropdown)
 	{
 		_dropdown = dropdown;
+		_dropdown.onValueChanged.AddListener(delegate(int index)
+		{
+			if (onTapItem != null)
+			{
+				onTapItem((byte)index, index < _valList.Count ? _valList[index] : null);
+			}
+		});
 	}
 
 	// 存储选项列表关系的list

@@ -13,7 +13,8 @@ public static class Program
 {
 	public static int Main(string[] args)
 	{
-		string runDir = Path.Combine(Path.GetTempPath(), "legend-host-" + Environment.ProcessId);
+		// The run folder (the game's data and saved files): the one given, to keep them across runs, or a new one.
+		string runDir = args.Length > 0 ? Path.GetFullPath(args[0]) : Path.Combine(Path.GetTempPath(), "legend-host-" + Environment.ProcessId);
 		using (Servers.StandInServers servers = Boot(runDir))
 		{
 			string line;
@@ -185,7 +186,18 @@ public static class Program
 				Type(Find(words[1]), words.Length > 2 ? words[2] : string.Empty);
 				break;
 			case "select":
-				Get<Dropdown>(Find(words[1])).value = int.Parse(words[2]);
+				{
+					// A dropdown's option by index, or a slider moved to a value.
+					GameObject target = Find(words[1]);
+					if (Get<Slider>(target) != null)
+					{
+						Get<Slider>(target).value = float.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture);
+					}
+					else
+					{
+						Get<Dropdown>(target).value = int.Parse(words[2]);
+					}
+				}
 				break;
 			case "drop":
 				// The connection lost: the game server stand-in closes the player's connection.

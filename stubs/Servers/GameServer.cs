@@ -16,6 +16,7 @@ namespace Servers
 	{
 		private const short NET_RECONNECTED = -1;
 		private const short NET_ACTIVE = 0;
+		private const short NET_CLOSE_CODE = 1;
 		private const short LOGIN = 1000;
 		private const short PING = 1001;
 
@@ -142,13 +143,15 @@ namespace Servers
 			}
 		}
 
-		/// <summary>Closes every player's connection (a lost connection), keeping the listener.</summary>
+		/// <summary>Closes every player's connection (a lost connection), keeping the listener: the close message
+		/// (NET_CLOSE_CODE, code 0), then the socket.</summary>
 		public void DropConnections()
 		{
 			lock (m_Sessions)
 			{
 				foreach (Session s in m_Sessions)
 				{
+					s.Send(NET_CLOSE_CODE, new object[] { (sbyte)0 }, false);
 					s.Close();
 				}
 			}

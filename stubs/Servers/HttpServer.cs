@@ -204,6 +204,7 @@ namespace Servers
 			over.write(outBuf);
 			r.Body = outBuf.GetCopy();
 			r.Headers["item-size"] = "1";
+			m_Owner.Game.State.BattleCheckedId(packer != null ? packer.battleID : null);
 			int battleType = packer != null ? packer.battleType : 0;
 			// Arena (11, 12) and tournament (71, 72) battles fetch their result themselves.
 			if (battleType != 11 && battleType != 12 && battleType != 71 && battleType != 72)

@@ -13,8 +13,14 @@ namespace Legend.Tests
 	{
 		public static string Run(params string[] scripts)
 		{
+			return RunIn(null, scripts);
+		}
+
+		/// <summary>The host with its run folder given (kept across runs), or a new one for null.</summary>
+		public static string RunIn(string runDir, params string[] scripts)
+		{
 			string script = string.Concat(scripts.Select(s => File.ReadAllText(Path.Combine(AppContext.BaseDirectory, s)))) + "quit\n";
-			ProcessStartInfo start = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet", "\"" + typeof(Program).Assembly.Location + "\"");
+			ProcessStartInfo start = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet", "\"" + typeof(Program).Assembly.Location + "\"" + (runDir == null ? "" : " \"" + runDir + "\""));
 			start.RedirectStandardInput = true;
 			start.RedirectStandardOutput = true;
 			start.UseShellExecute = false;
