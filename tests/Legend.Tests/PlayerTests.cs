@@ -82,7 +82,8 @@ namespace Legend.Tests
 		public void LostConnectionMidBattleAndTheBattleResumed()
 		{
 			string log = From(s_Log.Value, "send request 1014");
-			HostRun.InOrder(log, "receive event CLOSE_CAUSE_CLOSED", "UIAlertDialog/m_TxtMsg \"${0}\"", "send request 1012", "send request 1084",
+			HostRun.InOrder(log, "receive event CLOSE_CAUSE_CLOSED", "UIAlertDialog/m_TxtMsg \"${0}\"", "Create prefab:UI/Login/UIUpdateResource",
+				"send request 1012", "send request 1084",
 				"receive response 1084", "UIAlertDialog/m_TxtMsg \"Leave the battle?\"", "getorders index:", "IsVictory?True",
 				"Create prefab:UI/Settlement/UISettlement", "send request 1014", "receive event CLOSE_CAUSE_CLOSED", "send request 1012",
 				"send request 1084", "UIAlertDialog/m_TxtMsg \"Leave the battle?\"");
@@ -96,8 +97,9 @@ namespace Legend.Tests
 		[Fact]
 		public void BackToTitleAndDataReset()
 		{
-			string log = From(s_Log.Value, "Create prefab:UI/System/UIDataReset");
-			HostRun.InOrder(log, "UIDataReset/m_Tick [ ]", "send request 1110", "receive response 1110", "send request 1012", "UICreatName/m_IFName input \"\"");
+			string log = From(From(s_Log.Value, "UIAlertDialog/m_BtnNegative"), "Create prefab:UI/System/UIPlayerInfo");
+			HostRun.InOrder(log, "Create prefab:UI/Login/UIUpdateResource", "send request 1012", "HUDCityStateBar/m_TxtNickName \"Merlin\"",
+				"Create prefab:UI/System/UIDataReset", "UIDataReset/m_Tick [ ]", "send request 1110", "receive response 1110", "send request 1012", "UICreatName/m_IFName input \"\"");
 		}
 	}
 }
