@@ -223,6 +223,7 @@ namespace Servers
 			{
 				return r;
 			}
+			m_Owner.Game.State.BattleCheckedId(packer != null ? packer.battleID : null);
 			int battleType = packer != null ? packer.battleType : 0;
 			// Tournament battles (71, 72) start and end through the game server; arena battles (11, 12) fetch their result themselves.
 			if (battleType == 71 || battleType == 72)
