@@ -65,12 +65,6 @@ namespace Servers
 			return ids;
 		}
 
-		/// <summary>The folder of the shipped data (Config/, Formula/).</summary>
-		internal string Dir
-		{
-			get { return m_DataDir; }
-		}
-
 		internal string Cell(Dictionary<string, string> row, string title)
 		{
 			string v;

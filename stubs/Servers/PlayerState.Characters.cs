@@ -86,20 +86,9 @@ namespace Servers
 
 		internal int Int(Dictionary<string, string> row, string title)
 		{
-			string v = row == null ? null : Tables.Cell(row, title);
+			string v = row == null || title == null ? null : Tables.Cell(row, title);
 			int n;
 			return int.TryParse(v, out n) ? n : 0;
-		}
-
-		/// <summary>A shipped formula (Formula/fml.lua, the one the client runs) on the arguments, as an int.</summary>
-		internal int Formula(string name, params object[] args)
-		{
-			using (NLua.Lua lua = new NLua.Lua())
-			{
-				lua.DoString(File.ReadAllText(Path.Combine(Tables.Dir, "Formula", "fml.lua")));
-				object[] result = ((NLua.LuaFunction)lua[name]).Call(args);
-				return Convert.ToInt32(result[0]);
-			}
 		}
 
 		/// <summary>What a reply tells the client of the player: the purses, and the items and heroes that changed.</summary>

@@ -179,16 +179,5 @@ namespace Servers
 			return chest;
 		}
 
-		/// <summary>Adds to the player's stack of an item (a new stack when none).</summary>
-		internal void GiveItem(int itemId, int num)
-		{
-			PItem item = Player.items.Find(i => i.itemId == itemId);
-			if (item == null)
-			{
-				item = NewItem(Player.items.Count == 0 ? 1 : Player.items.Max(i => i.id) + 1, itemId, 0);
-				Player.items.Add(item);
-			}
-			item.num = (short)(item.num + num);
-		}
 	}
 }

@@ -28,12 +28,6 @@ namespace Servers
 			Stranger = null;
 		}
 
-		/// <summary>The row with that id of a level table (level, leveldaily, levelprop, ...), or null.</summary>
-		internal Dictionary<string, string> Row(string table, int id)
-		{
-			return Tables.Rows(table).Find(row => row["#0"] == id.ToString());
-		}
-
 		internal int Number(Dictionary<string, string> row, string title)
 		{
 			int n;

@@ -134,7 +134,7 @@ namespace Servers
 
 		internal void GiveItem(int itemId, int num)
 		{
-			if (itemId <= 0 || num <= 0)
+			if (itemId <= 0 || num == 0)
 			{
 				return;
 			}
@@ -152,17 +152,5 @@ namespace Servers
 			Player.items.Add(NewItem(id + 1, itemId, (short)num));
 		}
 
-		/// <summary>A table's row by its id (the first column).</summary>
-		internal Dictionary<string, string> Row(string table, int id)
-		{
-			return Tables.Rows(table).Find(r => r["#0"] == id.ToString());
-		}
-
-		private static int Int(Dictionary<string, string> row, string column)
-		{
-			string v;
-			int n;
-			return column != null && row.TryGetValue(column, out v) && int.TryParse(v, out n) ? n : 0;
-		}
 	}
 }

@@ -25,20 +25,6 @@ namespace Servers
 			return true;
 		}
 
-		/// <summary>Adds to the player's stack of that item, or gives a new one.</summary>
-		internal void AddItem(int itemId, int num)
-		{
-			PItem held = Player.items.Find(i => i.itemId == itemId);
-			if (held != null)
-			{
-				held.num = (short)(held.num + num);
-				return;
-			}
-			int id = 0;
-			Player.items.ForEach(i => id = Math.Max(id, i.id));
-			Player.items.Add(NewItem(id + 1, itemId, (short)num));
-		}
-
 		/// <summary>A formula of the shipped formula file (Formula/fml.lua), as the client runs it.</summary>
 		internal int Formula(string name, params object[] args)
 		{

@@ -26,7 +26,7 @@ namespace Servers
 			On((sv, r) => { sv.State.Player.playerFight.dungeonEvent.dungeonLevelState = 1; return S(sv.State.Player); }, 1126);
 			On((sv, r) => Reset(sv.State, sv.State.Player.playerFight.dungeon, 1), 1104);
 			On((sv, r) => Reset(sv.State, sv.State.Player.playerFight.dungeonEvent, 6), 1129);
-			On((sv, r) => EventShopBuy(sv.State, r.GetInt(0), r.GetShort(1)), 1120);
+			On((sv, r) => DungeonEventShopBuy(sv.State, r.GetInt(0), r.GetShort(1)), 1120);
 		}
 
 		/// <summary>The team the start screen set off with: a new run on the floor's first room.</summary>
@@ -115,7 +115,7 @@ namespace Servers
 
 		/// <summary>The event dungeon's shop: goods of its table paid in the event's shop coin (too few coins: nothing
 		/// changes), the count bought kept.</summary>
-		private static object[] EventShopBuy(PlayerState st, int goodsId, short num)
+		private static object[] DungeonEventShopBuy(PlayerState st, int goodsId, short num)
 		{
 			Dictionary<string, string> goods = st.Tables.Rows("dungeonshop_event").Find(row => row["id"] == goodsId.ToString());
 			int coin = int.Parse(st.Tables.Constant("event_dungeon_shop_coin_id"));

@@ -62,7 +62,7 @@ namespace Servers
 			{
 				return S(new Refusal(NotEnoughGems));
 			}
-			st.AddItem(Int(st, row, "item_id"), num);
+			st.GiveItem(Int(st, row, "item_id"), num);
 			short n;
 			bought.TryGetValue((short)id, out n);
 			bought[(short)id] = (short)(n + num);
@@ -80,7 +80,7 @@ namespace Servers
 				return S(new Refusal(NotEnoughGems));
 			}
 			st.Player.goldCoin -= gold;
-			st.AddItem(Int(st, row, "item_id"), num);
+			st.GiveItem(Int(st, row, "item_id"), num);
 			short n;
 			st.Player.playerShop.eventMarkets.TryGetValue(id, out n);
 			st.Player.playerShop.eventMarkets[id] = (short)(n + num);
@@ -120,7 +120,7 @@ namespace Servers
 			}
 			st.Player.arenaScore -= price;
 			market[position].surplusNum--;
-			st.AddItem(Int(st, row, "item_id"), 1);
+			st.GiveItem(Int(st, row, "item_id"), 1);
 			return S(false, st.Player);
 		}
 
@@ -214,7 +214,7 @@ namespace Servers
 			foreach (string part in gift["items"].Split(new[] { ';', ',' }, StringSplitOptions.RemoveEmptyEntries))
 			{
 				string[] idNum = part.Split(':');
-				st.AddItem(int.Parse(idNum[0]), int.Parse(idNum[1]) * used.num);
+				st.GiveItem(int.Parse(idNum[0]), int.Parse(idNum[1]) * used.num);
 				gifts.itemsAndCharacters.Add(new PIdNum { id = int.Parse(idNum[0]), num = int.Parse(idNum[1]) * used.num, type = 1 });
 			}
 			return S(p, gifts);
