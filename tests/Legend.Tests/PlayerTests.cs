@@ -76,15 +76,17 @@ namespace Legend.Tests
 				"UIDataTransformSetFinish/m_TxtPwd \"secret1\"");
 		}
 
-		// A2 and B6: the connection closed mid-battle, the close dialog, in again (1012); 1084 answered valid, the resume
-		// dialog; resumed from the saved orders to the result; a second battle left the same way, its record dropped.
+		// A2 and B6: the connection closed mid-battle after an order by input, the close dialog, in again (1012); 1084
+		// answered valid, the resume dialog; resumed from the saved orders (the order replayed, the enemy's HP as it was)
+		// to the result; a second battle left the same way, its record dropped.
 		[Fact]
 		public void LostConnectionMidBattleAndTheBattleResumed()
 		{
 			string log = From(s_Log.Value, "send request 1014");
 			HostRun.InOrder(log, "receive event CLOSE_CAUSE_CLOSED", "UIAlertDialog/m_TxtMsg \"${0}\"", "Create prefab:UI/Login/UIUpdateResource",
 				"send request 1012", "send request 1084",
-				"receive response 1084", "UIAlertDialog/m_TxtMsg \"Leave the battle?\"", "getorders index:", "IsVictory?True",
+				"receive response 1084", "UIAlertDialog/m_TxtMsg \"Leave the battle?\"", "getorders index:", "now turn orders num:1",
+				"HPBar(Clone)/HPText \"178\"", "IsVictory?True",
 				"Create prefab:UI/Settlement/UISettlement", "send request 1014", "receive event CLOSE_CAUSE_CLOSED", "send request 1012",
 				"send request 1084", "UIAlertDialog/m_TxtMsg \"Leave the battle?\"");
 			string declined = From(log, "send request 1011\n");
