@@ -1,6 +1,6 @@
 // Stand-in for the game server (TCP on 127.0.0.1, a free port): the client's own wire format, its login and ping
-// handshake (NET_ACTIVE, NET_RECONNECTED, 1001), one reply per request code (Replies.Table), and the pushes the
-// client waits for after a checked battle (8).
+// handshake (NET_ACTIVE, NET_RECONNECTED, 1001) and close message (NET_CLOSE_CODE), one reply per request code
+// (Replies.Table), and the pushes the client waits for after a checked battle (8).
 using System;
 using System.Collections.Generic;
 using System.IO;
