@@ -137,6 +137,18 @@ namespace Legend.Tests
 			Assert.Equal(BattleOriginalInfo.GetInstance().Result ? "Victory" : "Defeat", shown);
 			Program.Command("click UISettlement/gotoCityBtn");
 			Program.Command("seconds 10");
+			// A stranger's helper is offered as a friend after the battle: not now.
+			if (withHelper)
+			{
+				Program.Command("click UISendFriendRequestAfterBattle/m_BtnCancel");
+				Program.Command("seconds 5");
+			}
+			// A won level may open its chapter's hard level: the map says so first.
+			if (Program.Screen().Contains("UnlockNewLevelDialog/m_BtnPositive"))
+			{
+				Program.Command("click UnlockNewLevelDialog/m_BtnPositive");
+				Program.Command("seconds 3");
+			}
 			Assert.Contains("UIMapFunction", Program.Screen());
 			return shown;
 		}
