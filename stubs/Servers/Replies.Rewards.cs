@@ -5,7 +5,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using g.net;
 using LitJson;
 using com.tellaren.legend.net.protocol;
 

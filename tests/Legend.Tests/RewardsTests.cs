@@ -81,14 +81,14 @@ namespace Legend.Tests
 		}
 
 		// L55 and L56: the player panel's help, FAQ, rules and handbook (all heroes, then the fire ones: the
-		// first shown is no longer the earth Knight); push 12.
+		// first shown is no longer the earth Knight); push 12; the formation screen's element chart.
 		[Fact]
 		public void HelpAndHandbookOpenFromThePlayerPanel()
 		{
 			HostRun.InOrder(s_Log.Value, "UIHelp/m_CategoryLayoutGroup/T_3/m_TxtTitle \"Battle\"", "UIFAQ/m_ContentLayoutGroup/T_3/m_TxtTitle \"Saving\"",
 				"UIRule/m_ContentLayout/T_3/m_TxtTitle \"Terms\"", "UIHandbook/m_ComBookPage/m_TxtCharName \"Knight\"",
 				"UIHandbook/m_ComBookPage/m_TxtCharName \"Mage\"", "UIHandbook/m_TglTypeFireGroup/m_TglTypeFire [x]",
-				"receive response 12");
+				"receive response 12", "Create prefab:UI/Formation/UIElementIntroPanel");
 		}
 
 		// L57: long presses: a reward item's tips; the friend's hero, asked of the server (1089), and its skill; a gear's
