@@ -41,5 +41,16 @@ namespace Legend.Tests
 				"UISettlementDungeon/allScoreCountText \"3\"", "UIDungeonActivityWalk/treviCoinText \"4\"",
 				"UIDungeonActivityWalk/bottomTips \"${LOC_DUNGEON_UI_MESSAGE_10}\"");
 		}
+
+		// C15: the floor's shop: two goods of the event shop table bought (1120), paid in event coins (4 -> 1); the reset
+		// (the day's free one, the floor cleared, 1129) opens the start screen, and a new run sets off on room 1 (1118).
+		[Fact]
+		public void EventDungeonShopSellsTwoGoodsAndResetStartsANewRun()
+		{
+			HostRun.InOrder(s_Log.Value, "UIDungeonActivityWalk/bottomTips \"${LOC_DUNGEON_UI_MESSAGE_10}\"",
+				"UIShop/Goods/Content/T_1/m_TxtName \"Potion\"", "UIShop/m_ResFuncScript/m_TxtRes \"4\"", "send request 1120",
+				"send request 1120", "UIShop/m_ResFuncScript/m_TxtRes \"1\"", "UIRefreshArenaRivalDialog/m_TxtMsg \"${LOC_EVENT_DUNGEON_UI_MESSAGE_4}\"",
+				"send request 1129", "Create prefab:UI/Dungeon/UIDungeonStart", "send request 1118", "UIDungeonActivityWalk/currentBattleText \"1\"");
+		}
 	}
 }
