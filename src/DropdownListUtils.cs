@@ -21,6 +21,7 @@ public class DropdownListUtils
 	public DropdownListUtils(Dropdown dropdown)
 	{
 		_dropdown = dropdown;
+		_dropdown.onValueChanged.AddListener(index => { if (onTapItem != null) onTapItem((byte)index, GetValueObject()); });
 	}
 
 	// 存储选项列表关系的list

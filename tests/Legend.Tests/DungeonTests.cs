@@ -8,15 +8,15 @@ namespace Legend.Tests
 		// One host run for the group: the new player's start (NewPlayer.txt), then Dungeon.txt from the city.
 		static readonly Lazy<string> s_Log = new Lazy<string>(() => HostRun.Run("NewPlayer.txt", "Dungeon.txt"));
 
-		// C15: the HUD's event dungeon button -> the start screen (an empty team and a hero of the same group refused), the
-		// hero set off (1118, 1011) -> the event floor's first room; its formation, the battle (1119) won on auto, the
+		// C15: the HUD's event dungeon button -> the start screen (an empty team and a hero of the same group refused), two
+		// heroes (the second through the element filter) set off (1118, 1011) -> the event floor's first room; its formation, the battle (1119) won on auto, the
 		// dungeon settlement with the room's drops, back on the floor the room's chest and its prize taken (1125).
 		[Fact]
 		public void EventDungeonRunsItsFirstRoomBattleAndChest()
 		{
 			HostRun.InOrder(s_Log.Value, "UIAlertDialog/m_TxtMsg \"Unlocks at player level 15.\"",
 				"UIAlertDialog/m_TxtMsg \"A team needs at least one more hero.\"", "UIAlertDialog/m_TxtMsg \"This hero is already in the team.\"",
-				"send request 1118", "send request 1011", "UIDungeonActivityWalk/currentBattleText \"1\"",
+				"UIDungeonStart/m_ObjDungeonFormation1/LvValue", "send request 1118", "send request 1011", "UIDungeonActivityWalk/currentBattleText \"1\"",
 				"UIDungeonFormationPrepare/enemyDungeonFormationObj0", "send request 1119", "inBAttleController bType:30",
 				"IsVictory?True", "UISettlementDungeon/allScoreCountText \"2\"", "UIDungeonActivityWalk/treviCoinText \"2\"",
 				"UIDungeonChest/infoText \"Potion\"", "send request 1125");
