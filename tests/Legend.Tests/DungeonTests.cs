@@ -52,5 +52,15 @@ namespace Legend.Tests
 				"send request 1120", "UIShop/m_ResFuncScript/m_TxtRes \"1\"", "UIRefreshArenaRivalDialog/m_TxtMsg \"${LOC_EVENT_DUNGEON_UI_MESSAGE_4}\"",
 				"send request 1129", "Create prefab:UI/Dungeon/UIDungeonStart", "send request 1118", "UIDungeonActivityWalk/currentBattleText \"1\"");
 		}
+
+		// C15: the activity hub (the Daily building) -> the event dungeon's panel with the run's coins and floor -> its
+		// enter button back into the run's room.
+		[Fact]
+		public void ActivityHubOpensTheEventDungeonPanel()
+		{
+			HostRun.InOrder(s_Log.Value, "send request 1129", "Create prefab:UI/Activity/UIActivity",
+				"UIDungeonActivityMainPanel/floorTxt \"1/1\"", "Create prefab:UI/Dungeon/UIDungeonActivityWalk",
+				"UIDungeonActivityWalk/currentBattleText \"1\"");
+		}
 	}
 }
