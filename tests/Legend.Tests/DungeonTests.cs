@@ -54,13 +54,13 @@ namespace Legend.Tests
 		}
 
 		// C15: the activity hub (the Daily building) -> the event dungeon's panel with the run's coins and floor -> its
-		// enter button back into the run's room.
+		// enter button back into the run's room; a second reset today would cost energy the player lacks: refused.
 		[Fact]
 		public void ActivityHubOpensTheEventDungeonPanel()
 		{
 			HostRun.InOrder(s_Log.Value, "send request 1129", "Create prefab:UI/Activity/UIActivity",
 				"UIDungeonActivityMainPanel/floorTxt \"1/1\"", "Create prefab:UI/Dungeon/UIDungeonActivityWalk",
-				"UIDungeonActivityWalk/currentBattleText \"1\"");
+				"UIDungeonActivityWalk/currentBattleText \"1\"", "UIAlertDialog/m_TxtMsg \"${LOC_EVENT_DUNGEON_UI_MESSAGE_5}\"");
 		}
 	}
 }
