@@ -8,15 +8,15 @@ namespace Legend.Tests
 		// One host run for the group: the new player's start (NewPlayer.txt), then Dungeon.txt from the city.
 		static readonly Lazy<string> s_Log = new Lazy<string>(() => HostRun.Run("NewPlayer.txt", "Dungeon.txt"));
 
-		// C15: the HUD's event dungeon button -> the start screen (an empty team and a hero of the same group refused), the
-		// hero set off (1118, 1011) -> the event floor's first room; its formation, the battle (1119) won on auto, the
+		// C15: the HUD's event dungeon button -> the start screen (an empty team and a hero of the same group refused), two
+		// heroes (the second through the element filter) set off (1118, 1011) -> the event floor's first room; its formation, the battle (1119) won on auto, the
 		// dungeon settlement with the room's drops, back on the floor the room's chest and its prize taken (1125).
 		[Fact]
 		public void EventDungeonRunsItsFirstRoomBattleAndChest()
 		{
 			HostRun.InOrder(s_Log.Value, "UIAlertDialog/m_TxtMsg \"Unlocks at player level 15.\"",
 				"UIAlertDialog/m_TxtMsg \"A team needs at least one more hero.\"", "UIAlertDialog/m_TxtMsg \"This hero is already in the team.\"",
-				"send request 1118", "send request 1011", "UIDungeonActivityWalk/currentBattleText \"1\"",
+				"UIDungeonStart/m_ObjDungeonFormation1/LvValue", "send request 1118", "send request 1011", "UIDungeonActivityWalk/currentBattleText \"1\"",
 				"UIDungeonFormationPrepare/enemyDungeonFormationObj0", "send request 1119", "inBAttleController bType:30",
 				"IsVictory?True", "UISettlementDungeon/allScoreCountText \"2\"", "UIDungeonActivityWalk/treviCoinText \"2\"",
 				"UIDungeonChest/infoText \"Potion\"", "send request 1125");
@@ -40,6 +40,27 @@ namespace Legend.Tests
 			HostRun.InOrder(s_Log.Value, "send request 1126", "diff:1level:3", "send request 1119", "buff type:1 charID:1", "IsVictory?True",
 				"UISettlementDungeon/allScoreCountText \"3\"", "UIDungeonActivityWalk/treviCoinText \"4\"",
 				"UIDungeonActivityWalk/bottomTips \"${LOC_DUNGEON_UI_MESSAGE_10}\"");
+		}
+
+		// C15: the floor's shop: two goods of the event shop table bought (1120), paid in event coins (4 -> 1); the reset
+		// (the day's free one, the floor cleared, 1129) opens the start screen, and a new run sets off on room 1 (1118).
+		[Fact]
+		public void EventDungeonShopSellsTwoGoodsAndResetStartsANewRun()
+		{
+			HostRun.InOrder(s_Log.Value, "UIDungeonActivityWalk/bottomTips \"${LOC_DUNGEON_UI_MESSAGE_10}\"",
+				"UIShop/Goods/Content/T_1/m_TxtName \"Potion\"", "UIShop/m_ResFuncScript/m_TxtRes \"4\"", "send request 1120",
+				"send request 1120", "UIShop/m_ResFuncScript/m_TxtRes \"1\"", "UIRefreshArenaRivalDialog/m_TxtMsg \"${LOC_EVENT_DUNGEON_UI_MESSAGE_4}\"",
+				"send request 1129", "Create prefab:UI/Dungeon/UIDungeonStart", "send request 1118", "UIDungeonActivityWalk/currentBattleText \"1\"");
+		}
+
+		// C15: the activity hub (the Daily building) -> the event dungeon's panel with the run's coins and floor -> its
+		// enter button back into the run's room; a second reset today would cost energy the player lacks: refused.
+		[Fact]
+		public void ActivityHubOpensTheEventDungeonPanel()
+		{
+			HostRun.InOrder(s_Log.Value, "send request 1129", "Create prefab:UI/Activity/UIActivity",
+				"UIDungeonActivityMainPanel/floorTxt \"1/1\"", "Create prefab:UI/Dungeon/UIDungeonActivityWalk",
+				"UIDungeonActivityWalk/currentBattleText \"1\"", "UIAlertDialog/m_TxtMsg \"${LOC_EVENT_DUNGEON_UI_MESSAGE_5}\"");
 		}
 	}
 }
