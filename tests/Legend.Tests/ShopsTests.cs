@@ -58,12 +58,22 @@ namespace Legend.Tests
 				"purchase gem_60", "TellarenCharge/FrCreateOrder", "UIAlertDialog/m_TxtMsg \"Purchase failed\"");
 		}
 
+		// Energy: an energy key bought in the energy shop is used from the item bag (1058): two held, one left (the
+		// function shop's energy for gems is checked above).
+		[Fact]
+		public void EnergyKeyIsUsedFromTheBag()
+		{
+			HostRun.InOrder(s_Log.Value, "Create prefab:UI/Shop/UISpecialShop", "Create prefab:UI/Bag/UIBag",
+				"UIBag/comItemDetails/m_ItemName/m_TxtEName \"Small Energy Key\"", "UIBag/comItemDetails/m_TxtCount \"2\"", "send request 1058",
+				"receive response 1058", "UIBag/comItemDetails/m_TxtCount \"1\"");
+		}
+
 		// The DrawCard building's gacha (1107): the banner's hero in detail (LogicGachaDetail), a single draw (1108, a Priest from the normal gacha's pool by the seeded
 		// draw), a multiple draw, then one the 25 gems left cannot pay: refused; a ticket used (1058) draws a hero.
 		[Fact]
 		public void GachaDrawsAndUsesATicketAndRefusesTooFewGems()
 		{
-			HostRun.InOrder(s_Log.Value, "Create prefab:UI/Shop/UISpecialShop", "send request 1107", "UIGacha/m_TicketLayoutGroup/Content/T_1/m_Tgl",
+			HostRun.InOrder(s_Log.Value, "Create prefab:UI/Bag/UIBag", "send request 1107", "UIGacha/m_TicketLayoutGroup/Content/T_1/m_Tgl",
 				"Create prefab:UI/Gacha/UIGachaDetail", "UIGachaDetail/m_TxtCharName \"Paladin\"",
 				"抽Play1", "send request 1108", "UIGacha/img2DParent/name \"", "抽Play10", "send request 1108", "receive response 1108",
 				"UIAlertDialog/m_TxtMsg \"Not enough gems.\"", "send request 1058", "T_1/m_TxtCount \"1\"", "UIIconAlertDialog/m_LayoutGroup/m_IconScrollRect/Name \"");
