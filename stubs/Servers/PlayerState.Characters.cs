@@ -1,4 +1,4 @@
-// Stand-in for the game server's account store, the part the character, gear, item, storage and smithy requests
+// Stand-in for the game server's account store, the part the character, gear, item and smithy requests
 // use: the player's stacks by id, spending and adding items, table rows by id and the shipped formulas.
 using System;
 using System.Collections.Generic;

@@ -105,24 +105,25 @@ namespace Legend.Tests
 				"receive response 1039", "UISellItemDialog/m_TxtPrice \"500\"", "send request 1040", "receive response 1040");
 		}
 
-		// E33: the smithy's sword forged twice (1024, the finish screen each time); the Leather Armor's recipe, whose
-		// Awaken Stone the player lacks, offers no forge button (no third 1024).
+		// E33: the smithy's sword forged three times (1024, the finish screen each time); the Leather Armor's recipe, whose
+		// Awaken Stone the player lacks, offers no forge button (no fourth 1024).
 		[Fact]
-		public void SmithyForgesTwiceAndRefusesWithoutTheMaterials()
+		public void SmithyForgesThriceAndRefusesWithoutTheMaterials()
 		{
 			string log = From("Create prefab:UI/Smithy/UISmithy");
 			HostRun.InOrder(log, "m_IconMaterial1/Include", "send request 1024", "UISmithyFinish/m_EquipmentIcon/Name \"Bronze Sword\"",
-				"send request 1024", "m_EquipmentDetails/m_EquipmentName/m_TxtEName \"Leather Armor\"");
+				"send request 1024", "send request 1024", "m_EquipmentDetails/m_EquipmentName/m_TxtEName \"Leather Armor\"");
 			string refused = log.Substring(log.IndexOf("m_EquipmentDetails/m_EquipmentName/m_TxtEName \"Leather Armor\""));
 			Assert.DoesNotContain("send request 1024", refused);
 		}
 
-		// E30: the equipment bag: one new sword upgraded with the other (1075, level 1 -> 3), then sold (1040).
+		// E30: the equipment bag: one new sword upgraded with another (1075, level 1 -> 3); it and the third sold (1040,
+		// 2 x 500 gold).
 		[Fact]
-		public void EquipmentBagUpgradesAPieceAndSellsIt()
+		public void EquipmentBagUpgradesAPieceAndSellsTwo()
 		{
 			HostRun.InOrder(From("Create prefab:UI/Bag/UIBag"), "btnUpgrade", "m_TxtNextLv \"3\"", "send request 1075",
-				"receive response 1075", "m_TxtPrevLv \"3\"", "send request 1040", "receive response 1040");
+				"receive response 1075", "m_TxtPrevLv \"3\"", "comCostLabel/m_TxtLabel \"1000\"", "send request 1040", "receive response 1040");
 		}
 
 		// E31: the item bag: the Potion and the Exp Book sold in bulk (1040).
