@@ -73,6 +73,12 @@ namespace Servers
 			}
 		}
 
+		/// <summary>A count of a table item as a gift list shows it (no stack of the account).</summary>
+		internal static PItem Pieces(int itemId, int num)
+		{
+			return NewItem(0, itemId, (short)num);
+		}
+
 		/// <summary>The item's row in the item or the equipment table.</summary>
 		internal Dictionary<string, string> ItemRow(int itemId)
 		{

@@ -89,8 +89,8 @@ namespace Servers
 				st.Player.character.Remove(c);
 				d.characters.Add(c);
 				st.Gain(st.Int(hero, "resolve_item_id"), st.Int(hero, "resolve_item_num"), changed);
+				d.items.Add(PlayerState.Pieces(st.Int(hero, "resolve_item_id"), st.Int(hero, "resolve_item_num")));
 			}
-			d.items = changed;
 			return S(st.Changes(changed), d);
 		}
 
