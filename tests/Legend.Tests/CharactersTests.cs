@@ -46,12 +46,12 @@ namespace Legend.Tests
 			Assert.True(refused.IndexOf("send request 1022") < refused.IndexOf("send request 1021"));
 		}
 
-		// E22: the unlocked Priest retired (1021): the count drops to 5/50 and its pieces (the Potion) show.
+		// E22: the unlocked Priest retired (1021): the count drops to 5/50 and its pieces (one Potion) show.
 		[Fact]
 		public void RetireRemovesTheHeroAndShowsItsPieces()
 		{
 			HostRun.InOrder(From("send request 1021"), "receive response 1021", "m_TxtCharCount \"5/50\"",
-				"UIIconAlertDialog/m_LayoutGroup/m_IconScrollRect/Name \"Potion\"");
+				"UIIconAlertDialog/m_LayoutGroup/m_IconScrollRect/NumValue \"<color=#FFFFFFFF>1</color>\"", "m_IconScrollRect/Name \"Potion\"");
 		}
 
 		// E24: the Knight with three Exp Books (15000 exp, 1500 gold): 1010, level 20 (his cap), gold 11500 -> 10000.
