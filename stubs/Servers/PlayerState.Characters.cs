@@ -1,4 +1,4 @@
-// Stand-in for the game server's account store, the part the character, gear, item, storage and smithy requests
+// Stand-in for the game server's account store, the part the character, gear, item and smithy requests
 // use: the player's stacks by id, spending and adding items, table rows by id and the shipped formulas.
 using System;
 using System.Collections.Generic;
@@ -71,6 +71,12 @@ namespace Servers
 				Player.items.Add(item);
 				changed.Add(item);
 			}
+		}
+
+		/// <summary>A count of a table item as a gift list shows it (no stack of the account).</summary>
+		internal static PItem Pieces(int itemId, int num)
+		{
+			return NewItem(0, itemId, (short)num);
 		}
 
 		/// <summary>The item's row in the item or the equipment table.</summary>

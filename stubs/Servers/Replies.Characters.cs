@@ -1,6 +1,6 @@
-// Stand-in for the game server's character, gear, item, storage and smithy requests (issue 18): each applies what
-// the request carries with the costs and gains of the shipped tables and formulas (the ones the client shows), and
-// answers with what changed (the purses, the items and heroes touched; an emptied stack is sent with count 0).
+// Stand-in for the game server's character, gear, item and smithy requests (issue 18): each applies what the request
+// carries with the costs and gains of the shipped tables and formulas (the ones the client shows), and answers with
+// what changed (the purses, the items and heroes touched; an emptied stack is sent with count 0).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -89,8 +89,8 @@ namespace Servers
 				st.Player.character.Remove(c);
 				d.characters.Add(c);
 				st.Gain(st.Int(hero, "resolve_item_id"), st.Int(hero, "resolve_item_num"), changed);
+				d.items.Add(PlayerState.Pieces(st.Int(hero, "resolve_item_id"), st.Int(hero, "resolve_item_num")));
 			}
-			d.items = changed;
 			return S(st.Changes(changed), d);
 		}
 
