@@ -21,10 +21,10 @@ namespace Legend.Tests
 				"HUDCityStateBar/m_TxtLv \"2\"", "Pop StoryDialogBox 234end:235", "Click building:Arena",
 				"send request 1106", "send request 1103", "send request 1105", "finish Arena",
 				"UIArenaNew/FriendRankList/Content/T_1/m_TxtNickName \"Arthur\"",
-				"UIArenaNew/gemTxt \"120\"", "send request 1101", "UIArenaNew/gemTxt \"20\"", "UIArenaNew/arenaTimes \"6\"",
+				"UIArenaNew/gemTxt \"120\"", "UIRefreshArenaRivalDialog/m_TxtMsg \"Buy more battles for 100 gems?\"", "send request 1101", "UIArenaNew/gemTxt \"20\"", "UIArenaNew/arenaTimes \"6\"",
 				"UIAlertDialog/m_TxtMsg \"Not enough gems.\"",
 				"send request 1011", "send request 1100", "receive response 14", "inBAttleController bType:72", "BattleEnds..",
-				"send request 1106", "UISettlement/rankText \"Champion\"", "UIArenaNew/totalBattleRecordTxt");
+				"send request 1106", "UISettlement/rankText \"Champion\"", "UIArenaNew/totalBattleRecordTxt \"1 won, 0 lost\"");
 		}
 
 		// The rules; the rewards, whose first reward of the tier reached is claimed (1130, 20 gems); the battle reports
