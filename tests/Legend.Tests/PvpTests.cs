@@ -59,7 +59,7 @@ namespace Legend.Tests
 			HostRun.InOrder(s_CollectionLog.Result, "Create prefab:UI/Collection/UICollectionActivity", "send request 1135",
 				"UICollectionActivity/m_TxtRank \"1\"", "send request 1139", "CollectionRankList/Content/T_1/m_TxtNickName \"Arthur\"",
 				"Create prefab:UI/Collection/UICollectionRule", "UICollectionRule/m_TxtAllPoint \"0\"", "send request 1134",
-				"UIShop/m_Layout/Content/T_1/m_TxtName \"Potion\"", "UIAlertDialog/m_TxtMsg \"Not enough event items.\"");
+				"UIShop/Goods/Content/T_1/m_TxtName \"Potion\"", "UIAlertDialog/m_TxtMsg \"Not enough event items.\"");
 		}
 	}
 }
