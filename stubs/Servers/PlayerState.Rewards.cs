@@ -1,6 +1,6 @@
 // Stand-in for the game server's account store, rewards part: the player's quests (the first of each line of the
 // daily, weekly and achievement tables, the start tasks), the growth plan, the mail it hands out (one system mail a
-// row of the gift table) and the friends it keeps, with what claiming them gives from the shipped tables.
+// row of the gift table no item opens) and the friends it keeps, with what claiming them gives from the shipped tables.
 using System;
 using System.Collections.Generic;
 using com.tellaren.legend.net.protocol;
@@ -31,7 +31,9 @@ namespace Servers
 				Player.achievements.Add(new PAchievement { aid = int.Parse(row["#0"]), line = sbyte.Parse(row["line"]), count = 0, state = 0, completedTime = Epoch });
 			}
 			Player.PPromotion.buyGrowth = true;
-			foreach (Dictionary<string, string> row in Tables.Rows("gift"))
+			// A gift an item opens (a usable item's value_a; a gacha ticket's names a gacha) is that item's, not a mail.
+			List<string> opened = Tables.Rows("item").FindAll(i => i["use_effect"] != "0" && i["type"] != "20").ConvertAll(i => i["value_a"]);
+			foreach (Dictionary<string, string> row in Tables.Rows("gift").FindAll(r => !opened.Contains(r["#0"])))
 			{
 				PMail m = new PMail();
 				m.id = Mails.Count + 1;

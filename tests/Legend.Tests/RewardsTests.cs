@@ -16,7 +16,7 @@ namespace Legend.Tests
 		[Fact]
 		public void QuestsAreClaimedAndTheLinkOpensTheFeature()
 		{
-			HostRun.InOrder(s_Log.Value, "send request 1113", "send request 1030", "m_GoPnlDailyQuest/m_Layout/m_IconScrollRect/m_QuestName \"Daily Summon\"",
+			HostRun.InOrder(s_Log.Value, "send request 1113", "send request 1030", "m_GoPnlDailyQuest/m_Layout/Viewport/Content/T_1/m_QuestName \"Daily Summon\"",
 				"m_QuestCount \"2\"", "send request 1064", "receive response 1064", "send request 1112", "receive response 1112",
 				"send request 1047", "receive response 1047", "Create prefab:UI/Quest/UIQuest", "send request 1113", "UIRoot/UIs/UIGacha/m_BtnEsc");
 		}
@@ -25,7 +25,7 @@ namespace Legend.Tests
 		[Fact]
 		public void StarterTaskIsClaimed()
 		{
-			HostRun.InOrder(s_Log.Value, "UIStartTask/m_Layout/m_IconScrollRect/m_QuestName \"Day 1 Summon（2/2）\"", "send request 1099",
+			HostRun.InOrder(s_Log.Value, "UIStartTask/m_LayoutGroup/m_Layout/Content/T_1/m_QuestName \"Day 1 Summon（2/2）\"", "send request 1099",
 				"receive response 1099", "UIStartTask/m_IconFinalStartTask/m_QuestName \"All tasks（2/3）\"");
 		}
 
@@ -44,10 +44,10 @@ namespace Legend.Tests
 		[Fact]
 		public void LevelAndMilestoneRewardsAreClaimed()
 		{
-			HostRun.InOrder(s_Log.Value, "UILevelReward/m_Layout/templeteItem/titleTxt \"Level 1\"", "send request 1070", "receive response 1070",
-				"UILevelReward/m_Layout/templeteItem/receiveBtnGroup/receiveBtn [button] \"${UI_ACH_15}\"",
+			HostRun.InOrder(s_Log.Value, "UILevelReward/m_Layout/Viewport/Content/T_2/titleTxt \"Level 1\"", "send request 1070", "receive response 1070",
+				"UILevelReward/m_LayoutGroup/m_Layout/Viewport/Content/T_2/receiveBtnGroup/receiveBtn [button] \"${UI_ACH_15}\"",
 				"send request 1132", "receive response 1132", "send request 1131", "receive response 1131",
-				"UIRechargeReward/m_Layout/templeteItem/receiveBtnGroup/receiveBtn [button] \"${UI_ACH_15}\"", "UIPlayerInfo/m_TxtPlayerGold \"13700\"");
+				"UIRechargeReward/m_LayoutGroup/m_Layout/Viewport/Content/T_2/receiveBtnGroup/receiveBtn [button] \"${UI_ACH_15}\"", "UIPlayerInfo/m_TxtPlayerGold \"13700\"");
 		}
 
 		// K51: the mailbox lists the server's mails; one claimed (its gold, push 3), one read, the rest read at once.
