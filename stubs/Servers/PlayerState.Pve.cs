@@ -19,6 +19,19 @@ namespace Servers
 			if (victory && PveLevel != null)
 			{
 				Win(PveLevel);
+				if (PveLevel.ContainsKey("sequence"))
+				{
+					// An infinity floor climbed.
+					Player.playerFight.infinityLevelId = Number(PveLevel, "#0");
+				}
+				if (PveLevel.ContainsKey("type_config1"))
+				{
+					// A main-character level cleared.
+					PIdNum cleared = new PIdNum();
+					cleared.id = Number(PveLevel, "#0");
+					cleared.num = 1;
+					Player.playerFight.playerFightSPList.Add(cleared);
+				}
 			}
 			if (Stranger != null)
 			{

@@ -67,6 +67,11 @@ namespace Servers
 			{
 				st.LastLevelId = 0;
 			}
+			if (table == "levelinfinity")
+			{
+				// A try of the day's infinity keys used.
+				st.Player.playerFight.infinityCount++;
+			}
 			return reply;
 		}
 	

@@ -543,10 +543,13 @@ namespace UnityEngine
 						for (int i = 0; i < sized.Length; i++) sized.SetValue(PlaceholderPart(c, f.Name + i, ft.GetElementType(), depth, i), i);
 						continue;
 					}
+					// A number the prefab sets (PlaceholderParts.txt: the value in the path column).
+					if (IsSerialized(f) && ft == typeof(int) && PartLine(c, f.Name) != null) f.SetValue(c, int.Parse(PartPath(c, f.Name)));
 					if (!IsSerialized(f) || f.GetValue(c) != null) continue;
 					if (ft == typeof(string)) f.SetValue(c, "");
-					// A serialized RectOffset (a layout's padding) is never null in a prefab.
+					// A serialized RectOffset (a layout's padding) or AnimationCurve is never null in a prefab.
 					else if (ft == typeof(RectOffset)) f.SetValue(c, new RectOffset());
+					else if (ft == typeof(AnimationCurve)) f.SetValue(c, new AnimationCurve());
 					else if (ft.IsArray || (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)))
 					{
 						var et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
