@@ -117,7 +117,7 @@ namespace Servers
 			fiend.fiendRefreshTime = now;
 			fiend.challengeNum = 0;
 			fiend.lastChallengeNumRevTime = now;
-			fiend.fiendHP = 0;
+			fiend.fiendHP = -1;
 			fiend.fiendMP = 0;
 			fiend.levelID = Tables.Ids("levelfiend").Count > 0 ? Tables.Ids("levelfiend")[0] : 0;
 			f.fiendInfo = fiend;

@@ -69,8 +69,10 @@ namespace Servers
 			}
 			if (table == "levelinfinity")
 			{
-				// A try of the day's infinity keys used.
+				// A try of the day's infinity keys used; the floor's enemies at full strength (1000) less the shipped
+				// formula's easing after lost tries.
 				st.Player.playerFight.infinityCount++;
+				((PDownloadParams)reply[1]).count = 1000 - (int)GFormula.runFormula("infinity_diff_decrease", st.Player.playerFight.infinityLastLoseCount);
 			}
 			return reply;
 		}

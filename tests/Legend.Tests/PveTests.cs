@@ -30,5 +30,35 @@ namespace Legend.Tests
 			HostRun.InOrder(s_Log.Value, "IsVictory?True", "send request 1083", "receive response 8", "receive response 1083",
 				"UISweep/m_SweepItemLayout/T_3/m_TxtGold \"+200\"", "UISweep/m_SweepItemLayout/T_3/m_TxtExp \"+6\"");
 		}
+	
+		// The activity hub (the Daily building), its daily levels: Sunday's group, locked on other days, opened with its key
+		// (1124, its countdown shows); today's level fought (1031) to the settlement, whose +100 exp levels the player up.
+		[Fact]
+		public void DailyLevelsFromTheActivityHub()
+		{
+			HostRun.InOrder(s_Log.Value, "UIActivity/itemParent/templateObj(Clone)", "m_TxtName \"Sunday Trial\"", "send request 1124",
+				"receive response 1124", "m_TxtUnlockTime \"00:", "send request 1031", "IsVictory?True", "UISettlement/expDelta \"+100\"",
+				"UILevelUp/m_TxtNextLv \"${UI_CHA_27}2\"", "HUDCityStateBar/m_TxtLv \"2\"");
+		}
+
+		// At level 2 the infinity tower's tutorial (its story, the Unlimit building); the tower (1006), its floor fought
+		// (1048) to the settlement; five keys bought for 50 gems (1085), more refused while the keys are above the most.
+		[Fact]
+		public void InfinityTower()
+		{
+			HostRun.InOrder(s_Log.Value, "HUDCityStateBar/m_TxtLv \"2\"", "dialogStr ${STORY_T_230}", "send request 1006",
+				"UIInfinity/battleBtn", "send request 1048", "receive response 8", "UISettlement/expDelta \"+5\"",
+				"UIBuyInfinityKey/m_TxtCost/m_TxtLabel \"50\"",
+				"send request 1085", "UIInfinity/keyTimes \"9\"", "UIAlertDialog/m_TxtMsg \"${UI_WARNING_46}\"");
+		}
+
+		// Key levels from the hub: Treasure Hall opened with its key (1035), then fought (1032); event levels: the Festival
+		// group's level fought (1033).
+		[Fact]
+		public void KeyAndEventLevels()
+		{
+			HostRun.InOrder(s_Log.Value, "levelNameTxt \"Treasure Hall\"", "send request 1035", "receive response 1035", "send request 1032",
+				"receive response 8", "m_TxtName \"Festival\"", "send request 1033", "receive response 8");
+		}
 	}
 }
