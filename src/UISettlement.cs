@@ -700,6 +700,8 @@ public class UISettlement : BaseUGUI
 
     private IEnumerator StartFiendAnimation()
     {
+        // Left as the arena's result is, by a tap on the layer (no other way out was wired).
+        AddBtnDelegateEvent(settlementLayer, OnSettlementLayer);
         speedUnit = (1f / 60f) * Time.timeScale;
         yield return StartCoroutine(TitleArenaAnimation());
         yield return new WaitForSeconds(speedUnit * 2);

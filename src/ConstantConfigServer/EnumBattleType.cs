@@ -6,8 +6,9 @@ namespace ConstantConfigServer
     public enum EnumBattleType
     {
         /// <summary>
-        /// 主角剧情战; LogicFormationCompiled handles leaving it (BattleType 52) specially.
+        /// A main-character level (levelsp): ConstantData.BT_MainCharacterBattle, the battle logic's BattleType.SP; the city
+        /// reopens its levels after it.
         /// </summary>
-        MainCharacterBattle = 52,
+        MainCharacterBattle = 32,
     }
 }

@@ -60,5 +60,24 @@ namespace Legend.Tests
 			HostRun.InOrder(s_Log.Value, "levelNameTxt \"Treasure Hall\"", "send request 1035", "receive response 1035", "send request 1032",
 				"receive response 8", "m_TxtName \"Festival\"", "send request 1033", "receive response 8");
 		}
+	
+		// The fiend, open once stage 1-1 is cleared: its boss and skills, its team put in the formation, the battle (1097) to
+		// the settlement; a chest bought in its shop (1098); fought again and quit from the pause menu.
+		[Fact]
+		public void FiendAndItsShop()
+		{
+			HostRun.InOrder(s_Log.Value, "UIFiend/fiendName \"${UI_CHA_27}1 Fiend Assault\"", "activeSkillDesc/ruleItemTempelate(Clone)/ruleTxt0 \"Fireball\"",
+				"send request 1097", "receive response 8", "UISettlement/expDelta \"+8\"", "send request 1098", "receive response 1098",
+				"send request 1097", "HUDCityStateBar/m_TxtLv");
+		}
+
+		// Main-character levels from the hub: a group the player has no hero of is refused; the Knight's group, its level's
+		// battle (1093) to the settlement.
+		[Fact]
+		public void MainCharacterLevels()
+		{
+			HostRun.InOrder(s_Log.Value, "UIMainCharacterChoose/mainCharacterChooseList0", "UIAlertDialog/m_TxtMsg \"${UI_SAINTS_1}\"",
+				"UIMainCharacterLevel", "send request 1093", "receive response 8", "UISettlement/expDelta \"+6\"");
+		}
 	}
 }
