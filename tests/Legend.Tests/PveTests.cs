@@ -23,12 +23,14 @@ namespace Legend.Tests
 				"send request 1004", "receive response 1004");
 		}
 
-		// Stage 1-1, cleared, swept once from the map (1083): the round's gold and exp as the level table gives them.
+		// Stage 1-1, cleared, swept once from the map (1083): the round's gold and exp as the level table gives them; at the
+		// end swept again as many rounds as the energy pays for, then refused for want of energy.
 		[Fact]
 		public void SweepOfAClearedStage()
 		{
 			HostRun.InOrder(s_Log.Value, "IsVictory?True", "send request 1083", "receive response 8", "receive response 1083",
-				"UISweep/m_SweepItemLayout/T_3/m_TxtGold \"+200\"", "UISweep/m_SweepItemLayout/T_3/m_TxtExp \"+6\"");
+				"UISweep/m_SweepItemLayout/T_3/m_TxtGold \"+200\"", "UISweep/m_SweepItemLayout/T_3/m_TxtExp \"+6\"", "send request 1093",
+				"send request 1083", "receive response 1083", "UIAlertDialog/m_TxtMsg \"Not enough energy.\"");
 		}
 	
 		// The activity hub (the Daily building), its daily levels: Sunday's group, locked on other days, opened with its key
