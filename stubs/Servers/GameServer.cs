@@ -108,7 +108,6 @@ namespace Servers
 					}
 					pass.clearNum = (sbyte)Math.Min(127, pass.clearNum + 1);
 					pass.updateTime = DateTime.UtcNow;
-					State.GainPlayerExp(State.LastLevelId);
 				}
 			}
 			Push(8, State.Player, Replies.Dl(this));

@@ -18,27 +18,5 @@ namespace Servers
 		/// <summary>The player's tournament battles (1046), and each one's two sides for its replay, by battle id.</summary>
 		internal readonly List<PArenaBattleReport> Reports = new List<PArenaBattleReport>();
 		internal readonly Dictionary<string, sbyte[]> Replays = new Dictionary<string, sbyte[]>();
-
-		/// <summary>A level won: the player gains its play_exp (the campaign's or the event's level table) and levels up by
-		/// the playerexp table, as the client's PlayerExpReader.CalLvUp counts it.</summary>
-		internal void GainPlayerExp(int levelId)
-		{
-			foreach (string table in new[] { "level", "levelactivity" })
-			{
-				foreach (Dictionary<string, string> row in Tables.Rows(table))
-				{
-					if (row["#0"] == levelId.ToString())
-					{
-						Player.exp += int.Parse(Tables.Cell(row, "play_exp"));
-					}
-				}
-			}
-			List<Dictionary<string, string>> levels = Tables.Rows("playerexp");
-			while (Player.lv < levels.Count && Player.exp >= int.Parse(Tables.Cell(levels[Player.lv - 1], "exp")))
-			{
-				Player.exp -= int.Parse(Tables.Cell(levels[Player.lv - 1], "exp"));
-				Player.lv++;
-			}
-		}
 	}
 }
