@@ -26,7 +26,7 @@ namespace Legend.Tests
 		public void StarterTaskIsClaimed()
 		{
 			HostRun.InOrder(s_Log.Value, "UIStartTask/m_LayoutGroup/m_Layout/Content/T_1/m_QuestName \"Day 1 Summon（2/2）\"", "send request 1099",
-				"receive response 1099", "UIStartTask/m_IconFinalStartTask/m_QuestName \"All tasks（2/3）\"");
+				"receive response 1099", "UIStartTask/m_IconFinalStartTask/m_QuestName \"All tasks（3/4）\"");
 		}
 
 		// J48: the login chain claimed day 1; the player panel's 7-day button opens the panel again, which sends no
@@ -85,7 +85,7 @@ namespace Legend.Tests
 		[Fact]
 		public void HelpAndHandbookOpenFromThePlayerPanel()
 		{
-			HostRun.InOrder(s_Log.Value, "UIHelp/m_CategoryLayoutGroup/T_3/m_TxtTitle \"Battle\"", "UIFAQ/m_ContentLayoutGroup/T_3/m_TxtTitle \"Saving\"",
+			HostRun.InOrder(s_Log.Value, "UIHelp/m_CategoryLayoutGroup/T_3/m_TxtTitle \"Battle\"", "UIFAQ/m_ContentLayoutGroup/Viewport/Content/T_1/m_TxtTitle \"Saving\"",
 				"UIRule/m_ContentLayout/T_3/m_TxtTitle \"Terms\"", "UIHandbook/m_ComBookPage/m_TxtCharName \"Knight\"",
 				"UIHandbook/m_ComBookPage/m_TxtCharName \"Mage\"", "UIHandbook/m_TglTypeFireGroup/m_TglTypeFire [x]",
 				"receive response 12", "Create prefab:UI/Formation/UIElementIntroPanel");
