@@ -81,5 +81,15 @@ namespace Legend.Tests
 			HostRun.InOrder(s_Log.Value, "UIMainCharacterChoose/mainCharacterChooseList0", "UIAlertDialog/m_TxtMsg \"${UI_SAINTS_1}\"",
 				"UIMainCharacterLevel", "send request 1093", "receive response 8", "UISettlement/expDelta \"+6\"");
 		}
+	
+		// Where a forge material drops: the smithy's Bronze Sword needs Potions; of the stages they drop on, 1-3 is refused
+		// (not open yet) and 1-1 is swept from there (1083).
+		[Fact]
+		public void WhereAForgeMaterialDrops()
+		{
+			HostRun.InOrder(s_Log.Value, "UISmithy/m_EquipmentDetails/m_EquipmentName/m_TxtEName \"Bronze Sword\"",
+				"UISearchMaterial/InstanceLayout/Content/T_2/m_TxtId \"1-1-3\"", "UIAlertDialog/m_TxtMsg \"${UI_BAT_6}\"",
+				"UIInstanceItems/m_BtnRaid", "send request 1083", "receive response 1083", "UISweep/m_SweepItemLayout/T_3/m_TxtGold \"+200\"");
+		}
 	}
 }
