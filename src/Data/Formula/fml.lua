@@ -280,7 +280,6 @@ function max_friend_num() return 30 end
 
 -- unlocks and tutorial
 function forge_unlock_level() return 1 end
-function forge_unlock_level() return 2 end
 function init_character_num() return 4 end
 function init_character_id(index) return (index + 1) * 4 end
 function tutorial_gacha_chara1() return 3 end
