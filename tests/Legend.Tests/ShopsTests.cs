@@ -16,7 +16,7 @@ namespace Legend.Tests
 		public void ShopListOpensTheEnergyAndEventShopsWhichSellTheirGoods()
 		{
 			HostRun.InOrder(s_Log.Value, "Create prefab:UI/Shop/UIStoreList", "send request 1123",
-				"UIShop/m_Layout/Content/T_2/m_TxtName \"Small Energy Key\"", "UIBuyMultipleGoods/freeCoinNumText \"20\"", "send request 1117",
+				"UIShop/Goods/Content/T_2/m_TxtName \"Small Energy Key\"", "UIBuyMultipleGoods/freeCoinNumText \"20\"", "send request 1117",
 				"T_2/m_IconGoods/NumValue \"<color=#FFFFFFFF>3</color>\"", "send request 1121", "send request 1122",
 				"UIShop/m_ResFuncScript/m_TxtRes \"11300\"", "T_1/m_TxtName \"Gacha Ticket\"", "T_1/m_IconGoods/NumValue \"<color=#FFFFFFFF>3</color>\"",
 				"UIAlertDialog/m_TxtMsg \"Not enough gems.\"");
@@ -45,7 +45,7 @@ namespace Legend.Tests
 		[Fact]
 		public void GoldExchangeTakesGemsForGoldAndRefusesTooFew()
 		{
-			HostRun.InOrder(s_Log.Value, "UIStartTask/m_Layout/Content/T_1/m_QuestDesc \"Buy gold\"", "Create prefab:UI/Shop/UIIap",
+			HostRun.InOrder(s_Log.Value, "UIStartTask/m_Layout/Content/T_2/m_QuestDesc \"Buy gold\"", "Create prefab:UI/Shop/UIIap",
 				"send request 1091", "receive response 1091", "send request 1091", "UIAlertDialog/m_TxtMsg \"Not enough gems.\"",
 				"UIPlayerInfo/m_TxtPlayerGold \"12400\"", "UIPlayerInfo/m_TxtPlayerDiamond \"80\"");
 		}
