@@ -79,16 +79,6 @@ namespace Servers
 			return m.Success ? m.Groups[1].Value : null;
 		}
 
-		/// <summary>A formula of Formula/fml.lua (the one the client runs) with its arguments.</summary>
-		internal double Formula(string name, params object[] args)
-		{
-			using (NLua.Lua lua = new NLua.Lua())
-			{
-				lua.DoFile(Path.Combine(m_DataDir, "Formula", "fml.lua"));
-				return Convert.ToDouble(((NLua.LuaFunction)lua[name]).Call(args)[0]);
-			}
-		}
-
 		private string Find(string name)
 		{
 			string dir = Path.Combine(m_DataDir, "Config");

@@ -181,7 +181,7 @@ namespace Servers
 			c.enemyPos5 = enemies[4];
 			c.enemyPos6 = enemies[5];
 			c.abilityPos1 = c.abilityPos2 = c.abilityPos3 = c.abilityPos4 = c.abilityPos5 = c.abilityPos6 = 100;
-			c.basePower = (int)sv.State.Tables.Formula("challenge_power_barrier");
+			c.basePower = sv.State.Formula("challenge_power_barrier");
 			c.random_seed = sv.NextSeed();
 			c.battle_order = 1;
 			c.status = 0;
@@ -250,7 +250,7 @@ namespace Servers
 		private static object[] BuyTournamentTimes(PlayerState st)
 		{
 			PPlayerFight f = st.Player.playerFight;
-			int price = (int)st.Tables.Formula("tournament_buy_price", f.tournamentBuyCount + 1);
+			int price = st.Formula("tournament_buy_price", f.tournamentBuyCount + 1);
 			st.Player.gameCoin -= price;
 			f.tournamentBuyCount++;
 			f.tournamentFightCount--;

@@ -36,33 +36,22 @@ namespace Servers
 			On((sv, r) => UseItem(sv, (PItem)r.Get(0)), 1058);
 		}
 
-		private static Dictionary<string, string> Row(PlayerState st, string table, int id)
-		{
-			return st.Tables.Rows(table).Find(row => row["#0"] == id.ToString());
-		}
-
-		private static int Int(PlayerState st, Dictionary<string, string> row, string title)
-		{
-			int v;
-			return int.TryParse(st.Tables.Cell(row, title), out v) ? v : 0;
-		}
-
 		/// <summary>1117: count of the energy market's row at its price, the first of the day at the daily first price.</summary>
 		private static object[] EnergyShopBuy(PlayerState st, int id, short num)
 		{
-			Dictionary<string, string> row = Row(st, "energymarket", id);
+			Dictionary<string, string> row = st.Row("energymarket", id);
 			Dictionary<short, short> bought = st.Player.playerShop.energyMarkets;
-			int price = Int(st, row, "price") * num;
-			int first = Int(st, row, "daily_first_discount_price");
+			int price = st.Int(row, "price") * num;
+			int first = st.Int(row, "daily_first_discount_price");
 			if (first > 0 && !bought.ContainsKey((short)id))
 			{
-				price += first - Int(st, row, "price");
+				price += first - st.Int(row, "price");
 			}
 			if (!st.PayGems(price, false))
 			{
 				return S(new Refusal(NotEnoughGems));
 			}
-			st.GiveItem(Int(st, row, "item_id"), num);
+			st.GiveItem(st.Int(row, "item_id"), num);
 			short n;
 			bought.TryGetValue((short)id, out n);
 			bought[(short)id] = (short)(n + num);
@@ -72,15 +61,15 @@ namespace Servers
 		/// <summary>1122: count of the event market's row, for gold, or for gems of which gem_pay only purchased ones.</summary>
 		private static object[] EventShopBuy(PlayerState st, int id, short num)
 		{
-			Dictionary<string, string> row = Row(st, "eventmarket", id);
-			int gold = Int(st, row, "gold") * num;
-			int paid = Int(st, row, "gem_pay") * num;
-			if (gold > 0 ? st.Player.goldCoin < gold : !st.PayGems(paid, true) || !st.PayGems(Int(st, row, "gem") * num, false))
+			Dictionary<string, string> row = st.Row("eventmarket", id);
+			int gold = st.Int(row, "gold") * num;
+			int paid = st.Int(row, "gem_pay") * num;
+			if (gold > 0 ? st.Player.goldCoin < gold : !st.PayGems(paid, true) || !st.PayGems(st.Int(row, "gem") * num, false))
 			{
 				return S(new Refusal(NotEnoughGems));
 			}
 			st.Player.goldCoin -= gold;
-			st.GiveItem(Int(st, row, "item_id"), num);
+			st.GiveItem(st.Int(row, "item_id"), num);
 			short n;
 			st.Player.playerShop.eventMarkets.TryGetValue(id, out n);
 			st.Player.playerShop.eventMarkets[id] = (short)(n + num);
@@ -96,7 +85,7 @@ namespace Servers
 				PShop slot = new PShop();
 				slot.id = market.Count;
 				slot.shopId = int.Parse(row["#0"]);
-				slot.surplusNum = (short)Int(st, row, "item_num_max");
+				slot.surplusNum = (short)st.Int(row, "item_num_max");
 				market.Add(slot);
 			}
 			st.Player.playerShop.arenaMarkets = market;
@@ -112,15 +101,15 @@ namespace Servers
 			{
 				return S(true, st.Player);
 			}
-			Dictionary<string, string> row = Row(st, "arenamarket", shopId);
-			int price = Int(st, row, "price");
+			Dictionary<string, string> row = st.Row("arenamarket", shopId);
+			int price = st.Int(row, "price");
 			if (st.Player.arenaScore < price || market[position].surplusNum <= 0)
 			{
 				return S(new Refusal(NotEnoughGems));
 			}
 			st.Player.arenaScore -= price;
 			market[position].surplusNum--;
-			st.GiveItem(Int(st, row, "item_id"), 1);
+			st.GiveItem(st.Int(row, "item_id"), 1);
 			return S(false, st.Player);
 		}
 
@@ -161,12 +150,12 @@ namespace Servers
 		/// <summary>1091: the gold_finger row's gems for its gold and extra gold.</summary>
 		private static object[] GoldExchange(PlayerState st, int id)
 		{
-			Dictionary<string, string> row = Row(st, "gold_finger", id);
-			if (!st.PayGems(Int(st, row, "gem"), false))
+			Dictionary<string, string> row = st.Row("gold_finger", id);
+			if (!st.PayGems(st.Int(row, "gem"), false))
 			{
 				return S(new Refusal(NotEnoughGems));
 			}
-			st.Player.goldCoin += Int(st, row, "gold") + Int(st, row, "extra_gold");
+			st.Player.goldCoin += st.Int(row, "gold") + st.Int(row, "extra_gold");
 			return S(st.Player);
 		}
 
@@ -187,9 +176,9 @@ namespace Servers
 			{
 				p.items.Remove(held);
 			}
-			Dictionary<string, string> item = Row(st, "item", held.itemId);
-			int value = Int(st, item, "value_a");
-			if (Int(st, item, "type") == 20)
+			Dictionary<string, string> item = st.Row("item", held.itemId);
+			int value = st.Int(item, "value_a");
+			if (st.Int(item, "type") == 20)
 			{
 				Random rng = new Random(sv.NextSeed());
 				for (int i = 0; i < used.num; i++)
@@ -200,14 +189,14 @@ namespace Servers
 				}
 				return S(p, gifts);
 			}
-			Dictionary<string, string> gift = Row(st, "gift", value);
-			if (Int(st, item, "use_effect") == 0 || gift == null)
+			Dictionary<string, string> gift = st.Row("gift", value);
+			if (st.Int(item, "use_effect") == 0 || gift == null)
 			{
 				return S(p, gifts);
 			}
-			gifts.gameCoin = Int(st, gift, "gem") * used.num;
-			gifts.goldCoin = Int(st, gift, "gold") * used.num;
-			gifts.energy = Int(st, gift, "energy") * used.num;
+			gifts.gameCoin = st.Int(gift, "gem") * used.num;
+			gifts.goldCoin = st.Int(gift, "gold") * used.num;
+			gifts.energy = st.Int(gift, "energy") * used.num;
 			p.gameCoin += gifts.gameCoin;
 			p.goldCoin += gifts.goldCoin;
 			p.playerFight.energy += gifts.energy;
