@@ -100,7 +100,7 @@ public class BattleTestEquipItem : MonoBehaviour
 		// every id in them or this throws.
 		for(int i = 3001; i <= 3156; ++i)
 		{
-			if(legend.battle.logic.ItemReader.GetInstance().GetTable(i) != null && legend.battle.logic.ItemReader.GetInstance().GetTable(i).type == eType)
+			if(legend.battle.logic.ItemReader.GetInstance().GetTable(i).type == eType)
 			{
 				equipmentDropDown.options.Add(new Dropdown.OptionData(LocalizationManager.GetInstance().GetString(legend.battle.logic.ItemReader.GetInstance().GetTable(i).name)));
 				itemIds[equipmentDropDown.options.Count-1] = i;
@@ -108,7 +108,7 @@ public class BattleTestEquipItem : MonoBehaviour
 		}
 		for(int i = 3901; i <= 3904; ++i)
 		{
-			if(legend.battle.logic.ItemReader.GetInstance().GetTable(i) != null && legend.battle.logic.ItemReader.GetInstance().GetTable(i).type == eType)
+			if(legend.battle.logic.ItemReader.GetInstance().GetTable(i).type == eType)
 			{
 				equipmentDropDown.options.Add(new Dropdown.OptionData(LocalizationManager.GetInstance().GetString(legend.battle.logic.ItemReader.GetInstance().GetTable(i).name)));
 				itemIds[equipmentDropDown.options.Count-1] = i;

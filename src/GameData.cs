@@ -3129,11 +3129,10 @@ public partial class GameData
         charData.PCharacter.id = id;
         charData.PCharacter.plus = (sbyte)charData.maxPlus;
         charData.PCharacter.lv = (short)charData.maxlv;
-        // A character may have fewer than four active skills (as CharacterData's own constructor allows).
-        charData.PCharacter.skill1Lv = charData.activeSkill1 != null ? (sbyte)charData.activeSkill1.maxlv : (sbyte)1;
-        charData.PCharacter.skill2Lv = charData.activeSkill2 != null ? (sbyte)charData.activeSkill2.maxlv : (sbyte)1;
-        charData.PCharacter.skill3Lv = charData.activeSkill3 != null ? (sbyte)charData.activeSkill3.maxlv : (sbyte)1;
-        charData.PCharacter.skill4Lv = charData.activeSkill4 != null ? (sbyte)charData.activeSkill4.maxlv : (sbyte)1;
+        charData.PCharacter.skill1Lv = (sbyte)charData.activeSkill1.maxlv;
+        charData.PCharacter.skill2Lv = (sbyte)charData.activeSkill2.maxlv;
+        charData.PCharacter.skill3Lv = (sbyte)charData.activeSkill3.maxlv;
+        charData.PCharacter.skill4Lv = (sbyte)charData.activeSkill4.maxlv;
         return charData.PCharacter;
     }
 
