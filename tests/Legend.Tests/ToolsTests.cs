@@ -28,8 +28,9 @@ namespace Legend.Tests
 				"IsVictory?True");
 		}
 
-		// The battle test bench: slots set, a preset saved, the empty preset refused, the saved one loaded back; three
-		// headless battles each with its winner in the day's log; infinity level 501 fought and back to the bench.
+		// The battle test bench: slots set (LocalTestApp's TestCharacters), a preset saved, the empty preset refused, the
+		// saved one loaded back; three headless battles each with its winner in the day's log; infinity level 501 fought
+		// and back to the bench.
 		[Fact]
 		public void BenchSetsSlotsSavesLoadsAndRunsBattles()
 		{
