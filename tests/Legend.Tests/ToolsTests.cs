@@ -40,6 +40,15 @@ namespace Legend.Tests
 				"BattleTestConfigUIScript/startLogicBtn", "Char0/charDropDown/m_CaptionText \"Knight 3星\"");
 		}
 
+		// The random-team bench: two runs, each with its seed and twelve fighters drawn from the table in the day's file.
+		[Fact]
+		public void RandomTeamBenchWritesEachRunsSeedAndTeams()
+		{
+			string run = s_Scenes.Value.Substring(s_Scenes.Value.LastIndexOf("第2战randomSeed:"));
+			Assert.Equal(12, System.Text.RegularExpressions.Regex.Matches(run, "characterType:").Count);
+			HostRun.InOrder(s_Scenes.Value, "Error: 第1战结束", "Error: 第2战结束", "Error: Over!!!", "第1战randomSeed:", "第2战randomSeed:", "lv:40");
+		}
+
 		// The character viewer steps to the next character, plays its first skill, picks one from its list and steps back.
 		[Fact]
 		public void CharacterViewerStepsThroughCharactersAndPlaysASkill()
