@@ -91,6 +91,18 @@ namespace Legend.Tests
 				"receive response 12", "Create prefab:UI/Formation/UIElementIntroPanel");
 		}
 
+		// L55: the text help pages of the activity hub, the event dungeon's panel, start screen and floor; the help with
+		// images of the daily levels (pages turned), then at level 2 (a daily level's exp) of the Arena and the infinity
+		// tower, and the tower's text page.
+		[Fact]
+		public void HelpPagesOpenWhereTheGameOpensThem()
+		{
+			HostRun.InOrder(s_Log.Value, "UIHelpPage/m_UIText \"Daily levels", "UIHelpPage/m_UIText \"The event dungeon", "UIHelpPage/m_UIText \"Choose your team",
+				"send request 1118", "UIHelpPage/m_UIText \"The event dungeon", "Create prefab:UI/Help/1 ", "m_PointLayout/itemParent/T_3 [x]", "send request 1031",
+				"Create prefab:UI/Help/4 ", "m_PointLayout/itemParent/T_2 [x]", "Create prefab:UI/Help/11 ", "m_PointLayout/itemParent/T_2 [x]",
+				"UIHelpPage/m_UIText \"Climb the tower", "m_TxtLv \"2\"");
+		}
+
 		// L57: long presses: a reward item's tips; the friend's hero, asked of the server (1089), and its skill; a gear's
 		// tips; the player's own hero (nothing asked) and its passive skill.
 		[Fact]
