@@ -1,5 +1,6 @@
 // Stand-in for the game server's PvE bookkeeping: the energy a level costs and what a won level gives (player exp,
-// levelling by the playerexp table, gold and the level's first drop), read from the level tables the client shows.
+// levelling by the playerexp table, gold and the level's first drop, a collection coin counted in the event's tally), read from
+// the level tables the client shows.
 using System;
 using System.Collections.Generic;
 using com.tellaren.legend.net.protocol;
@@ -78,6 +79,13 @@ namespace Servers
 			if (drop > 0)
 			{
 				changed.items.Add(AddItem(drop, 1));
+			}
+			if (drop > 0 && drop == Int(Row("collectionmarket", 1), "need_item"))
+			{
+				// The collection event's coin (its shop's price, as the client reads it) gathered: the event's tally.
+				int gathered;
+				Player.collectionPersonal.TryGetValue(drop, out gathered);
+				Player.collectionPersonal[drop] = gathered + 1;
 			}
 			return changed;
 		}

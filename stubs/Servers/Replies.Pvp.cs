@@ -19,7 +19,7 @@ namespace Servers
 			On((sv, r) => CollectionAll(sv.State), 1135);
 			On((sv, r) => S(1, CollectionPoints(sv.State), CollectionRank(sv.State)), 1139);
 			On((sv, r) => CollectionMarket(sv.State), 1134);
-			On((sv, r) => CollectionBuy(sv.State, r.GetShort(0), r.GetInt(1)), 1133);
+			On((sv, r) => CollectionBuy(sv.State, r.GetInt(1), r.GetShort(0)), 1133);
 			On((sv, r) => FirstReward(sv.State, r.GetInt(0)), 1130);
 			On((sv, r) => sv.State.Reports.Cast<object>().ToArray(), 1046);
 			On((sv, r) => RegisterChallenge(sv, (PChallengeInfo)r.Get(0)), 1094);
@@ -290,19 +290,16 @@ namespace Servers
 			return S(st.Player);
 		}
 
-		/// <summary>A collection good bought (1133): its need_item_num of event items for its item.</summary>
-		private static object[] CollectionBuy(PlayerState st, short shopId, int position)
+		/// <summary>A collection good bought (1133: its place in the list, then its id): its need_item_num of event items for
+		/// its item.</summary>
+		private static object[] CollectionBuy(PlayerState st, int shopId, int position)
 		{
-			Dictionary<string, string> row = st.Tables.Rows("collectionmarket").Find(m => m["#0"] == shopId.ToString());
-			PItem coins = st.Player.items.Find(i => i.itemId == int.Parse(row["need_item"]));
-			int price = int.Parse(row["need_item_num"]);
-			if (coins == null || coins.num < price)
+			Dictionary<string, string> row = st.Row("collectionmarket", shopId);
+			if (row != null && st.Use(st.Int(row, "need_item"), st.Int(row, "need_item_num"), 0, 0))
 			{
-				return S(false, st.Player);
+				st.GiveItem(st.Int(row, "item_id"), 1);
+				st.Player.playerShop.collectionMarkets[position].surplusNum--;
 			}
-			coins.num -= (short)price;
-			st.Player.items.Add(new PItem { id = st.Player.items.Max(i => i.id) + 1, itemId = int.Parse(row["item_id"]), num = 1, lv = 1, exp = 0, secondaryId = new sbyte[0], secondaryValue = new short[0] });
-			st.Player.playerShop.collectionMarkets[position].surplusNum--;
 			return S(false, st.Player);
 		}
 

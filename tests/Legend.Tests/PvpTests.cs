@@ -52,7 +52,7 @@ namespace Legend.Tests
 		}
 
 		// The collection event from the HUD: its totals (1135), the rank with this one player first (1139), the rules and
-		// rewards, the shop (1134) with its good, refused for want of event items.
+		// rewards, the shop (1134) with its good, refused for want of event items gathered.
 		[Fact]
 		public void CollectionEventScreens()
 		{
@@ -60,6 +60,24 @@ namespace Legend.Tests
 				"UICollectionActivity/m_TxtRank \"1\"", "send request 1139", "CollectionRankList/Content/T_1/m_TxtNickName \"Arthur\"",
 				"Create prefab:UI/Collection/UICollectionRule", "UICollectionRule/m_TxtAllPoint \"0\"", "send request 1134",
 				"UIShop/Goods/Content/T_1/m_TxtName \"Potion\"", "UIAlertDialog/m_TxtMsg \"Not enough event items.\"");
+		}
+
+		// The collection event's Go button: its event levels (LogicActivityLevel), the Festival level's battle (1033) won.
+		[Fact]
+		public void CollectionEventLevels()
+		{
+			HostRun.InOrder(s_CollectionLog.Result, "Not enough event items.", "Create prefab:UI/Activity/UIActivityLevel",
+				"DailyLevelItem(Clone)/Child0 \"Festival\"", "send request 1033", "inBAttleController bType:4", "IsVictory?True",
+				"Create prefab:UI/Settlement/UISettlement");
+		}
+
+		// The fiend's Event Coin counts as gathered (1135: 1); the collection shop's good bought with it (1133), its coins 1 -> 0.
+		[Fact]
+		public void CollectionShopPurchase()
+		{
+			HostRun.InOrder(s_CollectionLog.Result, "send request 1097", "IsVictory?True", "UICollectionActivity/m_TxtAllPoint \"1\"",
+				"UIShop/m_ResFuncScript/m_TxtRes \"1\"", "UIBuyMultipleGoods/itemNameText \"Potion\"", "send request 1133",
+				"receive response 1133", "UIShop/m_ResFuncScript/m_TxtRes \"0\"");
 		}
 	}
 }
