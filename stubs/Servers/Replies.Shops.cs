@@ -171,11 +171,8 @@ namespace Servers
 			{
 				return S(p, gifts);
 			}
+			// An emptied stack stays with count 0 (as GiveItem leaves one): the reply's player tells the client to drop it.
 			held.num -= used.num;
-			if (held.num == 0)
-			{
-				p.items.Remove(held);
-			}
 			Dictionary<string, string> item = st.Row("item", held.itemId);
 			int value = st.Int(item, "value_a");
 			if (st.Int(item, "type") == 20)

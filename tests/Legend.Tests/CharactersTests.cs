@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Legend.Tests
 {
-	// Characters, gear, items and the smithy (issue 18) as a player runs them: the host with the new player's start
+	// Characters, gear, items, storage and the smithy (issue 18) as a player runs them: the host with the new player's start
 	// (NewPlayer.txt), then examples/Host/Characters.txt from the city. One host run; each job its own check on what
 	// the run printed (the requests sent and the screens after the replies).
 	public class CharactersTests
@@ -34,32 +34,42 @@ namespace Legend.Tests
 		}
 
 		// E23: the free Priest's details, locked (1022), its skill and equipment tabs; locked, it can't be picked for
-		// retiring: the confirmation sends nothing and the count stays 6/50; then unlocked (1022).
+		// retiring: the confirmation sends nothing and the count stays 6/7; then unlocked (1022).
 		[Fact]
 		public void DetailsTabsLockAndTheLockedHeroCannotBeRetired()
 		{
 			string log = From("Create prefab:UI/Character/UICharacterEDUList");
 			HostRun.InOrder(log, "m_ComNickName/m_TxtEName \"Priest\"", "send request 1022",
 				"UIChar_MenuSkill(Clone)", "UIChar_MenuEquipment(Clone)",
-				"Create prefab:UI/UIAlertDialog", "m_TxtCharCount \"6/50\"", "send request 1022", "send request 1021");
+				"Create prefab:UI/UIAlertDialog", "m_TxtCharCount \"6/7\"", "send request 1022", "send request 1021");
 			string refused = log.Substring(log.IndexOf("Create prefab:UI/UIAlertDialog"));
 			Assert.True(refused.IndexOf("send request 1022") < refused.IndexOf("send request 1021"));
 		}
 
-		// E22: the unlocked Priest retired (1021): the count drops to 5/50 and its pieces (one Potion) show.
+		// E22: the unlocked Priest retired (1021): the count drops to 5/7 and its pieces (one Potion) show.
 		[Fact]
 		public void RetireRemovesTheHeroAndShowsItsPieces()
 		{
-			HostRun.InOrder(From("send request 1021"), "receive response 1021", "m_TxtCharCount \"5/50\"",
+			HostRun.InOrder(From("send request 1021"), "receive response 1021", "m_TxtCharCount \"5/7\"",
 				"UIIconAlertDialog/m_LayoutGroup/m_IconScrollRect/NumValue \"<color=#FFFFFFFF>1</color>\"", "m_IconScrollRect/Name \"Potion\"");
 		}
 
-		// E24: the Knight with three Exp Books (15000 exp, 1500 gold): 1010, level 20 (his cap), gold 11500 -> 10000.
+		// E24: the Knight with three Exp Books (15000 exp, 1500 gold): 1010, level 20 (his cap), gold 11200 -> 9700.
 		[Fact]
 		public void LevelUpWithThreeBooksReachesTheCap()
 		{
-			HostRun.InOrder(From("Create prefab:UI/Character/UICharacterLevelUp"), "m_GoldCount \"11500\"",
-				"costCoinNumText \"300\"", "send request 1010", "receive response 1010", "m_ComExp/m_TxtPrevLv \"20\"", "m_GoldCount \"10000\"");
+			HostRun.InOrder(From("Create prefab:UI/Character/UICharacterLevelUp"), "m_GoldCount \"11200\"",
+				"costCoinNumText \"300\"", "send request 1010", "receive response 1010", "m_ComExp/m_TxtPrevLv \"20\"", "m_GoldCount \"9700\"");
+		}
+
+		// E24: the Great Exp Book (from the training shop's chest) would cost 15000 gold of the player's 11200: Confirm is
+		// refused with the game's warning before any 1010.
+		[Fact]
+		public void LevelUpWithTooLittleGoldIsRefused()
+		{
+			string log = From("Create prefab:UI/Character/UICharacterLevelUp");
+			HostRun.InOrder(log, "m_ComLabelCost/m_TxtLabel \"15000\"", "m_GoldCount \"11200\"", "UIAlertDialog/m_TxtMsg \"Not enough gold.\"");
+			Assert.True(log.IndexOf("Not enough gold.") < log.IndexOf("send request 1010"));
 		}
 
 		// E25: at his cap the Knight evolves (1025) into the Berserker; the finish screen, then his details show it.
@@ -78,30 +88,36 @@ namespace Legend.Tests
 				"UICharacterPlusUpFinish", "Menu_Ability/m_ComPlus/m_TxtLabel \"(+1)\"");
 		}
 
-		// E27: the enchant screen opens; with no enchant card held nothing can be picked, and Confirm sends nothing (no 1027).
+		// E27: the training shop's chest (1122) opened in the item bag (1058) gives the Strength Card; on the enchant screen it
+		// is picked (5 strength, 500 gold), Confirm (1027): the Berserker's strength 468 -> 473.
 		[Fact]
-		public void EnchantWithoutCardsSendsNothing()
+		public void EnchantWithTheShopsCardRaisesStrength()
 		{
-			HostRun.InOrder(From("Create prefab:UI/Character/UICharacterEnchantUp"), "UICharacterEnchantUp/m_ComHpExp/m_TxtMaxExp");
-			Assert.DoesNotContain("send request 1027", s_Log.Value);
+			HostRun.InOrder(s_Log.Value, "T_1/m_TxtName \"Training Chest\"", "send request 1122", "send request 1058", "Name \"Strength Card\"",
+				"Create prefab:UI/Character/UICharacterEnchantUp", "m_ComStr/m_TxtAbilityValue \"468\"", "m_ComStrExp/m_TxtExp \"5\"",
+				"m_CostLabel/m_TxtLabel \"500\"", "send request 1027", "receive response 1027", "m_ComStr/m_TxtAbilityValue \"473\"");
 		}
 
-		// E26: the first skill's level-up panel (its tomes, none held, 0% chance); Upgrade with nothing picked is refused
-		// with the game's warning, and nothing is sent (no 1028).
+		// E26: the first skill's level-up panel; Upgrade with nothing picked is refused with the game's warning (no 1028);
+		// then a tome at 100% (1028, the finish pop-up, level 2), one for the second skill (1028, finish), and one for the
+		// first at level 2, 50%: it fails (1028, the failure pop-up).
 		[Fact]
-		public void SkillLevelUpWithoutMaterialsIsRefused()
+		public void SkillLevelUpRefusedEmptyThenFinishesAndFails()
 		{
-			HostRun.InOrder(From("m_PanelLvUp/m_NameLabel/m_TxtLabel"), "m_UpgradeChanceLabel/m_TxtLabel \"0%\"",
-				"UIAlertDialog/m_TxtMsg \"${UI_WARNING_60}\"");
-			Assert.DoesNotContain("send request 1028", s_Log.Value);
+			string log = From("m_PanelLvUp/m_NameLabel/m_TxtLabel");
+			HostRun.InOrder(log, "m_UpgradeChanceLabel/m_TxtLabel \"0%\"", "UIAlertDialog/m_TxtMsg \"${UI_WARNING_60}\"",
+				"m_UpgradeChanceLabel/m_TxtLabel \"100%\"", "send request 1028", "receive response 1028", "UICharacterSkillLevelUpFinish/m_TxtNextLv \"2\"",
+				"send request 1028", "Create prefab:UI/Character/UICharacterSkillLevelUpFinish", "m_UpgradeChanceLabel/m_TxtLabel \"50%\"",
+				"send request 1028", "receive response 1028", "Create prefab:UI/Character/UICharacterSkillLevelUpFailure");
+			Assert.True(log.IndexOf("${UI_WARNING_60}") < log.IndexOf("send request 1028"));
 		}
 
-		// E29: the Bronze Sword worn (1018): the main tab shows its 20 strength on top of his own; taken off (1039); sold
-		// from the sell dialog (1040).
+		// E29: the Bronze Sword worn (1018): the main tab shows its 20 strength on top of his own (25 with the 5 enchanted);
+		// taken off (1039); sold from the sell dialog (1040).
 		[Fact]
 		public void GearWornChangesTheStatsThenTakenOffAndSold()
 		{
-			HostRun.InOrder(From("send request 1018"), "receive response 1018", "m_TxtStrInc \"20\"", "send request 1039",
+			HostRun.InOrder(From("send request 1018"), "receive response 1018", "m_TxtStrInc \"25\"", "send request 1039",
 				"receive response 1039", "UISellItemDialog/m_TxtPrice \"500\"", "send request 1040", "receive response 1040");
 		}
 
@@ -126,12 +142,25 @@ namespace Legend.Tests
 				"receive response 1075", "m_TxtPrevLv \"3\"", "comCostLabel/m_TxtLabel \"1000\"", "send request 1040", "receive response 1040");
 		}
 
-		// E31: the item bag: the Potion and the Exp Book sold in bulk (1040).
+		// E31: the item bag, newest first: the two Gacha Tickets used (1058, a hero each shown), then the Great Exp Book and
+		// the Exp Book sold in bulk (1040).
 		[Fact]
-		public void ItemBagSellsTwoItems()
+		public void ItemBagUsesTicketsAndSellsTwoItems()
 		{
-			string log = From("Create prefab:UI/Bag/UIBag");
-			HostRun.InOrder(log.Substring(log.IndexOf("comItemDetails/m_ItemName")), "btnSellInBulk", "UISellItemIconAlertDialog", "send request 1040", "receive response 1040");
+			HostRun.InOrder(From("UIBag/comItemSort/m_Dropdown select 1"), "m_TxtEName \"Gacha Ticket\"", "send request 1058", "UIIconAlertDialog/m_LayoutGroup/m_IconScrollRect/Name",
+				"send request 1058", "UIIconAlertDialog/m_LayoutGroup/m_IconScrollRect/Name", "btnSellInBulk", "UISellItemIconAlertDialog", "send request 1040", "receive response 1040");
+		}
+
+		// E32: seven heroes in the seven-hero storage: the battle button opens LogicLackGrid (7/7) instead of a battle;
+		// Extend (LogicBuyGrid: 7 -> 12, 50 gems), OK (1019): the game's pop-up, 7/12; then the battle (1014).
+		[Fact]
+		public void FullHeroStorageIsRefusedThenASlotPurchaseRaisesIt()
+		{
+			string log = From("Create prefab:UI/UILackGrid");
+			HostRun.InOrder(log, "UILackGrid/m_TxtGridNum \"7/7\"", "UIBuyGrid/m_TxtCurrentGrid \"7\"", "UIBuyGrid/m_TxtNextGrid \"12\"",
+				"UIBuyGrid/m_TxtPrice/m_TxtLabel \"50\"", "send request 1019", "receive response 1019", "UIAlertDialog/m_TxtMsg \"${UI_WARNING_57}\"",
+				"UILackGrid/m_TxtGridNum \"7/12\"", "send request 1014");
+			Assert.DoesNotContain("send request 1014", log.Substring(0, log.IndexOf("send request 1019")));
 		}
 	}
 }

@@ -189,7 +189,7 @@ function friend_gold() return 100 end
 function stranger_gold() return 50 end
 
 -- inventory
-function hero_base() return 50 end
+function hero_base() return 7 end
 function hero_add() return 5 end
 function hero_max() return 200 end
 function hero_price() return 50 end
