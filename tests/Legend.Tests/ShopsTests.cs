@@ -45,7 +45,7 @@ namespace Legend.Tests
 		[Fact]
 		public void ArenaShopRefusesWithoutPointsAndFunctionShopSellsEnergy()
 		{
-			HostRun.InOrder(s_Log.Value, "send request 1086", "T_1/m_TxtPrice \"50\"", "UIAlertDialog/m_TxtMsg \"${UI_WARNING_20}\"",
+			HostRun.InOrder(s_Log.Value, "send request 1086", "T_1/m_TxtPrice \"5\"", "UIAlertDialog/m_TxtMsg \"${UI_WARNING_20}\"",
 				"T_1/m_TxtName \"Energy\"", "T_1/m_TxtPrice \"10\"", "send request 1016", "receive response 1016", "send request 1016",
 				"receive response 1016", "T_1/m_TxtPrice \"30\"");
 		}
