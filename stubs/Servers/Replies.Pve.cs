@@ -67,6 +67,13 @@ namespace Servers
 			{
 				st.LastLevelId = 0;
 			}
+			if (table == "leveldaily")
+			{
+				// The client takes the reply's first level record for the daily group played (OnStartDailyLevel).
+				PLevel group = st.Level(st.Number(st.PveLevel, "group"));
+				st.Player.levels.Remove(group);
+				st.Player.levels.Insert(0, group);
+			}
 			if (table == "levelinfinity")
 			{
 				// A try of the day's infinity keys used; the floor's enemies at full strength (1000) less the shipped

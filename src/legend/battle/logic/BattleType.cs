@@ -33,7 +33,7 @@ namespace legend.battle.logic
 		public const int DailyBattle = 2;
 		public const int PropBattle = 3;
 		public const int ActivityBattle = 4;
-		public const int KBattleSearchMaterial = 3;
+		public const int KBattleSearchMaterial = 41;
 		public const int DUNGEON_ACTIVITY_BATTLE = 30;
 		public const int DUNGEON_BATTLE = 31;
 
