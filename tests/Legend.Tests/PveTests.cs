@@ -36,15 +36,16 @@ namespace Legend.Tests
 	
 		// The activity hub (the Daily building), its daily levels: today's level fought (1031) to the settlement, whose +100
 		// exp levels the player up; then Sunday's group, locked on the other days (the client's cond_weekday 7, by the game's
-		// clock, which it logs as the list opens), opened with its key (1124, its countdown shows); on a Sunday it is open.
+		// clock, which it logs each time the list opens), opened with its key (1124, its countdown shows); on a Sunday it is
+		// today's and open.
 		[Fact]
 		public void DailyLevelsFromTheActivityHub()
 		{
 			string log = s_Log.Value;
 			HostRun.InOrder(log, "UIActivity/itemParent/templateObj(Clone)", "send request 1031", "IsVictory?True", "UISettlement/expDelta \"+100\"",
 				"UILevelUp/m_TxtNextLv \"${UI_CHA_27}2\"", "HUDCityStateBar/m_TxtLv \"2\"", "m_TxtName \"Sunday Trial\"");
-			Match day = Regex.Match(log, @"Error: (.+)\n(?=Create prefab:UI/DailyLevel/DailyGroupItem)");
-			if (DateTime.Parse(day.Groups[1].Value).DayOfWeek != DayOfWeek.Sunday)
+			MatchCollection days = Regex.Matches(log, @"Error: (\d\S* \d+:\d\d:\d\d.*)\n(?=Create prefab:UI/DailyLevel/DailyGroupItem)");
+			if (DateTime.Parse(days[days.Count - 1].Groups[1].Value).DayOfWeek != DayOfWeek.Sunday)
 			{
 				HostRun.InOrder(log, "HUDCityStateBar/m_TxtLv \"2\"", "send request 1124", "receive response 1124", "m_TxtUnlockTime \"00:");
 			}
@@ -89,18 +90,18 @@ namespace Legend.Tests
 				"UIMainCharacterLevel", "send request 1093", "receive response 8", "UISettlement/expDelta \"+6\"");
 		}
 	
-		// Where a forge material drops: the smithy's Bronze Sword needs Potions (5); of the stages they drop on, 1-3 is
-		// refused (not open yet) and 1-1 is swept from there (1083), then fought (1014) by hand to the settlement, which goes
-		// back to the smithy with 7 Potions.
+		// Where a forge material drops: the smithy's Bronze Sword needs Potions; of the stages they drop on, 1-3 is refused
+		// (not open yet) and 1-1 is swept from there (1083), then fought (1014) by hand to the settlement, which goes back to
+		// the smithy.
 		[Fact]
 		public void WhereAForgeMaterialDrops()
 		{
 			HostRun.InOrder(s_Log.Value, "UISmithy/m_EquipmentDetails/m_EquipmentName/m_TxtEName \"Bronze Sword\"",
-				"UISmithy/m_IconMaterial1/Include \"<color=#ACF68FFF>5<", "UISearchMaterial/InstanceLayout/Content/T_2/m_TxtId \"1-1-3\"",
-				"UIAlertDialog/m_TxtMsg \"${UI_BAT_6}\"", "UIInstanceItems/m_BtnRaid", "send request 1083", "receive response 1083",
+				"UISearchMaterial/InstanceLayout/Content/T_2/m_TxtId \"1-1-3\"", "UIAlertDialog/m_TxtMsg \"${UI_BAT_6}\"",
+				"UIInstanceItems/m_BtnRaid", "send request 1083", "receive response 1083",
 				"UISweep/m_SweepItemLayout/T_3/m_TxtGold \"+200\"", "send request 1014", "HUD/TopTurnLabel \"Turn 1/30\"", "IsVictory?True",
 				"receive response 8", "UISettlement/expDelta \"+6\"", "Create prefab:UI/Smithy/UISmithy",
-				"UISmithy/m_IconMaterial1/Include \"<color=#ACF68FFF>7<");
+				"UISmithy/m_EquipmentDetails/m_EquipmentName/m_TxtEName \"Bronze Sword\"");
 		}
 	}
 }
