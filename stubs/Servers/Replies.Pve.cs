@@ -51,11 +51,6 @@ namespace Servers
 		{
 			PlayerState st = sv.State;
 			PUploadParams1 up = r.Get(0) as PUploadParams1;
-			if (table == "leveldaily")
-			{
-				// The client merges the reply's first level record as the daily level's group (OnStartDailyLevel).
-				st.Level(st.Number(st.Row(table, up.templateId), "group"));
-			}
 			object[] reply = Battle(sv, r);
 			st.PveLevel = st.Row(table, up != null ? up.templateId : st.Player.playerFight.fiendInfo.levelID);
 			st.Stranger = null;
