@@ -53,6 +53,14 @@ namespace Servers
 				run.chestIsOpen = true;
 				run.dungeonChestContent = Drop(chest);
 			}
+			// The Dungeon building's room: the score, the dungeon coins and the item the formation screen shows as its reward.
+			if (run == Player.playerFight.dungeon)
+			{
+				Player.dungeonScore += Int(room, "base_points");
+				run.dungeonCoin += Formula("reward_dungeonshop_coin", Int(room, "type"));
+				string[] drop = room["base_drop"].Split(':');
+				GiveItem(int.Parse(drop[0]), int.Parse(drop[1]));
+			}
 			foreach (string drop in new[] { "base_drop1", "base_drop2" })
 			{
 				if (room.ContainsKey(drop) && room[drop] != "0")

@@ -27,6 +27,9 @@ namespace Servers
 			On((sv, r) => Reset(sv.State, sv.State.Player.playerFight.dungeon, 1), 1104);
 			On((sv, r) => Reset(sv.State, sv.State.Player.playerFight.dungeonEvent, 6), 1129);
 			On((sv, r) => DungeonEventShopBuy(sv.State, r.GetInt(0), r.GetShort(1)), 1120);
+			On((sv, r) => DungeonMarket(sv.State, false), 1049);
+			On((sv, r) => DungeonMarket(sv.State, true), 1050);
+			On((sv, r) => DungeonMarketBuy(sv.State, r.GetSbyte(0)), 1051);
 		}
 
 		/// <summary>The team the start screen set off with: a new run on the floor's first room.</summary>
@@ -129,6 +132,39 @@ namespace Servers
 			Dictionary<int, short> bought = st.Player.playerShop.eventMarkets;
 			bought[goodsId] = (short)((bought.ContainsKey(goodsId) ? bought[goodsId] : 0) + num);
 			return S(st.Player);
+		}
+
+		/// <summary>The dungeon shop: its goods are the dungeon shop table's first rows (dungeonshop_refresh_item_num), one
+		/// of each to buy; a refresh (paid in dungeon score at dungeonshop_refresh_price) stocks them again.</summary>
+		private static object[] DungeonMarket(PlayerState st, bool refresh)
+		{
+			PPlayer p = st.Player;
+			if (refresh)
+			{
+				p.daily.dungeonMarketRefreshCount++;
+				p.dungeonScore -= st.Formula("dungeonshop_refresh_price", p.daily.dungeonMarketRefreshCount);
+			}
+			if (refresh || p.playerShop.dungeonMarkets == null || p.playerShop.dungeonMarkets.Count == 0)
+			{
+				p.playerShop.dungeonMarkets = st.Tables.Rows("dungeonshop").Take(st.Formula("dungeonshop_refresh_item_num"))
+					.Select((row, i) => new PShop { id = i, shopId = int.Parse(row["id"]), surplusNum = 1 }).ToList();
+				p.daily.dungeonMarketLastTime = DateTime.UtcNow;
+			}
+			return S(p);
+		}
+
+		/// <summary>A good of the dungeon shop bought at its table price in dungeon score (too little score: nothing changes).</summary>
+		private static object[] DungeonMarketBuy(PlayerState st, int position)
+		{
+			PShop good = st.Player.playerShop.dungeonMarkets[position];
+			Dictionary<string, string> row = st.Row("dungeonshop", good.shopId);
+			if (good.surplusNum > 0 && st.Player.dungeonScore >= st.Int(row, "price"))
+			{
+				st.Player.dungeonScore -= st.Int(row, "price");
+				st.GiveItem(st.Int(row, "item_id"), st.Int(row, "item_num_min"));
+				good.surplusNum--;
+			}
+			return S(false, st.Player);
 		}
 
 		/// <summary>A reset: the run's team is cleared (the start screen picks a new one), one more reset counted today.</summary>

@@ -14,7 +14,7 @@ namespace Legend.Tests
 		[Fact]
 		public void EventDungeonRunsItsFirstRoomBattleAndChest()
 		{
-			HostRun.InOrder(s_Log.Value, "UIAlertDialog/m_TxtMsg \"Unlocks at player level 15.\"",
+			HostRun.InOrder(s_Log.Value, "UIAlertDialog/m_TxtMsg \"Unlocks at player level 2.\"",
 				"UIAlertDialog/m_TxtMsg \"A team needs at least one more hero.\"", "UIAlertDialog/m_TxtMsg \"This hero is already in the team.\"",
 				"UIDungeonStart/m_ObjDungeonFormation1/LvValue", "send request 1118", "send request 1011", "UIDungeonActivityWalk/currentBattleText \"1\"",
 				"UIDungeonFormationPrepare/enemyDungeonFormationObj0", "send request 1119", "inBAttleController bType:30",

@@ -246,7 +246,7 @@ function infinity_diff_lose_max_count() return 5 end
 function infinitylevel_unlock_level() return 2 end
 
 -- dungeon
-function dungeon_unlock_level() return 15 end
+function dungeon_unlock_level() return 2 end
 function dungeon_refresh_time() return 5 end
 function dungeon_reset_times() return 1 end
 function dungeon_reset_price() return 100 end

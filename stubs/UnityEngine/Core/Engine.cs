@@ -560,7 +560,8 @@ namespace UnityEngine
 					else if (ft.IsArray || (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)))
 					{
 						var et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
-						bool parts = Placeable(et) && depth < 12, blank = et.IsValueType || et == typeof(string);
+						// Links between parts of one type (a waypoint's next points) are made where PlaceholderParts.txt places them.
+						bool parts = (Placeable(et) || PartLine(c, f.Name + "0") != null) && depth < 12, blank = et.IsValueType || et == typeof(string);
 						var a = Array.CreateInstance(et, parts || blank ? ArrayLength(c, f.Name) : 0);
 						for (int i = 0; i < a.Length; i++) a.SetValue(parts ? PlaceholderPart(c, f.Name + i, et, depth, i) : et == typeof(string) ? "" : Activator.CreateInstance(et), i);
 						f.SetValue(c, ft.IsArray ? a : Activator.CreateInstance(ft, a));
