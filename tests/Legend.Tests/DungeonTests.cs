@@ -7,6 +7,8 @@ namespace Legend.Tests
 	{
 		// One host run for the group: the new player's start (NewPlayer.txt), then Dungeon.txt from the city.
 		static readonly Lazy<string> s_Log = new Lazy<string>(() => HostRun.Run("NewPlayer.txt", "Dungeon.txt"));
+		// The Dungeon building's run: the new player's start, then DungeonRun.txt.
+		static readonly Lazy<string> s_RunLog = new Lazy<string>(() => HostRun.Run("NewPlayer.txt", "DungeonRun.txt"));
 
 		// C15: the HUD's event dungeon button -> the start screen (an empty team and a hero of the same group refused), two
 		// heroes (the second through the element filter) set off (1118, 1011) -> the event floor's first room; its formation, the battle (1119) won on auto, the
@@ -61,6 +63,20 @@ namespace Legend.Tests
 			HostRun.InOrder(s_Log.Value, "send request 1129", "Create prefab:UI/Activity/UIActivity",
 				"UIDungeonActivityMainPanel/floorTxt \"1/1\"", "Create prefab:UI/Dungeon/UIDungeonActivityWalk",
 				"UIDungeonActivityWalk/currentBattleText \"1\"", "UIAlertDialog/m_TxtMsg \"${LOC_EVENT_DUNGEON_UI_MESSAGE_5}\"");
+		}
+
+		// C14: level 2, the Dungeon tutorial -> the start screen (a hero of the same group refused), a team of two (1036, 1011)
+		// -> the floor walked: room 1's battle (1037) won, its chest (1067), the trevi (1066, 1068), room 3's battle, the
+		// floor's end; the shop (1049: the Potion refused, the Exp Book bought, 1051); the reset confirmed (1104).
+		[Fact]
+		public void DungeonBuildingRunWalksTheFloor()
+		{
+			HostRun.InOrder(s_RunLog.Value, "finish Dungon", "UIAlertDialog/m_TxtMsg \"This hero is already in the team.\"",
+				"send request 1036", "send request 1011", "Create prefab:UI/Dungeon/WayPoints", "send request 1037", "IsVictory?True",
+				"UISettlementDungeon/allScoreCountText \"10\"", "send request 1067", "send request 1066", "UIDungeonTrevi/treviObjs0/costTxt \"100\"",
+				"send request 1068", "send request 1037", "IsVictory?True", "Create prefab:UI/Dungeon/UIDungeonLvOver", "send request 1049",
+				"UIAlertDialog/m_TxtMsg \"${UI_WARNING_29}\"", "send request 1051", "UIShop/m_ResFuncScript/m_TxtRes \"10\"",
+				"UIRefreshArenaRivalDialog/m_TxtMsg \"${LOC_DUNGEON_UI_MESSAGE_13}\"", "send request 1104", "Create prefab:UI/Dungeon/UIDungeonStart");
 		}
 	}
 }
