@@ -66,17 +66,29 @@ namespace Legend.Tests
 		}
 
 		// C14: level 2, the Dungeon tutorial -> the start screen (a hero of the same group refused), a team of two (1036, 1011)
-		// -> the floor walked: room 1's battle (1037) won, its chest (1067), the trevi (1066, 1068), room 3's battle, the
-		// floor's end; the shop (1049: the Potion refused, the Exp Book bought, 1051); the reset confirmed (1104).
+		// -> the floor walked: room 1's battle (1037) won, its chest (1067); the trevi (1066): a boon bought for the Knight
+		// (1052, coins 10 -> 0), the dearer one refused, left (1068); room 3's formation with the HP room 1 left, the leader
+		// changed to the Mage (1011), its battle (1037) won with that HP; the floor's end.
 		[Fact]
 		public void DungeonBuildingRunWalksTheFloor()
 		{
 			HostRun.InOrder(s_RunLog.Value, "finish Dungon", "UIAlertDialog/m_TxtMsg \"This hero is already in the team.\"",
 				"send request 1036", "send request 1011", "Create prefab:UI/Dungeon/WayPoints", "send request 1037", "IsVictory?True",
-				"UISettlementDungeon/allScoreCountText \"10\"", "send request 1067", "send request 1066", "UIDungeonTrevi/treviObjs0/costTxt \"100\"",
-				"send request 1068", "send request 1037", "IsVictory?True", "Create prefab:UI/Dungeon/UIDungeonLvOver", "send request 1049",
-				"UIAlertDialog/m_TxtMsg \"${UI_WARNING_29}\"", "send request 1051", "UIShop/m_ResFuncScript/m_TxtRes \"10\"",
-				"UIRefreshArenaRivalDialog/m_TxtMsg \"${LOC_DUNGEON_UI_MESSAGE_13}\"", "send request 1104", "Create prefab:UI/Dungeon/UIDungeonStart");
+				"UISettlementDungeon/allScoreCountText \"10\"", "send request 1067", "send request 1066", "UIDungeonTrevi/NowCoinTxt \"10\"",
+				"send request 1052", "UIDungeonTrevi/NowCoinTxt \"0\"", "UIDungeonTrevi/NotEnoughObj \"${LOC_DUNGEON_UI_MESSAGE_6}\"",
+				"send request 1068", "\n2 8833\n", "leaderID2\n", "send request 1011", "send request 1037", "2: hppct:8833", "IsVictory?True",
+				"Create prefab:UI/Dungeon/UIDungeonLvOver");
+		}
+
+		// C14: the floor's shop (1049) in dungeon score (40): the Potion refused, the Exp Book bought (1051, 40 -> 30), a refresh
+		// (1050, 30 -> 10), a second refused; the reset confirmed (1104) opens the start screen.
+		[Fact]
+		public void DungeonBuildingShopRefreshesAndResetClearsTheTeam()
+		{
+			HostRun.InOrder(s_RunLog.Value, "Create prefab:UI/Dungeon/UIDungeonLvOver", "send request 1049", "UIAlertDialog/m_TxtMsg \"${UI_WARNING_29}\"",
+				"send request 1051", "UIShop/m_ResFuncScript/m_TxtRes \"30\"", "send request 1050", "UIShop/m_ResFuncScript/m_TxtRes \"10\"",
+				"UIAlertDialog/m_TxtMsg \"${UI_WARNING_29}\"", "UIRefreshArenaRivalDialog/m_TxtMsg \"${LOC_DUNGEON_UI_MESSAGE_13}\"",
+				"send request 1104", "Create prefab:UI/Dungeon/UIDungeonStart");
 		}
 	}
 }

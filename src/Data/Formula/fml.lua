@@ -253,7 +253,7 @@ function dungeon_reset_price() return 100 end
 function dungeonshop_refresh_time() return 3 end
 function dungeonshop_refresh_price(times) return 20 * (times or 1) end
 function dungeonshop_refresh_item_num() return 6 end
-function reward_dungeonshop_coin(level_type) return 10 * (level_type or 1) end
+function reward_dungeonshop_coin(level_type) return 10 * ((level_type or 0) + 1) end
 function chest_times() return 3 end
 function chest_price(count) return 50 * (count or 1) end
 function event_dungeon_energy_reset_price() return 100 end

@@ -526,7 +526,7 @@ namespace UnityEngine
 
 		// Serialized fields of a component asked of a placeholder: strings "", GameObject/Transform/Component fields a
 		// placeholder child named after the field (a type already being filled recurses at most twice); arrays and lists
-		// hold PlaceholderArrayLength elements (a formation's six slots): such children (field name + index), or blank values and strings, and
+		// hold PlaceholderArrayLength elements (a formation's six slots): such children (field name + index), or blank values, strings and materials, and
 		// are empty for other element types.
 		public const int PlaceholderArrayLength = 6;
 		internal static void FillPlaceholder(Component c, int depth)
@@ -561,9 +561,9 @@ namespace UnityEngine
 					{
 						var et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
 						// Links between parts of one type (a waypoint's next points) are made where PlaceholderParts.txt places them.
-						bool parts = (Placeable(et) || PartLine(c, f.Name + "0") != null) && depth < 12, blank = et.IsValueType || et == typeof(string);
+						bool parts = (Placeable(et) || PartLine(c, f.Name + "0") != null) && depth < 12, blank = et.IsValueType || et == typeof(string) || et == typeof(Material);
 						var a = Array.CreateInstance(et, parts || blank ? ArrayLength(c, f.Name) : 0);
-						for (int i = 0; i < a.Length; i++) a.SetValue(parts ? PlaceholderPart(c, f.Name + i, et, depth, i) : et == typeof(string) ? "" : Activator.CreateInstance(et), i);
+						for (int i = 0; i < a.Length; i++) a.SetValue(parts ? PlaceholderPart(c, f.Name + i, et, depth, i) : et == typeof(string) ? "" : et == typeof(Material) ? new Material(Shader.Find("Standard")) { name = f.Name + i } : Activator.CreateInstance(et), i);
 						f.SetValue(c, ft.IsArray ? a : Activator.CreateInstance(ft, a));
 					}
 					else if (ft == typeof(GameObject)) f.SetValue(c, PartAt(c, f.Name).gameObject);

@@ -119,21 +119,22 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
-		Material[] m_Materials = new Material[0];
+		// A placeholder's renderer holds blank materials, as the prefab's mesh holds its own (the engine fills the field).
+		[SerializeField] Material[] m_Materials;
 
 		public bool enabled { get; set; } = true;
 		public int sortingOrder { get; set; }
 		public int lightmapIndex { get; set; } = -1;
 		public Vector4 lightmapScaleOffset { get; set; }
-		public Material[] sharedMaterials { get { return (Material[])m_Materials.Clone(); } set { m_Materials = value != null ? (Material[])value.Clone() : new Material[0]; } }
-		public Material sharedMaterial { get { return m_Materials.Length > 0 ? m_Materials[0] : null; } set { if (m_Materials.Length == 0) m_Materials = new Material[1]; m_Materials[0] = value; } }
+		public Material[] sharedMaterials { get { return (Material[])(m_Materials ?? new Material[0]).Clone(); } set { m_Materials = value != null ? (Material[])value.Clone() : new Material[0]; } }
+		public Material sharedMaterial { get { return m_Materials != null && m_Materials.Length > 0 ? m_Materials[0] : null; } set { if (m_Materials == null || m_Materials.Length == 0) m_Materials = new Material[1]; m_Materials[0] = value; } }
 
 		// The renderer's own copies: the shared materials are copied the first time they are asked for
-		// (a renderer without any, as on a placeholder, gets one default material).
+		// (a renderer without any gets one default material).
 		bool m_Instanced;
 		public Material[] materials
 		{
-			get { Instance(); return (Material[])m_Materials.Clone(); }
+			get { Instance(); return sharedMaterials; }
 			set { sharedMaterials = value; m_Instanced = true; }
 		}
 		public Material material
@@ -141,7 +142,7 @@ namespace UnityEngine
 			get
 			{
 				Instance();
-				if (m_Materials.Length == 0 || m_Materials[0] == null)
+				if (sharedMaterial == null)
 					sharedMaterial = new Material(Shader.Find("Standard")) { name = "Default-Material (Instance)" };
 				return sharedMaterial;
 			}
@@ -153,7 +154,7 @@ namespace UnityEngine
 			if (m_Instanced)
 				return;
 			m_Instanced = true;
-			for (int i = 0; i < m_Materials.Length; i++)
+			for (int i = 0; m_Materials != null && i < m_Materials.Length; i++)
 				if (m_Materials[i] != null)
 					m_Materials[i] = new Material(m_Materials[i]) { name = m_Materials[i].name + " (Instance)" };
 		}
