@@ -121,13 +121,14 @@ namespace UnityEngine
 	{
 		// A placeholder's renderer holds blank materials, as the prefab's mesh holds its own (the engine fills the field).
 		[SerializeField] Material[] m_Materials;
+		Material[] Held { get { return m_Materials ?? new Material[0]; } }
 
 		public bool enabled { get; set; } = true;
 		public int sortingOrder { get; set; }
 		public int lightmapIndex { get; set; } = -1;
 		public Vector4 lightmapScaleOffset { get; set; }
-		public Material[] sharedMaterials { get { return (Material[])(m_Materials ?? new Material[0]).Clone(); } set { m_Materials = value != null ? (Material[])value.Clone() : new Material[0]; } }
-		public Material sharedMaterial { get { return m_Materials != null && m_Materials.Length > 0 ? m_Materials[0] : null; } set { if (m_Materials == null || m_Materials.Length == 0) m_Materials = new Material[1]; m_Materials[0] = value; } }
+		public Material[] sharedMaterials { get { return (Material[])Held.Clone(); } set { m_Materials = value != null ? (Material[])value.Clone() : new Material[0]; } }
+		public Material sharedMaterial { get { return Held.Length > 0 ? m_Materials[0] : null; } set { if (Held.Length == 0) m_Materials = new Material[1]; m_Materials[0] = value; } }
 
 		// The renderer's own copies: the shared materials are copied the first time they are asked for
 		// (a renderer without any gets one default material).
@@ -154,7 +155,7 @@ namespace UnityEngine
 			if (m_Instanced)
 				return;
 			m_Instanced = true;
-			for (int i = 0; m_Materials != null && i < m_Materials.Length; i++)
+			for (int i = 0; i < Held.Length; i++)
 				if (m_Materials[i] != null)
 					m_Materials[i] = new Material(m_Materials[i]) { name = m_Materials[i].name + " (Instance)" };
 		}
