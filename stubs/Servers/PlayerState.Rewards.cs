@@ -48,13 +48,14 @@ namespace Servers
 				m.relationIndex = 0;
 				m.giftsInfo = Replies.Gifts();
 				m.mailWarehouses = new List<PMailWarehouse>();
-				AddWarehouse(m, 4, 0, int.Parse(row["gem"]));
-				AddWarehouse(m, 3, 0, int.Parse(row["gold"]));
+				// Items first: the mailbox's kind filter reads a mail's first attachment.
 				foreach (string idNum in row["items"].Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
 				{
 					string[] pair = idNum.Split(':');
-					AddWarehouse(m, 2, int.Parse(pair[0]), int.Parse(pair[1]));
+					AddWarehouse(m, ConstantMailWarehouseType.Item, int.Parse(pair[0]), int.Parse(pair[1]));
 				}
+				AddWarehouse(m, ConstantMailWarehouseType.Gem, 0, int.Parse(row["gem"]));
+				AddWarehouse(m, ConstantMailWarehouseType.Gold, 0, int.Parse(row["gold"]));
 				Mails.Add(m);
 			}
 			Friends = new List<PFriend>();

@@ -1,7 +1,7 @@
 // Stand-in for the game server's reward, mail and friend handlers: quests, start tasks, level and spend/purchase
 // milestones claimed once each when the player's state has reached them, with the gains of their table rows; the
 // mail it keeps (a gift mail's contents go to the player, then push 3); summons counted for the quests; the friend
-// the one other player can be; the notices of Notices.json.
+// the one other player can be (a search for another name refused); the notices of Notices.json.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -12,6 +12,9 @@ namespace Servers
 {
 	internal static partial class Replies
 	{
+		/// <summary>The result code refusing a friend search for a name no player has (its language row says so).</summary>
+		private const int NoSuchPlayer = 79;
+
 		static partial void RegisterRewards()
 		{
 			Handler buy = Table[1108];
@@ -30,7 +33,7 @@ namespace Servers
 			On((sv, r) => S(Notices(sv, "announcements")), 1065);
 			On((sv, r) => S(Notices(sv, "banners")), 1109);
 			On((sv, r) => { PDownloadParams d = Dl(sv); d.friends = new List<PFriend>(sv.State.Friends); return S(d); }, 1006);
-			On((sv, r) => S(r.GetString(0) == Helpers(sv).characters[0].playerName ? Stranger(sv, false, false) : null), 1079);
+			On((sv, r) => r.GetString(0) == Helpers(sv).characters[0].playerName ? S(Stranger(sv, false, false)) : S(new Refusal(NoSuchPlayer)), 1079);
 			On((sv, r) => { SetFriend(sv.State, Stranger(sv, false, true)); return S(); }, 1004);
 			On((sv, r) => { SetFriend(sv.State, Stranger(sv, true, false)); return S(); }, 1080);
 			On((sv, r) => { sv.State.Friends.RemoveAll(f => !f.friendRelation && !f.isSender); return S(); }, 1081);
@@ -183,9 +186,9 @@ namespace Servers
 				m.status = 1;
 				foreach (PMailWarehouse w in m.mailWarehouses)
 				{
-					st.Player.goldCoin += w.type == 3 ? w.targetNum : 0;
-					st.Player.gameCoin += w.type == 4 ? w.targetNum : 0;
-					if (w.type == 2)
+					st.Player.goldCoin += w.type == ConstantMailWarehouseType.Gold ? w.targetNum : 0;
+					st.Player.gameCoin += w.type == ConstantMailWarehouseType.Gem ? w.targetNum : 0;
+					if (w.type == ConstantMailWarehouseType.Item)
 					{
 						st.GiveItem(w.targetId, w.targetNum);
 					}

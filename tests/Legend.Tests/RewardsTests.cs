@@ -21,12 +21,12 @@ namespace Legend.Tests
 				"send request 1047", "receive response 1047", "Create prefab:UI/Quest/UIQuest", "send request 1113", "UIRoot/UIs/UIGacha/m_BtnEsc");
 		}
 
-		// J47: the starter task finished by the summons is claimed; the overall task counts it.
+		// J47: the starter task finished by the summons is claimed; the overall task counts it, and only it.
 		[Fact]
 		public void StarterTaskIsClaimed()
 		{
 			HostRun.InOrder(s_Log.Value, "UIStartTask/m_LayoutGroup/m_Layout/Content/T_1/m_QuestName \"Day 1 Summon（2/2）\"", "send request 1099",
-				"receive response 1099", "UIStartTask/m_IconFinalStartTask/m_QuestName \"All tasks（3/4）\"");
+				"receive response 1099", "UIStartTask/m_IconFinalStartTask/m_QuestName \"All tasks（1/4）\"");
 		}
 
 		// J48: the login chain claimed day 1; the player panel's 7-day button opens the panel again, which sends no
@@ -57,6 +57,20 @@ namespace Legend.Tests
 			HostRun.InOrder(s_Log.Value, "send request 1003", "Content/T_1/m_TxtTitleName \"Supplies\"", "send request 1005", "receive response 3",
 				"receive response 1005", "UIMailGetDialog/mailGetInfoParent/mailGetInfoTemp(Clone)/Child1 \"500\"", "send request 1005",
 				"receive response 1005", "Content/T_1/m_TxtTitleName \"Starter Pack\"", "send request 1005", "receive response 1005");
+		}
+
+		// K52: a search for a name nobody has is refused with the server's code; the game shows its text, the search stays.
+		[Fact]
+		public void UnknownNameIsRefused()
+		{
+			HostRun.InOrder(s_Log.Value, "send request 1079", "UIAlertDialog/m_TxtMsg \"No player has that name.\"", "UISearchFriend/m_IFName input \"Nobody\"");
+		}
+
+		// K51: the mailbox's items entry lists the mail whose first gift is an item, and only it.
+		[Fact]
+		public void MailIsListedUnderItsKind()
+		{
+			Assert.Matches("Content/T_1/m_TxtTitleName \"Starter Pack\"\n(?:(?!.*m_TxtTitleName).*\n)*UIRoot/UIs/UIMailBox/mailClassify select 3\n", s_Log.Value);
 		}
 
 		// K52: an empty search refused; the other player found and asked; its answer (push 11) makes a friend; a mail
@@ -101,6 +115,13 @@ namespace Legend.Tests
 				"send request 1118", "UIHelpPage/m_UIText \"The event dungeon", "Create prefab:UI/Help/1 ", "m_PointLayout/itemParent/T_3 [x]", "send request 1031",
 				"Create prefab:UI/Help/4 ", "m_PointLayout/itemParent/T_2 [x]", "Create prefab:UI/Help/11 ", "m_PointLayout/itemParent/T_2 [x]",
 				"UIHelpPage/m_UIText \"Climb the tower", "m_TxtLv \"2\"");
+		}
+
+		// L55: the activity hub's "?" of the main-character levels and of the event levels show their text.
+		[Fact]
+		public void ActivityHubHelpPagesShowTheirText()
+		{
+			HostRun.InOrder(s_Log.Value, "UIHelpPage/m_UIText \"Main-character levels", "UIHelpPage/m_UIText \"Event levels");
 		}
 
 		// L57: long presses: a reward item's tips; the friend's hero, asked of the server (1089), and its skill; a gear's
