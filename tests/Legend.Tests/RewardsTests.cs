@@ -63,7 +63,7 @@ namespace Legend.Tests
 		[Fact]
 		public void UnknownNameIsRefused()
 		{
-			HostRun.InOrder(s_Log.Value, "send request 1079", "UIAlertDialog/m_TxtMsg \"No player has that name.\"", "UISearchFriend/m_IFName input \"Nobody\"");
+			HostRun.InOrder(s_Log.Value, "send request 1079", "UISearchFriend/m_IFName input \"Nobody\"", "UIAlertDialog/m_TxtMsg \"No player has that name.\"");
 		}
 
 		// K51: the mailbox's items entry lists the mail whose first gift is an item, and only it.
