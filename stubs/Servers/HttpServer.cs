@@ -1,8 +1,8 @@
 // Stand-in for the client's HTTP hosts (one HTTP/1.1 server on 127.0.0.1, a free port): the review flag, the
 // resource-patch host (versions.txt and the zip, with Range), the IAP server (TellarenCharge: products from the
-// data, nothing ever paid), the battle-check server (codes 2933/2936), the active-message, role-info and
-// data-transfer password sinks, and the chat server (HttpServer.Chat.cs). Requests come in absolute form through the
-// proxy setting or in origin form.
+// data, nothing ever paid), the battle-check server (codes 2933/2936), the active message (the player's device), the
+// role-info sink, the data-transfer password, and the chat server (HttpServer.Chat.cs). Requests come in absolute
+// form through the proxy setting or in origin form.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -19,6 +19,7 @@ namespace Servers
 	{
 		private readonly TcpListener m_Listener;
 		private readonly StandInServers m_Owner;
+		private string m_Device;
 
 		public int Port { get; private set; }
 
@@ -132,9 +133,20 @@ namespace Servers
 			}
 			if (path.StartsWith("/account/initPassword"))
 			{
-				return Reply.Text("[{\"code\":\"0\"}]");
+				// The password of the player signed in on this device; refused for another device (901) or empty (902).
+				System.Collections.Specialized.NameValueCollection asked = System.Web.HttpUtility.ParseQueryString(req.Query);
+				string code = asked["deviceId"] != m_Device ? "901" : string.IsNullOrEmpty(asked["pwd"]) ? "902" : "0";
+				if (code == "0")
+				{
+					m_Owner.Game.State.Password = asked["pwd"];
+				}
+				return Reply.Text("[{\"code\":\"" + code + "\"}]");
 			}
-			// The active message (deviceType=...) and the role-info upload: sinks.
+			// The active message (deviceType=...) names the player's device; the role-info upload: a sink.
+			if (req.Query.StartsWith("deviceType="))
+			{
+				m_Device = System.Web.HttpUtility.ParseQueryString(req.Query)["deviceId"];
+			}
 			return Reply.Text("ok");
 		}
 

@@ -1,5 +1,6 @@
 // Stand-in for the game server's record of the battles it started (ids "battle1", "battle2"...) and those whose
-// result the battle-check server has had: an unfinished battle is one started and not yet checked.
+// result the battle-check server has had: an unfinished battle is one started and not yet checked; and the player's
+// data-transfer password.
 using System.Collections.Generic;
 
 namespace Servers
@@ -7,6 +8,7 @@ namespace Servers
 	internal sealed partial class PlayerState
 	{
 		internal readonly HashSet<string> CheckedBattles = new HashSet<string>();
+		internal string Password;
 
 		/// <summary>The battle check (2933) has had this battle's result.</summary>
 		internal void BattleCheckedId(string battleId)

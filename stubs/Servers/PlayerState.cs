@@ -194,6 +194,7 @@ namespace Servers
 			Player = p;
 			Mails = new List<PMail>();
 			BattleCount = 0;
+			CheckedBattles.Clear();
 			LastLevelId = 0;
 			RewardsReset();
 		}

@@ -5,12 +5,13 @@ using Xunit;
 namespace Legend.Tests
 {
 	// The player panel's settings, a lost connection and the resumed battle, back to the title and the data reset, as
-	// a player runs them: one host run of NewPlayer.txt and Player.txt (examples/Host), in a run folder that a second
-	// run (NewPlayer.txt and PlayerRestart.txt) reuses, as a restarted game keeps its saved files.
+	// a player runs them: one host run of NewPlayer.txt and Player.txt (examples/Host), then the new player's start and
+	// PlayerAfterReset.txt, in a run folder that a second run (NewPlayer.txt and PlayerRestart.txt) reuses, as a
+	// restarted game keeps its saved files.
 	public class PlayerTests
 	{
 		static readonly string s_RunDir = Path.Combine(Path.GetTempPath(), "player-" + Guid.NewGuid().ToString("N"));
-		static readonly Lazy<string> s_Log = new Lazy<string>(() => HostRun.RunIn(s_RunDir, "NewPlayer.txt", "Player.txt"));
+		static readonly Lazy<string> s_Log = new Lazy<string>(() => HostRun.RunIn(s_RunDir, "NewPlayer.txt", "Player.txt", "NewPlayer.txt", "PlayerAfterReset.txt"));
 		static readonly Lazy<string> s_Restarted = new Lazy<string>(() => s_Log.Value + HostRun.RunIn(s_RunDir, "NewPlayer.txt", "PlayerRestart.txt"));
 
 		/// <summary>The log from the first step on (the panel's part, after the new player's start).</summary>
@@ -67,12 +68,13 @@ namespace Legend.Tests
 				"Viewport/Content/T_1/m_TxtName \"1 - 4          Forest Edge\"");
 		}
 
-		// M62: a wrong UID refused by the dialog's own check, then the password set (HTTP InitPassword) and shown.
+		// M62: a wrong UID refused by the dialog's own check, no password refused by the stand-in (902), then the
+		// password set (HTTP InitPassword) and shown.
 		[Fact]
 		public void DataTransferPasswordIsSet()
 		{
 			HostRun.InOrder(s_Log.Value, "Create prefab:UI/System/UIDataTransformSetting", "UIDataTransformSetting/m_TxtUIDWrong \"UID WRONG\"",
-				"Create prefab:UI/System/UIDataTransformSetFinish", "UIDataTransformSetFinish/m_TxtUID \"0102030405060708090a0b0c0d0e0f10\"",
+				"UIAlertDialog/m_TxtMsg \"Enter a password.\"", "Create prefab:UI/System/UIDataTransformSetFinish", "UIDataTransformSetFinish/m_TxtUID \"0102030405060708090a0b0c0d0e0f10\"",
 				"UIDataTransformSetFinish/m_TxtPwd \"secret1\"");
 		}
 
@@ -85,13 +87,22 @@ namespace Legend.Tests
 			string log = From(s_Log.Value, "send request 1014");
 			HostRun.InOrder(log, "receive event CLOSE_CAUSE_CLOSED", "UIAlertDialog/m_TxtMsg \"${0}\"", "Create prefab:UI/Login/UIUpdateResource",
 				"send request 1012", "send request 1084",
-				"receive response 1084", "UIAlertDialog/m_TxtMsg \"Leave the battle?\"", "getorders index:", "now turn orders num:1",
+				"receive response 1084", "UIAlertDialog/m_TxtMsg \"Resume the unfinished battle?\"", "getorders index:", "now turn orders num:1",
 				"HPBar(Clone)/HPText \"178\"", "IsVictory?True",
 				"Create prefab:UI/Settlement/UISettlement", "send request 1014", "receive event CLOSE_CAUSE_CLOSED", "send request 1012",
-				"send request 1084", "UIAlertDialog/m_TxtMsg \"Leave the battle?\"");
+				"send request 1084", "UIAlertDialog/m_TxtMsg \"Resume the unfinished battle?\"");
 			string declined = From(log, "send request 1011\n");
 			declined = From(declined.Substring(1), "send request 1084");
-			Assert.DoesNotContain("getorders index:", declined);
+			Assert.DoesNotContain("getorders index:", declined.Substring(0, declined.IndexOf("send request 1110")));
+		}
+
+		// M63 and B6: after the data reset, the new player's first battle cut off the same way is answered unfinished
+		// (1084) and resumed.
+		[Fact]
+		public void ABattleCutOffAfterTheDataResetIsResumed()
+		{
+			HostRun.InOrder(From(From(s_Log.Value, "send request 1110"), "finish StoryTutorialEnd"), "send request 1014", "receive event CLOSE_CAUSE_CLOSED",
+				"send request 1084", "UIAlertDialog/m_TxtMsg \"Resume the unfinished battle?\"", "getorders index:");
 		}
 
 		// M65 and M63: log out to the start screens and in again; the data reset (refused until ticked) back to a new
