@@ -89,6 +89,10 @@ namespace Servers
 		{
 			lock (State.Sync)
 			{
+				if (victory)
+				{
+					State.CountTask(PlayerState.BattleTask, 1, State.Number(State.PveLevel, "#0"));
+				}
 				State.DungeonBattleChecked(victory, packer);
 				State.PveChecked(this, victory);
 				if (victory && State.LastLevelId > 0)

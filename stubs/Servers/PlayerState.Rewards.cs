@@ -9,8 +9,10 @@ namespace Servers
 {
 	internal sealed partial class PlayerState
 	{
-		/// <summary>The quest type the stand-in counts: summons (each hero a 1108 draw brings).</summary>
+		/// <summary>The quest types the stand-in counts: summons (each hero a 1108 draw brings) and battles won (the
+		/// battle server's word; a quest's condition1, when set, names the level).</summary>
 		internal const int SummonTask = 2;
+		internal const int BattleTask = 1;
 
 		internal List<PFriend> Friends;
 
@@ -77,14 +79,15 @@ namespace Servers
 			m.mailWarehouses.Add(w);
 		}
 
-		/// <summary>Progress on the quests of a type (daily, weekly, achievement, start task): a quest reaching its
-		/// table's target is finished (state 1), to be claimed.</summary>
-		internal void CountTask(int type, int n)
+		/// <summary>Progress on the quests of a type (daily, weekly, achievement, start task) whose condition1 is none or
+		/// the level played: a quest reaching its table's target is finished (state 1), to be claimed.</summary>
+		internal void CountTask(int type, int n, int levelId = 0)
 		{
+			Predicate<Dictionary<string, string>> counts = row => int.Parse(row["type"]) == type && (Int(row, "condition1") == 0 || Int(row, "condition1") == levelId);
 			foreach (PDailyTask t in Player.dailyTasks)
 			{
 				Dictionary<string, string> row = Row("daily_task", t.did);
-				if (int.Parse(row["type"]) == type && t.state == 0)
+				if (counts(row) && t.state == 0)
 				{
 					t.count += n;
 					t.state = t.count >= int.Parse(row["target_value"]) ? 1 : 0;
@@ -93,7 +96,7 @@ namespace Servers
 			foreach (PWeeklyTask t in Player.weeklyTasks)
 			{
 				Dictionary<string, string> row = Row("weekly_task", t.did);
-				if (int.Parse(row["type"]) == type && t.state == 0)
+				if (counts(row) && t.state == 0)
 				{
 					t.count += n;
 					t.state = (sbyte)(t.count >= int.Parse(row["target_value"]) ? 1 : 0);
@@ -102,7 +105,7 @@ namespace Servers
 			foreach (PAchievement a in Player.achievements)
 			{
 				Dictionary<string, string> row = Row("achievement", a.aid);
-				if (int.Parse(row["type"]) == type && a.state == 0)
+				if (counts(row) && a.state == 0)
 				{
 					a.count += n;
 					a.state = (sbyte)(a.count >= int.Parse(row["target_value"]) ? 1 : 0);

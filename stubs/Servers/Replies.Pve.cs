@@ -1,6 +1,7 @@
 // Stand-in for the game server's PvE handlers: the sweep of a cleared level (1083) and the starts of the campaign,
 // daily, key, event, main-character, infinity and fiend battles (their energy, exp, gold and drop settled when the
-// battle server has checked a win), the key that opens a key level (1035), the infinity key bought (1085).
+// battle server has checked a win), the key that opens a key level (1035), the infinity key bought (1085). A sweep
+// of a level not cleared is refused (NotCleared), and so is a key or chest whose items the player lacks (NoItems).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,6 +13,9 @@ namespace Servers
 {
 	internal static partial class Replies
 	{
+		private const int NotCleared = 92;
+		private const int NoItems = 93;
+
 		static partial void RegisterPve()
 		{
 			On((sv, r) => Sweep(sv, r.GetInt(0), r.GetInt(1)), 1083);
@@ -41,8 +45,9 @@ namespace Servers
 					pass.quickClearNum = (sbyte)Math.Min(127, pass.quickClearNum + 1);
 					sv.Push(8, st.Win(st.Row("level", levelId)), Dl(sv));
 				}
+				return S(st.Player);
 			}
-			return S(st.Player);
+			return S(new Refusal(NotCleared));
 		}
 
 		/// <summary>A battle start: the level of that table (the fiend's from the player's fiend) is kept for the battle
@@ -73,6 +78,10 @@ namespace Servers
 				PLevel group = st.Level(st.Number(st.PveLevel, "group"));
 				st.Player.levels.Remove(group);
 				st.Player.levels.Insert(0, group);
+				// A try of the group's daily limit used: the client counts the record's point until its endTime, the day's end.
+				long dayEnd = new DateTimeOffset(DateTime.UtcNow.Date.AddDays(1)).ToUnixTimeMilliseconds();
+				group.point = (short)((group.endTime == dayEnd ? group.point : 0) + 1);
+				group.endTime = dayEnd;
 			}
 			if (table == "levelinfinity")
 			{
@@ -85,27 +94,29 @@ namespace Servers
 		}
 	
 		/// <summary>A daily group of another weekday opened early (1124): its key items (enter_need_item_id, _num) are used
-		/// up and the group stays open enter_time_limit seconds; without the keys nothing changes.</summary>
+		/// up and the group stays open enter_time_limit seconds; refused without the keys.</summary>
 		private static object[] OpenDailyGroup(PlayerState st, int levelId)
 		{
 			Dictionary<string, string> row = st.Row("leveldaily", levelId);
 			if (row != null && st.Use(st.Number(row, "enter_need_item_id"), st.Number(row, "enter_need_item_num"), 0, 0))
 			{
 				st.Level(st.Number(row, "group")).unlimitEndTime = DateTime.UtcNow.AddSeconds(st.Number(row, "enter_time_limit"));
+				return S(st.Player);
 			}
-			return S(st.Player);
+			return S(new Refusal(NoItems));
 		}
 
 		/// <summary>A key level opened (1035): its key items (cond_prop, _num) are used up and the level stays open period
-		/// seconds from now; without the keys nothing changes.</summary>
+		/// seconds from now; refused without the keys.</summary>
 		private static object[] OpenKeyLevel(PlayerState st, int levelId)
 		{
 			Dictionary<string, string> row = st.Row("levelprop", levelId);
 			if (row != null && st.Use(st.Number(row, "cond_prop"), st.Number(row, "cond_prop_num"), 0, 0))
 			{
 				st.Level(levelId).endTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+				return S(st.Player);
 			}
-			return S(st.Player);
+			return S(new Refusal(NoItems));
 		}
 
 		/// <summary>Infinity keys bought (1085): at the shipped formulas' gem price (infinity_buy_price of the day's
@@ -144,8 +155,9 @@ namespace Servers
 						break;
 					}
 				}
+				return S(st.Player);
 			}
-			return S(st.Player);
+			return S(new Refusal(NoItems));
 		}
 	}
 }

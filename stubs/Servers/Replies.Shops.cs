@@ -191,19 +191,25 @@ namespace Servers
 			{
 				return S(p, gifts);
 			}
-			gifts.gameCoin = st.Int(gift, "gem") * used.num;
-			gifts.goldCoin = st.Int(gift, "gold") * used.num;
-			gifts.energy = st.Int(gift, "energy") * used.num;
-			p.gameCoin += gifts.gameCoin;
-			p.goldCoin += gifts.goldCoin;
-			p.playerFight.energy += gifts.energy;
+			OpenGift(st, gifts, gift, used.num);
+			return S(p, gifts);
+		}
+
+		/// <summary>A gift row times over (gems, gold, energy, items) to the player, and into the gifts the reply shows.</summary>
+		private static void OpenGift(PlayerState st, PGifts gifts, Dictionary<string, string> gift, int times)
+		{
+			gifts.gameCoin = st.Int(gift, "gem") * times;
+			gifts.goldCoin = st.Int(gift, "gold") * times;
+			gifts.energy = st.Int(gift, "energy") * times;
+			st.Player.gameCoin += gifts.gameCoin;
+			st.Player.goldCoin += gifts.goldCoin;
+			st.Player.playerFight.energy += gifts.energy;
 			foreach (string part in gift["items"].Split(new[] { ';', ',' }, StringSplitOptions.RemoveEmptyEntries))
 			{
 				string[] idNum = part.Split(':');
-				st.GiveItem(int.Parse(idNum[0]), int.Parse(idNum[1]) * used.num);
-				gifts.itemsAndCharacters.Add(new PIdNum { id = int.Parse(idNum[0]), num = int.Parse(idNum[1]) * used.num, type = 1 });
+				st.GiveItem(int.Parse(idNum[0]), int.Parse(idNum[1]) * times);
+				gifts.itemsAndCharacters.Add(new PIdNum { id = int.Parse(idNum[0]), num = int.Parse(idNum[1]) * times, type = 1 });
 			}
-			return S(p, gifts);
 		}
 	}
 }

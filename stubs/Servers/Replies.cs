@@ -222,7 +222,7 @@ namespace Servers
 			return S(st.Player);
 		}
 
-		/// <summary>The daily sign-in: once a day, the next day's gift of the sign table (gems, gold, energy).</summary>
+		/// <summary>The daily sign-in: once a day, the next day's gift of the sign table (giftnum of it: gems, gold, energy, items).</summary>
 		private static object[] SignIn(PlayerState st)
 		{
 			PDaily d = st.Player.daily;
@@ -230,20 +230,9 @@ namespace Servers
 			List<Dictionary<string, string>> signs = st.Tables.Rows("sign");
 			if (d.lastTime.Date != DateTime.UtcNow.Date && signs.Count > 0)
 			{
-				string giftId = st.Tables.Cell(signs[d.days % signs.Count], "giftid");
-				foreach (Dictionary<string, string> row in st.Tables.Rows("gift"))
-				{
-					if (row["#0"] == giftId)
-					{
-						gift.giftId = int.Parse(giftId);
-						gift.gameCoin = int.Parse(st.Tables.Cell(row, "gem"));
-						gift.goldCoin = int.Parse(st.Tables.Cell(row, "gold"));
-						gift.energy = int.Parse(st.Tables.Cell(row, "energy"));
-					}
-				}
-				st.Player.gameCoin += gift.gameCoin;
-				st.Player.goldCoin += gift.goldCoin;
-				st.Player.playerFight.energy += gift.energy;
+				Dictionary<string, string> sign = signs[d.days % signs.Count];
+				gift.giftId = st.Int(sign, "giftid");
+				OpenGift(st, gift, st.Row("gift", gift.giftId), st.Int(sign, "giftnum"));
 				d.days++;
 				d.lastTime = DateTime.UtcNow;
 			}
