@@ -33,6 +33,15 @@ namespace Legend.Tests
 				"UISweep/m_SweepItemLayout/T_3/m_TxtGold \"+200\"", "UISweep/m_SweepItemLayout/T_3/m_TxtExp \"+6\"", "send request 1093",
 				"send request 1083", "receive response 1083", "UIAlertDialog/m_TxtMsg \"Not enough energy.\"");
 		}
+
+		// Stage 1-2, open but never cleared: its sweep (1083) is refused with the game's dialog, and the player's exp stays
+		// as the sweep of 1-1 left it (no round pushed).
+		[Fact]
+		public void SweepOfAStageNotClearedIsRefused()
+		{
+			HostRun.InOrder(s_Log.Value, "UISweep/m_SweepItemLayout/T_3/m_TxtExp \"+6\"", "send request 1083", "HUDCityStateBar/m_TxtExp \"12\"",
+				"UIMapFunction/detailLevelSerialText \"1-2\"", "UIAlertDialog/m_TxtMsg \"Clear this stage first.\"", "send request 1031");
+		}
 	
 		// The activity hub (the Daily building), its daily levels: today's level fought (1031) to the settlement, whose +100
 		// exp levels the player up; then Sunday's group, locked on the other days (the client's cond_weekday 7, by the game's
@@ -51,6 +60,14 @@ namespace Legend.Tests
 			}
 		}
 
+		// A daily fight uses one of its group's three tries a day: back from it, the group shows two left.
+		[Fact]
+		public void DailyFightUsesATry()
+		{
+			HostRun.InOrder(s_Log.Value, "send request 1031", "HUDCityStateBar/m_TxtLv \"2\"", "m_TxtName \"Weekday Trial\"",
+				"DailyGroupItem(Clone)/m_TxtSurplusNum \"2\"");
+		}
+
 		// At level 2 the infinity tower's tutorial (its story, the Unlimit building); the tower (1006), its floor fought
 		// (1048) to the settlement; five keys bought for 50 gems (1085), more refused while the keys are above the most.
 		[Fact]
@@ -60,6 +77,15 @@ namespace Legend.Tests
 				"UIInfinity/battleBtn", "send request 1048", "receive response 8", "UISettlement/expDelta \"+5\"",
 				"UIBuyInfinityKey/m_TxtCost/m_TxtLabel \"50\"",
 				"send request 1085", "UIInfinity/keyTimes \"9\"", "UIAlertDialog/m_TxtMsg \"${UI_WARNING_46}\"");
+		}
+
+		// Back from its floor's battle the tower shows again, without an exception: its keys, and the vault of the floor
+		// climbed (levelinfinity's type-2 row of that sequence) with its gold.
+		[Fact]
+		public void InfinityTowerShowsAgainAfterItsBattle()
+		{
+			HostRun.InOrder(s_Log.Value, "send request 1048", "receive response 8", "UIInfinity/keyTimes \"4\"", "UIInfinity/goldRoomPrizeTxt \"500\"");
+			Assert.DoesNotContain("at UIInfinity.", s_Log.Value);
 		}
 
 		// Key levels from the hub: Treasure Hall opened with its key (1035), then fought (1032); event levels: the Festival
@@ -79,6 +105,15 @@ namespace Legend.Tests
 			HostRun.InOrder(s_Log.Value, "UIFiend/fiendName \"${UI_CHA_27}1 Fiend Assault\"", "activeSkillDesc/ruleItemTempelate(Clone)/ruleTxt0 \"Fireball\"",
 				"send request 1097", "receive response 8", "UISettlement/expDelta \"+8\"", "send request 1098", "receive response 1098",
 				"send request 1097", "HUDCityStateBar/m_TxtLv");
+		}
+
+		// A second fiend chest, the Event Coin spent on the first, is refused (1098) with the game's dialog; the Exp Books
+		// it also costs stay four.
+		[Fact]
+		public void FiendShopRefusesAChestWithoutItsItems()
+		{
+			HostRun.InOrder(s_Log.Value, "send request 1098", "receive response 1098", "send request 1098",
+				"UIFiendShop/m_ItemLayout/templeteItem/NumValue \"<color=#FFFFFFFF>4</color>\"", "UIAlertDialog/m_TxtMsg \"Not enough items.\"");
 		}
 
 		// Main-character levels from the hub: a group the player has no hero of is refused; the Knight's group, its level's

@@ -39,14 +39,14 @@ namespace Legend.Tests
 		}
 
 		// The arena shop from the tournament screen (1086): the first reward's 10 arena points buy two Potions at 5 (1063
-		// twice), the points 10 -> 5 -> 0; back in the city the item bag shows the Potions, 12 with the two bought.
+		// twice), the points 10 -> 5 -> 0; back in the city the item bag shows the Potions, 14 with the two bought.
 		[Fact]
 		public void ArenaShopBuysTwoGoodsWithTheRewardPoints()
 		{
 			HostRun.InOrder(s_Log.Result, "receive response 1130", "send request 1086", "UIShop/m_ResFuncScript/m_TxtRes \"10\"",
 				"UIShop/Goods/Content/T_1/m_TxtPrice \"5\"", "UIBuyMultipleGoods/itemNameText \"Potion\"", "send request 1063",
 				"UIShop/m_ResFuncScript/m_TxtRes \"5\"", "send request 1063", "UIShop/m_ResFuncScript/m_TxtRes \"0\"",
-				"UIBag/comItemDetails/m_ItemName/m_TxtEName \"Potion\"", "UIBag/comItemDetails/m_TxtCount \"12\"");
+				"UIBag/comItemDetails/m_ItemName/m_TxtEName \"Potion\"", "UIBag/comItemDetails/m_TxtCount \"14\"");
 		}
 
 		// The challenge arena building refused at level 1; at level 2 a team of two registered (1094), the battle begun
