@@ -21,6 +21,25 @@ namespace Legend.Tests
 				"send request 1047", "receive response 1047", "Create prefab:UI/Quest/UIQuest", "send request 1113", "UIRoot/UIs/UIGacha/m_BtnEsc");
 		}
 
+		// J46: the daily level won (1031, the battle server's word) finished "Daily Battle" (1/1); from the HUD's quest
+		// button it is claimed (1064): the player panel's gold and gems before and after, its 100 and 5 more.
+		[Fact]
+		public void BattleQuestIsClaimed()
+		{
+			HostRun.InOrder(s_Log.Value, "send request 1031", "IsVictory?True", "UIPlayerInfo/m_TxtPlayerGold \"15500\"",
+				"UIPlayerInfo/m_TxtPlayerDiamond \"200\"", "T_1/m_QuestName \"Daily Battle\"", "T_1/m_QuestCount \"1\"", "send request 1064",
+				"receive response 1064", "UIPlayerInfo/m_TxtPlayerGold \"15600\"", "UIPlayerInfo/m_TxtPlayerDiamond \"205\"");
+		}
+
+		// The daily sign-in (1030, in the login chain) gives its gift's two Potions too: the item bag holds 11, a new
+		// player's 5, the sign-in's 2, the starter task's and the level reward's one each, the Starter Pack mail's 2.
+		[Fact]
+		public void SignInGivesItsGiftsItems()
+		{
+			HostRun.InOrder(s_Log.Value, "receive response 1030", "UIBag/comItemDetails/m_ItemName/m_TxtEName \"Potion\"",
+				"UIBag/comItemDetails/m_TxtCount \"11\"");
+		}
+
 		// J47: the starter task finished by the summons is claimed; the overall task counts it.
 		[Fact]
 		public void StarterTaskIsClaimed()
