@@ -156,8 +156,8 @@ public class ComArenaReward : ComIcon
                 {
                     Libra.Unity.UI.PNGs.SetImage(receiveBtn.GetComponent<Image>(), "button_orangee");
                     // The lambda reads _table when clicked, so it reports the row's current table.
-                    // Listeners are never removed before this add, so refreshing an unclaimed row
-                    // twice attaches two handlers and one click fires twice.
+                    // Listeners are removed before this add, so a row refreshed twice still fires once a click.
+                    receiveBtn.onClick.RemoveAllListeners();
                     receiveBtn.onClick.AddListener(() => {
                         if (OnReceiveBtn != null)
                         {
