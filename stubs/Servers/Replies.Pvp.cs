@@ -9,6 +9,8 @@ namespace Servers
 {
 	internal static partial class Replies
 	{
+		private const int RewardClaimed = 92;
+
 		static partial void RegisterPvp()
 		{
 			On((sv, r) => S(Record(sv.State), 1), 1106);
@@ -21,6 +23,8 @@ namespace Servers
 			On((sv, r) => CollectionMarket(sv.State), 1134);
 			On((sv, r) => CollectionBuy(sv.State, r.GetInt(1), r.GetShort(0)), 1133);
 			On((sv, r) => FirstReward(sv.State, r.GetInt(0)), 1130);
+			On((sv, r) => ClaimCollection(sv.State, "collectionall", sv.State.Player.collectionAllReward, r.GetInt(0)), 1136);
+			On((sv, r) => ClaimCollection(sv.State, "collectionpersonal", sv.State.Player.collectionPersonalReward, r.GetInt(0)), 1137);
 			On((sv, r) => sv.State.Reports.Cast<object>().ToArray(), 1046);
 			On((sv, r) => RegisterChallenge(sv, (PChallengeInfo)r.Get(0)), 1094);
 			On((sv, r) => BeginChallenge(sv), 1095);
@@ -269,6 +273,17 @@ namespace Servers
 		private static int CollectionPoints(PlayerState st)
 		{
 			return st.Player.collectionPersonal.Values.Sum();
+		}
+
+		/// <summary>A collection reward (1136 all players', 1137 the player's) whose need the event items gathered reach: its
+		/// gold, gems and items, once; a second claim is refused.</summary>
+		private static object[] ClaimCollection(PlayerState st, string table, List<int> claimed, int id)
+		{
+			if (claimed.Contains(id))
+			{
+				return S(new Refusal(RewardClaimed));
+			}
+			return S(ClaimMilestone(st, table, "need_item_num", CollectionPoints(st), claimed, id));
 		}
 
 		/// <summary>The collection rank (1139): the one player, first, with the event items gathered.</summary>

@@ -87,7 +87,7 @@ namespace Servers
 			On((sv, r) => S(Tournament(), 0), 1106);
 
 			On((sv, r) => S(sv.State.Player, DateTime.UtcNow.AddDays(1)), 1059);
-			On(player, 1060, 1061, 1098, 1117, 1122, 1121, 1123, 1134, 1136, 1137);
+			On(player, 1060, 1061, 1098, 1117, 1122, 1121, 1123, 1134);
 			On((sv, r) => Gacha.List(r.GetString(0)), 1107);
 			On((sv, r) => Gacha.Buy(sv, r.GetInt(1), r.GetInt(2)), 1108);
 			On((sv, r) => S(new int[0], new int[0], 0), 1135);
