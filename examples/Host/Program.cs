@@ -304,11 +304,17 @@ public static class Program
 		return true;
 	}
 
-	/// <summary>Runs frames, giving the network a few real milliseconds each, as a device's frame time would.</summary>
+	/// <summary>Runs frames, giving the network a few real milliseconds each, as a device's frame time would; the
+	/// stand-ins' work for the game's thread runs before each.</summary>
 	public static void Frames(int n)
 	{
 		for (int i = 0; i < n; i++)
 		{
+			Action work;
+			while (s_Servers.GameThreadWork.TryDequeue(out work))
+			{
+				work();
+			}
 			Engine.Frame();
 			System.Threading.Thread.Sleep(5);
 		}

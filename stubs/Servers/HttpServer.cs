@@ -171,8 +171,8 @@ namespace Servers
 
 		/// <summary>
 		/// The battle-check server (GDefaultHttpCoder layout): 2933 carries the client's orders (POrdersPacker); the
-		/// reply is a POverInfo accepting the client's result (no replay here, so no result string to compare), and the
-		/// game server pushes the battle result.
+		/// reply is a POverInfo: a tournament battle's own result and result string (the battle played out here), a
+		/// report's replay, or the client's result accepted; the game server pushes the battle result.
 		/// 2936 is an error log.
 		/// </summary>
 		private Reply Battle(Request req)
@@ -205,12 +205,20 @@ namespace Servers
 				return r;
 			}
 			bool victory = packer != null && packer.isVictory > 0;
+			// A battle report's replay (by its battle id) carries the two sides it was fought with.
+			sbyte[] replay = packer != null ? Replies.Replay(m_Owner.Game, packer.battleID) : null;
+			int battleType = packer != null ? packer.battleType : 0;
+			string result = null;
+			// Tournament battles (71, 72) are fought here, as they start: the check's result and its result string.
+			if (replay == null && (battleType == 71 || battleType == 72))
+			{
+				victory = Replies.TournamentChecked(m_Owner.Game, m_Owner.GameThreadWork, battleType, out result);
+			}
 			com.battle.check.POverInfo over = new com.battle.check.POverInfo();
 			over.battleID = 0;
 			over.winFlag = victory;
 			over.overTurn = 0;
-			// A battle report's replay (by its battle id) carries the two sides it was fought with.
-			sbyte[] replay = packer != null ? Replies.Replay(m_Owner.Game, packer.battleID) : null;
+			over.resultString = result;
 			over.downLoadData = replay ?? new sbyte[0];
 			GByteBuf outBuf = new GByteBuf();
 			outBuf.WriteShort(code);
@@ -224,13 +232,8 @@ namespace Servers
 				return r;
 			}
 			m_Owner.Game.State.BattleCheckedId(packer != null ? packer.battleID : null);
-			int battleType = packer != null ? packer.battleType : 0;
-			// Tournament battles (71, 72) start and end through the game server; arena battles (11, 12) fetch their result themselves.
-			if (battleType == 71 || battleType == 72)
-			{
-				Replies.TournamentChecked(m_Owner.Game, victory);
-			}
-			else if (battleType != 11 && battleType != 12)
+			// Arena battles (11, 12) fetch their result themselves.
+			if (battleType != 71 && battleType != 72 && battleType != 11 && battleType != 12)
 			{
 				if (battleType == 60)
 				{

@@ -1,9 +1,11 @@
 // Stand-in for the game server's tournament, arena, challenge arena and collection event handlers: one player's
-// record, ranks of that one player, its own team as the rival.
+// record, ranks of that one player, a tournament robot as the rival.
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using com.tellaren.legend.net.protocol;
+using legend.battle.logic;
 
 namespace Servers
 {
@@ -75,24 +77,45 @@ namespace Servers
 			return S(st.Player);
 		}
 
-		/// <summary>The rival (1100): the player's own team (the one player this machine holds); one battle of the day is used.</summary>
+		/// <summary>The rival (1100): a robot of the tournament_robot table (the one player this machine holds meets no other
+		/// player), its id as an NPC's (two zero bytes, then the id) that the report's replay finds in the arena table; one
+		/// battle of the day is used.</summary>
 		private static object[] Rival(GameServer sv, PBattleFormation sent)
 		{
 			PPlayer p = sv.State.Player;
 			p.playerFight.tournamentFightCount++;
-			sv.State.TournamentRival = Actor(sv, sent);
+			Dictionary<string, string> robot = sv.State.Tables.Rows("tournament_robot")[0];
+			PActorContent rival = Actor(sv, new PBattleFormation());
+			rival.npcid = sv.State.Int(robot, "id");
+			rival.name = robot["name"];
+			rival.lv = (short)sv.State.Int(robot, "lv");
+			rival.pid = new sbyte[] { 0, 0, (sbyte)(rival.npcid >> 8), (sbyte)rival.npcid };
+			rival.characterList = new List<PCharacter>();
+			sv.State.TournamentRival = rival;
 			sv.State.TournamentTeam = sent;
 			return S(sv.State.TournamentRival, p, Record(sv.State).score, 1);
 		}
 
-		/// <summary>The battle check of a tournament battle (HTTP 2933, sent as the battle starts): the battle's result is the
-		/// one the client's check carries, with a seed to play it out (push 14); the record counts it (push 13) and keeps its report.</summary>
-		internal static void TournamentChecked(GameServer sv, bool victory)
+		/// <summary>The battle check of a tournament battle (HTTP 2933, sent as the battle starts): the player's team against
+		/// the rival with a new seed, played out here with the game's own battle logic; its result goes with the seed for the
+		/// client to play it out (push 14), the record counts it (push 13) and keeps its report.</summary>
+		internal static bool TournamentChecked(GameServer sv, ConcurrentQueue<Action> gameThread, int battleType, out string result)
 		{
-			lock (sv.State.Sync)
+			PlayerState st = sv.State;
+			st.TournamentSeed = sv.NextSeed();
+			BattleManagerData data = new BattleManagerData();
+			data.BattleType = battleType;
+			data.AttackerFormationList = st.TournamentTeam;
+			data.selfLeaderID = st.TournamentTeam.leader;
+			data.AttackerCharacterList = st.Player.character;
+			data.ArenaNPCID = st.TournamentRival.npcid;
+			data.ArenaEnemyFormation = st.TournamentRival.battleFormation;
+			data.ArenaEnemyCharacters = st.TournamentRival.characterList;
+			data.RandomSeed = st.TournamentSeed;
+			bool victory = BattleCheck.Fight(gameThread, data, out result);
+			lock (st.Sync)
 			{
-				PTournament t = Record(sv.State);
-				sv.State.TournamentSeed = sv.NextSeed();
+				PTournament t = Record(st);
 				if (victory)
 				{
 					t.totalVictoryNum++;
@@ -105,10 +128,11 @@ namespace Servers
 					t.seasonDefeatNum++;
 					t.weeklyWinStreak = 0;
 				}
-				Report(sv.State, victory);
+				Report(st, victory);
 			}
-			sv.Push(14, victory, sv.State.TournamentSeed);
-			sv.Push(13, sv.State.Player);
+			sv.Push(14, victory, st.TournamentSeed);
+			sv.Push(13, st.Player);
+			return victory;
 		}
 
 		/// <summary>A tournament battle fought: its report (the player attacked) and its replay, the two sides' verify data each

@@ -3,6 +3,7 @@
 // loads them. The host points the client at them: HttpClient.DefaultProxy = ProxyAddress, and the scripts hand
 // out the game server's address.
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
@@ -21,6 +22,9 @@ namespace Servers
 		internal readonly GameServer Game;
 		internal readonly HttpServer Http;
 		private readonly DataTables m_Tables;
+		/// <summary>Work the stand-ins hand to the game's thread (the battle check's own run of a battle uses the game's
+		/// battle logic, whose statics the client's battles share): the host runs it between frames.</summary>
+		public readonly ConcurrentQueue<Action> GameThreadWork = new ConcurrentQueue<Action>();
 
 		public int GamePort { get { return Game.Port; } }
 		public int HttpPort { get { return Http.Port; } }

@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Xunit;
 
@@ -12,8 +13,8 @@ namespace Legend.Tests
 
 		// The Arena building at level 1 is refused; chapter 1's fifth stage brings level 2; back in the city the Arena
 		// tutorial taps the building for the player; the tournament (1106, ranks 1103 and 1105); a purchase of battles
-		// (1101, 100 gems) and a second one refused for too few gems; the arena team chosen, the rival (1100), the battle
-		// check (2933) whose result (push 14) the battle plays out, the settlement, and the tournament screen again.
+		// (1101, 100 gems) and a second one refused for too few gems; the arena team chosen, the rival (1100: the tournament
+		// robot), the battle check (2933) whose result (push 14) the battle plays out, the settlement.
 		[Fact]
 		public void TournamentFromTheArenaBuildingThroughABattle()
 		{
@@ -23,19 +24,51 @@ namespace Legend.Tests
 				"UIArenaNew/FriendRankList/Content/T_1/m_TxtNickName \"Arthur\"",
 				"UIArenaNew/gemTxt \"120\"", "UIRefreshArenaRivalDialog/m_TxtMsg \"Buy more battles for 100 gems?\"", "send request 1101", "UIArenaNew/gemTxt \"20\"", "UIArenaNew/arenaTimes \"6\"",
 				"UIAlertDialog/m_TxtMsg \"Not enough gems.\"",
-				"send request 1011", "send request 1100", "receive response 14", "inBAttleController bType:72", "BattleEnds..",
-				"send request 1106", "UISettlement/rankText \"Champion\"", "UIArenaNew/totalBattleRecordTxt \"1 won, 0 lost\"");
+				"send request 1011", "send request 1100", "receive response 14", "inBAttleController bType:71", "BattleEnds..",
+				"send request 1106", "UISettlement/rankText \"Champion\"");
+		}
+
+		// G36: the check (2933) plays the tournament battle out itself and replies with its result string, the one the
+		// client's battle ends with (no abnormal-battle dialog); the record counts the battle as it went.
+		[Fact]
+		public void TournamentBattleCountedAsItEnded()
+		{
+			string end = BattleEnd(s_Log.Result, "bType:71");
+			HostRun.InOrder(s_Log.Result, "服务器战斗结果：" + end, "bType:71", end, "竞技场战斗结果相同",
+				"UIArenaNew/totalBattleRecordTxt \"" + (end.StartsWith("IsVictory?True") ? "1 won, 0 lost" : "0 won, 1 lost") + "\"");
+			Assert.DoesNotContain("異常な戦闘", s_Log.Result);
+		}
+
+		// G37: the report's replay (2933 by its battle id) is the battle fought: the robot, found in the arena table (battle
+		// type 11), with the battle's team and seed, ends as the battle did.
+		[Fact]
+		public void ReportReplayEndsAsTheBattleDid()
+		{
+			Assert.Equal(BattleEnd(s_Log.Result, "bType:71"), BattleEnd(s_Log.Result, "bType:11"));
+		}
+
+		// G37: one tap on the first reward's claim sends one 1130.
+		[Fact]
+		public void OneTapClaimsTheFirstRewardOnce()
+		{
+			Assert.Single(Regex.Matches(s_Log.Result, "send request 1130\n"));
+		}
+
+		/// <summary>The result string the battle after marker ends with (its result, turns and each fighter's HP).</summary>
+		static string BattleEnd(string log, string marker)
+		{
+			return Regex.Match(log.Substring(log.IndexOf(marker)), @"战斗结果\*+\n(IsVictory[^\n]*\n[^\n]*)").Groups[1].Value;
 		}
 
 		// The rules; the rewards, whose first reward of the tier reached is claimed (1130, 20 gems); the battle reports
-		// (1046) with the battle fought, and its replay fetched over HTTP (2933) and played (battle type 12).
+		// (1046) with the battle fought, and its replay fetched over HTTP (2933) and played (battle type 11).
 		[Fact]
 		public void ArenaRulesRewardAndBattleReportReplay()
 		{
 			HostRun.InOrder(s_Log.Result, "Create prefab:UI/Arena/UIArenaRule", "UIArenaRule/titleText",
 				"UIArenaRule/RewardList/Content/T_1/m_TxtRankNameGroup/m_TxtRankName \"Champion\"", "send request 1130",
-				"receive response 1130", "send request 1046", "ArenaBattleReportItem(Clone)/m_TxtNickName \"Arthur\"",
-				"bID:tournament1", "inBAttleController bType:12", "BattleEnds..", "UISettlement/");
+				"receive response 1130", "send request 1046", "ArenaBattleReportItem(Clone)/m_TxtNickName \"Rival 1\"",
+				"bID:tournament1", "inBAttleController bType:11", "BattleEnds..", "UISettlement/");
 		}
 
 		// The arena shop from the tournament screen (1086): the first reward's 10 arena points buy two Potions at 5 (1063
@@ -80,6 +113,18 @@ namespace Legend.Tests
 			HostRun.InOrder(s_CollectionLog.Result, "Not enough event items.", "Create prefab:UI/Activity/UIActivityLevel",
 				"DailyLevelItem(Clone)/Child0 \"Festival\"", "send request 1033", "inBAttleController bType:4", "IsVictory?True",
 				"Create prefab:UI/Settlement/UISettlement");
+		}
+
+		// H39: the coin gathered reaches the first personal reward's need: claimed (1137), its 1000 gold join the player's
+		// (the player panel before and after); a second claim of it, tapped before the reply, is refused.
+		[Fact]
+		public void CollectionRewardClaimedOnce()
+		{
+			string log = s_CollectionLog.Result;
+			HostRun.InOrder(log, "send request 1097", "UICollectionRule/m_PersonalRoot/1 [button] \"1\"", "send request 1137",
+				"send request 1137", "UIAlertDialog/m_TxtMsg \"This reward has already been claimed.\"");
+			MatchCollection gold = Regex.Matches(log, "UIPlayerInfo/m_TxtPlayerGold \"(\\d+)\"");
+			Assert.Equal(int.Parse(gold[gold.Count - 2].Groups[1].Value) + 1000, int.Parse(gold[gold.Count - 1].Groups[1].Value));
 		}
 
 		// The fiend's Event Coin counts as gathered (1135: 1); the collection shop's good bought with it (1133), its coins 1 -> 0.
