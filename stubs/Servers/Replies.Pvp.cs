@@ -188,8 +188,8 @@ namespace Servers
 		}
 
 		/// <summary>The challenge arena's team registered (1094): the team the request carries, at its time; its battles are
-		/// against challenge_charalib's characters, at the strength the client reads (ability 100, challenge_power_barrier's
-		/// base power).</summary>
+		/// against challenge_charalib's characters at that table's strength: ability and base power 1000, the per-mille by
+		/// which the client scales the table's row (CharacterAttribute).</summary>
 		private static object[] RegisterChallenge(GameServer sv, PChallengeInfo sent)
 		{
 			PPlayer p = sv.State.Player;
@@ -208,8 +208,8 @@ namespace Servers
 			c.enemyPos4 = enemies[3];
 			c.enemyPos5 = enemies[4];
 			c.enemyPos6 = enemies[5];
-			c.abilityPos1 = c.abilityPos2 = c.abilityPos3 = c.abilityPos4 = c.abilityPos5 = c.abilityPos6 = 100;
-			c.basePower = sv.State.Formula("challenge_power_barrier");
+			c.abilityPos1 = c.abilityPos2 = c.abilityPos3 = c.abilityPos4 = c.abilityPos5 = c.abilityPos6 = 1000;
+			c.basePower = 1000;
 			c.random_seed = sv.NextSeed();
 			c.battle_order = 1;
 			c.status = 0;

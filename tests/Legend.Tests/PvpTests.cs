@@ -95,6 +95,15 @@ namespace Legend.Tests
 				"receive response 1096");
 		}
 
+		// C18: the trial's character fights at its table's strength (ability and base power 1000): its tips show
+		// challenge_charalib's 900 HP and 120 strength.
+		[Fact]
+		public void ChallengeEnemyAtTheTablesStrength()
+		{
+			HostRun.InOrder(s_Log.Result, "send request 1094", "UITipsCharacter/m_TxtCharName \"Knight\"",
+				"m_AbilityHp/m_TxtAbilityValue \"900\"", "m_AbilityStr/m_TxtAbilityValue \"120\"", "inBAttleController bType:60");
+		}
+
 		// The collection event from the HUD: its totals (1135), the rank with this one player first (1139), the rules and
 		// rewards, the shop (1134) with its good, refused for want of event items gathered.
 		[Fact]
