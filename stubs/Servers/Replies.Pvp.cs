@@ -1,14 +1,18 @@
 // Stand-in for the game server's tournament, arena, challenge arena and collection event handlers: one player's
-// record, ranks of that one player, its own team as the rival.
+// record, ranks of that one player, a tournament robot as the rival.
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using com.tellaren.legend.net.protocol;
+using legend.battle.logic;
 
 namespace Servers
 {
 	internal static partial class Replies
 	{
+		private const int RewardClaimed = 94;
+
 		static partial void RegisterPvp()
 		{
 			On((sv, r) => S(Record(sv.State), 1), 1106);
@@ -21,6 +25,8 @@ namespace Servers
 			On((sv, r) => CollectionMarket(sv.State), 1134);
 			On((sv, r) => CollectionBuy(sv.State, r.GetInt(1), r.GetShort(0)), 1133);
 			On((sv, r) => FirstReward(sv.State, r.GetInt(0)), 1130);
+			On((sv, r) => ClaimCollection(sv.State, "collectionall", sv.State.Player.collectionAllReward, r.GetInt(0)), 1136);
+			On((sv, r) => ClaimCollection(sv.State, "collectionpersonal", sv.State.Player.collectionPersonalReward, r.GetInt(0)), 1137);
 			On((sv, r) => sv.State.Reports.Cast<object>().ToArray(), 1046);
 			On((sv, r) => RegisterChallenge(sv, (PChallengeInfo)r.Get(0)), 1094);
 			On((sv, r) => BeginChallenge(sv), 1095);
@@ -71,24 +77,45 @@ namespace Servers
 			return S(st.Player);
 		}
 
-		/// <summary>The rival (1100): the player's own team (the one player this machine holds); one battle of the day is used.</summary>
+		/// <summary>The rival (1100): a robot of the tournament_robot table (the one player this machine holds meets no other
+		/// player), its id as an NPC's (two zero bytes, then the id) that the report's replay finds in the arena table; one
+		/// battle of the day is used.</summary>
 		private static object[] Rival(GameServer sv, PBattleFormation sent)
 		{
 			PPlayer p = sv.State.Player;
 			p.playerFight.tournamentFightCount++;
-			sv.State.TournamentRival = Actor(sv, sent);
+			Dictionary<string, string> robot = sv.State.Tables.Rows("tournament_robot")[0];
+			PActorContent rival = Actor(sv, new PBattleFormation());
+			rival.npcid = sv.State.Int(robot, "id");
+			rival.name = robot["name"];
+			rival.lv = (short)sv.State.Int(robot, "lv");
+			rival.pid = new sbyte[] { 0, 0, (sbyte)(rival.npcid >> 8), (sbyte)rival.npcid };
+			rival.characterList = new List<PCharacter>();
+			sv.State.TournamentRival = rival;
 			sv.State.TournamentTeam = sent;
 			return S(sv.State.TournamentRival, p, Record(sv.State).score, 1);
 		}
 
-		/// <summary>The battle check of a tournament battle (HTTP 2933, sent as the battle starts): the battle's result is the
-		/// one the client's check carries, with a seed to play it out (push 14); the record counts it (push 13) and keeps its report.</summary>
-		internal static void TournamentChecked(GameServer sv, bool victory)
+		/// <summary>The battle check of a tournament battle (HTTP 2933, sent as the battle starts): the player's team against
+		/// the rival with a new seed, played out here with the game's own battle logic; its result goes with the seed for the
+		/// client to play it out (push 14), the record counts it (push 13) and keeps its report.</summary>
+		internal static bool TournamentChecked(GameServer sv, ConcurrentQueue<Action> gameThread, int battleType, out string result)
 		{
-			lock (sv.State.Sync)
+			PlayerState st = sv.State;
+			st.TournamentSeed = sv.NextSeed();
+			BattleManagerData data = new BattleManagerData();
+			data.BattleType = battleType;
+			data.AttackerFormationList = st.TournamentTeam;
+			data.selfLeaderID = st.TournamentTeam.leader;
+			data.AttackerCharacterList = st.Player.character;
+			data.ArenaNPCID = st.TournamentRival.npcid;
+			data.ArenaEnemyFormation = st.TournamentRival.battleFormation;
+			data.ArenaEnemyCharacters = st.TournamentRival.characterList;
+			data.RandomSeed = st.TournamentSeed;
+			bool victory = BattleCheck.Fight(gameThread, data, out result);
+			lock (st.Sync)
 			{
-				PTournament t = Record(sv.State);
-				sv.State.TournamentSeed = sv.NextSeed();
+				PTournament t = Record(st);
 				if (victory)
 				{
 					t.totalVictoryNum++;
@@ -101,10 +128,11 @@ namespace Servers
 					t.seasonDefeatNum++;
 					t.weeklyWinStreak = 0;
 				}
-				Report(sv.State, victory);
+				Report(st, victory);
 			}
-			sv.Push(14, victory, sv.State.TournamentSeed);
-			sv.Push(13, sv.State.Player);
+			sv.Push(14, victory, st.TournamentSeed);
+			sv.Push(13, st.Player);
+			return victory;
 		}
 
 		/// <summary>A tournament battle fought: its report (the player attacked) and its replay, the two sides' verify data each
@@ -160,8 +188,8 @@ namespace Servers
 		}
 
 		/// <summary>The challenge arena's team registered (1094): the team the request carries, at its time; its battles are
-		/// against challenge_charalib's characters, at the strength the client reads (ability 100, challenge_power_barrier's
-		/// base power).</summary>
+		/// against challenge_charalib's characters at that table's strength: ability and base power 1000, the per-mille by
+		/// which the client scales the table's row (CharacterAttribute).</summary>
 		private static object[] RegisterChallenge(GameServer sv, PChallengeInfo sent)
 		{
 			PPlayer p = sv.State.Player;
@@ -180,8 +208,8 @@ namespace Servers
 			c.enemyPos4 = enemies[3];
 			c.enemyPos5 = enemies[4];
 			c.enemyPos6 = enemies[5];
-			c.abilityPos1 = c.abilityPos2 = c.abilityPos3 = c.abilityPos4 = c.abilityPos5 = c.abilityPos6 = 100;
-			c.basePower = sv.State.Formula("challenge_power_barrier");
+			c.abilityPos1 = c.abilityPos2 = c.abilityPos3 = c.abilityPos4 = c.abilityPos5 = c.abilityPos6 = 1000;
+			c.basePower = 1000;
 			c.random_seed = sv.NextSeed();
 			c.battle_order = 1;
 			c.status = 0;
@@ -269,6 +297,17 @@ namespace Servers
 		private static int CollectionPoints(PlayerState st)
 		{
 			return st.Player.collectionPersonal.Values.Sum();
+		}
+
+		/// <summary>A collection reward (1136 all players', 1137 the player's) whose need the event items gathered reach: its
+		/// gold, gems and items, once; a second claim is refused.</summary>
+		private static object[] ClaimCollection(PlayerState st, string table, List<int> claimed, int id)
+		{
+			if (claimed.Contains(id))
+			{
+				return S(new Refusal(RewardClaimed));
+			}
+			return S(ClaimMilestone(st, table, "need_item_num", CollectionPoints(st), claimed, id));
 		}
 
 		/// <summary>The collection rank (1139): the one player, first, with the event items gathered.</summary>
