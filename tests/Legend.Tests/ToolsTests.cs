@@ -40,6 +40,14 @@ namespace Legend.Tests
 				"BattleTestConfigUIScript/startLogicBtn", "Char0/charDropDown/m_CaptionText \"Knight 3星\"");
 		}
 
+		// The bench's first boss group lists the fiend levels 71001-71100; 71002 is fought (its wave's Goblins) and won.
+		[Fact]
+		public void BenchFightsAFiendLevel()
+		{
+			HostRun.InOrder(s_Scenes.Value, "fiendLevelTempelate(Clone) [tap] \"71001 Fiend Assault\"", "[tap] \"71100 Fiend Assault\"",
+				"Create prefab:Char/35", "Goblin 施放技能", "IsVictory?True", "BattleTestConfigUIScript/fiendBtn");
+		}
+
 		// The random-team bench: two runs, each with its seed and twelve fighters drawn from the table in the day's file.
 		[Fact]
 		public void RandomTeamBenchWritesEachRunsSeedAndTeams()
