@@ -300,7 +300,7 @@ public class GachaData
     /// </summary>
     public bool AllGachaOutOfLimit()
     {
-        bool ret = false;
+        bool ret = gachaType == GachaType.GachaTicket && GameData.GetInstance().GetGachaTickets().Count > 0;
         if (gachaPlay1 != null)
         {
             if(gachaPlay1.TotalLimit >0)

@@ -369,8 +369,7 @@ public class UIGacha : UIDrawCardBase
             }
             else
             {
-                // The ticket entry has no plays to run out of: it stays while tickets are held.
-                if (gachaData.gachaType != GachaData.GachaType.GachaTicket && gachaData.AllGachaOutOfLimit())
+                if (gachaData.AllGachaOutOfLimit())
                 {
                     Debug.LogError("gachaData.AllGachaOutOfLimit()");
                     if (GameData.GetInstance().selectedInitGacha == selectedNO)
