@@ -80,12 +80,14 @@ namespace Legend.Tests
 				"send request 1025", "receive response 1025", "UICharacterEvolveFinish", "m_ComNickName/m_TxtEName \"Berserker\"");
 		}
 
-		// E28: the Berserker's plus up (1026): the finish screen, then his details show (+1).
+		// E28: the Berserker's plus up (1026): the finish screen; the second asks two Awaken Stones (the chest's two held,
+		// 2/2), 1026 spends them (0 of the next plus's 3 held); his details show (+2).
 		[Fact]
 		public void PlusUpRaisesThePlus()
 		{
 			HostRun.InOrder(From("Create prefab:UI/Character/UICharacterPlusUp"), "send request 1026", "receive response 1026",
-				"UICharacterPlusUpFinish", "Menu_Ability/m_ComPlus/m_TxtLabel \"(+1)\"");
+				"UICharacterPlusUpFinish", "templeteItem/Include \"<color=#FFFFFFFF>2</color>/<color=#FFFFFFFF>2</color>\"", "send request 1026",
+				"receive response 1026", "templeteItem/Include \"<color=#FF3B31FF>0</color>/", "Menu_Ability/m_ComPlus/m_TxtLabel \"(+2)\"");
 		}
 
 		// E27: the training shop's chest (1122) opened in the item bag (1058) gives the Strength Card; on the enchant screen it
@@ -112,12 +114,12 @@ namespace Legend.Tests
 			Assert.True(log.IndexOf("${UI_WARNING_60}") < log.IndexOf("send request 1028"));
 		}
 
-		// E29: the Bronze Sword worn (1018): the main tab shows its 20 strength on top of his own (25 with the 5 enchanted);
-		// taken off (1039); sold from the sell dialog (1040).
+		// E29: the Bronze Sword worn (1018) in the weapon slot: the main tab shows its 20 strength on top of his own (25 with
+		// the 5 enchanted); taken off (1039); sold from the sell dialog (1040).
 		[Fact]
 		public void GearWornChangesTheStatsThenTakenOffAndSold()
 		{
-			HostRun.InOrder(From("send request 1018"), "receive response 1018", "m_TxtStrInc \"25\"", "send request 1039",
+			HostRun.InOrder(From("send request 1018"), "receive response 1018", "m_ComEquipment2/LvValue \"1\"", "m_TxtStrInc \"25\"", "send request 1039",
 				"receive response 1039", "UISellItemDialog/m_TxtPrice \"500\"", "send request 1040", "receive response 1040");
 		}
 
