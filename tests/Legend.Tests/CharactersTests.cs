@@ -91,13 +91,13 @@ namespace Legend.Tests
 		}
 
 		// E27: the training shop's chest (1122) opened in the item bag (1058) gives the Strength Card; on the enchant screen it
-		// is picked (5 strength, 500 gold), Confirm (1027): the Berserker's strength 468 -> 473.
+		// is picked (5 strength, 500 gold), Confirm (1027): the Berserker's strength (at +2) 588 -> 593.
 		[Fact]
 		public void EnchantWithTheShopsCardRaisesStrength()
 		{
 			HostRun.InOrder(s_Log.Value, "T_1/m_TxtName \"Training Chest\"", "send request 1122", "send request 1058", "Name \"Strength Card\"",
-				"Create prefab:UI/Character/UICharacterEnchantUp", "m_ComStr/m_TxtAbilityValue \"468\"", "m_ComStrExp/m_TxtExp \"5\"",
-				"m_CostLabel/m_TxtLabel \"500\"", "send request 1027", "receive response 1027", "m_ComStr/m_TxtAbilityValue \"473\"");
+				"Create prefab:UI/Character/UICharacterEnchantUp", "m_ComStr/m_TxtAbilityValue \"588\"", "m_ComStrExp/m_TxtExp \"5\"",
+				"m_CostLabel/m_TxtLabel \"500\"", "send request 1027", "receive response 1027", "m_ComStr/m_TxtAbilityValue \"593\"");
 		}
 
 		// E26: the first skill's level-up panel; Upgrade with nothing picked is refused with the game's warning (no 1028);
