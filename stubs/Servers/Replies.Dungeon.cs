@@ -10,6 +10,8 @@ namespace Servers
 {
 	internal static partial class Replies
 	{
+		private const int NotEnoughEventItems = 37;
+
 		static partial void RegisterDungeon()
 		{
 			On((sv, r) => Upload(sv, r, sv.State.Player.playerFight.dungeon, "dungeonlevel"), 1036);
@@ -24,7 +26,7 @@ namespace Servers
 			On((sv, r) => BuyTrevi(sv.State, sv.State.Player.playerFight.dungeonEvent, (PUploadParams1)r.Get(0)), 1128);
 			On((sv, r) => { sv.State.Player.playerFight.dungeon.dungeonLevelState = 1; return S(sv.State.Player); }, 1068);
 			On((sv, r) => { sv.State.Player.playerFight.dungeonEvent.dungeonLevelState = 1; return S(sv.State.Player); }, 1126);
-			On((sv, r) => Reset(sv.State, sv.State.Player.playerFight.dungeon, 1), 1104);
+			On((sv, r) => PaidReset(sv.State), 1104);
 			On((sv, r) => Reset(sv.State, sv.State.Player.playerFight.dungeonEvent, 6), 1129);
 			On((sv, r) => DungeonEventShopBuy(sv.State, r.GetInt(0), r.GetShort(1)), 1120);
 			On((sv, r) => DungeonMarket(sv.State, false), 1049);
@@ -104,34 +106,55 @@ namespace Servers
 			{
 				run.dungeonCoin -= t.price;
 			}
-			else
+			else if (!PayEventCoins(st, "event_dungeon_trevi_coin_id", t.price))
 			{
-				st.GiveItem(int.Parse(st.Tables.Constant("event_dungeon_trevi_coin_id")), -t.price);
+				return S(new Refusal(NotEnoughEventItems));
 			}
+			Dictionary<string, string> row = st.Row("dungeontrevi", t.bufId);
 			PDungeonBuf buf = new PDungeonBuf();
-			buf.bufId = t.bufId;
+			buf.bufId = st.Int(row, "type");
+			buf.bufVal = t.bufVal;
+			buf.bufRound = (short)st.Int(row, "duration");
 			buf.bufCid = up.targetId;
 			run.dungeonBufList[run.dungeonBufList.Count + 1] = buf;
+			// An HP boon (the client's HP-up reads the reply's HP): the hero's HP grows by its value in percent, as
+			// the battle's DEF_HP boon grows it, up to full.
+			PDungeonCharacter target = run.dungeonCharacterList.Values().FirstOrDefault(c => c.id == up.targetId);
+			if (buf.bufId == (int)legend.battle.logic.PDungeonBufType.DEF_HP && target != null)
+			{
+				target.hpPct = Math.Min(target.hpPct + target.hpPct * buf.bufVal / 100, 10000);
+			}
 			t.price = -1;
 			return S(st.Player);
 		}
 
-		/// <summary>The event dungeon's shop: goods of its table paid in the event's shop coin (too few coins: nothing
-		/// changes), the count bought kept.</summary>
+		/// <summary>The event dungeon's shop: goods of its table paid in the event's shop coin (too few coins: refused),
+		/// the count bought kept.</summary>
 		private static object[] DungeonEventShopBuy(PlayerState st, int goodsId, short num)
 		{
 			Dictionary<string, string> goods = st.Tables.Rows("dungeonshop_event").Find(row => row["id"] == goodsId.ToString());
-			int coin = int.Parse(st.Tables.Constant("event_dungeon_shop_coin_id"));
-			PItem coins = st.Player.items.Find(i => i.itemId == coin);
-			if (coins == null || coins.num < int.Parse(goods["price"]) * num)
+			if (!PayEventCoins(st, "event_dungeon_shop_coin_id", int.Parse(goods["price"]) * num))
 			{
-				return S(st.Player);
+				return S(new Refusal(NotEnoughEventItems));
 			}
-			st.GiveItem(coin, -int.Parse(goods["price"]) * num);
 			st.GiveItem(int.Parse(goods["item_id"]), num);
 			Dictionary<int, short> bought = st.Player.playerShop.eventMarkets;
 			bought[goodsId] = (short)((bought.ContainsKey(goodsId) ? bought[goodsId] : 0) + num);
 			return S(st.Player);
+		}
+
+		/// <summary>Event coins (the constant's item) paid from all the player's stacks of them, as the client counts them; an
+		/// emptied stack stays at count 0, so the reply's player tells the client to drop it. False (nothing paid) when
+		/// they fall short.</summary>
+		private static bool PayEventCoins(PlayerState st, string coin, int price)
+		{
+			List<PItem> changed = new List<PItem>();
+			if (!st.SpendByItemId(int.Parse(st.Tables.Constant(coin)), price, changed))
+			{
+				return false;
+			}
+			st.Player.items.AddRange(changed.FindAll(i => i.num == 0));
+			return true;
 		}
 
 		/// <summary>The dungeon shop: its goods are the dungeon shop table's first rows (dungeonshop_refresh_item_num), one
@@ -165,6 +188,19 @@ namespace Servers
 				good.surplusNum--;
 			}
 			return S(false, st.Player);
+		}
+
+		/// <summary>The Dungeon building's reset: on the day of the run's last start (the day turning at dungeon_refresh_time)
+		/// it costs dungeon_reset_price gems, as the client asks (refused without them); on a later day it is free.</summary>
+		private static object[] PaidReset(PlayerState st)
+		{
+			PDungeonFight run = st.Player.playerFight.dungeon;
+			int hours = st.Formula("dungeon_refresh_time");
+			if (run.dungeonLastTime.AddHours(-hours).Date == DateTime.UtcNow.AddHours(-hours).Date && !st.PayGems(st.Formula("dungeon_reset_price"), false))
+			{
+				return S(new Refusal(NotEnoughGems));
+			}
+			return Reset(st, run, 1);
 		}
 
 		/// <summary>A reset: the run's team is cleared (the start screen picks a new one), one more reset counted today.</summary>
