@@ -55,6 +55,15 @@ namespace Legend.Tests
 				"send request 1129", "Create prefab:UI/Dungeon/UIDungeonStart", "send request 1118", "UIDungeonActivityWalk/currentBattleText \"1\"");
 		}
 
+		// C15: a third good the coins can't pay (the Potion's 2 with 1 coin, 1120): refused with the game's error dialog, the
+		// coins unchanged.
+		[Fact]
+		public void EventDungeonShopRefusesAGoodTheCoinsCantPay()
+		{
+			HostRun.InOrder(s_Log.Value, "UIShop/m_ResFuncScript/m_TxtRes \"1\"", "send request 1120", "UIAlertDialog/m_TxtMsg \"Not enough event items.\"",
+				"UIShop/m_ResFuncScript/m_TxtRes \"1\"", "send request 1129");
+		}
+
 		// C15: the activity hub (the Daily building) -> the event dungeon's panel with the run's coins and floor -> its
 		// enter button back into the run's room; a second reset today would cost energy the player lacks: refused.
 		[Fact]
@@ -80,6 +89,14 @@ namespace Legend.Tests
 				"Create prefab:UI/Dungeon/UIDungeonLvOver");
 		}
 
+		// C14: the trevi's boon (1052) on the walk with its row's value and rounds; room 3's battle has it on the Knight.
+		[Fact]
+		public void DungeonBuildingTreviBoonShowsItsValueInTheNextBattle()
+		{
+			HostRun.InOrder(s_RunLog.Value, "send request 1052", "UIDungeonWalk/buffListParent/buffItemTemp(Clone)/buffValue \"+100%\"",
+				"UIDungeonWalk/buffListParent/buffItemTemp(Clone)/buffTime \"3\"", "send request 1037", "buff type:1 charID:1", "IsVictory?True");
+		}
+
 		// C14: the floor's shop (1049) in dungeon score (40): the Potion refused, the Exp Book bought (1051, 40 -> 30), a refresh
 		// (1050, 30 -> 10), a second refused; the reset confirmed (1104) opens the start screen.
 		[Fact]
@@ -89,6 +106,24 @@ namespace Legend.Tests
 				"send request 1051", "UIShop/m_ResFuncScript/m_TxtRes \"30\"", "send request 1050", "UIShop/m_ResFuncScript/m_TxtRes \"10\"",
 				"UIAlertDialog/m_TxtMsg \"${UI_WARNING_29}\"", "UIRefreshArenaRivalDialog/m_TxtMsg \"${LOC_DUNGEON_UI_MESSAGE_13}\"",
 				"send request 1104", "Create prefab:UI/Dungeon/UIDungeonStart");
+		}
+
+		// C14: the reset confirmed (1104) pays the dungeon_reset_price it asked: the walk's gems 120 -> 20.
+		[Fact]
+		public void DungeonBuildingResetPaysItsPrice()
+		{
+			HostRun.InOrder(s_RunLog.Value, "UIDungeonWalk/gameCoinText \"120\"", "UIRefreshArenaRivalDialog/m_TxtMsg \"${LOC_DUNGEON_UI_MESSAGE_13}\"",
+				"send request 1104", "UIDungeonWalk/gameCoinText \"20\"");
+		}
+
+		// C14: after the reset a team with the Priest (3) and the Knight (1036) walks the floor to its end: room 1's battle
+		// (1037) won, its chest, the trevi left, room 3's battle with the HP and MP the first left to the Priest, won.
+		[Fact]
+		public void DungeonBuildingTeamWithThePriestWalksTheFloor()
+		{
+			HostRun.InOrder(s_RunLog.Value, "send request 1104", "send request 1036", "send request 1037", "3: hppct:10000", "IsVictory?True",
+				"send request 1067", "send request 1066", "send request 1068", "send request 1037", "3: hppct:8692 mppct:5000", "IsVictory?True",
+				"Create prefab:UI/Dungeon/UIDungeonLvOver");
 		}
 	}
 }
