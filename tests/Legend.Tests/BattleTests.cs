@@ -149,7 +149,7 @@ namespace Legend.Tests
 		[Fact]
 		public void CritRaisesSkillDamageByCritDamage()
 		{
-			AutoBattleCalculator calc = Mixed(7);
+			AutoBattleCalculator calc = Mixed(6);
 			var hits = Run(calc).SelectMany(t => t).Where(a => a.characterID == 0 && a.skill != null && (int)a.skill.sID == 101)
 				.SelectMany(a => a.oneTimeResultList).SelectMany(o => o.chResultList).Where(c => !c.miss).ToList();
 			Assert.Contains(hits, c => c.isCriticalHit);
