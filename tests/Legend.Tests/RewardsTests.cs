@@ -40,6 +40,18 @@ namespace Legend.Tests
 				"UIBag/comItemDetails/m_TxtCount \"11\"");
 		}
 
+		// J46: the sign-in (1030, in the login chain) plays day 1's check, then its gift's dialog opens: 1000 gold and two
+		// Potions; its OK closes it (the player panel opens with no dialog left).
+		[Fact]
+		public void SignInShowsItsGiftAndOkClosesIt()
+		{
+			HostRun.InOrder(s_Log.Value, "receive response 1030", "UIIconAlertDialog/m_LayoutGroup/m_IconScrollRect/NumValue \"<color=#FFFFFFFF>1000</color>\"",
+				"UIIconAlertDialog/m_LayoutGroup/templeteItem/NumValue \"<color=#FFFFFFFF>2</color>\"", "UIIconAlertDialog/m_LayoutGroup/templeteItem/Name \"Potion\"",
+				"UIIconAlertDialog/m_BtnPositive [button]", "Create prefab:UI/System/UIPlayerInfo");
+			int panel = s_Log.Value.IndexOf("Create prefab:UI/System/UIPlayerInfo", s_Log.Value.IndexOf("receive response 1030"));
+			Assert.DoesNotContain("UIIconAlertDialog", s_Log.Value.Substring(panel, s_Log.Value.IndexOf("Shop [tap]", panel) - panel));
+		}
+
 		// J47: the starter task finished by the summons is claimed; the overall task counts it, and only it.
 		[Fact]
 		public void StarterTaskIsClaimed()
@@ -48,12 +60,13 @@ namespace Legend.Tests
 				"receive response 1099", "UIStartTask/m_IconFinalStartTask/m_QuestName \"All tasks（1/4）\"");
 		}
 
-		// J48: the login chain claimed day 1; the player panel's 7-day button opens the panel again, which sends no
-		// second claim the same day.
+		// J48: the login chain claimed day 1 (day 1's check, then its gift's dialog: 500 gold); the player panel's 7-day
+		// button opens the panel again, which sends no second claim the same day.
 		[Fact]
 		public void SevenDayRewardIsClaimedOnceADay()
 		{
-			HostRun.InOrder(s_Log.Value, "send request 1071", "receive response 1071", "send request 1131", "Create prefab:UI/Shop/UI7Days",
+			HostRun.InOrder(s_Log.Value, "send request 1071", "receive response 1071",
+				"UIIconAlertDialog/m_LayoutGroup/m_IconScrollRect/NumValue \"<color=#FFFFFFFF>500</color>\"", "send request 1131", "Create prefab:UI/Shop/UI7Days",
 				"UIRoot/UIs/UI7Days/m_BtnEsc");
 			Assert.Single(Regex.Matches(s_Log.Value, "send request 1071\n"));
 		}

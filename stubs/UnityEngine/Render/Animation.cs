@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: Animator, Animation, clips and curves. No controller runs: an Animator keeps its
 // parameters and the state last played, and reports that state with its time going on at one length per second
-// until one length has run.
+// until one length has run. A state the code waits on to end (Resources/PlaceholderClips.txt, a line with a third
+// column) is not the default state, and after a trigger it runs its clip's length and then ends.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -33,8 +34,9 @@ namespace UnityEngine
 		internal float m_Time;
 		internal float m_Length;
 		internal bool m_AnyState;
+		internal List<string> m_Ended;
 
-		public bool IsName(string name) { return m_AnyState || name == m_Name || Animator.StringToHash(name) == m_Hash || (m_Name != null && name == "Base Layer." + m_Name); }
+		public bool IsName(string name) { return m_AnyState && (m_Ended == null || !m_Ended.Contains(name)) || name == m_Name || Animator.StringToHash(name) == m_Hash || (m_Name != null && name == "Base Layer." + m_Name); }
 		public int nameHash { get { return m_Hash; } }
 		public int shortNameHash { get { return m_Hash; } }
 		public int fullPathHash { get { return m_Hash; } }
@@ -51,6 +53,7 @@ namespace UnityEngine
 		bool m_AnyState = true;
 		float m_StateStart = float.NaN;
 		float m_StartOffset;
+		bool m_Entered, m_Triggered;
 
 		public float speed { get; set; } = 1f;
 		public AnimatorUpdateMode updateMode { get; set; }
@@ -59,10 +62,10 @@ namespace UnityEngine
 		// ones Resources/PlaceholderClips.txt names (clip name, length in seconds), those the code looks up by name.
 		public RuntimeAnimatorController runtimeAnimatorController
 		{
-			get { if (m_Controller == null && gameObject != null && gameObject.m_Placeholder) m_Controller = new RuntimeAnimatorController { animationClips = PlaceholderClips() }; return m_Controller; }
+			get { if (m_Controller == null && gameObject != null && gameObject.m_Placeholder) m_Controller = new RuntimeAnimatorController { animationClips = PlaceholderClips(2) }; return m_Controller; }
 			set { m_Controller = value; }
 		}
-		static AnimationClip[] PlaceholderClips()
+		static AnimationClip[] PlaceholderClips(int columns)
 		{
 			var clips = new List<AnimationClip>();
 			string file = System.IO.Path.Combine(Engine.ResourcesPath ?? "", "PlaceholderClips.txt");
@@ -70,7 +73,7 @@ namespace UnityEngine
 				foreach (var line in System.IO.File.ReadAllLines(file))
 				{
 					var cols = line.Split('\t');
-					if (cols.Length == 2 && !line.StartsWith("#")) clips.Add(new AnimationClip { name = cols[0], length = float.Parse(cols[1], System.Globalization.CultureInfo.InvariantCulture) });
+					if (cols.Length == columns && !line.StartsWith("#")) clips.Add(new AnimationClip { name = cols[0], length = float.Parse(cols[1], System.Globalization.CultureInfo.InvariantCulture) });
 				}
 			return clips.ToArray();
 		}
@@ -118,7 +121,7 @@ namespace UnityEngine
 		// once: until a Play names a state, the current state is whichever state the code asks about.
 		public void SetTrigger(string name) { Set(name, StringToHash(name), true, AnimatorControllerParameterType.Trigger); Triggered(); }
 		public void SetTrigger(int id) { Set(null, id, true, AnimatorControllerParameterType.Trigger); Triggered(); }
-		void Triggered() { Enter(null, 0, 0f); m_AnyState = true; }
+		void Triggered() { Enter(null, 0, 0f); m_AnyState = true; m_Triggered = true; }
 		public void ResetTrigger(string name) { Set(name, StringToHash(name), false, AnimatorControllerParameterType.Trigger); }
 		public void ResetTrigger(int id) { Set(null, id, false, AnimatorControllerParameterType.Trigger); }
 
@@ -135,6 +138,8 @@ namespace UnityEngine
 		void Enter(string name, int hash, float normalizedTime)
 		{
 			m_AnyState = false;
+			m_Entered = true;
+			m_Triggered = false;
 			m_State = name;
 			m_StateHash = hash;
 			m_StateStart = Now();
@@ -154,7 +159,20 @@ namespace UnityEngine
 			// A state played runs one length; then the controller's (unknown) transitions finish at once.
 			if (!m_AnyState && m_StartOffset + (Now() - m_StateStart) * speed >= 1f)
 				m_AnyState = true;
-			return new AnimatorStateInfo { m_Name = m_State, m_Hash = m_StateHash, m_AnyState = m_AnyState, m_Length = 1f, m_Time = m_StartOffset + (Now() - m_StateStart) * speed };
+			float time = m_StartOffset + (Now() - m_StateStart) * speed;
+			return new AnimatorStateInfo { m_Name = m_State, m_Hash = m_StateHash, m_AnyState = m_AnyState, m_Ended = m_Entered && !m_Triggered ? null : Ended(m_Entered ? time : float.PositiveInfinity), m_Length = 1f, m_Time = time };
+		}
+
+		// The states that end whose clip has run (all of them before a Play or trigger).
+		static AnimationClip[] s_Ending;
+		static List<string> Ended(float time)
+		{
+			if (s_Ending == null)
+				s_Ending = PlaceholderClips(3);
+			var ended = new List<string>();
+			foreach (var clip in s_Ending)
+				if (clip.length <= time) ended.Add(clip.name);
+			return ended;
 		}
 	}
 
