@@ -25,13 +25,15 @@ namespace Legend.Tests
 		}
 
 		// C15: room 2's trevi (1127) with the table's two boons; the first bought for the hero (1128, coins 2 -> 1, sold
-		// out), the second (5 coins) refused; leaving it (1126) walks on to room 3.
+		// out; its opening animation runs to its end), the second (5 coins) refused; leaving it (1126) walks on to room 3.
 		[Fact]
 		public void EventDungeonTreviSellsABoonAndRefusesOneTooDear()
 		{
 			HostRun.InOrder(s_Log.Value, "send request 1125", "UIDungeonActivityWalk/currentBattleText \"2\"", "send request 1127",
 				"send request 1128", "UIDungeonTrevi/NowCoinTxt \"1\"", "UIDungeonTrevi/treviObjs1/costTxt \"5\"",
 				"UIDungeonTrevi/NotEnoughObj \"${LOC_DUNGEON_UI_MESSAGE_6}\"", "send request 1126", "UIDungeonActivityWalk/currentBattleText \"3\"");
+			Assert.DoesNotContain("at UIDungeonTrevi.", s_Log.Value);
+			Assert.DoesNotContain("at TreviAnimationTest.", s_Log.Value);
 		}
 
 		// C15: room 3, the floor's last battle: the boon's buff on the hero (the run's buff list), won (1119), its drops
@@ -89,12 +91,15 @@ namespace Legend.Tests
 				"Create prefab:UI/Dungeon/UIDungeonLvOver");
 		}
 
-		// C14: the trevi's boon (1052) on the walk with its row's value and rounds; room 3's battle has it on the Knight.
+		// C14: the trevi's boon (1052; its opening animation runs to its end) on the walk with its row's value and rounds;
+		// room 3's battle has it on the Knight.
 		[Fact]
 		public void DungeonBuildingTreviBoonShowsItsValueInTheNextBattle()
 		{
 			HostRun.InOrder(s_RunLog.Value, "send request 1052", "UIDungeonWalk/buffListParent/buffItemTemp(Clone)/buffValue \"+100%\"",
 				"UIDungeonWalk/buffListParent/buffItemTemp(Clone)/buffTime \"3\"", "send request 1037", "buff type:1 charID:1", "IsVictory?True");
+			Assert.DoesNotContain("at UIDungeonTrevi.", s_RunLog.Value);
+			Assert.DoesNotContain("at TreviAnimationTest.", s_RunLog.Value);
 		}
 
 		// C14: the floor's shop (1049) in dungeon score (40): the Potion refused, the Exp Book bought (1051, 40 -> 30), a refresh
