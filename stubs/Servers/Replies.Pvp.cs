@@ -25,6 +25,7 @@ namespace Servers
 			On((sv, r) => CollectionMarket(sv.State), 1134);
 			On((sv, r) => CollectionBuy(sv.State, r.GetInt(1), r.GetShort(0)), 1133);
 			On((sv, r) => FirstReward(sv.State, r.GetInt(0)), 1130);
+			On((sv, r) => RefreshArenaMarket(sv.State), 1087);
 			On((sv, r) => ClaimCollection(sv.State, "collectionall", sv.State.Player.collectionAllReward, r.GetInt(0)), 1136);
 			On((sv, r) => ClaimCollection(sv.State, "collectionpersonal", sv.State.Player.collectionPersonalReward, r.GetInt(0)), 1137);
 			On((sv, r) => sv.State.Reports.Cast<object>().ToArray(), 1046);
@@ -75,6 +76,22 @@ namespace Servers
 				}
 			}
 			return S(st.Player);
+		}
+
+		/// <summary>The arena shop's refresh (1087) at the price the client shows (arena_market_refresh_price of the day's next
+		/// refresh) in arena points: its goods stocked again from its table (1086's market); refused, as the client refuses
+		/// it, unless the points exceed the price.</summary>
+		private static object[] RefreshArenaMarket(PlayerState st)
+		{
+			PPlayer p = st.Player;
+			int price = st.Formula("arena_market_refresh_price", p.daily.arenaMarketRefreshCount + 1);
+			if (p.arenaScore <= price)
+			{
+				return S(new Refusal(NotEnoughGems));
+			}
+			p.arenaScore -= price;
+			p.daily.arenaMarketRefreshCount++;
+			return S(ArenaMarket(st));
 		}
 
 		/// <summary>The rival (1100): a robot of the tournament_robot table (the one player this machine holds meets no other

@@ -71,15 +71,26 @@ namespace Legend.Tests
 				"bID:tournament1", "inBAttleController bType:11", "BattleEnds..", "UISettlement/");
 		}
 
-		// The arena shop from the tournament screen (1086): the first reward's 10 arena points buy two Potions at 5 (1063
-		// twice), the points 10 -> 5 -> 0; back in the city the item bag shows the Potions, 14 with the two bought.
+		// The arena shop from the tournament screen (1086): the first reward's 40 arena points buy two Potions at 5 (1063
+		// twice), the points 40 -> 35 -> 30; back in the city the item bag shows the Potions, 14 with the two bought.
 		[Fact]
 		public void ArenaShopBuysTwoGoodsWithTheRewardPoints()
 		{
-			HostRun.InOrder(s_Log.Result, "receive response 1130", "send request 1086", "UIShop/m_ResFuncScript/m_TxtRes \"10\"",
+			HostRun.InOrder(s_Log.Result, "receive response 1130", "send request 1086", "UIShop/m_ResFuncScript/m_TxtRes \"40\"",
 				"UIShop/Goods/Content/T_1/m_TxtPrice \"5\"", "UIBuyMultipleGoods/itemNameText \"Potion\"", "send request 1063",
-				"UIShop/m_ResFuncScript/m_TxtRes \"5\"", "send request 1063", "UIShop/m_ResFuncScript/m_TxtRes \"0\"",
+				"UIShop/m_ResFuncScript/m_TxtRes \"35\"", "send request 1063", "UIShop/m_ResFuncScript/m_TxtRes \"30\"",
 				"UIBag/comItemDetails/m_ItemName/m_TxtEName \"Potion\"", "UIBag/comItemDetails/m_TxtCount \"14\"");
+		}
+
+		// The arena shop's refresh (1087) for its price, arena_market_refresh_price's 20 arena points: the points 30 -> 10,
+		// the next refresh's price 20 -> 40, and the sold-out Potions stocked again (their purchase dialog offers 2).
+		[Fact]
+		public void ArenaShopRefreshedForItsPrice()
+		{
+			HostRun.InOrder(s_Log.Result, "send request 1086", "send request 1063", "send request 1063",
+				"UIShop/m_TxtRefreshPrice \"20\"", "UIShop/m_ResFuncScript/m_TxtRes \"30\"", "send request 1087",
+				"receive response 1087", "UIShop/m_TxtRefreshPrice \"40\"", "UIShop/m_ResFuncScript/m_TxtRes \"10\"",
+				"UIBuyMultipleGoods/quantityText \"2\"", "UIBuyMultipleGoods/itemNameText \"Potion\"");
 		}
 
 		// The challenge arena building refused at level 1; at level 2 a team of two registered (1094), the battle begun
