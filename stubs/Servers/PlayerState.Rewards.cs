@@ -9,10 +9,11 @@ namespace Servers
 {
 	internal sealed partial class PlayerState
 	{
-		/// <summary>The quest types the stand-in counts: summons (each hero a 1108 draw brings) and battles won (the
-		/// battle server's word; a quest's condition1, when set, names the level).</summary>
+		/// <summary>The quest types the stand-in counts: summons (each hero a 1108 draw brings), battles won (the
+		/// battle server's word; a quest's condition1, when set, names the level) and gold exchanges (1091).</summary>
 		internal const int SummonTask = 2;
 		internal const int BattleTask = 1;
+		internal const int GoldTask = 3;
 
 		internal List<PFriend> Friends;
 
@@ -81,7 +82,8 @@ namespace Servers
 		}
 
 		/// <summary>Progress on the quests of a type (daily, weekly, achievement, start task) whose condition1 is none or
-		/// the level played: a quest reaching its table's target is finished (state 1), to be claimed.</summary>
+		/// the level played: a quest reaching its table's target is finished (state 1), to be claimed; a start task's
+		/// count is its type's.</summary>
 		internal void CountTask(int type, int n, int levelId = 0)
 		{
 			Predicate<Dictionary<string, string>> counts = row => int.Parse(row["type"]) == type && (Int(row, "condition1") == 0 || Int(row, "condition1") == levelId);
@@ -112,6 +114,15 @@ namespace Servers
 					a.state = (sbyte)(a.count >= int.Parse(row["target_value"]) ? 1 : 0);
 				}
 			}
+			if (Tables.Rows("start_task").Exists(counts))
+			{
+				StartTask(type).value += n;
+			}
+		}
+
+		/// <summary>The player's start task record of a type (a new one at 0).</summary>
+		internal PStartTask StartTask(int type)
+		{
 			PStartTask s = Player.startTasks.Find(x => x.type == type);
 			if (s == null)
 			{
@@ -121,7 +132,13 @@ namespace Servers
 				s.reward = 0;
 				Player.startTasks.Add(s);
 			}
-			s.value += n;
+			return s;
+		}
+
+		/// <summary>The start tasks' day as the client reckons it: whole days since the player registered, at most 6.</summary>
+		internal int StartTaskDay()
+		{
+			return Math.Min((DateTime.UtcNow.Date - Player.registerTime.Date).Days, 6);
 		}
 
 		/// <summary>A reward row's gains: gems, gold, energy, player experience and up to three items (columns named

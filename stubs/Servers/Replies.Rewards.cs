@@ -14,6 +14,9 @@ namespace Servers
 	{
 		/// <summary>The result code refusing a friend search for a name no player has (its language row says so).</summary>
 		private const int NoSuchPlayer = 79;
+		/// <summary>The result codes refusing a start task's claim before it is finished, or before its day.</summary>
+		private const int TaskNotFinished = 97;
+		private const int TaskNotOpen = 98;
 
 		static partial void RegisterRewards()
 		{
@@ -25,7 +28,7 @@ namespace Servers
 				return S(ClaimQuest(sv.State, "weekly_task", t == null ? 0 : t.did, t != null, () => { t.state = 2; t.completedTime = DateTime.UtcNow; })); }, 1112);
 			On((sv, r) => { PAchievement a = sv.State.Player.achievements.Find(x => x.aid == ((PUploadParams1)r.Get(0)).targetId && x.state == 1);
 				return S(ClaimQuest(sv.State, "achievement", a == null ? 0 : a.aid, a != null, () => { a.state = 2; a.completedTime = DateTime.UtcNow; })); }, 1047);
-			On((sv, r) => S(ClaimStartTask(sv.State, r.GetInt(0))), 1099);
+			On((sv, r) => ClaimStartTask(sv.State, r.GetInt(0)), 1099);
 			On((sv, r) => S(ClaimGrowth(sv.State, ((PUploadParams1)r.Get(0)).targetId)), 1070);
 			On((sv, r) => S(ClaimMilestone(sv.State, "cumulativecost", "cost_gem", sv.State.Player.consumeGem, sv.State.Player.cumulativecostReward, r.GetInt(0))), 1131);
 			On((sv, r) => S(ClaimMilestone(sv.State, "cumulativepurchase", "need_gem_pay", sv.State.Player.chargeMoney, sv.State.Player.cumulativepurchaseReward, r.GetInt(0))), 1132);
@@ -124,19 +127,35 @@ namespace Servers
 			return st.Player;
 		}
 
-		/// <summary>A start task of the days so far whose count reached its target: its bit (1 &lt;&lt; day) is set.</summary>
-		private static PPlayer ClaimStartTask(PlayerState st, int id)
+		/// <summary>A start task of the days so far whose count reached its target: its bit (1 &lt;&lt; day) is set and the
+		/// overall task (a negative day), whose target is every other task, counts the claim. Refused on a later day, short
+		/// of the target, or claimed before.</summary>
+		private static object[] ClaimStartTask(PlayerState st, int id)
 		{
 			Dictionary<string, string> row = st.Row("start_task", id);
-			PStartTask s = row == null ? null : st.Player.startTasks.Find(x => x.type == int.Parse(row["type"]));
 			int day = row == null ? 0 : int.Parse(row["day"]);
-			int bit = day < 0 ? 1 : 1 << day;
-			if (s != null && s.value >= int.Parse(row["target_value"]) && (s.reward & bit) == 0)
+			if (row == null || day > st.StartTaskDay())
 			{
-				s.reward |= bit;
-				st.Give(row, "gem", null, null, null, "item1", "item_num1");
+				return S(new Refusal(TaskNotOpen));
 			}
-			return st.Player;
+			List<Dictionary<string, string>> rows = st.Tables.Rows("start_task");
+			PStartTask s = st.StartTask(int.Parse(row["type"]));
+			int bit = day < 0 ? 1 : 1 << day;
+			if (s.value < (day < 0 ? rows.Count - 1 : int.Parse(row["target_value"])))
+			{
+				return S(new Refusal(TaskNotFinished));
+			}
+			if ((s.reward & bit) != 0)
+			{
+				return S(new Refusal(RewardClaimed));
+			}
+			s.reward |= bit;
+			if (day >= 0)
+			{
+				st.StartTask(int.Parse(rows.Find(r => int.Parse(r["day"]) < 0)["type"])).value++;
+			}
+			st.Give(row, "gem", null, null, null, "item1", "item_num1");
+			return S(st.Player);
 		}
 
 		private static PPlayer ClaimGrowth(PlayerState st, int level)

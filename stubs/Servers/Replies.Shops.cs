@@ -147,7 +147,7 @@ namespace Servers
 			return S(st.Player);
 		}
 
-		/// <summary>1091: the gold_finger row's gems for its gold and extra gold.</summary>
+		/// <summary>1091: the gold_finger row's gems for its gold and extra gold; a gold exchange for the quests.</summary>
 		private static object[] GoldExchange(PlayerState st, int id)
 		{
 			Dictionary<string, string> row = st.Row("gold_finger", id);
@@ -156,6 +156,7 @@ namespace Servers
 				return S(new Refusal(NotEnoughGems));
 			}
 			st.Player.goldCoin += st.Int(row, "gold") + st.Int(row, "extra_gold");
+			st.CountTask(PlayerState.GoldTask, 1);
 			return S(st.Player);
 		}
 

@@ -26,9 +26,9 @@ namespace Legend.Tests
 		[Fact]
 		public void BattleQuestIsClaimed()
 		{
-			HostRun.InOrder(s_Log.Value, "send request 1031", "IsVictory?True", "UIPlayerInfo/m_TxtPlayerGold \"15500\"",
+			HostRun.InOrder(s_Log.Value, "send request 1031", "IsVictory?True", "UIPlayerInfo/m_TxtPlayerGold \"16600\"",
 				"UIPlayerInfo/m_TxtPlayerDiamond \"200\"", "T_1/m_QuestName \"Daily Battle\"", "T_1/m_QuestCount \"1\"", "send request 1064",
-				"receive response 1064", "UIPlayerInfo/m_TxtPlayerGold \"15600\"", "UIPlayerInfo/m_TxtPlayerDiamond \"205\"");
+				"receive response 1064", "UIPlayerInfo/m_TxtPlayerGold \"16700\"", "UIPlayerInfo/m_TxtPlayerDiamond \"205\"");
 		}
 
 		// The daily sign-in (1030, in the login chain) gives its gift's two Potions too: the item bag holds 11, a new
@@ -46,6 +46,26 @@ namespace Legend.Tests
 		{
 			HostRun.InOrder(s_Log.Value, "UIStartTask/m_LayoutGroup/m_Layout/Content/T_1/m_QuestName \"Day 1 Summon（2/2）\"", "send request 1099",
 				"receive response 1099", "UIStartTask/m_IconFinalStartTask/m_QuestName \"All tasks（1/4）\"");
+		}
+
+		// J47: a claim of "Buy gold" before any gold exchange is refused, and so is one of day 2's tasks on day 1: the game's
+		// dialog says so, and the overall task counts neither.
+		[Fact]
+		public void UnfinishedStarterTaskIsRefused()
+		{
+			HostRun.InOrder(s_Log.Value, "T_2/m_QuestName \"Day 1（0/1）\"", "T_2/m_QuestDesc \"Buy gold\"", "send request 1099", "receive response 1099",
+				"All tasks（0/4）", "UIAlertDialog/m_TxtMsg \"Finish this task first.\"", "T_2/m_QuestDesc \"Summon ten times\"", "send request 1099",
+				"receive response 1099", "All tasks（1/4）", "UIAlertDialog/m_TxtMsg \"This task opens on a later day.\"");
+		}
+
+		// J47: the gold exchange (1091) from "Buy gold"'s link counts it (1/1); its claim (1099) gives its 10 gems (the player
+		// panel's 145, then 155) and the overall task counts it.
+		[Fact]
+		public void BuyGoldTaskIsCountedAndClaimed()
+		{
+			HostRun.InOrder(s_Log.Value, "send request 1091", "receive response 1091", "UIPlayerInfo/m_TxtPlayerDiamond \"145\"",
+				"T_1/m_QuestName \"Day 1（1/1）\"", "T_1/m_QuestDesc \"Buy gold\"", "send request 1099", "receive response 1099",
+				"UIStartTask/m_IconFinalStartTask/m_QuestName \"All tasks（2/4）\"", "UIPlayerInfo/m_TxtPlayerDiamond \"155\"");
 		}
 
 		// J48: the login chain claimed day 1; the player panel's 7-day button opens the panel again, which sends no
@@ -66,7 +86,7 @@ namespace Legend.Tests
 			HostRun.InOrder(s_Log.Value, "UILevelReward/m_Layout/Viewport/Content/T_2/titleTxt \"Level 1\"", "send request 1070", "receive response 1070",
 				"UILevelReward/m_LayoutGroup/m_Layout/Viewport/Content/T_2/receiveBtnGroup/receiveBtn [button] \"${UI_ACH_15}\"",
 				"send request 1132", "receive response 1132", "send request 1131", "receive response 1131",
-				"UIRechargeReward/m_LayoutGroup/m_Layout/Viewport/Content/T_2/receiveBtnGroup/receiveBtn [button] \"${UI_ACH_15}\"", "UIPlayerInfo/m_TxtPlayerGold \"13700\"");
+				"UIRechargeReward/m_LayoutGroup/m_Layout/Viewport/Content/T_2/receiveBtnGroup/receiveBtn [button] \"${UI_ACH_15}\"", "UIPlayerInfo/m_TxtPlayerGold \"14800\"");
 		}
 
 		// K51: the mailbox lists the server's mails; one claimed (its gold, push 3), one read, the rest read at once.
