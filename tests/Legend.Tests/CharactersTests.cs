@@ -46,12 +46,21 @@ namespace Legend.Tests
 			Assert.True(refused.IndexOf("send request 1022") < refused.IndexOf("send request 1021"));
 		}
 
-		// E22: the unlocked Priest retired (1021): the count drops to 5/7 and its pieces (one Potion) show.
+		// E22: the unlocked Priest retired (1021): the count drops to 5/7 and its pieces (one Priest Card) show; the item
+		// bag's pieces tab holds that card (the Berserker's all spent on his plus ups).
 		[Fact]
 		public void RetireRemovesTheHeroAndShowsItsPieces()
 		{
 			HostRun.InOrder(From("send request 1021"), "receive response 1021", "m_TxtCharCount \"5/7\"",
-				"UIIconAlertDialog/m_LayoutGroup/m_IconScrollRect/NumValue \"<color=#FFFFFFFF>1</color>\"", "m_IconScrollRect/Name \"Potion\"");
+				"UIIconAlertDialog/m_LayoutGroup/m_IconScrollRect/NumValue \"<color=#FFFFFFFF>1</color>\"", "m_IconScrollRect/Name \"Priest Card\"");
+			// The pieces tab's screen: the picked item's details print above the tab toggles, its one stack below them.
+			string tab = From("tglCharPiecesItem [x]");
+			tab = tab.Substring(0, tab.IndexOf("tglOhterItem [x]"));
+			HostRun.InOrder(tab, "UIBag/BagLayout/Viewport/Content/T_1/NumValue \"<color=#FFFFFFFF>1</color>\"");
+			Assert.DoesNotContain("Content/T_2", tab);
+			string before = s_Log.Value.Substring(0, s_Log.Value.IndexOf("tglCharPiecesItem [x]"));
+			HostRun.InOrder(before.Substring(before.LastIndexOf("UIBag/comItemDetails/m_ItemName")),
+				"UIBag/comItemDetails/m_ItemName/m_TxtEName \"Priest Card\"", "UIBag/comItemDetails/m_TxtCount \"1\"");
 		}
 
 		// E24: the Knight with three Exp Books (15000 exp, 1500 gold): 1010, level 20 (his cap), gold 11200 -> 9700.
@@ -80,14 +89,18 @@ namespace Legend.Tests
 				"send request 1025", "receive response 1025", "UICharacterEvolveFinish", "m_ComNickName/m_TxtEName \"Berserker\"");
 		}
 
-		// E28: the Berserker's plus up (1026): the finish screen; the second asks two Awaken Stones (the chest's two held,
-		// 2/2), 1026 spends them (0 of the next plus's 3 held); his details show (+2).
+		// E28: the Berserker's plus up (1026) paid with his pieces, the chest's three Berserker Cards (3 held, 1 asked):
+		// the finish screen; the second asks the two left and two Awaken Stones (the chest's two held, 2/2), 1026 spends
+		// them (0 cards and 0 stones of the next plus's 3 held); his details show (+2).
 		[Fact]
 		public void PlusUpRaisesThePlus()
 		{
-			HostRun.InOrder(From("Create prefab:UI/Character/UICharacterPlusUp"), "send request 1026", "receive response 1026",
-				"UICharacterPlusUpFinish", "templeteItem/Include \"<color=#FFFFFFFF>2</color>/<color=#FFFFFFFF>2</color>\"", "send request 1026",
-				"receive response 1026", "templeteItem/Include \"<color=#FF3B31FF>0</color>/", "Menu_Ability/m_ComPlus/m_TxtLabel \"(+2)\"");
+			HostRun.InOrder(From("Create prefab:UI/Character/UICharacterPlusUp"),
+				"m_MaterialLayoutGroup/m_IconScrollRect/Include \"<color=#ACF68FFF>3</color>/<color=#FFFFFFFF>1</color>\"", "send request 1026", "receive response 1026",
+				"UICharacterPlusUpFinish", "m_MaterialLayoutGroup/m_IconScrollRect/Include \"<color=#ACF68FFF>2</color>/<color=#FFFFFFFF>2</color>\"",
+				"templeteItem/Include \"<color=#FFFFFFFF>2</color>/<color=#FFFFFFFF>2</color>\"", "send request 1026", "receive response 1026",
+				"m_MaterialLayoutGroup/m_IconScrollRect/Include \"<color=#FF3B31FF>0</color>/<color=#FFFFFFFF>3</color>\"",
+				"templeteItem/Include \"<color=#FF3B31FF>0</color>/", "Menu_Ability/m_ComPlus/m_TxtLabel \"(+2)\"");
 		}
 
 		// E27: the training shop's chest (1122) opened in the item bag (1058) gives the Strength Card; on the enchant screen it
