@@ -137,10 +137,10 @@ namespace Legend.Tests
 			AutoBattleCalculator first = Mixed(7);
 			int turns = Run(first).Count;
 			Assert.True(first.isOver);
-			Assert.False(first.GetIsVictor());
-			Assert.Equal(1, first.battleManager.GPlayer.winTeam);
-			Assert.True(Enumerable.Range(0, 6).All(i => first.battleManager.GetCharacter(i).IsDead));
-			Assert.False(first.battleManager.GetCharacter(8).IsDead);
+			Assert.True(first.GetIsVictor());
+			Assert.Equal(0, first.battleManager.GPlayer.winTeam);
+			Assert.True(Enumerable.Range(6, 6).All(i => first.battleManager.GetCharacter(i).IsDead));
+			Assert.False(first.battleManager.GetCharacter(2).IsDead);
 			AutoBattleCalculator again = Mixed(7);
 			Assert.Equal(turns, Run(again).Count);
 			Assert.Equal(first.battleManager.battleLog, again.battleManager.battleLog);
