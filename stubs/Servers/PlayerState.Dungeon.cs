@@ -17,9 +17,9 @@ namespace Servers
 		internal PDungeonFight DungeonBattle;
 		internal string DungeonFloor;
 
-		/// <summary>A dungeon battle checked: the team keeps the HP the battle left (a defeat leaves it fallen); a won
-		/// room is cleared, its chest (if the room has one) opens with the drop library's prize, and the event floor's
-		/// room drops its items (the least of each range).</summary>
+		/// <summary>A dungeon battle checked: the team keeps the HP the battle left (a defeat leaves it fallen); each trevi
+		/// boon uses one round (at 0 it is gone); a won room is cleared, its chest (if the room has one) opens with the drop
+		/// library's prize, and the event floor's room drops its items (the least of each range).</summary>
 		internal void DungeonBattleChecked(bool victory, com.battle.check.POrdersPacker packer)
 		{
 			PDungeonFight run = DungeonBattle;
@@ -39,6 +39,14 @@ namespace Servers
 				else if (!victory)
 				{
 					c.hpPct = 0;
+				}
+			}
+			foreach (KeyValuePair<int, PDungeonBuf> buf in run.dungeonBufList.ToList())
+			{
+				buf.Value.bufRound--;
+				if (buf.Value.bufRound <= 0)
+				{
+					run.dungeonBufList.Remove(buf.Key);
 				}
 			}
 			if (!victory)

@@ -116,7 +116,7 @@ namespace Servers
 			buf.bufVal = t.bufVal;
 			buf.bufRound = (short)st.Int(row, "duration");
 			buf.bufCid = up.targetId;
-			run.dungeonBufList[run.dungeonBufList.Count + 1] = buf;
+			run.dungeonBufList[run.dungeonBufList.Keys.DefaultIfEmpty(0).Max() + 1] = buf;
 			// An HP boon (the client's HP-up reads the reply's HP): the hero's HP grows by its value in percent, as
 			// the battle's DEF_HP boon grows it, up to full.
 			PDungeonCharacter target = run.dungeonCharacterList.Values().FirstOrDefault(c => c.id == up.targetId);
