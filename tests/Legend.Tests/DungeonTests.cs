@@ -34,13 +34,15 @@ namespace Legend.Tests
 				"UIDungeonTrevi/NotEnoughObj \"${LOC_DUNGEON_UI_MESSAGE_6}\"", "send request 1126", "UIDungeonActivityWalk/currentBattleText \"3\"");
 		}
 
-		// C15: room 3, the floor's last battle: the boon's buff on the hero (the run's buff list), won (1119), its drops
-		// (coins 1 -> 4), and the floor cleared.
+		// C15: room 3, the floor's last battle: the boon's buff on the hero (the run's buff list, 3 rounds), won (1119), its
+		// drops (coins 1 -> 4), the boon's rounds 3 -> 2, and the floor cleared.
 		[Fact]
 		public void EventDungeonLastRoomClearsTheFloor()
 		{
-			HostRun.InOrder(s_Log.Value, "send request 1126", "diff:1level:3", "send request 1119", "buff type:1 charID:1", "IsVictory?True",
+			HostRun.InOrder(s_Log.Value, "send request 1126", "UIDungeonActivityWalk/buffListParent/buffItemTemp(Clone)/buffTime \"3\"",
+				"diff:1level:3", "send request 1119", "buff type:1 charID:1", "IsVictory?True",
 				"UISettlementDungeon/allScoreCountText \"3\"", "UIDungeonActivityWalk/treviCoinText \"4\"",
+				"UIDungeonActivityWalk/buffListParent/buffItemTemp(Clone)/buffTime \"2\"",
 				"UIDungeonActivityWalk/bottomTips \"${LOC_DUNGEON_UI_MESSAGE_10}\"");
 		}
 
@@ -89,12 +91,14 @@ namespace Legend.Tests
 				"Create prefab:UI/Dungeon/UIDungeonLvOver");
 		}
 
-		// C14: the trevi's boon (1052) on the walk with its row's value and rounds; room 3's battle has it on the Knight.
+		// C14: the trevi's boon (1052) on the walk with its row's value and rounds; room 3's battle has it on the Knight and
+		// uses one round: back on the walk it shows 2.
 		[Fact]
 		public void DungeonBuildingTreviBoonShowsItsValueInTheNextBattle()
 		{
 			HostRun.InOrder(s_RunLog.Value, "send request 1052", "UIDungeonWalk/buffListParent/buffItemTemp(Clone)/buffValue \"+100%\"",
-				"UIDungeonWalk/buffListParent/buffItemTemp(Clone)/buffTime \"3\"", "send request 1037", "buff type:1 charID:1", "IsVictory?True");
+				"UIDungeonWalk/buffListParent/buffItemTemp(Clone)/buffTime \"3\"", "send request 1037", "buff type:1 charID:1", "IsVictory?True",
+				"UIDungeonWalk/buffListParent/buffItemTemp(Clone)/buffTime \"2\"");
 		}
 
 		// C14: the floor's shop (1049) in dungeon score (40): the Potion refused, the Exp Book bought (1051, 40 -> 30), a refresh
@@ -117,13 +121,25 @@ namespace Legend.Tests
 		}
 
 		// C14: after the reset a team with the Priest (3) and the Knight (1036) walks the floor to its end: room 1's battle
-		// (1037) won, its chest, the trevi left, room 3's battle with the HP and MP the first left to the Priest, won.
+		// (1037) won, its chest, the trevi left, room 3's battle with the HP and MP the first left to the Priest (her heals
+		// kept her HP full), won.
 		[Fact]
 		public void DungeonBuildingTeamWithThePriestWalksTheFloor()
 		{
 			HostRun.InOrder(s_RunLog.Value, "send request 1104", "send request 1036", "send request 1037", "3: hppct:10000", "IsVictory?True",
-				"send request 1067", "send request 1066", "send request 1068", "send request 1037", "3: hppct:8692 mppct:5000", "IsVictory?True",
+				"send request 1067", "send request 1066", "send request 1068", "send request 1037", "3: hppct:10000 mppct:2000", "IsVictory?True",
 				"Create prefab:UI/Dungeon/UIDungeonLvOver");
+		}
+
+		// C14: in that team's room 1 battle the Priest's Heal chooses an ally: after her first heal the Knight's bar (the
+		// second) reads 873 of 900; her next Heal raises it to full, as the wave's end shows (Priest 650, Knight 900, the
+		// Slimes fallen).
+		[Fact]
+		public void DungeonBuildingPriestHealsAnAlly()
+		{
+			HostRun.InOrder(s_RunLog.Value, "send request 1104", "send request 1037", "Priest 施放技能 Heal",
+				"HUD/Center/HPBars/HPBar(Clone)/HPText \"650\"", "HUD/Center/HPBars/HPBar(Clone)/HPText \"873\"", "Priest 施放技能 Heal",
+				"IsVictory?True", "0:650,1:900,6:0,7:0,");
 		}
 	}
 }
