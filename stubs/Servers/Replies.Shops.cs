@@ -169,7 +169,7 @@ namespace Servers
 			PItem held = p.items.Find(i => i.id == used.id);
 			if (held == null || held.num < used.num)
 			{
-				return S(p, gifts);
+				return S(new Refusal(NoItems));
 			}
 			// An emptied stack stays with count 0 (as GiveItem leaves one): the reply's player tells the client to drop it.
 			held.num -= used.num;

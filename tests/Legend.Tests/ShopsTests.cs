@@ -89,6 +89,16 @@ namespace Legend.Tests
 				"UIAlertDialog/m_TxtMsg \"Not enough gems.\"", "send request 1058", "T_1/m_TxtCount \"1\"", "UIIconAlertDialog/m_LayoutGroup/m_IconScrollRect/Name \"");
 		}
 
+		// I45: the last ticket used (1058) draws a hero; the ticket panel still offers one, whose use is refused with the
+		// game's dialog ("Not enough items."), no hero drawn.
+		[Fact]
+		public void UseOfATicketNoLongerHeldIsRefused()
+		{
+			HostRun.InOrder(s_Log.Value, "抽Play10", "send request 1058", "T_1/m_TxtCount \"1\"", "send request 1058", "receive response 1058",
+				"Create prefab:UI/UIIconAlertDialog", "send request 1058", "receive response 1058\nCreate prefab:UI/UIAlertDialog",
+				"T_1/m_TxtCount \"1\"", "UIAlertDialog/m_TxtMsg \"Not enough items.\"");
+		}
+
 		// With the 5 gems left the energy shop's key (10 gems, 1117) and the function shop's third energy (30 gems, 1016)
 		// are refused.
 		[Fact]
