@@ -112,23 +112,20 @@ namespace Servers
 			return NewItem(id + 1, itemId, 1);
 		}
 	
-		/// <summary>num1 of one item and num2 of another used up, when the player holds them (a num of 0 asks for none).</summary>
+		/// <summary>num1 of one item and num2 of another used up from all the player's stacks of each, when the player holds
+		/// them (a num of 0 asks for none); an emptied stack stays at count 0, so the reply's player tells the client to drop it.</summary>
 		internal bool Use(int itemId1, int num1, int itemId2, int num2)
 		{
-			PItem first = Player.items.Find(i => i.itemId == itemId1);
-			PItem second = Player.items.Find(i => i.itemId == itemId2);
-			if (num1 > 0 && (first == null || first.num < num1) || num2 > 0 && (second == null || second.num < num2))
+			int held1 = 0, held2 = 0;
+			Player.items.ForEach(i => { held1 += i.itemId == itemId1 ? i.num : 0; held2 += i.itemId == itemId2 ? i.num : 0; });
+			if (held1 < num1 || held2 < num2)
 			{
 				return false;
 			}
-			if (num1 > 0)
-			{
-				first.num = (short)(first.num - num1);
-			}
-			if (num2 > 0)
-			{
-				second.num = (short)(second.num - num2);
-			}
+			List<PItem> changed = new List<PItem>();
+			SpendByItemId(itemId1, num1, changed);
+			SpendByItemId(itemId2, num2, changed);
+			Player.items.AddRange(changed.FindAll(i => i.num == 0));
 			return true;
 		}
 

@@ -1,7 +1,8 @@
 // Stand-in for the game server's PvE handlers: the sweep of a cleared level (1083) and the starts of the campaign,
 // daily, key, event, main-character, infinity and fiend battles (their energy, exp, gold and drop settled when the
 // battle server has checked a win), the key that opens a key level (1035), the infinity key bought (1085). A sweep
-// of a level not cleared is refused (NotCleared), and so is a key or chest whose items the player lacks (NoItems).
+// of a level not cleared is refused (NotCleared), and so is a key or chest whose items the player lacks (NoItems) and a
+// daily fight of a group whose tries today are used (NoTriesLeft).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,6 +16,7 @@ namespace Servers
 	{
 		private const int NotCleared = 92;
 		private const int NoItems = 93;
+		private const int NoTriesLeft = 96;
 
 		static partial void RegisterPve()
 		{
@@ -56,6 +58,11 @@ namespace Servers
 		{
 			PlayerState st = sv.State;
 			PUploadParams1 up = r.Get(0) as PUploadParams1;
+			if (table == "leveldaily" && DailyTriesUsed(st, st.Row(table, up.templateId)) >= st.Number(st.Row(table, up.templateId), "limit"))
+			{
+				// The group's tries (its row's limit, the client's m_TxtSurplusNum) used up today: refused, nothing spent.
+				return S(new Refusal(NoTriesLeft));
+			}
 			object[] reply = Battle(sv, r);
 			st.PveLevel = st.Row(table, up != null ? up.templateId : st.Player.playerFight.fiendInfo.levelID);
 			st.Stranger = null;
@@ -79,9 +86,8 @@ namespace Servers
 				st.Player.levels.Remove(group);
 				st.Player.levels.Insert(0, group);
 				// A try of the group's daily limit used: the client counts the record's point until its endTime, the day's end.
-				long dayEnd = new DateTimeOffset(DateTime.UtcNow.Date.AddDays(1)).ToUnixTimeMilliseconds();
-				group.point = (short)((group.endTime == dayEnd ? group.point : 0) + 1);
-				group.endTime = dayEnd;
+				group.point = (short)(DailyTriesUsed(st, st.PveLevel) + 1);
+				group.endTime = DayEnd();
 			}
 			if (table == "levelinfinity")
 			{
@@ -91,6 +97,18 @@ namespace Servers
 				((PDownloadParams)reply[1]).count = 1000 - (int)GFormula.runFormula("infinity_diff_decrease", st.Player.playerFight.infinityLastLoseCount);
 			}
 			return reply;
+		}
+
+		/// <summary>The tries of a daily level's group used today (its record's point, counted until its endTime).</summary>
+		private static int DailyTriesUsed(PlayerState st, Dictionary<string, string> row)
+		{
+			PLevel group = st.Level(st.Number(row, "group"));
+			return group.endTime == DayEnd() ? group.point : 0;
+		}
+
+		private static long DayEnd()
+		{
+			return new DateTimeOffset(DateTime.UtcNow.Date.AddDays(1)).ToUnixTimeMilliseconds();
 		}
 	
 		/// <summary>A daily group of another weekday opened early (1124): its key items (enter_need_item_id, _num) are used

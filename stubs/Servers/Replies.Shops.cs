@@ -160,7 +160,8 @@ namespace Servers
 		}
 
 		/// <summary>1058: count of a held item used; a gacha ticket draws that many cards of the gacha its value_a names,
-		/// another usable item gives the gift its value_a names (gems, gold, energy, items) that many times.</summary>
+		/// another usable item gives the gift its value_a names (gems, gold, energy, items) that many times; refused (NoItems) when
+		/// the player doesn't hold them.</summary>
 		private static object[] UseItem(GameServer sv, PItem used)
 		{
 			PlayerState st = sv.State;
