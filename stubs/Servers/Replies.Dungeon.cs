@@ -53,6 +53,8 @@ namespace Servers
 			run.dungeonEnemyList = st.Enemies(st.Room(floor, run.dungeonLv, room), run.dungeonRandseed);
 			st.DungeonBattle = run;
 			st.DungeonFloor = floor;
+			// No PvE level is settled by this battle's check (one quit unchecked, as the fiend's is, would be won with it).
+			st.PveLevel = null;
 			st.LastLevelId = 0;
 			st.BattleCount++;
 			return S(st.Player, Dl(sv), "battle" + st.BattleCount);

@@ -53,10 +53,32 @@ namespace Legend.Tests
 			string log = s_Log.Value;
 			HostRun.InOrder(log, "UIActivity/itemParent/templateObj(Clone)", "send request 1031", "IsVictory?True", "UISettlement/expDelta \"+100\"",
 				"UILevelUp/m_TxtNextLv \"${UI_CHA_27}2\"", "HUDCityStateBar/m_TxtLv \"2\"", "m_TxtName \"Sunday Trial\"");
-			MatchCollection days = Regex.Matches(log, @"Error: (\d\S* \d+:\d\d:\d\d.*)\n(?=Create prefab:UI/DailyLevel/DailyGroupItem)");
-			if (DateTime.Parse(days[days.Count - 1].Groups[1].Value).DayOfWeek != DayOfWeek.Sunday)
+			if (!OnSunday(log))
 			{
 				HostRun.InOrder(log, "HUDCityStateBar/m_TxtLv \"2\"", "send request 1124", "receive response 1124", "m_TxtUnlockTime \"00:");
+			}
+		}
+
+		// The day by the game's clock, which it logs each time the daily list opens.
+		static bool OnSunday(string log)
+		{
+			MatchCollection days = Regex.Matches(log, @"Error: (\d\S* \d+:\d\d:\d\d.*)\n(?=Create prefab:UI/DailyLevel/DailyGroupItem)");
+			return DateTime.Parse(days[days.Count - 1].Groups[1].Value).DayOfWeek == DayOfWeek.Sunday;
+		}
+
+		// C10: Sunday's group opened with its key (1124) has its row's three tries a day: each fight (1031) quit from the pause
+		// menu uses one, and the group shows 0 left but stays open; a fourth fight is refused with the game's dialog and no
+		// battle, and the group still shows 0. (On a Sunday the group is today's, and the client itself stops it at 0.)
+		[Fact]
+		public void DailyGroupPastItsTriesIsRefused()
+		{
+			string log = s_Log.Value;
+			if (!OnSunday(log))
+			{
+				HostRun.InOrder(log, "receive response 1124", "send request 1031", "send request 1031", "send request 1031",
+					"DailyGroupItem(Clone)/m_TxtSurplusNum \"0\"", "send request 1031", "receive response 1031\nCreate prefab:UI/UIAlertDialog",
+					"UIAlertDialog/m_TxtMsg \"No tries left today.\"", "DailyGroupItem(Clone)/m_TxtSurplusNum \"0\"");
+				Assert.DoesNotContain("m_TxtSurplusNum \"-1\"", log);
 			}
 		}
 
@@ -114,6 +136,18 @@ namespace Legend.Tests
 		{
 			HostRun.InOrder(s_Log.Value, "send request 1098", "receive response 1098", "send request 1098",
 				"UIFiendShop/m_ItemLayout/templeteItem/NumValue \"<color=#FFFFFFFF>4</color>\"", "UIAlertDialog/m_TxtMsg \"Not enough items.\"");
+		}
+
+		// C17: the event dungeon's first room (1118, 1119) gives two Event Coins, a new stack beside the spent one: the fiend's
+		// shop shows 2, and a chest is paid from them (1098): 1 coin and 3 Exp Books left.
+		[Fact]
+		public void FiendShopIsPaidFromEveryStackOfItsCoin()
+		{
+			HostRun.InOrder(s_Log.Value, "UIAlertDialog/m_TxtMsg \"Not enough items.\"", "send request 1118", "send request 1119", "receive response 8",
+				"m_IconScrollRect/NumValue \"<color=#FFFFFFFF>2</color>\"", "m_IconScrollRect/Name \"Event Coin\"",
+				"templeteItem/NumValue \"<color=#FFFFFFFF>4</color>\"", "send request 1098", "receive response 1098",
+				"m_IconScrollRect/NumValue \"<color=#FFFFFFFF>1</color>\"", "m_IconScrollRect/Name \"Event Coin\"",
+				"templeteItem/NumValue \"<color=#FFFFFFFF>3</color>\"");
 		}
 
 		// Main-character levels from the hub: a group the player has no hero of is refused; the Knight's group, its level's
