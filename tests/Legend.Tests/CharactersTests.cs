@@ -107,11 +107,11 @@ namespace Legend.Tests
 		public void SkillLevelUpRefusedEmptyThenFinishesAndFails()
 		{
 			string log = From("m_PanelLvUp/m_NameLabel/m_TxtLabel");
-			HostRun.InOrder(log, "m_UpgradeChanceLabel/m_TxtLabel \"0%\"", "UIAlertDialog/m_TxtMsg \"${UI_WARNING_60}\"",
+			HostRun.InOrder(log, "m_UpgradeChanceLabel/m_TxtLabel \"0%\"", "UIAlertDialog/m_TxtMsg \"Choose materials first.\"",
 				"m_UpgradeChanceLabel/m_TxtLabel \"100%\"", "send request 1028", "receive response 1028", "UICharacterSkillLevelUpFinish/m_TxtNextLv \"2\"",
 				"send request 1028", "Create prefab:UI/Character/UICharacterSkillLevelUpFinish", "m_UpgradeChanceLabel/m_TxtLabel \"50%\"",
 				"send request 1028", "receive response 1028", "Create prefab:UI/Character/UICharacterSkillLevelUpFailure");
-			Assert.True(log.IndexOf("${UI_WARNING_60}") < log.IndexOf("send request 1028"));
+			Assert.True(log.IndexOf("Choose materials first.") < log.IndexOf("send request 1028"));
 		}
 
 		// E29: the Bronze Sword worn (1018) in the weapon slot: the main tab shows its 20 strength on top of his own (25 with
@@ -160,7 +160,7 @@ namespace Legend.Tests
 		{
 			string log = From("Create prefab:UI/UILackGrid");
 			HostRun.InOrder(log, "UILackGrid/m_TxtGridNum \"7/7\"", "UIBuyGrid/m_TxtCurrentGrid \"7\"", "UIBuyGrid/m_TxtNextGrid \"12\"",
-				"UIBuyGrid/m_TxtPrice/m_TxtLabel \"50\"", "send request 1019", "receive response 1019", "UIAlertDialog/m_TxtMsg \"${UI_WARNING_57}\"",
+				"UIBuyGrid/m_TxtPrice/m_TxtLabel \"50\"", "send request 1019", "receive response 1019", "UIAlertDialog/m_TxtMsg \"Purchase complete.\"",
 				"UILackGrid/m_TxtGridNum \"7/12\"", "send request 1014");
 			Assert.DoesNotContain("send request 1014", log.Substring(0, log.IndexOf("send request 1019")));
 		}

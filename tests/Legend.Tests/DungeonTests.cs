@@ -102,9 +102,9 @@ namespace Legend.Tests
 		[Fact]
 		public void DungeonBuildingShopRefreshesAndResetClearsTheTeam()
 		{
-			HostRun.InOrder(s_RunLog.Value, "Create prefab:UI/Dungeon/UIDungeonLvOver", "send request 1049", "UIAlertDialog/m_TxtMsg \"${UI_WARNING_29}\"",
+			HostRun.InOrder(s_RunLog.Value, "Create prefab:UI/Dungeon/UIDungeonLvOver", "send request 1049", "UIAlertDialog/m_TxtMsg \"Not enough dungeon points.\"",
 				"send request 1051", "UIShop/m_ResFuncScript/m_TxtRes \"30\"", "send request 1050", "UIShop/m_ResFuncScript/m_TxtRes \"10\"",
-				"UIAlertDialog/m_TxtMsg \"${UI_WARNING_29}\"", "UIRefreshArenaRivalDialog/m_TxtMsg \"${LOC_DUNGEON_UI_MESSAGE_13}\"",
+				"UIAlertDialog/m_TxtMsg \"Not enough dungeon points.\"", "UIRefreshArenaRivalDialog/m_TxtMsg \"${LOC_DUNGEON_UI_MESSAGE_13}\"",
 				"send request 1104", "Create prefab:UI/Dungeon/UIDungeonStart");
 		}
 

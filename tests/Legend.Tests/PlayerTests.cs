@@ -63,8 +63,8 @@ namespace Legend.Tests
 		[Fact]
 		public void StoryMemoryReplaysAStory()
 		{
-			HostRun.InOrder(From(s_Log.Value, "receive response 1115"), "Viewport/Content/T_2/m_TxtName \"          2 . ${UI_MENU_26}\"",
-				"UIAlertDialog/m_TxtMsg \"${UI_SYS_90}\"", "Create prefab:UI/BattleUI/UIStory", "UIStory/m_TxtDialog \"${STORY_T_138}\"",
+			HostRun.InOrder(From(s_Log.Value, "receive response 1115"), "Viewport/Content/T_2/m_TxtName \"          2 . Prologue, part 2\"",
+				"UIAlertDialog/m_TxtMsg \"Watch this story again?\"", "Create prefab:UI/BattleUI/UIStory", "UIStory/m_TxtDialog \"${STORY_T_138}\"",
 				"Viewport/Content/T_1/m_TxtName \"1 - 4          Forest Edge\"");
 		}
 

@@ -52,7 +52,7 @@ namespace Legend.Tests
 		{
 			string log = s_Log.Value;
 			HostRun.InOrder(log, "UIActivity/itemParent/templateObj(Clone)", "send request 1031", "IsVictory?True", "UISettlement/expDelta \"+100\"",
-				"UILevelUp/m_TxtNextLv \"${UI_CHA_27}2\"", "HUDCityStateBar/m_TxtLv \"2\"", "m_TxtName \"Sunday Trial\"");
+				"UILevelUp/m_TxtNextLv \"Lv.2\"", "HUDCityStateBar/m_TxtLv \"2\"", "m_TxtName \"Sunday Trial\"");
 			MatchCollection days = Regex.Matches(log, @"Error: (\d\S* \d+:\d\d:\d\d.*)\n(?=Create prefab:UI/DailyLevel/DailyGroupItem)");
 			if (DateTime.Parse(days[days.Count - 1].Groups[1].Value).DayOfWeek != DayOfWeek.Sunday)
 			{
@@ -76,7 +76,7 @@ namespace Legend.Tests
 			HostRun.InOrder(s_Log.Value, "HUDCityStateBar/m_TxtLv \"2\"", "dialogStr ${STORY_T_230}", "send request 1006",
 				"UIInfinity/battleBtn", "send request 1048", "receive response 8", "UISettlement/expDelta \"+5\"",
 				"UIBuyInfinityKey/m_TxtCost/m_TxtLabel \"50\"",
-				"send request 1085", "UIInfinity/keyTimes \"9\"", "UIAlertDialog/m_TxtMsg \"${UI_WARNING_46}\"");
+				"send request 1085", "UIInfinity/keyTimes \"9\"", "UIAlertDialog/m_TxtMsg \"You already hold the most keys.\"");
 		}
 
 		// Back from its floor's battle the tower shows again, without an exception: its keys, and the vault of the floor
@@ -102,7 +102,7 @@ namespace Legend.Tests
 		[Fact]
 		public void FiendAndItsShop()
 		{
-			HostRun.InOrder(s_Log.Value, "UIFiend/fiendName \"${UI_CHA_27}1 Fiend Assault\"", "activeSkillDesc/ruleItemTempelate(Clone)/ruleTxt0 \"Fireball\"",
+			HostRun.InOrder(s_Log.Value, "UIFiend/fiendName \"Lv.1 Fiend Assault\"", "activeSkillDesc/ruleItemTempelate(Clone)/ruleTxt0 \"Fireball\"",
 				"send request 1097", "receive response 8", "UISettlement/expDelta \"+8\"", "send request 1098", "receive response 1098",
 				"send request 1097", "HUDCityStateBar/m_TxtLv");
 		}
@@ -121,7 +121,7 @@ namespace Legend.Tests
 		[Fact]
 		public void MainCharacterLevels()
 		{
-			HostRun.InOrder(s_Log.Value, "UIMainCharacterChoose/mainCharacterChooseList0", "UIAlertDialog/m_TxtMsg \"${UI_SAINTS_1}\"",
+			HostRun.InOrder(s_Log.Value, "UIMainCharacterChoose/mainCharacterChooseList0", "UIAlertDialog/m_TxtMsg \"You have no hero of this group yet.\"",
 				"UIMainCharacterLevel", "send request 1093", "receive response 8", "UISettlement/expDelta \"+6\"");
 		}
 	
@@ -132,7 +132,7 @@ namespace Legend.Tests
 		public void WhereAForgeMaterialDrops()
 		{
 			HostRun.InOrder(s_Log.Value, "UISmithy/m_EquipmentDetails/m_EquipmentName/m_TxtEName \"Bronze Sword\"",
-				"UISearchMaterial/InstanceLayout/Content/T_2/m_TxtId \"1-1-3\"", "UIAlertDialog/m_TxtMsg \"${UI_BAT_6}\"",
+				"UISearchMaterial/InstanceLayout/Content/T_2/m_TxtId \"1-1-3\"", "UIAlertDialog/m_TxtMsg \"This stage is not unlocked yet.\"",
 				"UIInstanceItems/m_BtnRaid", "send request 1083", "receive response 1083",
 				"UISweep/m_SweepItemLayout/T_3/m_TxtGold \"+200\"", "send request 1014", "HUD/TopTurnLabel \"Turn 1/30\"", "IsVictory?True",
 				"receive response 8", "UISettlement/expDelta \"+6\"", "Create prefab:UI/Smithy/UISmithy",

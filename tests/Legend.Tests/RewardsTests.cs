@@ -64,9 +64,9 @@ namespace Legend.Tests
 		public void LevelAndMilestoneRewardsAreClaimed()
 		{
 			HostRun.InOrder(s_Log.Value, "UILevelReward/m_Layout/Viewport/Content/T_2/titleTxt \"Level 1\"", "send request 1070", "receive response 1070",
-				"UILevelReward/m_LayoutGroup/m_Layout/Viewport/Content/T_2/receiveBtnGroup/receiveBtn [button] \"${UI_ACH_15}\"",
+				"UILevelReward/m_LayoutGroup/m_Layout/Viewport/Content/T_2/receiveBtnGroup/receiveBtn [button] \"Claimed\"",
 				"send request 1132", "receive response 1132", "send request 1131", "receive response 1131",
-				"UIRechargeReward/m_LayoutGroup/m_Layout/Viewport/Content/T_2/receiveBtnGroup/receiveBtn [button] \"${UI_ACH_15}\"", "UIPlayerInfo/m_TxtPlayerGold \"13700\"");
+				"UIRechargeReward/m_LayoutGroup/m_Layout/Viewport/Content/T_2/receiveBtnGroup/receiveBtn [button] \"Claimed\"", "UIPlayerInfo/m_TxtPlayerGold \"13700\"");
 		}
 
 		// K51: the mailbox lists the server's mails; one claimed (its gold, push 3), one read, the rest read at once.
@@ -97,7 +97,7 @@ namespace Legend.Tests
 		[Fact]
 		public void FriendsAreFoundAskedAgreedAndDeleted()
 		{
-			HostRun.InOrder(s_Log.Value, "send request 1006", "UIAlertDialog/m_TxtMsg \"${UI_WARNING_31}\"", "send request 1079", "UISearchFriendResult/",
+			HostRun.InOrder(s_Log.Value, "send request 1006", "UIAlertDialog/m_TxtMsg \"Enter a player name.\"", "send request 1079", "UISearchFriendResult/",
 				"send request 1004", "receive response 11", "send request 1006", "m_FriendTxt \"1/30\"", "send request 1082", "send request 1007",
 				"m_FriendTxt \"0/30\"", "receive response 4", "send request 1080", "m_FriendTxt \"1/30\"", "receive response 5", "m_FriendTxt \"0/30\"",
 				"receive response 4", "send request 1081");

@@ -25,9 +25,9 @@ namespace Legend.Tests
 		public void TooLittleEnergyPopsTheEnergyPurchaseWhichBuysAndUsesAKey()
 		{
 			HostRun.InOrder(s_Log.Value, "IsVictory?True", "Create prefab:UI/UIBuyEnergy", "UIInstanceItems/m_TxtRaidCost \"60\"",
-				"UIBuyEnergy/m_TxtHaveSmallNum \"${UI_CHA_47} 0\"", "send request 1123", "UIShop/Goods/Content/T_2/m_TxtName \"Small Energy Key\"",
-				"UIBuyMultipleGoods/freeCoinNumText \"20\"", "send request 1117", "UIBuyEnergy/m_TxtHaveSmallNum \"${UI_CHA_47} 2\"",
-				"send request 1058", "UIBuyEnergy/m_TxtHaveSmallNum \"${UI_CHA_47} 1\"", "send request 1083", "UISweep/m_SweepItemLayout/T_12/m_TxtGold \"+200\"");
+				"UIBuyEnergy/m_TxtHaveSmallNum \"Owned: 0\"", "send request 1123", "UIShop/Goods/Content/T_2/m_TxtName \"Small Energy Key\"",
+				"UIBuyMultipleGoods/freeCoinNumText \"20\"", "send request 1117", "UIBuyEnergy/m_TxtHaveSmallNum \"Owned: 2\"",
+				"send request 1058", "UIBuyEnergy/m_TxtHaveSmallNum \"Owned: 1\"", "send request 1083", "UISweep/m_SweepItemLayout/T_12/m_TxtGold \"+200\"");
 		}
 
 		// The Shop building opens the shop list; the energy shop shows the three keys left; the event shop sells two Gacha
@@ -45,7 +45,7 @@ namespace Legend.Tests
 		[Fact]
 		public void ArenaShopRefusesWithoutPointsAndFunctionShopSellsEnergy()
 		{
-			HostRun.InOrder(s_Log.Value, "send request 1086", "T_1/m_TxtPrice \"5\"", "UIAlertDialog/m_TxtMsg \"${UI_WARNING_20}\"",
+			HostRun.InOrder(s_Log.Value, "send request 1086", "T_1/m_TxtPrice \"5\"", "UIAlertDialog/m_TxtMsg \"Not enough arena points.\"",
 				"T_1/m_TxtName \"Energy\"", "T_1/m_TxtPrice \"10\"", "send request 1016", "receive response 1016", "send request 1016",
 				"receive response 1016", "T_1/m_TxtPrice \"30\"");
 		}
@@ -94,7 +94,7 @@ namespace Legend.Tests
 		[Fact]
 		public void EnergyAndFunctionShopsRefuseWhatTheGemsCannotPay()
 		{
-			HostRun.InOrder(s_Log.Value, "抽Play10", "UIIconAlertDialog/m_TxtMsg \"${UI_EQU_35}\"", "send request 1123", "send request 1117",
+			HostRun.InOrder(s_Log.Value, "抽Play10", "UIIconAlertDialog/m_TxtMsg \"You received:\"", "send request 1123", "send request 1117",
 				"UIAlertDialog/m_TxtMsg \"Not enough gems.\"", "send request 1016", "UIShop/Goods/Content/T_1/m_TxtPrice \"30\"",
 				"UIAlertDialog/m_TxtMsg \"Not enough gems.\"");
 		}
