@@ -31,7 +31,7 @@ namespace Legend.Tests
 		{
 			HostRun.InOrder(s_Log.Value, "send request 1125", "UIDungeonActivityWalk/currentBattleText \"2\"", "send request 1127",
 				"send request 1128", "UIDungeonTrevi/NowCoinTxt \"1\"", "UIDungeonTrevi/treviObjs1/costTxt \"5\"",
-				"UIDungeonTrevi/NotEnoughObj \"${LOC_DUNGEON_UI_MESSAGE_6}\"", "send request 1126", "UIDungeonActivityWalk/currentBattleText \"3\"");
+				"UIDungeonTrevi/NotEnoughObj \"Not enough coins.\"", "send request 1126", "UIDungeonActivityWalk/currentBattleText \"3\"");
 		}
 
 		// C15: room 3, the floor's last battle: the boon's buff on the hero (the run's buff list), won (1119), its drops
@@ -41,7 +41,7 @@ namespace Legend.Tests
 		{
 			HostRun.InOrder(s_Log.Value, "send request 1126", "diff:1level:3", "send request 1119", "buff type:1 charID:1", "IsVictory?True",
 				"UISettlementDungeon/allScoreCountText \"3\"", "UIDungeonActivityWalk/treviCoinText \"4\"",
-				"UIDungeonActivityWalk/bottomTips \"${LOC_DUNGEON_UI_MESSAGE_10}\"");
+				"UIDungeonActivityWalk/bottomTips \"Floor cleared!\"");
 		}
 
 		// C15: the floor's shop: two goods of the event shop table bought (1120), paid in event coins (4 -> 1); the reset
@@ -49,9 +49,10 @@ namespace Legend.Tests
 		[Fact]
 		public void EventDungeonShopSellsTwoGoodsAndResetStartsANewRun()
 		{
-			HostRun.InOrder(s_Log.Value, "UIDungeonActivityWalk/bottomTips \"${LOC_DUNGEON_UI_MESSAGE_10}\"",
+			HostRun.InOrder(s_Log.Value, "UIDungeonActivityWalk/bottomTips \"Floor cleared!\"",
 				"UIShop/Goods/Content/T_1/m_TxtName \"Potion\"", "UIShop/m_ResFuncScript/m_TxtRes \"4\"", "send request 1120",
-				"send request 1120", "UIShop/m_ResFuncScript/m_TxtRes \"1\"", "UIRefreshArenaRivalDialog/m_TxtMsg \"${LOC_EVENT_DUNGEON_UI_MESSAGE_4}\"",
+				"send request 1120", "UIShop/m_ResFuncScript/m_TxtRes \"1\"",
+				"UIRefreshArenaRivalDialog/m_TxtMsg \"Reset the dungeon? Free resets left today: 1/1\"",
 				"send request 1129", "Create prefab:UI/Dungeon/UIDungeonStart", "send request 1118", "UIDungeonActivityWalk/currentBattleText \"1\"");
 		}
 
@@ -71,7 +72,7 @@ namespace Legend.Tests
 		{
 			HostRun.InOrder(s_Log.Value, "send request 1129", "Create prefab:UI/Activity/UIActivity",
 				"UIDungeonActivityMainPanel/floorTxt \"1/1\"", "Create prefab:UI/Dungeon/UIDungeonActivityWalk",
-				"UIDungeonActivityWalk/currentBattleText \"1\"", "UIAlertDialog/m_TxtMsg \"${LOC_EVENT_DUNGEON_UI_MESSAGE_5}\"");
+				"UIDungeonActivityWalk/currentBattleText \"1\"", "UIAlertDialog/m_TxtMsg \"Not enough energy to reset.\"");
 		}
 
 		// C14: level 2, the Dungeon tutorial -> the start screen (a hero of the same group refused), a team of two (1036, 1011)
@@ -84,7 +85,7 @@ namespace Legend.Tests
 			HostRun.InOrder(s_RunLog.Value, "finish Dungon", "UIAlertDialog/m_TxtMsg \"This hero is already in the team.\"",
 				"send request 1036", "send request 1011", "Create prefab:UI/Dungeon/WayPoints", "send request 1037", "IsVictory?True",
 				"UISettlementDungeon/allScoreCountText \"10\"", "send request 1067", "send request 1066", "UIDungeonTrevi/NowCoinTxt \"10\"",
-				"send request 1052", "UIDungeonTrevi/NowCoinTxt \"0\"", "UIDungeonTrevi/NotEnoughObj \"${LOC_DUNGEON_UI_MESSAGE_6}\"",
+				"send request 1052", "UIDungeonTrevi/NowCoinTxt \"0\"", "UIDungeonTrevi/NotEnoughObj \"Not enough coins.\"",
 				"send request 1068", "\n2 8833\n", "leaderID2\n", "send request 1011", "send request 1037", "2: hppct:8833", "IsVictory?True",
 				"Create prefab:UI/Dungeon/UIDungeonLvOver");
 		}
@@ -104,7 +105,7 @@ namespace Legend.Tests
 		{
 			HostRun.InOrder(s_RunLog.Value, "Create prefab:UI/Dungeon/UIDungeonLvOver", "send request 1049", "UIAlertDialog/m_TxtMsg \"${UI_WARNING_29}\"",
 				"send request 1051", "UIShop/m_ResFuncScript/m_TxtRes \"30\"", "send request 1050", "UIShop/m_ResFuncScript/m_TxtRes \"10\"",
-				"UIAlertDialog/m_TxtMsg \"${UI_WARNING_29}\"", "UIRefreshArenaRivalDialog/m_TxtMsg \"${LOC_DUNGEON_UI_MESSAGE_13}\"",
+				"UIAlertDialog/m_TxtMsg \"${UI_WARNING_29}\"", "UIRefreshArenaRivalDialog/m_TxtMsg \"Reset the dungeon for 100 gems?\"",
 				"send request 1104", "Create prefab:UI/Dungeon/UIDungeonStart");
 		}
 
@@ -112,8 +113,8 @@ namespace Legend.Tests
 		[Fact]
 		public void DungeonBuildingResetPaysItsPrice()
 		{
-			HostRun.InOrder(s_RunLog.Value, "UIDungeonWalk/gameCoinText \"120\"", "UIRefreshArenaRivalDialog/m_TxtMsg \"${LOC_DUNGEON_UI_MESSAGE_13}\"",
-				"send request 1104", "UIDungeonWalk/gameCoinText \"20\"");
+			HostRun.InOrder(s_RunLog.Value, "UIDungeonWalk/gameCoinText \"120\"",
+				"UIRefreshArenaRivalDialog/m_TxtMsg \"Reset the dungeon for 100 gems?\"", "send request 1104", "UIDungeonWalk/gameCoinText \"20\"");
 		}
 
 		// C14: after the reset a team with the Priest (3) and the Knight (1036) walks the floor to its end: room 1's battle

@@ -91,7 +91,7 @@ namespace Legend.Tests
 			HostRun.InOrder(s_Log.Result, "Unlocks at player level 2.", "Click building:Arena", "finish Arena",
 				"Create prefab:UI/ChallengeArena/UIChallengeArena", "send request 1094", "m_UIChallengeArenaBattle/m_EnemyLayout",
 				"send request 1095", "inBAttleController bType:60", "IsVictory?True", "receive response 8",
-				"rewardPoolJsonStr {\"gem\":1}", "UIIconAlertDialog/m_TxtTitle \"${LOC_TRIALROAD_3}\"", "send request 1096",
+				"rewardPoolJsonStr {\"gem\":1}", "UIIconAlertDialog/m_TxtTitle \"Victory!\"", "send request 1096",
 				"receive response 1096");
 		}
 
