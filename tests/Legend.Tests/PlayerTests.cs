@@ -64,8 +64,7 @@ namespace Legend.Tests
 		public void StoryMemoryReplaysAStory()
 		{
 			HostRun.InOrder(From(s_Log.Value, "receive response 1115"), "Viewport/Content/T_2/m_TxtName \"          2 . ${UI_MENU_26}\"",
-				"UIAlertDialog/m_TxtMsg \"${UI_SYS_90}\"", "Create prefab:UI/BattleUI/UIStory",
-				"UIStory/m_TxtDialog \"There it is! Stand your ground and fight, Arthur!\"",
+				"UIAlertDialog/m_TxtMsg \"${UI_SYS_90}\"", "Create prefab:UI/BattleUI/UIStory", "UIStory/m_TxtDialog \"There it is!\"",
 				"Viewport/Content/T_1/m_TxtName \"1 - 4          Forest Edge\"");
 		}
 

@@ -73,8 +73,7 @@ namespace Legend.Tests
 		[Fact]
 		public void InfinityTower()
 		{
-			HostRun.InOrder(s_Log.Value, "HUDCityStateBar/m_TxtLv \"2\"", "dialogStr The Tower is open! Climb it floor by floor for rewards.",
-				"send request 1006",
+			HostRun.InOrder(s_Log.Value, "HUDCityStateBar/m_TxtLv \"2\"", "dialogStr Tower unlocked!", "send request 1006",
 				"UIInfinity/battleBtn", "send request 1048", "receive response 8", "UISettlement/expDelta \"+5\"",
 				"UIBuyInfinityKey/m_TxtCost/m_TxtLabel \"50\"",
 				"send request 1085", "UIInfinity/keyTimes \"9\"", "UIAlertDialog/m_TxtMsg \"${UI_WARNING_46}\"");

@@ -19,8 +19,7 @@ namespace Legend.Tests
 			HostRun.InOrder(log, "receive response 1012", "playername : \n", "UIRoot/UIs/UICreatName/m_IFName input \"\"",
 				"send request 1002", "finish DemoBattle", "send request 1038", "send request 1108", "send request 1108", "finish DrawCard",
 				"finish SetFormation", "HUDCityStateBar/m_TxtNickName \"Arthur\"", "Click building:Teach", "inBAttleController bType:52",
-				"IsVictory?True", "finish FirstBattle",
-				"UIStoryTutorial/m_TxtDialog \"Heroes grow stronger with training. Open the menu to look after them.\"",
+				"IsVictory?True", "finish FirstBattle", "UIStoryTutorial/m_TxtDialog \"Train your heroes to make them stronger.\"",
 				"finish CharacterEDU1", "finish StoryTutorialEnd", "send tutorialData -1", "HUDCityStateBar/m_TxtNickName \"Arthur\"",
 				"UIPlayerInfo/m_TxtPlayerName \"Arthur\"", "UIPlayerInfo/m_TxtPlayerGold \"11500\"", "UIPlayerInfo/m_TxtPlayerDiamond \"120\"");
 		}
