@@ -64,7 +64,7 @@ namespace Legend.Tests
 		public void StoryMemoryReplaysAStory()
 		{
 			HostRun.InOrder(From(s_Log.Value, "receive response 1115"), "Viewport/Content/T_2/m_TxtName \"          2 . Prologue, part 2\"",
-				"UIAlertDialog/m_TxtMsg \"Watch this story again?\"", "Create prefab:UI/BattleUI/UIStory", "UIStory/m_TxtDialog \"${STORY_T_138}\"",
+				"UIAlertDialog/m_TxtMsg \"Watch this story again?\"", "Create prefab:UI/BattleUI/UIStory", "UIStory/m_TxtDialog \"There it is!\"",
 				"Viewport/Content/T_1/m_TxtName \"1 - 4          Forest Edge\"");
 		}
 
