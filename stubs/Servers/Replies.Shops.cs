@@ -161,7 +161,8 @@ namespace Servers
 		}
 
 		/// <summary>1058: count of a held item used; a gacha ticket draws that many cards of the gacha its value_a names,
-		/// another usable item gives the gift its value_a names (gems, gold, energy, items) that many times.</summary>
+		/// another usable item gives the gift its value_a names (gems, gold, energy, items) that many times; refused (NoItems) when
+		/// the player doesn't hold them.</summary>
 		private static object[] UseItem(GameServer sv, PItem used)
 		{
 			PlayerState st = sv.State;
@@ -170,7 +171,7 @@ namespace Servers
 			PItem held = p.items.Find(i => i.id == used.id);
 			if (held == null || held.num < used.num)
 			{
-				return S(p, gifts);
+				return S(new Refusal(NoItems));
 			}
 			// An emptied stack stays with count 0 (as GiveItem leaves one): the reply's player tells the client to drop it.
 			held.num -= used.num;

@@ -52,11 +52,33 @@ namespace Legend.Tests
 		{
 			string log = s_Log.Value;
 			HostRun.InOrder(log, "UIActivity/itemParent/templateObj(Clone)", "send request 1031", "IsVictory?True", "UISettlement/expDelta \"+100\"",
-				"UILevelUp/m_TxtNextLv \"${UI_CHA_27}2\"", "HUDCityStateBar/m_TxtLv \"2\"", "m_TxtName \"Sunday Trial\"");
-			MatchCollection days = Regex.Matches(log, @"Error: (\d\S* \d+:\d\d:\d\d.*)\n(?=Create prefab:UI/DailyLevel/DailyGroupItem)");
-			if (DateTime.Parse(days[days.Count - 1].Groups[1].Value).DayOfWeek != DayOfWeek.Sunday)
+				"UILevelUp/m_TxtNextLv \"Lv.2\"", "HUDCityStateBar/m_TxtLv \"2\"", "m_TxtName \"Sunday Trial\"");
+			if (!OnSunday(log))
 			{
 				HostRun.InOrder(log, "HUDCityStateBar/m_TxtLv \"2\"", "send request 1124", "receive response 1124", "m_TxtUnlockTime \"00:");
+			}
+		}
+
+		// The day by the game's clock, which it logs each time the daily list opens.
+		static bool OnSunday(string log)
+		{
+			MatchCollection days = Regex.Matches(log, @"Error: (\d\S* \d+:\d\d:\d\d.*)\n(?=Create prefab:UI/DailyLevel/DailyGroupItem)");
+			return DateTime.Parse(days[days.Count - 1].Groups[1].Value).DayOfWeek == DayOfWeek.Sunday;
+		}
+
+		// C10: Sunday's group opened with its key (1124) has its row's three tries a day: each fight (1031) quit from the pause
+		// menu uses one, and the group shows 0 left but stays open; a fourth fight is refused with the game's dialog and no
+		// battle, and the group still shows 0. (On a Sunday the group is today's, and the client itself stops it at 0.)
+		[Fact]
+		public void DailyGroupPastItsTriesIsRefused()
+		{
+			string log = s_Log.Value;
+			if (!OnSunday(log))
+			{
+				HostRun.InOrder(log, "receive response 1124", "send request 1031", "send request 1031", "send request 1031",
+					"DailyGroupItem(Clone)/m_TxtSurplusNum \"0\"", "send request 1031", "receive response 1031\nCreate prefab:UI/UIAlertDialog",
+					"UIAlertDialog/m_TxtMsg \"No tries left today.\"", "DailyGroupItem(Clone)/m_TxtSurplusNum \"0\"");
+				Assert.DoesNotContain("m_TxtSurplusNum \"-1\"", log);
 			}
 		}
 
@@ -73,10 +95,10 @@ namespace Legend.Tests
 		[Fact]
 		public void InfinityTower()
 		{
-			HostRun.InOrder(s_Log.Value, "HUDCityStateBar/m_TxtLv \"2\"", "dialogStr ${STORY_T_230}", "send request 1006",
+			HostRun.InOrder(s_Log.Value, "HUDCityStateBar/m_TxtLv \"2\"", "dialogStr Tower unlocked!", "send request 1006",
 				"UIInfinity/battleBtn", "send request 1048", "receive response 8", "UISettlement/expDelta \"+5\"",
 				"UIBuyInfinityKey/m_TxtCost/m_TxtLabel \"50\"",
-				"send request 1085", "UIInfinity/keyTimes \"9\"", "UIAlertDialog/m_TxtMsg \"${UI_WARNING_46}\"");
+				"send request 1085", "UIInfinity/keyTimes \"9\"", "UIAlertDialog/m_TxtMsg \"You already hold the most keys.\"");
 		}
 
 		// Back from its floor's battle the tower shows again, without an exception: its keys, and the vault of the floor
@@ -102,7 +124,7 @@ namespace Legend.Tests
 		[Fact]
 		public void FiendAndItsShop()
 		{
-			HostRun.InOrder(s_Log.Value, "UIFiend/fiendName \"${UI_CHA_27}1 Fiend Assault\"", "activeSkillDesc/ruleItemTempelate(Clone)/ruleTxt0 \"Fireball\"",
+			HostRun.InOrder(s_Log.Value, "UIFiend/fiendName \"Lv.1 Fiend Assault\"", "activeSkillDesc/ruleItemTempelate(Clone)/ruleTxt0 \"Fireball\"",
 				"send request 1097", "receive response 8", "UISettlement/expDelta \"+8\"", "send request 1098", "receive response 1098",
 				"send request 1097", "HUDCityStateBar/m_TxtLv");
 		}
@@ -116,12 +138,24 @@ namespace Legend.Tests
 				"UIFiendShop/m_ItemLayout/templeteItem/NumValue \"<color=#FFFFFFFF>4</color>\"", "UIAlertDialog/m_TxtMsg \"Not enough items.\"");
 		}
 
+		// C17: the event dungeon's first room (1118, 1119) gives two Event Coins, a new stack beside the spent one: the fiend's
+		// shop shows 2, and a chest is paid from them (1098): 1 coin and 3 Exp Books left.
+		[Fact]
+		public void FiendShopIsPaidFromEveryStackOfItsCoin()
+		{
+			HostRun.InOrder(s_Log.Value, "UIAlertDialog/m_TxtMsg \"Not enough items.\"", "send request 1118", "send request 1119", "receive response 8",
+				"m_IconScrollRect/NumValue \"<color=#FFFFFFFF>2</color>\"", "m_IconScrollRect/Name \"Event Coin\"",
+				"templeteItem/NumValue \"<color=#FFFFFFFF>4</color>\"", "send request 1098", "receive response 1098",
+				"m_IconScrollRect/NumValue \"<color=#FFFFFFFF>1</color>\"", "m_IconScrollRect/Name \"Event Coin\"",
+				"templeteItem/NumValue \"<color=#FFFFFFFF>3</color>\"");
+		}
+
 		// Main-character levels from the hub: a group the player has no hero of is refused; the Knight's group, its level's
 		// battle (1093) to the settlement.
 		[Fact]
 		public void MainCharacterLevels()
 		{
-			HostRun.InOrder(s_Log.Value, "UIMainCharacterChoose/mainCharacterChooseList0", "UIAlertDialog/m_TxtMsg \"${UI_SAINTS_1}\"",
+			HostRun.InOrder(s_Log.Value, "UIMainCharacterChoose/mainCharacterChooseList0", "UIAlertDialog/m_TxtMsg \"You have no hero of this group yet.\"",
 				"UIMainCharacterLevel", "send request 1093", "receive response 8", "UISettlement/expDelta \"+6\"");
 		}
 	
@@ -132,7 +166,7 @@ namespace Legend.Tests
 		public void WhereAForgeMaterialDrops()
 		{
 			HostRun.InOrder(s_Log.Value, "UISmithy/m_EquipmentDetails/m_EquipmentName/m_TxtEName \"Bronze Sword\"",
-				"UISearchMaterial/InstanceLayout/Content/T_2/m_TxtId \"1-1-3\"", "UIAlertDialog/m_TxtMsg \"${UI_BAT_6}\"",
+				"UISearchMaterial/InstanceLayout/Content/T_2/m_TxtId \"1-1-3\"", "UIAlertDialog/m_TxtMsg \"This stage is not unlocked yet.\"",
 				"UIInstanceItems/m_BtnRaid", "send request 1083", "receive response 1083",
 				"UISweep/m_SweepItemLayout/T_3/m_TxtGold \"+200\"", "send request 1014", "HUD/TopTurnLabel \"Turn 1/30\"", "IsVictory?True",
 				"receive response 8", "UISettlement/expDelta \"+6\"", "Create prefab:UI/Smithy/UISmithy",

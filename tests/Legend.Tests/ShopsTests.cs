@@ -25,9 +25,9 @@ namespace Legend.Tests
 		public void TooLittleEnergyPopsTheEnergyPurchaseWhichBuysAndUsesAKey()
 		{
 			HostRun.InOrder(s_Log.Value, "IsVictory?True", "Create prefab:UI/UIBuyEnergy", "UIInstanceItems/m_TxtRaidCost \"60\"",
-				"UIBuyEnergy/m_TxtHaveSmallNum \"${UI_CHA_47} 0\"", "send request 1123", "UIShop/Goods/Content/T_2/m_TxtName \"Small Energy Key\"",
-				"UIBuyMultipleGoods/freeCoinNumText \"20\"", "send request 1117", "UIBuyEnergy/m_TxtHaveSmallNum \"${UI_CHA_47} 2\"",
-				"send request 1058", "UIBuyEnergy/m_TxtHaveSmallNum \"${UI_CHA_47} 1\"", "send request 1083", "UISweep/m_SweepItemLayout/T_12/m_TxtGold \"+200\"");
+				"UIBuyEnergy/m_TxtHaveSmallNum \"Owned: 0\"", "send request 1123", "UIShop/Goods/Content/T_2/m_TxtName \"Small Energy Key\"",
+				"UIBuyMultipleGoods/freeCoinNumText \"20\"", "send request 1117", "UIBuyEnergy/m_TxtHaveSmallNum \"Owned: 2\"",
+				"send request 1058", "UIBuyEnergy/m_TxtHaveSmallNum \"Owned: 1\"", "send request 1083", "UISweep/m_SweepItemLayout/T_12/m_TxtGold \"+200\"");
 		}
 
 		// The Shop building opens the shop list; the energy shop shows the three keys left; the event shop sells two Gacha
@@ -45,7 +45,7 @@ namespace Legend.Tests
 		[Fact]
 		public void ArenaShopRefusesWithoutPointsAndFunctionShopSellsEnergy()
 		{
-			HostRun.InOrder(s_Log.Value, "send request 1086", "T_1/m_TxtPrice \"5\"", "UIAlertDialog/m_TxtMsg \"${UI_WARNING_20}\"",
+			HostRun.InOrder(s_Log.Value, "send request 1086", "T_1/m_TxtPrice \"5\"", "UIAlertDialog/m_TxtMsg \"Not enough arena points.\"",
 				"T_1/m_TxtName \"Energy\"", "T_1/m_TxtPrice \"10\"", "send request 1016", "receive response 1016", "send request 1016",
 				"receive response 1016", "T_1/m_TxtPrice \"30\"");
 		}
@@ -89,12 +89,22 @@ namespace Legend.Tests
 				"UIAlertDialog/m_TxtMsg \"Not enough gems.\"", "send request 1058", "T_1/m_TxtCount \"1\"", "UIIconAlertDialog/m_LayoutGroup/m_IconScrollRect/Name \"");
 		}
 
+		// I45: the last ticket used (1058) draws a hero; the ticket panel still offers one, whose use is refused with the
+		// game's dialog ("Not enough items."), no hero drawn.
+		[Fact]
+		public void UseOfATicketNoLongerHeldIsRefused()
+		{
+			HostRun.InOrder(s_Log.Value, "抽Play10", "send request 1058", "T_1/m_TxtCount \"1\"", "send request 1058", "receive response 1058",
+				"Create prefab:UI/UIIconAlertDialog", "send request 1058", "receive response 1058\nCreate prefab:UI/UIAlertDialog",
+				"T_1/m_TxtCount \"1\"", "UIAlertDialog/m_TxtMsg \"Not enough items.\"");
+		}
+
 		// With the 5 gems left the energy shop's key (10 gems, 1117) and the function shop's third energy (30 gems, 1016)
 		// are refused.
 		[Fact]
 		public void EnergyAndFunctionShopsRefuseWhatTheGemsCannotPay()
 		{
-			HostRun.InOrder(s_Log.Value, "抽Play10", "UIIconAlertDialog/m_TxtMsg \"${UI_EQU_35}\"", "send request 1123", "send request 1117",
+			HostRun.InOrder(s_Log.Value, "抽Play10", "UIIconAlertDialog/m_TxtMsg \"You received:\"", "send request 1123", "send request 1117",
 				"UIAlertDialog/m_TxtMsg \"Not enough gems.\"", "send request 1016", "UIShop/Goods/Content/T_1/m_TxtPrice \"30\"",
 				"UIAlertDialog/m_TxtMsg \"Not enough gems.\"");
 		}
