@@ -34,9 +34,9 @@ namespace UnityEngine
 		internal float m_Time;
 		internal float m_Length;
 		internal bool m_AnyState;
-		internal List<string> m_Ended;
+		internal float m_EndedBy;
 
-		public bool IsName(string name) { return m_AnyState && (m_Ended == null || !m_Ended.Contains(name)) || name == m_Name || Animator.StringToHash(name) == m_Hash || (m_Name != null && name == "Base Layer." + m_Name); }
+		public bool IsName(string name) { return m_AnyState && !Animator.HasEnded(name, m_EndedBy) || name == m_Name || Animator.StringToHash(name) == m_Hash || (m_Name != null && name == "Base Layer." + m_Name); }
 		public int nameHash { get { return m_Hash; } }
 		public int shortNameHash { get { return m_Hash; } }
 		public int fullPathHash { get { return m_Hash; } }
@@ -160,19 +160,18 @@ namespace UnityEngine
 			if (!m_AnyState && m_StartOffset + (Now() - m_StateStart) * speed >= 1f)
 				m_AnyState = true;
 			float time = m_StartOffset + (Now() - m_StateStart) * speed;
-			return new AnimatorStateInfo { m_Name = m_State, m_Hash = m_StateHash, m_AnyState = m_AnyState, m_Ended = m_Entered && !m_Triggered ? null : Ended(m_Entered ? time : float.PositiveInfinity), m_Length = 1f, m_Time = time };
+			return new AnimatorStateInfo { m_Name = m_State, m_Hash = m_StateHash, m_AnyState = m_AnyState, m_EndedBy = m_Triggered ? time : m_Entered ? float.NegativeInfinity : float.PositiveInfinity, m_Length = 1f, m_Time = time };
 		}
 
-		// The states that end whose clip has run (all of them before a Play or trigger).
+		// Whether a state that ends has had its clip run by the time (all of them before a Play or trigger).
 		static AnimationClip[] s_Ending;
-		static List<string> Ended(float time)
+		internal static bool HasEnded(string name, float time)
 		{
 			if (s_Ending == null)
 				s_Ending = PlaceholderClips(3);
-			var ended = new List<string>();
 			foreach (var clip in s_Ending)
-				if (clip.length <= time) ended.Add(clip.name);
-			return ended;
+				if (clip.name == name && clip.length <= time) return true;
+			return false;
 		}
 	}
 
