@@ -150,13 +150,7 @@ namespace Servers
 		/// they fall short.</summary>
 		private static bool PayEventCoins(PlayerState st, string coin, int price)
 		{
-			List<PItem> changed = new List<PItem>();
-			if (!st.SpendByItemId(int.Parse(st.Tables.Constant(coin)), price, changed))
-			{
-				return false;
-			}
-			st.Player.items.AddRange(changed.FindAll(i => i.num == 0));
-			return true;
+			return st.Use(int.Parse(st.Tables.Constant(coin)), price, 0, 0);
 		}
 
 		/// <summary>The dungeon shop: its goods are the dungeon shop table's first rows (dungeonshop_refresh_item_num), one
