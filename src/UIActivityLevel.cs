@@ -108,7 +108,7 @@ public class UIActivityLevel : BaseUGUI
 				} else {
 
 					AddBtnDelegateEvent (dailyGroups [index], delegate(GameObject gObjec) {
-						LegendRoot.GetInstance ().PopAutoFadeTips ("${UI_ARE_1}");
+						LegendRoot.GetInstance ().PopAutoFadeTips (LocalizationManager.GetInstance ().GetString ("${UI_ARE_1}"));
 					});
 				}
 				index++;

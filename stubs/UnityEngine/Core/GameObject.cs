@@ -103,11 +103,11 @@ namespace UnityEngine
 		}
 		Component FindInChildren(Type type, bool includeInactive)
 		{
-			if (!includeInactive && !activeInHierarchy) return null;
 			var c = Find(type);
 			if (c != null) return c;
 			foreach (var ch in m_Transform.m_Children)
 			{
+				if (!includeInactive && !ch.m_GameObject.activeInHierarchy) continue;
 				c = ch.m_GameObject.FindInChildren(type, includeInactive);
 				if (c != null) return c;
 			}
