@@ -25,13 +25,14 @@ namespace Legend.Tests
 		}
 
 		// C15: room 2's trevi (1127) with the table's two boons; the first bought for the hero (1128, coins 2 -> 1, sold
-		// out; its opening animation runs to its end), the second (5 coins) refused; leaving it (1126) walks on to room 3.
+		// out; its opening animation runs to its end), the sold-out one's tip, then the second (5 coins) refused with its own
+		// text; leaving it (1126) walks on to room 3.
 		[Fact]
 		public void EventDungeonTreviSellsABoonAndRefusesOneTooDear()
 		{
 			HostRun.InOrder(s_Log.Value, "send request 1125", "UIDungeonActivityWalk/currentBattleText \"2\"", "send request 1127",
 				"send request 1128", "UIDungeonTrevi/NowCoinTxt \"1\"", "UIDungeonTrevi/treviObjs1/costTxt \"5\"",
-				"UIDungeonTrevi/NotEnoughObj \"Not enough coins.\"", "send request 1126", "UIDungeonActivityWalk/currentBattleText \"3\"");
+				"UIDungeonTrevi/NotEnoughObj \"Sold out\"", "UIDungeonTrevi/NotEnoughObj \"Not enough coins.\"", "send request 1126", "UIDungeonActivityWalk/currentBattleText \"3\"");
 			Assert.DoesNotContain("at UIDungeonTrevi.", s_Log.Value);
 			Assert.DoesNotContain("at TreviAnimationTest.", s_Log.Value);
 		}
