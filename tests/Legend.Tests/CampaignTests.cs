@@ -135,6 +135,12 @@ namespace Legend.Tests
 			string title = settlement.titleTxt.GetComponents<Image>().Single().sprite.name;
 			string shown = title.Contains("failure") ? "Defeat" : "Victory";
 			Assert.Equal(BattleOriginalInfo.GetInstance().Result ? "Victory" : "Defeat", shown);
+			// A won stage's missions (level.txt's mission ids 1-3) in their texts, the first with its turn limit.
+			if (shown == "Victory")
+			{
+				Program.Command("seconds 5");
+				Assert.Contains("UISettlement/missionText0 \"Win by turn 1\"", Program.Screen());
+			}
 			Program.Command("click UISettlement/gotoCityBtn");
 			Program.Command("seconds 10");
 			// A stranger's helper is offered as a friend after the battle: not now.
@@ -149,7 +155,7 @@ namespace Legend.Tests
 				Program.Command("click UnlockNewLevelDialog/m_BtnPositive");
 				Program.Command("seconds 3");
 			}
-			Assert.Contains("UIMapFunction", Program.Screen());
+			Assert.Contains("UIMapFunction/chapterPanelSerialText \"Meadow\"", Program.Screen());
 			return shown;
 		}
 

@@ -85,7 +85,7 @@ namespace Legend.Tests
 		public void LostConnectionMidBattleAndTheBattleResumed()
 		{
 			string log = From(s_Log.Value, "send request 1014");
-			HostRun.InOrder(log, "receive event CLOSE_CAUSE_CLOSED", "UIAlertDialog/m_TxtMsg \"${0}\"", "Create prefab:UI/Login/UIUpdateResource",
+			HostRun.InOrder(log, "receive event CLOSE_CAUSE_CLOSED", "UIAlertDialog/m_TxtMsg \"The connection to the server was closed.\"", "Create prefab:UI/Login/UIUpdateResource",
 				"send request 1012", "send request 1084",
 				"receive response 1084", "UIAlertDialog/m_TxtMsg \"Resume the unfinished battle?\"", "getorders index:", "now turn orders num:1",
 				"HPBar(Clone)/HPText \"178\"", "IsVictory?True",

@@ -60,12 +60,15 @@ namespace Legend.Tests
 			return Regex.Match(log.Substring(log.IndexOf(marker)), @"战斗结果\*+\n(IsVictory[^\n]*\n[^\n]*)").Groups[1].Value;
 		}
 
-		// The rules; the rewards, whose first reward of the tier reached is claimed (1130, 20 gems); the battle reports
-		// (1046) with the battle fought, and its replay fetched over HTTP (2933) and played (battle type 11).
+		// The rules (the eleven rule lines in their texts, the first and the last matched); the rewards, whose first reward
+		// of the tier reached is claimed (1130, 20 gems); the battle reports (1046) with the battle fought, and its replay
+		// fetched over HTTP (2933) and played (battle type 11).
 		[Fact]
 		public void ArenaRulesRewardAndBattleReportReplay()
 		{
-			HostRun.InOrder(s_Log.Result, "Create prefab:UI/Arena/UIArenaRule", "UIArenaRule/titleText",
+			HostRun.InOrder(s_Log.Result, "Create prefab:UI/Arena/UIArenaRule",
+				"ruleTxt0 \"The tournament opens at player level 2.\"", "ruleTxt0 \"Battle reports keep the battles you fought; watch the replay of any of them.\"",
+				"UIArenaRule/titleText \"Rules\"",
 				"UIArenaRule/RewardList/Content/T_1/m_TxtRankNameGroup/m_TxtRankName \"Champion\"", "send request 1130",
 				"receive response 1130", "send request 1046", "ArenaBattleReportItem(Clone)/m_TxtNickName \"Rival 1\"",
 				"bID:tournament1", "inBAttleController bType:11", "BattleEnds..", "UISettlement/");
