@@ -2,7 +2,7 @@
 // daily, key, event, main-character, infinity and fiend battles (their energy, exp, gold and drop settled when the
 // battle server has checked a win), the key that opens a key level (1035), the infinity key bought (1085). A sweep
 // of a level not cleared is refused (NotCleared), and so is a key or chest whose items the player lacks (NoItems) and a
-// daily fight of a group whose tries today are used (NoTriesLeft).
+// daily or event fight of a group whose tries today are used (NoTriesLeft).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -58,7 +58,8 @@ namespace Servers
 		{
 			PlayerState st = sv.State;
 			PUploadParams1 up = r.Get(0) as PUploadParams1;
-			if (table == "leveldaily" && DailyTriesUsed(st, st.Row(table, up.templateId)) >= st.Number(st.Row(table, up.templateId), "limit"))
+			bool tries = table == "leveldaily" || table == "levelactivity";
+			if (tries && DailyTriesUsed(st, st.Row(table, up.templateId)) >= st.Number(st.Row(table, up.templateId), "limit"))
 			{
 				// The group's tries (its row's limit, the client's m_TxtSurplusNum) used up today: refused, nothing spent.
 				return S(new Refusal(NoTriesLeft));
@@ -79,9 +80,10 @@ namespace Servers
 			{
 				st.LastLevelId = 0;
 			}
-			if (table == "leveldaily")
+			if (tries)
 			{
-				// The client takes the reply's first level record for the daily group played (OnStartDailyLevel).
+				// The client takes the reply's first level record for the daily group played (OnStartDailyLevel; an event
+				// level's start, OnStartActivityLevel, takes the player's records).
 				PLevel group = st.Level(st.Number(st.PveLevel, "group"));
 				st.Player.levels.Remove(group);
 				st.Player.levels.Insert(0, group);
@@ -99,7 +101,7 @@ namespace Servers
 			return reply;
 		}
 
-		/// <summary>The tries of a daily level's group used today (its record's point, counted until its endTime).</summary>
+		/// <summary>The tries of a daily or event level's group used today (its record's point, counted until its endTime).</summary>
 		private static int DailyTriesUsed(PlayerState st, Dictionary<string, string> row)
 		{
 			PLevel group = st.Level(st.Number(row, "group"));

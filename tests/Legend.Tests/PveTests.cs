@@ -118,6 +118,17 @@ namespace Legend.Tests
 			HostRun.InOrder(s_Log.Value, "levelNameTxt \"Treasure Hall\"", "send request 1035", "receive response 1035", "send request 1032",
 				"receive response 8", "m_TxtName \"Festival\"", "send request 1033", "receive response 8");
 		}
+
+		// C12: the Festival's group has its own three tries (the Weekday group shows two): each fight (1033) uses one; at 0 a
+		// tap on the group shows the game's tip, and the Weekday group still shows two.
+		[Fact]
+		public void EventLevelUsesItsOwnGroupsTries()
+		{
+			HostRun.InOrder(s_Log.Value, "m_TxtName \"Weekday Trial\"", "DailyGroupItem(Clone)/m_TxtSurplusNum \"2\"",
+				"ActivityLevelGroupItem(Clone)/m_TxtSurplusNum \"3\"", "send request 1033", "ActivityLevelGroupItem(Clone)/m_TxtSurplusNum \"2\"",
+				"send request 1033", "send request 1033", "ActivityLevelGroupItem(Clone)/m_TxtSurplusNum \"0\"",
+				"UIPopAutoAlphaText/msgTxt \"No tries left today.\"", "m_TxtName \"Weekday Trial\"", "DailyGroupItem(Clone)/m_TxtSurplusNum \"2\"");
+		}
 	
 		// The fiend, open once stage 1-1 is cleared: its boss and skills, its team put in the formation, the battle (1097) to
 		// the settlement; a chest bought in its shop (1098); fought again and quit from the pause menu.
