@@ -684,6 +684,9 @@ namespace UnityEngine
 			var child = FindChild(c.transform, PartPath(c, name));
 			var rt = child as RectTransform;
 			if (made && index > 0 && rt != null) rt.anchoredPosition = new Vector2(index * rt.sizeDelta.x, 0f);
+			// A size the prefab gives a part the code measures (PlaceholderParts.txt: field + ".Size", width,height).
+			var size = PartLine(c, name + ".Size");
+			if (made && rt != null && size != null) rt.sizeDelta = new Vector2(int.Parse(size[2].Split(',')[0]), int.Parse(size[2].Split(',')[1]));
 			// A part PlaceholderParts.txt places sits where the file says, not in a group of its own.
 			child.m_Part = child.m_Parent == c.transform && child.m_GameObject.m_Placeholder && PartLine(c, name) == null;
 			if (t == typeof(GameObject)) return child.gameObject;
