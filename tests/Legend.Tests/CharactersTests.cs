@@ -33,6 +33,15 @@ namespace Legend.Tests
 			Assert.DoesNotContain("Create prefab:Char/8 ", battle.Substring(0, battle.IndexOf("Create prefab:Char/21")));
 		}
 
+		// E23: unfiltered, the character list holds all six heroes, past its first two tiles; the fourth opens the Paladin's
+		// details.
+		[Fact]
+		public void TheUnfilteredListReachesEveryHero()
+		{
+			HostRun.InOrder(From("send request 1011"), "Mask_Character/Viewport/CharacterLayout/T_6/LvValue \"1\"",
+				"m_ComNickName/m_TxtEName \"Paladin\"", "m_ComNickName/m_TxtEName \"Priest\"");
+		}
+
 		// E23: the free Priest's details, locked (1022), its skill and equipment tabs; locked, it can't be picked for
 		// retiring: the confirmation sends nothing and the count stays 6/7; then unlocked (1022).
 		[Fact]
