@@ -151,12 +151,16 @@ namespace Legend.Tests
 		}
 
 		// Main-character levels from the hub: a group the player has no hero of is refused; the Knight's group, its level's
-		// battle (1093) to the settlement.
+		// battle (1093) to the settlement; then the Mage's group, its own level (711) fought the same way, back on its
+		// screen cleared (the battle button gone).
 		[Fact]
 		public void MainCharacterLevels()
 		{
 			HostRun.InOrder(s_Log.Value, "UIMainCharacterChoose/mainCharacterChooseList0", "UIAlertDialog/m_TxtMsg \"You have no hero of this group yet.\"",
-				"UIMainCharacterLevel", "send request 1093", "receive response 8", "UISettlement/expDelta \"+6\"");
+				"UIMainCharacterLevel", "send request 1093", "receive response 8", "UISettlement/expDelta \"+6\"",
+				"UIMainCharacterLevel/levelsObj0/levelName \"Fire Trial\"", "levelID:711", "send request 1093", "IsVictory?True",
+				"receive response 8", "UISettlement/expDelta \"+6\"", "levelName \"Fire Trial\"",
+				"UIMainCharacterLevel/bgTransform/m_BtnEsc [button]\nUIRoot/UIs/UIMainCharacterLevel/rewardPanelCancelBtn");
 		}
 	
 		// Where a forge material drops: the smithy's Bronze Sword needs Potions; of the stages they drop on, 1-3 is refused
