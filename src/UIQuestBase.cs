@@ -202,6 +202,7 @@ abstract public class UIQuestBase<T> : MonoBehaviour where T : IQuestData
 			callback.Invoke(null);
 
 			List<IconView> iconList = _BuildQuestIconList();
+			moveCount = Mathf.Min( moveCount, iconList.Count - lastQuestIndex );
 			for( int i = lastQuestIndex ; i < lastQuestIndex + moveCount ; i++ )
 			{
 				((LegendQuestIcon)iconList[ i ]).SetReadyToMoveUp();

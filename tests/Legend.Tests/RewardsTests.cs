@@ -52,12 +52,14 @@ namespace Legend.Tests
 			Assert.DoesNotContain("UIIconAlertDialog", s_Log.Value.Substring(panel, s_Log.Value.IndexOf("Shop [tap]", panel) - panel));
 		}
 
-		// J47: the starter task finished by the summons is claimed; the overall task counts it, and only it.
+		// J47: the starter task finished by the summons is claimed; the overall task counts it, and only it. Each claim's
+		// animation runs to its end, on a list shorter than the screen too.
 		[Fact]
 		public void StarterTaskIsClaimed()
 		{
 			HostRun.InOrder(s_Log.Value, "UIStartTask/m_LayoutGroup/m_Layout/Content/T_1/m_QuestName \"Day 1 Summon（2/2）\"", "send request 1099",
 				"receive response 1099", "UIStartTask/m_IconFinalStartTask/m_QuestName \"All tasks（1/4）\"");
+			Assert.DoesNotContain("at UIQuestBase", s_Log.Value);
 		}
 
 		// J47: a claim of "Buy gold" before any gold exchange is refused, and so is one of day 2's tasks on day 1: the game's
