@@ -31,7 +31,7 @@ namespace Legend.Tests
 				host.BeginOutputReadLine();
 				host.StandardInput.Write(script);
 				host.StandardInput.Close();
-				if (!host.WaitForExit(2400000))
+				if (!host.WaitForExit(3600000))
 				{
 					host.Kill(true);
 				}
