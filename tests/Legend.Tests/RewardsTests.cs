@@ -11,13 +11,14 @@ namespace Legend.Tests
 		static readonly Lazy<string> s_Log = new Lazy<string>(() => HostRun.Run("NewPlayer.txt", "Rewards.txt"));
 
 		// J46: the login chain's quest screen (dailies refreshed, signed in); the tutorial's two summons finished a daily,
-		// a weekly and an achievement quest, each claimed; from the HUD's button, the daily quest's link opens the summon
-		// screen.
+		// a weekly and an achievement quest, each claimed (the claimed daily leaves the top of its list); from the HUD's
+		// button, the daily quest's link opens the summon screen.
 		[Fact]
 		public void QuestsAreClaimedAndTheLinkOpensTheFeature()
 		{
 			HostRun.InOrder(s_Log.Value, "send request 1113", "send request 1030", "m_GoPnlDailyQuest/m_Layout/Viewport/Content/T_1/m_QuestName \"Daily Summon\"",
-				"m_QuestCount \"2\"", "send request 1064", "receive response 1064", "send request 1112", "receive response 1112",
+				"m_QuestCount \"2\"", "send request 1064", "receive response 1064", "Content/T_1/m_QuestName \"Daily Battle\"",
+				"Content/T_2/m_QuestName \"Daily Summon\"", "send request 1112", "receive response 1112",
 				"send request 1047", "receive response 1047", "Create prefab:UI/Quest/UIQuest", "send request 1113", "UIRoot/UIs/UIGacha/m_BtnEsc");
 		}
 
