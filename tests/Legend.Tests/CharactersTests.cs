@@ -42,14 +42,14 @@ namespace Legend.Tests
 				"m_ComNickName/m_TxtEName \"Paladin\"", "m_ComNickName/m_TxtEName \"Priest\"");
 		}
 
-		// E23: the free Priest's details, locked (1022), its skill and equipment tabs; locked, it can't be picked for
-		// retiring: the confirmation sends nothing and the count stays 6/7; then unlocked (1022).
+		// E23: the free Priest's details, locked (1022), its skill tab (Heal's text, its value) and equipment tab; locked, it
+		// can't be picked for retiring: the confirmation sends nothing and the count stays 6/7; then unlocked (1022).
 		[Fact]
 		public void DetailsTabsLockAndTheLockedHeroCannotBeRetired()
 		{
 			string log = From("Create prefab:UI/Character/UICharacterEDUList");
 			HostRun.InOrder(log, "m_ComNickName/m_TxtEName \"Priest\"", "send request 1022",
-				"UIChar_MenuSkill(Clone)", "UIChar_MenuEquipment(Clone)",
+				"UIChar_MenuSkill(Clone)", "m_ComSkill1/m_TxtDesc \"Heals an ally for 150% of the caster's intelligence.\"", "UIChar_MenuEquipment(Clone)",
 				"Create prefab:UI/UIAlertDialog", "m_TxtCharCount \"6/7\"", "send request 1022", "send request 1021");
 			string refused = log.Substring(log.IndexOf("Create prefab:UI/UIAlertDialog"));
 			Assert.True(refused.IndexOf("send request 1022") < refused.IndexOf("send request 1021"));
@@ -122,16 +122,19 @@ namespace Legend.Tests
 				"m_CostLabel/m_TxtLabel \"500\"", "send request 1027", "receive response 1027", "m_ComStr/m_TxtAbilityValue \"593\"");
 		}
 
-		// E26: the first skill's level-up panel; Upgrade with nothing picked is refused with the game's warning (no 1028);
-		// then a tome at 100% (1028, the finish pop-up, level 2), one for the second skill (1028, finish), and one for the
+		// E26: the first skill's level-up panel (the next level's text, its damage); Upgrade with nothing picked is refused
+		// with the game's warning (no 1028); then a tome at 100% (1028, the finish pop-up, level 2), one for the second skill
+		// (1028, finish; Guard Break's next level reads its damage, then its buff), and one for the
 		// first at level 2, 50%: it fails (1028, the failure pop-up).
 		[Fact]
 		public void SkillLevelUpRefusedEmptyThenFinishesAndFails()
 		{
 			string log = From("m_PanelLvUp/m_NameLabel/m_TxtLabel");
-			HostRun.InOrder(log, "m_UpgradeChanceLabel/m_TxtLabel \"0%\"", "UIAlertDialog/m_TxtMsg \"Choose materials first.\"",
+			HostRun.InOrder(log, "m_NextLvSkillIntro/m_TxtLabel \"Strikes an enemy in the front row for 110% damage.\"",
+				"m_UpgradeChanceLabel/m_TxtLabel \"0%\"", "UIAlertDialog/m_TxtMsg \"Choose materials first.\"",
 				"m_UpgradeChanceLabel/m_TxtLabel \"100%\"", "send request 1028", "receive response 1028", "UICharacterSkillLevelUpFinish/m_TxtNextLv \"2\"",
-				"send request 1028", "Create prefab:UI/Character/UICharacterSkillLevelUpFinish", "m_UpgradeChanceLabel/m_TxtLabel \"50%\"",
+				"send request 1028", "Create prefab:UI/Character/UICharacterSkillLevelUpFinish",
+				"m_NextLvSkillIntro/m_TxtLabel \"Strikes an enemy for 150% damage. Raises the caster's attack by 100% for 2 turns.\"", "m_UpgradeChanceLabel/m_TxtLabel \"50%\"",
 				"send request 1028", "receive response 1028", "Create prefab:UI/Character/UICharacterSkillLevelUpFailure");
 			Assert.True(log.IndexOf("Choose materials first.") < log.IndexOf("send request 1028"));
 		}

@@ -130,12 +130,14 @@ namespace Legend.Tests
 				"UIPopAutoAlphaText/msgTxt \"No tries left today.\"", "m_TxtName \"Weekday Trial\"", "DailyGroupItem(Clone)/m_TxtSurplusNum \"2\"");
 		}
 	
-		// The fiend, open once stage 1-1 is cleared: its boss and skills, its team put in the formation, the battle (1097) to
-		// the settlement; a chest bought in its shop (1098); fought again and quit from the pause menu.
+		// The fiend, open once stage 1-1 is cleared: its boss and skills (Fireball's text, its damage), its team put in the
+		// formation, the battle (1097) to the settlement; a chest bought in its shop (1098); fought again and quit from the
+		// pause menu.
 		[Fact]
 		public void FiendAndItsShop()
 		{
 			HostRun.InOrder(s_Log.Value, "UIFiend/fiendName \"Lv.1 Fiend Assault\"", "activeSkillDesc/ruleItemTempelate(Clone)/ruleTxt0 \"Fireball\"",
+				"ruleTxt1 \"Hurls a fireball at an enemy for 120% magic damage.\"",
 				"send request 1097", "receive response 8", "UISettlement/expDelta \"+8\"", "send request 1098", "receive response 1098",
 				"send request 1097", "HUDCityStateBar/m_TxtLv");
 		}
