@@ -27,6 +27,7 @@ public class AcotrBlinkScript
         mSType = sType;
         bHashide = false;
         bHasshow = false;
+        time = 0;
     }
 
     public void Update()
