@@ -32,7 +32,7 @@ public class ActivityData
         m_Brief = (string)jsonData["brief"];
         m_Detail = (string)jsonData["detail"];
 
-        string endTime = (string)jsonData["endtime"];
+        string endTime = jsonData.Keys.Contains("endtime") && jsonData["endtime"] != null ? (string)jsonData["endtime"] : null;
         // A missing or empty end time means the activity never expires.
         if (string.IsNullOrEmpty(endTime))
         {
@@ -44,7 +44,7 @@ public class ActivityData
             m_IsExpired = TimeUtil.GetNetworkTime() > localEndTime;
         }
 
-        string startTime = (string)jsonData["starttime"];
+        string startTime = jsonData.Keys.Contains("starttime") && jsonData["starttime"] != null ? (string)jsonData["starttime"] : null;
         // A missing or empty start time means it is already open.
         if (string.IsNullOrEmpty(startTime))
         {
