@@ -388,7 +388,7 @@ public class Actor3D : GameEntity , IBuffArrowProcess
         else
         {
             Vector3 tPos = M_SceneManager3D.positions[character.PosID].position;
-            RotateTo(Quaternion.LookRotation(tPos));
+            RotateTo(Quaternion.LookRotation(tPos - GetPosition()));
 
             MoveToTargetPos(tPos, 6f);
         }
