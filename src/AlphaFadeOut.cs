@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Fades the renderer's alpha after a delay. Reads the main material color and writes it back under
-/// propertyName.
+/// Fades the renderer's alpha after a delay. Reads the material color under propertyName and writes it
+/// back under propertyName.
 /// </summary>
 public class AlphaFadeOut : MonoBehaviour {
     public string propertyName;
@@ -22,7 +22,7 @@ public class AlphaFadeOut : MonoBehaviour {
         if ((Time.time -startTime)> delay)
         {
             float dt= Time.deltaTime;
-            Color c = this.GetComponent<Renderer>().material.color;
+            Color c = this.GetComponent<Renderer>().material.GetColor(propertyName);
             // Alpha drops by speed per second, so speed 1 takes alpha from 1 to 0 in one second.
             c.a -= speed * dt;
             this.GetComponent<Renderer>().material.SetColor(propertyName, c);
