@@ -154,8 +154,7 @@ public class AudioManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The object made here is never destroyed or unloaded, so it stays a child until StopSound
-    /// removes it.
+    /// The object made here is destroyed after one clip length; the clip is not unloaded.
     /// </summary>
     public void PlaySoundFromResourcesLoad(string name)
     {
@@ -173,6 +172,7 @@ public class AudioManager : MonoBehaviour
             source.playOnAwake = false;
             source.mute = bMuteSound;
             source.loop = false;
+            Destroy(obj, clip.length);
         }
     }
 
@@ -303,9 +303,9 @@ public class AudioManager : MonoBehaviour
             source.playOnAwake = false;
             source.mute = bMuteSound;
             source.loop = false;
-            // Waits twice the clip length scaled by timeScale; e.g. a 1.5 s clip at timeScale 1
+            // Waits twice the clip length in real time; e.g. a 1.5 s clip
             // stays 3 s before it is destroyed and unloaded.
-            yield return new WaitForSeconds(clip.length * Time.timeScale * 2);
+            yield return new WaitForSecondsRealtime(clip.length * 2);
             Destroy(obj);
             Resources.UnloadAsset(clip);
         }
