@@ -49,7 +49,10 @@ public class AutoBattleCalculator : MonoBehaviour
         turnNums = new int[battleManager.TotalSection];
         for (int i = 0; i < battleManager.TotalSection; i++)
         {
-            battleManager.InitEnemy();//生成怪物
+            if (i == 0)
+            {
+                battleManager.InitEnemy();//生成怪物
+            }
             // The wave runs in its own coroutine, and this loop polls isOneWaveOver each frame.
             // waveResult 0 continues the loop, -1 is a loss or exception, and 1 is the last wave
             // won.
