@@ -4,10 +4,10 @@ using DG.Tweening;
 public class AutoBlink : MonoBehaviour {
 
 	/// <summary>
-	/// Channels above 1 are not scaled down: Color is 0..1 per channel.
+	/// Given in bytes 0..255 as Color32, which converts them to Color's 0..1 per channel.
 	/// </summary>
-	public Color colorStart = new Color(92,34,34,255);
-	public Color colorEnd = new Color(131, 27, 27, (18));
+	public Color colorStart = new Color32(92,34,34,255);
+	public Color colorEnd = new Color32(131, 27, 27, (18));
 	public float duration = 1.5f;
 	public string color = string.Empty;
 	
