@@ -219,7 +219,7 @@ public class BattlePopText
         textObj.GetComponent<Text>().fontSize = 24;
         (textObj.transform as RectTransform).anchoredPosition = new Vector2(pos.x, pos.y);
         textObj.transform.localScale = Vector3.one;
-        textObj.transform.SetParent(tf);
+        textObj.transform.SetParent(tf, false);
 
         Tweener track = textObj.transform.DOLocalMove(textObj.transform.localPosition + Vector3.up * 20f, 0.2f).SetEase(Ease.OutElastic);
         track.OnComplete(() =>
