@@ -961,6 +961,14 @@ public class BattleTestConfigUIScript : Libra.Unity.UI.BaseUGUI
         BattleTestConfigItem item = items[p1];
         items[p1] = items[p2];
         items[p2] = item;
+        if (currentPos == p1)
+        {
+            currentPos = p2;
+        }
+        else if (currentPos == p2)
+        {
+            currentPos = p1;
+        }
         items[p1].pos = p1;
         items[p2].pos = p2;
         items[p1].ResetPositions();
