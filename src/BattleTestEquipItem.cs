@@ -132,12 +132,13 @@ public class BattleTestEquipItem : MonoBehaviour
 			}
 			else
 			{
-				// A fresh PItem drops any extra stats stored before; they are rebuilt only when an
-				// extra stat, its value or the level changes next.
+				// A fresh PItem drops any extra stats stored before; the currently chosen extra
+				// stats are written into it right away.
 				LocalTestApp.GetInstance().testChars[pos].items[itemPos] = new com.tellaren.legend.net.protocol.PItem();
 				LocalTestApp.GetInstance().testChars[pos].items[itemPos].itemId = itemIds[pIndex];
 				// Dropdown index 0..24 maps to level 1..25.
 				LocalTestApp.GetInstance().testChars[pos].items[itemPos].lv = (sbyte)(equipLvDropDown.value+1);
+				UpdateSecondAttr();
 
 				equipTable = legend.battle.logic.ItemReader.GetInstance().GetTable(itemIds[pIndex]) as TXTequipment;
 				secondAttrMin = equipTable.secondary_attribute_base_value_min;
@@ -389,19 +390,25 @@ public class BattleTestEquipItem : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Only overwrites the first secondaryValue.Length entries by row index; if a hidden gap leaves
-	/// a "无" row before a chosen one, row positions and packed array positions differ.
+	/// Only overwrites the first secondaryValue.Length entries, packed in row order like
+	/// UpdateSecondAttr, skipping rows left at "无".
 	/// </summary>
 	public void SaveSliderDatas()
 	{
 		if(LocalTestApp.GetInstance().testChars[pos].items[itemPos] != null && LocalTestApp.GetInstance().testChars[pos].items[itemPos].secondaryValue != null)
 		{
+			int attrNum = 0;
 			for(int i = 0; i < 4; ++i)
 			{
-				if(LocalTestApp.GetInstance().testChars[pos].items[itemPos].secondaryValue.Length > i)
+				if(secondAttr[i].value == 0)
 				{
-					LocalTestApp.GetInstance().testChars[pos].items[itemPos].secondaryValue[i] = short.Parse(secondAttrData[i].text);
+					continue;
 				}
+				if(LocalTestApp.GetInstance().testChars[pos].items[itemPos].secondaryValue.Length > attrNum)
+				{
+					LocalTestApp.GetInstance().testChars[pos].items[itemPos].secondaryValue[attrNum] = short.Parse(secondAttrData[i].text);
+				}
+				attrNum++;
 			}	
 		}
 	}
