@@ -51,19 +51,24 @@ public class BuffArrow3D : MonoBehaviour
             if (reachPos)
             {
                 GameObject effect = SpecialSkillEffectScript.GetInstance().CreatVfxEffect("gnl_shield_once_green", targetPos, targetActor.GetTransform().rotation);
-                // Destroy is deferred to the end of the frame, so the code below still runs this
-                // frame.
-                Destroy(gameObject);
-				
+                // Destroy is deferred until the delayed buff effect, if any, has completed.
+				Coroutine delayBuff = null;
 				if(buffArrowProcess != null)
 				{
-					// The coroutine is started on this object, which is destroyed at frame end.
-					StartCoroutine(buffArrowProcess.CreatDelayBuffEffect(seTable, buff));
+					// The coroutine is started on this object, which is hidden and kept alive until it completes.
+					foreach (Renderer r in GetComponentsInChildren<Renderer>())
+						r.enabled = false;
+					delayBuff = StartCoroutine(buffArrowProcess.CreatDelayBuffEffect(seTable, buff));
 				}
 			     if (soundname != string.Empty)
 			    {
 			        AudioManager.GetInstance().StopSound(soundname);
 			    }
+                if (delayBuff != null)
+                {
+                    yield return delayBuff;
+                }
+                Destroy(gameObject);
                 break;
             }
 
