@@ -71,7 +71,11 @@ public class CameraShakeScript2 : MonoBehaviour {
 					}
 			}
 			else
+			{
+				cam.transform.localPosition -= deltaPos;
+				deltaPos = Vector3.zero;
 				isshakeCamera = false;
+			}
 		}
 	}
 	
