@@ -185,13 +185,15 @@ public class CharacterDrawCardEffectScript : MonoBehaviour
         rendererId = 0;
         foreach (Renderer r in rendererList)
         {
-            for (int i = 0; i < r.materials.Length; i++)
+            Material[] mats = r.materials;
+            for (int i = 0; i < mats.Length; i++)
             {
                 // Restores every material, including those that were skipped, from the copies
                 // saved before the swap.
-                r.materials[i] = origRenderers[rendererId].origMaterials[i];
-                r.materials[i].shader = origRenderers[rendererId].origMaterials[i].shader;
+                mats[i] = origRenderers[rendererId].origMaterials[i];
+                mats[i].shader = origRenderers[rendererId].origMaterials[i].shader;
             }
+            r.materials = mats;
             rendererId++;
         }
     }
