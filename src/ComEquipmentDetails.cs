@@ -198,6 +198,10 @@ public class ComEquipmentDetails : MonoBehaviour
 				comSub.gameObject.SetActive(true);
 				++i;
 			}
+			for (; i < m_SubAbilitys.Length; ++i)
+			{
+				m_SubAbilitys[i].gameObject.SetActive(false);
+			}
 		}
 		else
 		{
@@ -211,6 +215,11 @@ public class ComEquipmentDetails : MonoBehaviour
 					comSub.SetUnknow();
 					comSub.gameObject.SetActive(true);
 				}
+			}
+			int shown = m_SubAbilitys.Length >= 3 ? 3 : 0;
+			for (int i = shown; i < m_SubAbilitys.Length; ++i)
+			{
+				m_SubAbilitys[i].gameObject.SetActive(false);
 			}
 		}
 		if (m_SpecialAbility != null)
