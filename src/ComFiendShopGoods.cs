@@ -1,3 +1,4 @@
+using System.Linq;
 using Libra.Unity.UI;
 using UnityEngine;
 using UnityEngine.UI;
@@ -20,9 +21,13 @@ public class ComFiendShopGoods : ComIcon
     {
         PNGs.SetImage(m_ImgItemIcon, goodsData.IconName);
 
-        // Expects materialData to have at least as many entries as m_IconMaterial.
+        // Slots beyond the number of entries in materialData are hidden.
+        int materialCount = goodsData.materialData.Count();
         for (int i = 0; i < m_IconMaterial.Length; i++)
         {
+            m_IconMaterial[i].gameObject.SetActive(i < materialCount);
+            if (i >= materialCount)
+                continue;
             LegendItemIcon icon = (LegendItemIcon)LegendItemIcon.Create(goodsData.materialData[i]);
             // The count is shown in the first colour when the player holds fewer than required, in
             // the second otherwise.
