@@ -46,8 +46,8 @@ public class ComFriendSortDropdown : MonoBehaviour
         }
 
 
-        // The listener is added on every Init call, not only the first, so calling Init twice
-        // makes one click flip the order twice.
+        // The listener is added only on the first Init call, so one click flips the order once.
+        if (m_IsNeedToInit)
         m_OrderType.onClick.AddListener(delegate()
         {
             //升降序的值取反
