@@ -44,9 +44,9 @@ public class ComKeyLevelItem : global::Libra.Unity.UI.ComIcon
             this.maskImg.gameObject.SetActive(false);
             this.keyImg.gameObject.SetActive(false);
             this.surplusTimeTxt.gameObject.SetActive(true);
-            // Remaining time is in milliseconds. Hours are padded to two digits but minutes are
-            // not: 5,430,000 ms gives "01:30", and 3,900,000 ms gives "01:5".
-            string surplusTimeStr = (surplusTime / 1000 / 3600).ToString("00") + ":" + (surplusTime / 1000 / 60 % 60);
+            // Remaining time is in milliseconds. Hours and minutes are padded to two digits:
+            // 5,430,000 ms gives "01:30", and 3,900,000 ms gives "01:05".
+            string surplusTimeStr = (surplusTime / 1000 / 3600).ToString("00") + ":" + (surplusTime / 1000 / 60 % 60).ToString("00");
             surplusTimeTxt.text = surplusTimeStr;
         }
     }
