@@ -91,9 +91,8 @@ public class ComLevelMissionItem : MonoBehaviour {
 			string descText = string.Empty;
 			for(int i=0;i< group.Length;i++)
 			{
-				// Indexes characters of questValues, not the split entries, so each buff lookup
-				// uses one character.
-				TXTbuff_type buffType = BuffTypeReader.GetInstance().GetTable(questValues[i]);
+				// Each split entry is parsed as a buff id for the lookup.
+				TXTbuff_type buffType = BuffTypeReader.GetInstance().GetTable(int.Parse(group[i]));
 			descText = descText +LocalizationManager.GetInstance().GetString(buffType.gen);
 				if(i!=group.Length-1)
 				{
