@@ -132,13 +132,21 @@ public class ComMultiTxtItemSelect : ComSelect {
                 buyGoods.SetCheckOverflow(this.onCheckBuyMultipleOverflow);
                 buyGoods.BuyGoodsHandle = delegate(int buyNum, GoodsData gData) {
 
-                    // A result of 0 removes the key afterwards, so zero entries never stay in the
-                    // dictionary.
-                    m_IncludedCount[itemData] = buyNum;
+                    // A lower count is always taken; a higher one only within the limit and the
+                    // include check, as a tap on equipment. A result of 0 removes the key
+                    // afterwards, so zero entries never stay in the dictionary.
+                    if (buyNum <= count || ((m_IncludedCount.Count < m_SelectLimit || m_IncludedCount.ContainsKey(itemData)) && onCheckCanInclude(itemData)))
+                    {
+                        m_IncludedCount[itemData] = buyNum;
+                    }
                     if (buyNum == 0)
                     {
                         DoMask(false);
                         m_IncludedCount.Remove(itemData);
+                    }
+                    else if (m_IncludedCount.Count >= m_SelectLimit)
+                    {
+                        DoMask(true);
                     }
                     Select(iconView);
                     if (onIncludeFinish != null)
