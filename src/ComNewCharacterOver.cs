@@ -138,8 +138,9 @@ public class ComNewCharacterOver : BaseUGUI
 			a_Skill4.Set (character.activeSkill4);
 		}
 
-        // This writes the maximum awaken level onto the shared PCharacter, which persists after
-        // this panel closes, and it happens before the passive skills are read.
+        // This writes the maximum awaken level onto the shared PCharacter before the passive skills
+        // are read; the original level is put back once they are shown.
+        var originalPlus = character.PCharacter.plus;
         character.PCharacter.plus = (sbyte)CharacterAwakenReader.GetInstance().GetMaxLevel();
 		if (p_Skill1 != null)
 		{
@@ -177,6 +178,7 @@ public class ComNewCharacterOver : BaseUGUI
                 p_Skill3.transform.parent.gameObject.SetActive(false);
             }		
 		}
+		character.PCharacter.plus = originalPlus;
 	}
 
 	// Update is called once per frame
