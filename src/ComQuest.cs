@@ -88,8 +88,8 @@ public class ComQuest : ComTapObject
         // one at Awake time.
         m_QuestData = questData;
 
-        m_QuestName.text  = questData.GetQuestName();
-        m_QuestDesc.text  = questData.GetQuestDesc();
+        if (m_QuestName != null) m_QuestName.text  = questData.GetQuestName();
+        if (m_QuestDesc != null) m_QuestDesc.text  = questData.GetQuestDesc();
 
         if (m_QuestCount != null) m_QuestCount.text = string.Empty + questData.GetQuestFinishCount();
         if (m_QuestTotal != null) m_QuestTotal.text = string.Empty + questData.GetQuestFinishTotal();
