@@ -100,9 +100,7 @@ public class ComSkill : MonoBehaviour
                 m_PnlNoSkill.gameObject.SetActive(true);
             }
 
-            if(m_SkilIcon != null){
-                ComLongTouchScript.Unsetup(touchTarget);
-            }
+            ComLongTouchScript.Unsetup(touchTarget);
 
 		}
         else if (skillData.isUnlock() || ignoreCharPlus)
@@ -209,9 +207,7 @@ public class ComSkill : MonoBehaviour
                 m_LockSkilIcon.SetupIcon(LegendSkillIcon.Create(skillData, hideLv, true, 20));
 			}
 
-            if(m_SkilIcon != null){
-                ComLongTouchScript.Unsetup(touchTarget);
-            }
+            ComLongTouchScript.Unsetup(touchTarget);
 		}
 	}
 
