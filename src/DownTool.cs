@@ -75,8 +75,8 @@ public class DownTool
         isDone = false;
         isCorrectlyOver = false;
 
-        // This is a separate request; if it fails, the size becomes 0, the existing file counts as
-        // already complete, and no download runs.
+        // This is a separate request; if it fails, the size becomes 0 and the download still runs
+        // from the existing file, but with no size to match it does not count as complete.
         long mFileSize = GetFileContentLength(url);
         // Sizes are cast to int, so files of 2 GB or more do not fit these counters.
         maxSize = (int)mFileSize;
@@ -109,7 +109,7 @@ public class DownTool
                 lStartPos = fs.Length;
 
                 //如果结尾
-                if (mFileSize - lStartPos <= 0)
+                if (mFileSize > 0 && mFileSize - lStartPos <= 0)
                 {
                     UnityEngine.Debug.Log("已下载");
                     isDone = true;
@@ -133,8 +133,7 @@ public class DownTool
             if (lStartPos >= 0)
             {
                 // Requests only bytes from lStartPos onward. Without a Content-Range header the
-                // server may send the whole file, which then gets appended after the existing
-                // bytes.
+                // server sends the whole file, so the existing bytes are dropped first below.
                 request.AddRange((int)lStartPos);//设置Range值
             }
 
@@ -147,7 +146,11 @@ public class DownTool
 
             UnityEngine.Debug.Log(response.Headers);
             if (response.Headers["Content-Range"] == null)
+            {
                 UnityEngine.Debug.LogError("Content-Range值为空，说明服务器不支持Range属性");
+                fs.SetLength(0);
+                fs.Seek(0, SeekOrigin.Begin);
+            }
             nReadSize = rs.Read(nbytes, 0, nbytes.Length);
             UnityEngine.Debug.Log("nReadSize：" + nReadSize);
 
