@@ -42,8 +42,8 @@ namespace Drarador.Unity.UI
             //反序列化DialogTXT
             foreach(string st in mTempDialogTXTList)
             {
-                string avatarId = _SplitText(st, StartSignAvatar, EndSignAvatar);
-                string name = _SplitText(st, StartSignName, EndSignName);
+                string avatarId = st.Contains(StartSignAvatar) ? _SplitText(st, StartSignAvatar, EndSignAvatar) : string.Empty;
+                string name = st.Contains(StartSignName) ? _SplitText(st, StartSignName, EndSignName) : string.Empty;
                 string content = _SplitText(st, StartSignContent, EndSignContent);
                 
                 // An empty content still yields one empty line. Example: "a|b" gives two entries
