@@ -134,7 +134,7 @@ namespace Drarador.Unity.UI
             if (m_AnimatorList.Count > 0)
             {
                 var lastAnim = m_AnimatorList[m_AnimatorList.Count - 1];
-                OpenPanel(lastAnim);
+                OpenPanel(lastAnim, false);
             }
         }
 
