@@ -118,7 +118,11 @@ namespace Drarador.Unity.UI
 
                 if(needLayoutElement)
                 {
-                    LayoutElement le = targetImg.gameObject.AddComponent<LayoutElement>();
+                    LayoutElement le = targetImg.gameObject.GetComponent<LayoutElement>();
+                    if(le == null)
+                    {
+                        le = targetImg.gameObject.AddComponent<LayoutElement>();
+                    }
                     le.preferredWidth = tex.width;
     			    le.preferredHeight = tex.height;
                 }
