@@ -78,7 +78,11 @@ namespace Drarador.Unity.UI
         void OnDestroy()
         {
             // This returns the texture to Unity's temporary pool. The camera's targetTexture is
-            // not reset here.
+            // reset first so it renders to the screen again.
+            if(m_ModelCamera != null && m_ModelCamera.targetTexture == m_RenderTexture)
+            {
+                m_ModelCamera.targetTexture = null;
+            }
             RenderTexture.ReleaseTemporary(m_RenderTexture);
             m_RenderTexture = null;
         }
