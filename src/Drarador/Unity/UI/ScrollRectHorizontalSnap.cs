@@ -172,7 +172,7 @@ namespace Drarador.Unity.UI
 
         void CalMove(float moveDeltaX)
         {
-            int t_tempIndex = 0;
+            int t_tempIndex = m_Index;
 
             int t_PageCount = pageCount;
 
@@ -228,12 +228,15 @@ namespace Drarador.Unity.UI
 
                 float t_s = m_ScrollRect.content.anchoredPosition.x + moveDeltaX * t_t + t_a * t_t * t_t / 2;
 
-                for(int i = 1; i < t_PageCount; i++)
+                float t_BestDist = float.MaxValue;
+
+                for(int i = 0; i < t_PageCount; i++)
                 {
                     float t_newTargetX = CalTargetX(i);
 
-                    if(Mathf.Abs(t_s - m_TargetX) > Mathf.Abs(t_s - t_newTargetX))
+                    if(t_BestDist > Mathf.Abs(t_s - t_newTargetX))
                     {
+                        t_BestDist = Mathf.Abs(t_s - t_newTargetX);
                         t_tempIndex = i;
                     }
                 }
