@@ -82,9 +82,9 @@ namespace Drarador.Unity.UI
                 }
                 else
                 {
-                    // Without smoothing the start values are always applied, whatever isOn is.
-                    targetTrans.localScale = startScale;
-                    targetTrans.localPosition = startOffset;
+                    // Without smoothing the values for the current isOn state are applied at once.
+                    targetTrans.localScale = targetScale_;
+                    targetTrans.localPosition = targetOffset_;
                 }
             }
 
