@@ -52,6 +52,7 @@ namespace Drarador.Unity.UI
         /// 对话标记
         /// </summary>
         bool m_DialogAnim;
+        Coroutine m_ShowDialogRoutine;
 
         /// <summary>
         /// 刷对话
@@ -75,7 +76,11 @@ namespace Drarador.Unity.UI
                 var data = m_DialogStack.Pop();
                 // The typing coroutine starts before the name and avatar are set, but they are all
                 // set in this same frame.
-                StartCoroutine(_StartToShowDialog(data.text));
+                if (m_ShowDialogRoutine != null)
+                {
+                    StopCoroutine(m_ShowDialogRoutine);
+                }
+                m_ShowDialogRoutine = StartCoroutine(_StartToShowDialog(data.text));
                 m_TxtName.text = data.name;
                 if (string.IsNullOrEmpty(data.avatarId))
                 {
