@@ -560,8 +560,8 @@ public class DungeonActivityScript : MonoBehaviour
             {
                 targetPos =   nextPoint.transform.position; 
             }
-            // Only one PlayerMoveTo runs at a time; isPlayerMoving is cleared on arrival, so the
-            // foothold leg only ends the move coroutine when its own time runs out.
+            // Only one PlayerMoveTo runs at a time; isPlayerMoving is cleared when a move ends, so
+            // the leg after the foothold starts once the foothold move's time runs out.
             if(!isPlayerMoving)
             {
                 StartCoroutine(this.PlayerMoveTo(player.GetTransform(), targetPos + new Vector3(-20,0.8f,44), 8f));
@@ -865,6 +865,7 @@ public class DungeonActivityScript : MonoBehaviour
                 yield return 0;
             }
         }
+        isPlayerMoving = false;
     }
     /// <summary>
     /// The raw factor is |dz| / 3.5. Below 1 it returns 0.5, above 1.3 it returns 0.65, and in
