@@ -960,7 +960,7 @@ public class DungeonRunner : MonoBehaviour
             {
                 return;
             }
-            if (GameData.GetInstance().Player.playerFight.dungeon.dungeonEnemyList.Count <= 0)
+            if (GameData.GetInstance().Player.playerFight.dungeon.dungeonEnemyList == null || GameData.GetInstance().Player.playerFight.dungeon.dungeonEnemyList.Count <= 0)
             {
                 List<PDungeonEnemy> dEnemies = DungeonEnemyUtil.RandomGenerateEnemies(GameData.GetInstance().Player.playerFight.dungeon.dungeonRandseed, currentPoint.id);
                 GameData.GetInstance().Player.playerFight.dungeon.dungeonEnemyList = dEnemies;
