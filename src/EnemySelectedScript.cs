@@ -7,10 +7,14 @@ public class EnemySelectedScript : MonoBehaviour
 	Material[] mat;
 	Shader[] oriShader;
     /// <summary>
-    /// The outline shader is looked up at construction time, when the component is created.
+    /// The outline shader is looked up in Awake, when the component is loaded.
     /// </summary>
     static String shadername = "Outlined/Silhouetted Bumped Diffuse";
-    Shader shader = Shader.Find(shadername);
+    Shader shader;
+	
+	void Awake() {
+		shader = Shader.Find(shadername);
+	}
 	
 	public void Init(bool isEnemy) {
     }
