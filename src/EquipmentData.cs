@@ -225,6 +225,7 @@ public class EquipmentData : BaseTxtItemData
 		m_TxtEquipment = (TXTequipment)ItemReader.GetInstance().GetTable(m_PItem.itemId);
 
 		m_MainAbilityList = new List<MainAbilityData>();
+		m_Hp = m_Mp = m_Str = m_Int = m_Def = m_Res = m_Spd = 0;
 		if (m_TxtEquipment.hp > 0)
 		{
 			MainAbilityData mad = new MainAbilityData(this, ConstantAbility.Hp, m_TxtEquipment.hp);
@@ -348,6 +349,7 @@ public class EquipmentData : BaseTxtItemData
 		{
 			pItem.exp = 0;
 		}
+		expData.RefreshValue();
 		return expData;
 	}
 
