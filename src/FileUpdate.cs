@@ -415,9 +415,8 @@ public class FileUpdate : MonoBehaviour {
 				Debug.Log("no local part version");
 				return;
 			}
-   			// Stops one short of the last line, so a part entry on the final line of the local
-   			// part list is never read.
-   			for(int i=0;i<items.Length-1;i++)
+   			// Reads every line of the local part list, the final line included.
+   			for(int i=0;i<items.Length;i++)
 			{
    			if(items[i].Contains(partName))     //此处版本号获取0.086
    				{
@@ -636,7 +635,7 @@ public class FileUpdate : MonoBehaviour {
 				ok=false;
 			}
 		}
-			}else if(dt.RValue.Contains("ok")) //修复模式下
+			}else if(dt.RValue!=null&&dt.RValue.Contains("ok")) //修复模式下
 			{
 				ok=true;
 			}else{
@@ -669,6 +668,8 @@ public class FileUpdate : MonoBehaviour {
                     }
 
 				maybeNeedFiles.Insert(0,fileName);
+			}else{
+				oneFileTryNums=0;
 			}
 
 			// Two failures of the same file hand control back to the manager instead of looping
