@@ -37,9 +37,10 @@ public class FileUpdateManager
     public void Restart(string url)
     {
         Debug.LogError("delete!!!!");
-        // Deleting the download folder forces every package to be fetched again. This throws if
-        // the folder is already gone, and then nothing after it runs.
-        System.IO.Directory.Delete(fileUpdateScript.LOCAL_PATH, true);
+        // Deleting the download folder forces every package to be fetched again. It is skipped if
+        // the folder does not exist yet.
+        if (System.IO.Directory.Exists(fileUpdateScript.LOCAL_PATH))
+            System.IO.Directory.Delete(fileUpdateScript.LOCAL_PATH, true);
         // Removing the partial-version log clears all unpack progress, so every archive is treated
         // as not yet unpacked.
         System.IO.File.Delete(fileUpdateScript.LOCAL_UNCOMPRESS_PATH + fileUpdateScript.PART_VERSION_FILE);
