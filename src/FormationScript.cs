@@ -291,6 +291,7 @@ public class FormationScript : MonoBehaviour
 		if( m_Actors[charIndex]!=null )
 		{
 			m_Actors[charIndex].DestroyGameObject();
+			m_Actors[charIndex] = null;
 		}
 		
 		if( m_ActorsName[charIndex]!=null )
