@@ -21,7 +21,7 @@ public class FriendDeleteResponse : GResponse
         // would throw.
         foreach (com.tellaren.legend.net.protocol.PFriend f1 in GameData.GetInstance().FriendList)
         {
-            if (f1.friendId == GameData.GetInstance().LastDeleteFriendId)
+            if (SameId(f1.friendId, GameData.GetInstance().LastDeleteFriendId))
             {
                 fp = f1;
                 break;
@@ -32,5 +32,16 @@ public class FriendDeleteResponse : GResponse
         {
             GameData.GetInstance().FriendList.Remove(fp);
         }
+	}
+
+	private static bool SameId<T>(T[] a, T[] b)
+	{
+		if (a == b) return true;
+		if (a == null || b == null || a.Length != b.Length) return false;
+		for (int i = 0; i < a.Length; i++)
+		{
+			if (!EqualityComparer<T>.Default.Equals(a[i], b[i])) return false;
+		}
+		return true;
 	}
 }
