@@ -47,9 +47,9 @@ public class GNetworkProcess : INetworkProcess
         pLogin.serverid = (short)ConstantData.ServerId;
         pLogin.deviceId = ConstantData.DeviceId;
         pLogin.deviceType = ConstantData.OSP;
-        // float.Parse follows the current culture, so in a locale that writes a comma as the
-        // decimal mark, a dotted version string parses differently or throws.
-        pLogin.version = float.Parse(ConstantData.VERSION);
+        // float.Parse uses the invariant culture here, so a dotted version string parses the
+        // same in every locale.
+        pLogin.version = float.Parse(ConstantData.VERSION, System.Globalization.CultureInfo.InvariantCulture);
         pLogin.os = SystemInfo.operatingSystem;
         pLogin.device = SystemInfo.deviceModel;
         // Sent as width*height, for example "1920*1080".
