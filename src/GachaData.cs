@@ -165,11 +165,11 @@ public class GachaData
 
    
         string edate = (string)jsonData["edate"];
-        // Both dates are parsed using the device culture, and both flags are fixed at construction
+        // Both dates are parsed using the invariant culture, and both flags are fixed at construction
         // time, not re-checked later.
-        m_IsExpired = TimeUtil.GetNetworkTime() > System.DateTime.Parse(edate);
+        m_IsExpired = TimeUtil.GetNetworkTime() > System.DateTime.Parse(edate, System.Globalization.CultureInfo.InvariantCulture);
         string sdate = (string)jsonData["sdate"];
-        m_IsStart = TimeUtil.GetNetworkTime() > System.DateTime.Parse(sdate);
+        m_IsStart = TimeUtil.GetNetworkTime() > System.DateTime.Parse(sdate, System.Globalization.CultureInfo.InvariantCulture);
     }
 
     /// <summary>
