@@ -2315,7 +2315,7 @@ public partial class GameData
             }
             if (levelId > maxLevelID)
             {
-                maxLevelID = normalLevelID;
+                maxLevelID = levelId;
             }
         }
         return maxLevelID;
