@@ -17,10 +17,12 @@ public class GoBattleHelper
     {
         List<CharacterData> myFormationCharacters = GameData.GetInstance().GetChallengeArenaFormation();
         List<PCharacter> myCharacters = new List<PCharacter>();
-        // Null slots in the stored formation are skipped, so the remaining members close up and
-        // lose their original slot positions.
+        List<PCharacter> slotCharacters = new List<PCharacter>();
+        // Null slots in the stored formation are left out of the character list, while each
+        // member keeps its original slot position in the formation.
         foreach (CharacterData p in myFormationCharacters)
         {
+            slotCharacters.Add(p != null ? p.PCharacter : null);
             if (p != null)
             {
                 myCharacters.Add(p.PCharacter);
@@ -29,29 +31,29 @@ public class GoBattleHelper
         PBattleFormation myBattleFormation = new PBattleFormation();
         // At most six members are copied into the formation; any characters past the sixth are
         // dropped, and slots with no character keep their default value.
-        if (myCharacters.Count > 0)
+        if (slotCharacters.Count > 0 && slotCharacters[0] != null)
         {
-            myBattleFormation.member0 = myCharacters[0].id;
+            myBattleFormation.member0 = slotCharacters[0].id;
         }
-        if (myCharacters.Count > 1)
+        if (slotCharacters.Count > 1 && slotCharacters[1] != null)
         {
-            myBattleFormation.member1 = myCharacters[1].id;
+            myBattleFormation.member1 = slotCharacters[1].id;
         }
-        if (myCharacters.Count > 2)
+        if (slotCharacters.Count > 2 && slotCharacters[2] != null)
         {
-            myBattleFormation.member2 = myCharacters[2].id;
+            myBattleFormation.member2 = slotCharacters[2].id;
         }
-        if (myCharacters.Count > 3)
+        if (slotCharacters.Count > 3 && slotCharacters[3] != null)
         {
-            myBattleFormation.member3 = myCharacters[3].id;
+            myBattleFormation.member3 = slotCharacters[3].id;
         }
-        if (myCharacters.Count > 4)
+        if (slotCharacters.Count > 4 && slotCharacters[4] != null)
         {
-            myBattleFormation.member4 = myCharacters[4].id;
+            myBattleFormation.member4 = slotCharacters[4].id;
         }
-        if (myCharacters.Count > 5)
+        if (slotCharacters.Count > 5 && slotCharacters[5] != null)
         {
-            myBattleFormation.member5 = myCharacters[5].id;
+            myBattleFormation.member5 = slotCharacters[5].id;
         }
 
         // The enemy comes back as an untyped pair: element 0 must be the enemy character list and
