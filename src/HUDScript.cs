@@ -1127,11 +1127,13 @@ public class HUDScript : UIMenuBase
 
     private IEnumerator SwitchCards()
     {
+        SetSkill();
         for (int i = 0; i < switchCardAnimation.Length; i++)
         {
             StartCoroutine(switchCardAnimation[i].GetComponent<SequenceAnimation>().Play(oneFrame * 1f));
             yield return SceneManager3D.GetInstance().F01;
             SetCardIcon(i, m_NowOrderChar);
+            SetSkillRelease(i);
         }
 
         // Yielding a float does not wait that long; Unity treats it as a one-frame wait.
