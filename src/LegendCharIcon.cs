@@ -40,9 +40,9 @@ public class LegendCharIcon : LegendBaseIcon
             });
         }
 
-        // disableDetail drops the level and stars. OnDestroy checks the same flags, so change both
-        // places together.
-        if (!m_DisableDetail)
+        // disableDetail, or a tile without a character, drops the level and stars. OnDestroy
+        // checks the same flags, so change both places together.
+        if (!m_DisableDetail && m_CharacterData != null)
         {
             if (displayLv)
             {
