@@ -94,6 +94,9 @@ public class LegendItemIcon : LegendBaseIcon
         else
         {
             comIcon.RemoveSubView("lv");
+            var oldSub = comIcon.transform.FindChild("subchar");
+            if (oldSub != null)
+                UnityEngine.Object.DestroyImmediate(oldSub.gameObject);
         }
 
         // "Pieces" is cleared every time and only added back in the character-style branch below.
