@@ -51,7 +51,7 @@ public class LegendSubBPIcon : LegendBaseIcon
         {
             fitter = txtValue.gameObject.AddComponent<ContentSizeFitter>();
         }
-        fitter.horizontalFit = ContentSizeFitter.FitMode.MinSize;
+        fitter.horizontalFit = ContentSizeFitter.FitMode.PreferredSize;
 
     }
 
