@@ -45,13 +45,15 @@ public class LegendSubVolunteerIcon : LegendBaseIcon
     }
 
     /// <summary>
-    /// The children destroyed here have different names from the ones OnView creates.
+    /// Destroys the children that OnView creates.
     /// </summary>
     override public void OnDestroy()
     {
-        Image img = GetImage("CurrentSerialNumImg", true);
+        Image block = GetImage("block", true);
+        GameObject.DestroyImmediate(block.gameObject);
+        Image img = GetImage("Setting", true);
         GameObject.DestroyImmediate(img.gameObject);
-        Text text = GetText("CurrentSerialNumTxt");
+        Text text = GetText("SettingFinish");
         GameObject.DestroyImmediate(text.gameObject);
     }
 }
