@@ -31,7 +31,7 @@ namespace Libra
 
         protected override void OnUpdate()
         {
-            base.OnDestroy();
+            base.OnUpdate();
             if (m_State != null && m_State.isActive)
             {
                 m_State.NotifyToUpdate();
