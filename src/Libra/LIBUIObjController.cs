@@ -70,7 +70,7 @@ namespace Libra
         /// </summary>
         protected override void OnRepeatActiveObj(LIBObj obj)
         {
-            base.OnActiveObj(obj);
+            base.OnRepeatActiveObj(obj);
             var ui = obj as LIBUIObj;
             if (ui != null && !ui.IsGetFocus())
             {
