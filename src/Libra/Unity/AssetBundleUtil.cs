@@ -141,7 +141,11 @@ namespace Libra.Unity
                     }
                     WWW www = new WWW(fullPath);
                     yield return www;
-                    if (string.IsNullOrEmpty(www.error))
+                    if (m_BundleDic.ContainsKey(fullPath))
+                    {
+                        m_BundleDic[fullPath].Times += 1;
+                    }
+                    else if (string.IsNullOrEmpty(www.error))
                     {
                         AssetBundleHelper helper = new AssetBundleHelper();
                         helper.Times = 1;
@@ -173,7 +177,15 @@ namespace Libra.Unity
             {
                 WWW www = new WWW(path);
                 yield return www;
-                if (string.IsNullOrEmpty(www.error))
+                if (m_BundleDic.ContainsKey(path))
+                {
+                    m_BundleDic[path].Times += 1;
+                    if (callback != null)
+                    {
+                        callback(m_BundleDic[path].Bundle);
+                    }
+                }
+                else if (string.IsNullOrEmpty(www.error))
                 {
                     AssetBundleHelper helper = new AssetBundleHelper();
                     helper.Times = 1;
