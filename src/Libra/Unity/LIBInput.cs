@@ -19,7 +19,7 @@ namespace Libra.Unity
         private static bool CheckUI()
         {
             int pointerId = -1;
-            if (Application.isMobilePlatform)
+            if (Application.isMobilePlatform && Input.touchCount > 0)
             {
                 // On mobile this reads the first touch, so it needs an active touch.
                 pointerId = Input.GetTouch(0).fingerId;
