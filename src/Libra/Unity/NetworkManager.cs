@@ -152,7 +152,7 @@ namespace Libra.Unity
                 {
                     if (m_RespReceiverDic.ContainsKey(response.ResponseID))
                     {
-                        foreach (UnityAction<LResponse> voidDelegate in m_RespReceiverDic[response.ResponseID])
+                        foreach (UnityAction<LResponse> voidDelegate in new List<UnityAction<LResponse>>(m_RespReceiverDic[response.ResponseID]))
                             voidDelegate(response);
                     }
                 }
