@@ -22,7 +22,7 @@ public class StringUtil {
 	    // Only the first character is read; an empty string throws here, so callers must pass at
 	    // least one character.
 	    string str0 = str.Substring(0,1);
-	    byte[] array = System.Text.UTF8Encoding.Default.GetBytes(str0);
+	    byte[] array = System.Text.Encoding.GetEncoding("gb2312").GetBytes(str0);
 	    // A multi-byte encoding means a non-ASCII character; a single byte is treated as ASCII and
 	    // handled below.
 	    if(array.Length > 1)
