@@ -20,6 +20,7 @@ namespace Libra.Unity
         }
         public void RemoveTimer(Timer.ITimerHandler timerHandler)
         {
+            m_AddList.RemoveAll(h => Equals(h, timerHandler));
             m_RemoveList.Add(timerHandler);
         }
         void Awake()
