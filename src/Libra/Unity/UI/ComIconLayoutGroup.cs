@@ -247,7 +247,7 @@ namespace Libra.Unity.UI
                     deltaIndex = startIndex - m_LastStartIconIndex;
                 }
                 // A jump larger than a screen rebinds in place instead of rotating; a large
-                // backward jump is not clamped the same way.
+                // backward jump is clamped to the item count below instead.
                 if (deltaIndex > m_IconScrollRect.GetMaxIconInScreen())
                 {
                     deltaIndex = 0;
@@ -293,7 +293,7 @@ namespace Libra.Unity.UI
             else
             {
                 // Scrolling back moves the last n items to the front, in their original order.
-                deltaIndex = -deltaIndex;
+                deltaIndex = Math.Min(-deltaIndex, itemGameObjList.Count);
                 for (; deltaIndex > 0; deltaIndex--)
                 {
                     temp.Add(itemGameObjList[itemGameObjList.Count - deltaIndex]);
