@@ -182,7 +182,7 @@ namespace Libra.Unity.UI
                         // When the children fill the lines exactly, no line index equals
                         // lineCount, so no shift happens.
                         var dif = rectChildren.Count - i;
-                        startOffset.x += (cellSize[0] + spacing[0]) * (cellsPerMainAxis - dif) / 2f;
+                        startOffset.x += (cornerX == 1 ? -1f : 1f) * (cellSize[0] + spacing[0]) * (cellsPerMainAxis - dif) / 2f;
                     }
                 }
                 else
@@ -195,7 +195,7 @@ namespace Libra.Unity.UI
                     {
                         hasMoved = true;
                         var dif = rectChildren.Count - i;
-                        startOffset.y += (cellSize[1] + spacing[1]) * (cellsPerMainAxis - dif) / 2f;
+                        startOffset.y += (cornerY == 1 ? -1f : 1f) * (cellSize[1] + spacing[1]) * (cellsPerMainAxis - dif) / 2f;
                     }
                 }
 
