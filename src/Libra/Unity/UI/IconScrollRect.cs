@@ -336,15 +336,15 @@ namespace Libra.Unity.UI {
 				m_Content.anchoredPosition += delta;
 				UpdateBounds ();
 				if (m_ContentRight < m_ViewportRight) {
-					if (startIconIndex > 0) {
-						_GotoPreviousIconIndex ();
+					if (startIconIndex + GetMaxIconInScreen () < m_IconTotal) {
+						_GotoNextIconIndex ();
 						m_Content.anchoredPosition += new Vector2 (m_IconWidth, 0);
 						if (m_Lisener != null) {
 							m_Lisener.OnStartIconIndexChange ();
 						}
 					}
-				} else if (m_ContentLeft > m_ViewportLeft && startIconIndex + GetMaxIconInScreen () < m_IconTotal) {
-					_GotoNextIconIndex ();
+				} else if (m_ContentLeft > m_ViewportLeft && startIconIndex > 0) {
+					_GotoPreviousIconIndex ();
 					m_Content.anchoredPosition -= new Vector2 (m_IconWidth, 0);
 					if (m_Lisener != null) {
 						m_Lisener.OnStartIconIndexChange ();
