@@ -44,8 +44,14 @@ public class LifeConnectionMapScript : MonoBehaviour
         // on.
         mEndPosition = endPosition;
         this.transform.LookAt(mEndPosition);
-        mLinkObjects = new List<GameObject>();
-        mCurrentLinkObjects = new List<GameObject>();
+        if (mLinkObjects == null)
+        {
+            mLinkObjects = new List<GameObject>();
+        }
+        if (mCurrentLinkObjects == null)
+        {
+            mCurrentLinkObjects = new List<GameObject>();
+        }
         float distance = (endPosition - this.transform.position).magnitude;
         ReCreateLink(distance);
         // Scales the whole chain along its local z so the segments exactly span the distance; 4
