@@ -461,13 +461,17 @@ public class LogicArenaDefenceFormation : LIBUnityUIObj<UIArenaDefenceFormation>
 
 		}
 
-		int num = this.formationID [maxIndex];
+		if (maxIndex <= 5) {
 
-		int num4 = this.formationID [minIndex];
+			int num = this.formationID [maxIndex];
 
-		this.formationID [maxIndex] = num4;
+			int num4 = this.formationID [minIndex];
 
-		this.formationID [minIndex] = num;
+			this.formationID [maxIndex] = num4;
+
+			this.formationID [minIndex] = num;
+
+		}
 
 		UIScript.SetForamtionData (this.formationID, this.leaderIndex);
 
