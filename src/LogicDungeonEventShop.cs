@@ -85,6 +85,15 @@ public class LogicDungeonEventShop : LIBUnityUIObj<UIBaseShop>
                 // A stock of 0 in the table means unlimited. It is shown as 999.
                 stock = 999;
             }
+            else
+            {
+                // The player's market counts hold how many of each good were bought.
+                short bought;
+                if (goodsDic.TryGetValue(item.id, out bought))
+                {
+                    stock = (short)(item.stock - bought);
+                }
+            }
             GoodsData goodData = new GoodsData(GoodsData.GoodsType.DungeonEvent, item.price, itemData, index, stock);            
             goodData.buyID = item.id;
             index++;
