@@ -402,10 +402,13 @@ public class LogicDungeonFormation : LIBUnityUIObj<UIDungeonFormation>
         // If i equals j, the list ends unchanged.
         PDungeonCharacter ci = this.dungeonFormation[newI];
         PDungeonCharacter cj = this.dungeonFormation[newJ];
-        this.dungeonFormation.RemoveAt(newI);
-        this.dungeonFormation.Insert(newJ, ci);
-        this.dungeonFormation.RemoveAt(newJ + 1);
-        this.dungeonFormation.Insert(newI, cj);
+        if (newI != newJ)
+        {
+            this.dungeonFormation.RemoveAt(newI);
+            this.dungeonFormation.Insert(newJ, ci);
+            this.dungeonFormation.RemoveAt(newJ + 1);
+            this.dungeonFormation.Insert(newI, cj);
+        }
 
         UIScript.RefreshDungeonFormation(this.dungeonFormation,leaderIndex);
     }
