@@ -332,10 +332,11 @@ Libra.Unity.UI.LIBUnityUIObj<UIDungeonWalk> {
                 dungeonResetPrice = GFormula.runIntFormula("dungeon_reset_price", new int[0]);
 
                 // Cases 1 and 2 cost gems. If the player cannot pay, only a tip is shown, and
-                // clicking stays disabled because ResetCouldClick is never reached on this branch.
+                // clicking is restored right after it through ResetCouldClick.
                 if (GameData.GetInstance().gem < dungeonResetPrice) {
                     //如果钻石少于当前的刷新价格 给出提示
                     LegendRoot.GetInstance().PopAutoFadeTips(LocalizationManager.GetInstance().GetString("${UI_WARNING_5}"));
+                    dRunner.ResetCouldClick();
                 } else {
                     text = LocalizationManager.GetInstance().GetString("${LOC_DUNGEON_UI_MESSAGE_13}", dungeonResetPrice);
 
@@ -357,6 +358,7 @@ Libra.Unity.UI.LIBUnityUIObj<UIDungeonWalk> {
                 if (GameData.GetInstance().gem < dungeonResetPrice) {
                     //如果钻石少于当前的刷新价格 给出提示
                     LegendRoot.GetInstance().PopAutoFadeTips(LocalizationManager.GetInstance().GetString("${UI_WARNING_5}"));
+                    dRunner.ResetCouldClick();
                 } else {
                     text = LocalizationManager.GetInstance().GetString("${LOC_DUNGEON_UI_MESSAGE_14}", dungeonResetPrice);
 
