@@ -471,6 +471,7 @@ public class LogicFormationCompiled : LIBUnityUIObj<UIFormationCompiled>
                 {
                     // The leader mark follows the character: if either slot involved held the
                     // leader, leaderIndex moves to the other one.
+                    int previousLeaderIndex = leaderIndex;
                     if (clickedIndex == leaderIndex || i == leaderIndex)
                     {
                         if (leaderIndex == clickedIndex)
@@ -547,6 +548,10 @@ public class LogicFormationCompiled : LIBUnityUIObj<UIFormationCompiled>
                                     }
                                     SetOneCharacter(clickedIndex, GameData.GetInstance().GetCharacterByID(armyIDArray[clickedIndex]));
 
+                                }
+                                else
+                                {
+                                    leaderIndex = previousLeaderIndex;
                                 }
                                 // A team of one always has that character as leader.
                                 if(GetTeamNumOfPeople() == 1)
