@@ -77,7 +77,10 @@ public class LogicFunctionShop:LIBUnityUIObj<UIBaseShop>
         RefreshUI();
         // This runs for notifications as well as purchase responses. logicBuyMultipleGoods is null
         // until a buy dialog has been opened.
-        logicBuyMultipleGoods.Esc();
+        if (logicBuyMultipleGoods != null)
+        {
+            logicBuyMultipleGoods.Esc();
+        }
     }
 
     public void RefreshUI()
