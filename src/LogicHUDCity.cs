@@ -212,7 +212,7 @@ public class LogicHUDCity : LIBUnityUIObj<HUDCityStateBar> {
         }
 
         // The IsDisplayed check stops a second banner from opening. Its destroy handler continues
-        // the login chain through bannerFinishAction. If no banner opens, the chain stops here.
+        // the login chain through bannerFinishAction. If no banner opens, the chain goes on at once.
         if (!LogicBanner.IsDisplayed && UserData.GetInstance().showBannerWhenLogin)
         {
             LogicBanner newObj = new LogicBanner();
@@ -224,6 +224,13 @@ public class LogicHUDCity : LIBUnityUIObj<HUDCityStateBar> {
                 }
             };
             LegendRoot.GetInstance().ActiveObj(newObj);
+        }
+        else
+        {
+            if (bannerFinishAction != null)
+            {
+                bannerFinishAction();
+            }
         }
         // Runs whether or not the banner popup opened.
         UIScript.ShowComBanner();
