@@ -99,19 +99,21 @@ public class LogicMailBox : LIBUnityUIObj<UIMailBox>
                 this.m_WaitingForAgreeList.Clear();
                 UIScript.Refresh();
                 LegendRoot.GetInstance().PopUserDefinedDialog(new LegendMailGetAndMissDialog(this.m_MailAgreeInfoList), new Action<AlertDialog, byte, int>(this.OnBuyArenaTimesDialogClick), -1);
-                // Indexes itemList with the mail index, so it needs mail i to hold more than i
-                // items.
+                // Logs each item of every claimed mail.
                 for (int i = 0; i < this.m_MailAgreeInfoList.Count; i++)
                 {
-                    UnityEngine.Debug.LogError(string.Concat(new object[]
+                    foreach (var item in this.m_MailAgreeInfoList[i].itemList)
                     {
-                        "www:",
-                        this.m_MailAgreeInfoList[i].isRead,
-                        " ss:",
-                        this.m_MailAgreeInfoList[i].mailTitle,
-                        " ee:",
-                        this.m_MailAgreeInfoList[i].itemList[i].GetItemSpriteName()
-                    }));
+                        UnityEngine.Debug.LogError(string.Concat(new object[]
+                        {
+                            "www:",
+                            this.m_MailAgreeInfoList[i].isRead,
+                            " ss:",
+                            this.m_MailAgreeInfoList[i].mailTitle,
+                            " ee:",
+                            item.GetItemSpriteName()
+                        }));
+                    }
                 }
             }
         }
