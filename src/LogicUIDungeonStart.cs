@@ -237,11 +237,15 @@ public class LogicUIDungeonStart : LIBUnityUIObj<UIDungeonStart>
 
     /// <summary>
     /// Swaps two slots while keeping the count at ten. With i=2 and j=7: remove index 7, insert it
-    /// at 2, remove the old index 2 (now at 3), then insert the old 2 at 7. With i==j the same hero
-    /// is removed and put back, so nothing changes.
+    /// at 2, remove the old index 2 (now at 3), then insert the old 2 at 7. With i==j the team is
+    /// left as it is, so nothing changes.
     /// </summary>
     private void OnExchangeChar(int i, int j)
     {
+        if (i == j)
+        {
+            return;
+        }
         int bigger = i > j ? i : j;
         int smaller = i < j ? i : j;
         CharacterData biggerCharacter = this.dungeonFormation[bigger];
