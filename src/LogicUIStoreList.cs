@@ -75,13 +75,13 @@ public class LogicUIStoreList :
                 break;
             case ShopData.ShopType.Dungeon:
                 OnDungeonShopUI();
-                break;
+                return;
             case ShopData.ShopType.DungeonEvent:
                 LegendRoot.GetInstance().ActiveObj(new LogicDungeonEventShop());
                 break;
             case ShopData.ShopType.Arena:
                 OpenArenaShop();
-                break;
+                return;
             case ShopData.ShopType.Function:
                 LegendRoot.GetInstance().ActiveObj(new LogicFunctionShop());
                 break;
@@ -89,8 +89,8 @@ public class LogicUIStoreList :
                 LegendRoot.GetInstance().ActiveObj(new LogicCollectionShop());
                 break;
         }
-        // Runs after any shop type, including ones that only send a request and open later from a
-        // response.
+        // Runs after shop types that open at once; arena and dungeon shops close the list when they
+        // open, which may be later from a response.
         if (closeParentUI)
         {
             Finish();
@@ -101,6 +101,10 @@ public class LogicUIStoreList :
     private void ShowArenaShop()
     {
         LegendRoot.GetInstance().ActiveObj(new LogicArenaShop());
+        if (closeParentUI)
+        {
+            Finish();
+        }
     }
 
     public void OpenArenaShop()
@@ -205,6 +209,10 @@ public class LogicUIStoreList :
                 com.tellaren.legend.net.protocol.PPlayerShop dungeonMarket = pclasses[0] as com.tellaren.legend.net.protocol.PPlayerShop;
                 GameData.GetInstance().Player.playerShop.dungeonMarkets = dungeonMarket.dungeonMarkets;
                 LegendRoot.GetInstance().ActiveObj(new LogicDungeonShopNew());
+                if (closeParentUI)
+                {
+                    Finish();
+                }
             }
             else
             {
@@ -239,5 +247,9 @@ public class LogicUIStoreList :
         // apart.
         ProtocolDataLocalCacheUtil.Save("DungeonShop" + key, new g.net.GProtocolClass[] { GameData.GetInstance().Player.playerShop });
         LegendRoot.GetInstance().ActiveObj(new LogicDungeonShopNew());
+        if (closeParentUI)
+        {
+            Finish();
+        }
     }
 }
