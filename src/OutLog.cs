@@ -42,6 +42,7 @@ public class OutLog : MonoBehaviour
                         m_Write.WriteLine(log);
 
                     m_Write.Flush();
+                    m_LogList.Clear();
                 }
             }
         }       
