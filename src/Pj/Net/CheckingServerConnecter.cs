@@ -128,6 +128,11 @@ namespace Pj.Net
                 byte cid = respBuffer.ReadByte();
                 // newInstance returns null for any cid it does not map.
                 GProtocolClass receiveGPC = GProtocolFactory.newInstance(cid);
+                if (receiveGPC == null)
+                {
+                    Debug.Log("Unknown cid in response: " + cid);
+                    break;
+                }
                 receiveGPC.read(respBuffer);
                 receiveItems.Add(receiveGPC);
             }
