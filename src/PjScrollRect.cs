@@ -115,16 +115,15 @@ public class PjScrollRect : ScrollRect
 
 		Vector2 pos = content.anchoredPosition;
 
-		// The speed is chosen so the return takes about 0.3 s at the target frame rate. A target
-		// frame rate of -1 (the default) or 0 gives a wrong or infinite speed.
-		float speed = (pos.y - (content.sizeDelta.y / 2 - (transform as RectTransform).sizeDelta.y)) / (0.3f * Application.targetFrameRate);
+		// The speed is chosen so the return takes about 0.3 s, scaled by each frame's duration.
+		float speed = (pos.y - (content.sizeDelta.y / 2 - (transform as RectTransform).sizeDelta.y)) / 0.3f;
 
 		Debug.LogError (speed);
 
 		// Stops 25 units short of the bound, then fires the event.
 		while (content.anchoredPosition.y > content.sizeDelta.y / 2 - (transform as RectTransform).sizeDelta.y + 25) {
 
-			content.anchoredPosition -= new Vector2(0, speed);
+			content.anchoredPosition -= new Vector2(0, speed * Time.deltaTime);
 
 			yield return 0;
 
