@@ -36,7 +36,7 @@ public class QiTingGoblinSpawnScript : MonoBehaviour {
                 // per second.
                 goblinObj.transform.Translate(dir * Time.deltaTime * 5, goblinObj.transform.parent);
                 goblinObj.GetComponent<Animator>().Play("move");
-                goblinObj.transform.LookAt(p2);
+                goblinObj.transform.LookAt(transform.TransformPoint(p2));
                 // Arriving within 1 unit ends the leg and reverses dir for the next one.
                 if (status == 1 && Vector3.Distance(goblinObj.transform.localPosition, p2) < 1)
                 {
@@ -45,7 +45,7 @@ public class QiTingGoblinSpawnScript : MonoBehaviour {
                 }
                 if (status == 3)
                 {
-                    goblinObj.transform.LookAt(p1);
+                    goblinObj.transform.LookAt(transform.TransformPoint(p1));
                     if (Vector3.Distance(goblinObj.transform.localPosition, p1) < 1)
                     {
                         status = 0;
