@@ -33,12 +33,20 @@ public class RenderQueueScript : MonoBehaviour {
                     foreach (var mat in renders[i].materials)
                     {
                         materialList.Add(mat);
-                        // materialQueue is filled only here, in step with materialList; Reset
+                        // materialQueue is filled in step with materialList; Reset
                         // pairs the two by index.
                         materialQueue.Add(mat.renderQueue);
                     }
                 }
             }            
+        }
+        else if (materialQueue.Count == 0)
+        {
+            // Materials assigned in the inspector: record their queues once, in the same order.
+            foreach (var mat in materialList)
+            {
+                materialQueue.Add(mat.renderQueue);
+            }
         }
 
         if (HeadTrasform != null)
