@@ -446,6 +446,10 @@ public partial class SceneManager3D : MonoBehaviour, IHitProcess
     {
         foreach (Actor3D a in actorList)
         {
+            if (a == null)
+            {
+                continue;
+            }
             UnityEngine.Object.Destroy(a.GetObject());
         }
         actorList.Clear();
@@ -2464,7 +2468,10 @@ public partial class SceneManager3D : MonoBehaviour, IHitProcess
 
             for (int sTimes = 0; sTimes < skillTable.times_1; sTimes++)
             {
-
+                if (ar.oneTimeResultList.Count <= sTimes)
+                {
+                    break;
+                }
                 DisplayGuard(ar.oneTimeResultList[sTimes]);
                 yield return new WaitForSeconds(float.Parse(length[sTimes]));
                 if (ar.oneTimeResultList.Count <= sTimes)
