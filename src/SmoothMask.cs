@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
+using System.Collections.Generic;
 
 [ExecuteInEditMode]
 public class SmoothMask : UnityEngine.EventSystems.UIBehaviour {
@@ -153,6 +154,7 @@ public class SmoothMask : UnityEngine.EventSystems.UIBehaviour {
     /// </summary>
     private void ChildMatSmoothMaskUpdate() {
         Vector2 canvasPos;
+        HashSet<Material> usedMaterials = new HashSet<Material>();
         for (int i = 0; i < m_ChildMaskableGraphicArray.Length; i++) {
             if (m_ChildRectArray[i] == m_Rect)
                 continue;
@@ -206,8 +208,14 @@ public class SmoothMask : UnityEngine.EventSystems.UIBehaviour {
             mask_smooth_rect.z = mask_offset_rect.z + m_SmoothRect.z / (m_ChildRectArray[i].rect.size * m_CanvasRect.localScale.x).x;
             mask_smooth_rect.w = mask_offset_rect.w - m_SmoothRect.w / (m_ChildRectArray[i].rect.size * m_CanvasRect.localScale.x).x;
 
-            // All children sharing one material receive whichever child's values were set last.
-            P.SetSmoothMask(m_ChildMaskableGraphicArray[i].material, dirty_mask_rect, mask_offset_rect, mask_smooth_rect, canvasLB - canvasPos, canvasRT - canvasPos, m_EdgeType);
+            // A child whose material is already used by another child gets its own copy.
+            Material childMat = m_ChildMaskableGraphicArray[i].material;
+            if (!usedMaterials.Add(childMat)) {
+                childMat = new Material(childMat);
+                m_ChildMaskableGraphicArray[i].material = childMat;
+                usedMaterials.Add(childMat);
+            }
+            P.SetSmoothMask(childMat, dirty_mask_rect, mask_offset_rect, mask_smooth_rect, canvasLB - canvasPos, canvasRT - canvasPos, m_EdgeType);
         }
     }
 
