@@ -29,7 +29,7 @@ public class SplashTextScript : MonoBehaviour {
         m_Text.color = testColor + m_CurrentColor;
 
         // 当颜色完成更改时，交换颜色
-        if (m_Text.color.Equals(m_TargetColor)) {
+        if (testProgress >= 1) {
             Color tmpColor = m_CurrentColor;
             m_CurrentColor = m_TargetColor;
             m_TargetColor = tmpColor;
