@@ -47,10 +47,12 @@ public class TestLoadScene
 		
 		
 		Debug.Log ("www ok");
-		// On error isDone stays false and bundle keeps its previous value, so callers should poll
-		// isDone rather than test bundle.
+		// On error isDone is still set but bundle is null, so callers should poll
+		// isDone and then test bundle.
 		if (www.error != null) {
 			Debug.Log ("下载失败");
+			bundle = null;
+			isDone = true;
 		} else {
 			bundle = www.assetBundle;
 			isDone = true;
