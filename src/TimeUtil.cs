@@ -228,7 +228,7 @@ public class TimeUtil
         float lotime = (float)lastRefreshTime.TimeOfDay.TotalHours;
 
         //判断刷新的时间
-        int curTime = week <= 0 ? ((httime + 1) % 8) + 1 : week;
+        int curTime = week <= 0 ? (httime % 7) + 1 : week;
         //先判断刷新是星期几
         //然后在判断刷新时间
         float curHour = hour;
