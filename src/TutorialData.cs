@@ -65,8 +65,7 @@ public class TutorialData
             // dropped.
             string parameter = contentArray[1];
 
-            // WaitUI, WaitTime and WaitForScreenFadeout have no mnemonic here, so such text leaves
-            // commandId at its default.
+            // An unknown mnemonic leaves commandId at its default.
             if (commandMnmonic.Equals("Dialog"))
             {
                 commandId = (byte)CommandType.Dialog;
@@ -98,6 +97,18 @@ public class TutorialData
             else if (commandMnmonic.Equals("WaitScene"))
             {
                 commandId = (byte)CommandType.WaitScene;
+            }
+            else if (commandMnmonic.Equals("WaitUI"))
+            {
+                commandId = (byte)CommandType.WaitUI;
+            }
+            else if (commandMnmonic.Equals("WaitTime"))
+            {
+                commandId = (byte)CommandType.WaitTime;
+            }
+            else if (commandMnmonic.Equals("WaitForScreenFadeout"))
+            {
+                commandId = (byte)CommandType.WaitForScreenFadeout;
             }
             else if (commandMnmonic.Equals("Custom"))
             {
