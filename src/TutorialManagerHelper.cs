@@ -729,12 +729,10 @@ public class TutorialManagerHelper
     }
 
     /// <summary>
-    /// Checks whether the step's order value is among the queued tutorial ids, not among the
-    /// orders.
+    /// Checks whether the step's id is among the ordered tutorial ids.
     /// </summary>
     static bool IsValidTutorial( TutorialType tutorialType )
     {
-        int tutorialOrder = TutorialReader.GetInstance().GetTable((int)tutorialType).order;
-        return k_TutorialOrderList.Contains( tutorialOrder );
+        return k_TutorialOrderList.Contains( (int)tutorialType );
     }
 }
