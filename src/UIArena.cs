@@ -473,7 +473,7 @@ public class UIArena : BaseUGUI
 	public void OnChangeRival(GameObject btn)
 	{
         //如果是首次刷新为免费
-        if (GameData.GetInstance().Player.playerFight.arenaEnemyRefresh)
+        if (GameData.GetInstance().Player.playerFight == null || GameData.GetInstance().Player.playerFight.arenaEnemyRefresh)
         {
             LegendRoot.GetInstance().PopQueryDialog(LocalizationManager.GetInstance().GetString("${UI_WARNING_18}"), OnChangeRivalDialogClick, -1, string.Empty, string.Empty);
         }
@@ -622,11 +622,12 @@ public class UIArena : BaseUGUI
         // The price formula is given the number of the next purchase (arenaBuyCount + 1), so each
         // purchase can cost a different amount. Both the purchase limit and the coin balance are
         // checked before asking.
-        if (GameData.GetInstance().Player.playerFight.arenaBuyCount < GFormula.runFormula(ConstantData.Frm_ArenaMaxBuyTimes))
+        int buyCount = GameData.GetInstance().Player.playerFight != null ? GameData.GetInstance().Player.playerFight.arenaBuyCount : 0;
+        if (buyCount < GFormula.runFormula(ConstantData.Frm_ArenaMaxBuyTimes))
 		{
-			if (GameData.GetInstance().Player.gameCoin >= GFormula.runFormula(ConstantData.Frm_ArenaBuyPrice, GameData.GetInstance().Player.playerFight.arenaBuyCount + 1))
+			if (GameData.GetInstance().Player.gameCoin >= GFormula.runFormula(ConstantData.Frm_ArenaBuyPrice, buyCount + 1))
 			{		       
-                string content = LocalizationManager.GetInstance().GetString("${UI_ARENA_17}", (int)GFormula.runFormula(ConstantData.Frm_ArenaBuyPrice, GameData.GetInstance().Player.playerFight.arenaBuyCount + 1));
+                string content = LocalizationManager.GetInstance().GetString("${UI_ARENA_17}", (int)GFormula.runFormula(ConstantData.Frm_ArenaBuyPrice, buyCount + 1));
                 LegendRoot.GetInstance().PopUserDefinedDialog(new LogicRefreshArenaRivalDialog(content), OnBuyArenaTimesDialogClick);
 			}
 			else
