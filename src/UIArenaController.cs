@@ -908,7 +908,10 @@ public class UIArenaController : LIBUnityUIObj<UIArena>
         this.leaderIndex = index;
         // Writes into the shared player formation. arenaFormation is null when the player has no
         // arena formation yet, and leaderID isn't updated here.
-        this.arenaFormation.leader = formationID[index];
+        if (this.arenaFormation != null)
+        {
+            this.arenaFormation.leader = formationID[index];
+        }
     }
 
     void GotoBattle()
