@@ -69,7 +69,7 @@ public class UIArenaHighest : BaseUGUI {
                     // Reads the band before this one; this assumes i > 0 when the new best goes
                     // past the lowest band checked.
                     g.txt.TXTFactory.TXTarena_rank_rewards beforerewards = rewardsList[i - 1];
-                    beforeNum = Mathf.Max(beforeNum, (beforerewards.rank_max - beforerewards.rank_min + 1));
+                    beforeNum = Mathf.Min(beforeNum, (beforerewards.rank_max - beforerewards.rank_min + 1));
                     gems += beforeNum / beforerewards.min_reward_count * beforerewards.gem;
                     obest -= beforeNum;
                 }
