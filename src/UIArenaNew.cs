@@ -128,9 +128,9 @@ public class UIArenaNew : BaseUGUI {
     // Update is called once per frame
     void Update()
     {
-        // The countdown is only redrawn while days are left. On the last day GetSurplusDay returns
-        // 0, so the hours-and-minutes branch of GetSeason is never reached from here.
-        if (GetSurplusDay() > 0)
+        // The countdown is redrawn every frame. On the last day GetSurplusDay returns 0, and
+        // GetSeason then shows the remaining hours and minutes.
+        if (GetSurplusDay() >= 0)
         {
             GetSeason();
         }
@@ -378,6 +378,10 @@ public class UIArenaNew : BaseUGUI {
     /// </summary>
     private void OnBuyAnreraTimes(GameObject btn)
     {
+        if (null == GameData.GetInstance().Player.playerFight)
+        {
+            return;
+        }
         if (GameData.GetInstance().Player.playerFight.tournamentBuyCount < GFormula.runFormula(ConstantData.Frm_TournamentMaxBuyTimes, new double[] { }))
         { 
                 if (GameData.GetInstance().gem >= GFormula.runFormula(ConstantData.Frm_TournamentBuyPrice, new double[] { GameData.GetInstance().Player.playerFight.tournamentBuyCount + 1 }))
