@@ -185,10 +185,11 @@ public class UIArenaRank : Libra.Unity.UI.BaseUGUI
                 }
                 else
                 {
-                    // tempEnemy is set only by an earlier row at the player's own ranking, so this
-                    // branch needs that row to have come first.
-                    info.SetPlayer(tempEnemy);
-                    sbyte[] targetID = tempEnemy.pid;
+                    // tempEnemy is set only by an earlier row at the player's own ranking; without
+                    // that row this branch shows the row as it arrived.
+                    PArenaEnemy shownEnemy = tempEnemy ?? arena.arenaEnemies[i - myLength];
+                    info.SetPlayer(shownEnemy);
+                    sbyte[] targetID = shownEnemy.pid;
                     info.onQueryFormationBtn = delegate()
                     {
                         mController.SendGetFormation(targetID);
