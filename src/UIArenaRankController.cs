@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 using Libra.Unity.UI;
 using Libra.Unity;
 using g.save;
@@ -16,6 +17,7 @@ public class UIArenaRankController : LIBUnityUIObj<UIArenaRank>
 {
     public PArena arena;
     public int page;
+    private Queue<int> pendingPages = new Queue<int>();
     public UIArenaRankController()
     {
         page = 0;
@@ -70,12 +72,14 @@ public class UIArenaRankController : LIBUnityUIObj<UIArenaRank>
             }
             else
             {
+                pendingPages.Enqueue(page);
                 NetworkManager.GetHandler().SendRequest(new GetArenaRankRequest(myarena.ver, page));
             }
         }
         else
         {
             // With no cached page, version 0 is sent, which requests the page outright.
+            pendingPages.Enqueue(page);
             NetworkManager.GetHandler().SendRequest(new GetArenaRankRequest(0, page));
         }
     }
@@ -163,6 +167,7 @@ public class UIArenaRankController : LIBUnityUIObj<UIArenaRank>
     private void OnGetArenaRank(LResponse resopnse)
     {
         GetArenaRankResponse r = resopnse as GetArenaRankResponse;
+        int requestPage = pendingPages.Count > 0 ? pendingPages.Dequeue() : page;
         if (r.Arena == null)
         {
             Debug.LogError("null");
@@ -172,11 +177,14 @@ public class UIArenaRankController : LIBUnityUIObj<UIArenaRank>
         Debug.Log(TimeUtil.CalTimeByStamp(r.Arena.ver * 1000));
         GByteBuf gb = new GByteBuf();
         r.Arena.write(gb);
-        // The response is cached under the current page; if the page changes before it arrives, it
-        // is stored under the new page.
-        SaveDataByKeyValue.SetBytesWithPid("ArenaRank" + page, gb.GetBytes());
-        arena = r.Arena;
-        UIScript.RefreshUI(page, arena);
+        // The response is cached under the page it was requested for and is shown only if that
+        // page is still the current one.
+        SaveDataByKeyValue.SetBytesWithPid("ArenaRank" + requestPage, gb.GetBytes());
+        if (requestPage == page)
+        {
+            arena = r.Arena;
+            UIScript.RefreshUI(page, arena);
+        }
     }
 
 }
