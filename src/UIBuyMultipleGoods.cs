@@ -216,10 +216,10 @@ public class UIBuyMultipleGoods : MonoBehaviour
                 {
                     alertDialog.Cancel();
                     // Any button other than 1 steps the count down until the check passes or the
-                    // count reaches 0. Button 1 keeps the overflowing count.
+                    // count reaches minNum. Button 1 keeps the overflowing count.
                     if (whichBtn != 1)
                     {
-                        while (onCheckBuyMultipleOverflow(m_GoodsData, tempBuyNum) && (tempBuyNum != 0))
+                        while (onCheckBuyMultipleOverflow(m_GoodsData, tempBuyNum) && (tempBuyNum > minNum))
                         {
                             tempBuyNum -= 1;
                         }
