@@ -89,7 +89,7 @@ public class UIChapterMap : MonoBehaviour
         // Chapter of the next level to play, with 8 levels per chapter: max clear 8 gives (7/8)+1
         // = 1, then bumped to 2 because level 8 ends chapter 1; max clear 9 gives 2.
         int chapterID = (maxClearLvID - 1)/8 + 1;
-        if (maxClearLvID % 8 == 0)
+        if (maxClearLvID > 0 && maxClearLvID % 8 == 0)
         {
             chapterID = chapterID + 1;
         }
