@@ -287,7 +287,7 @@ public class UICharacterEDUEquipment : BaseUGUI, ComIconLayoutGroup.ISupplementa
             {
                 // Only items that are unowned or already worn by this character are considered, so
                 // auto-equip never takes gear from another character.
-                if(equipData.owner == null || equipData.owner.id == m_CharData.id)
+                if((equipData.owner == null || equipData.owner.id == m_CharData.id) && equipData.IsCanEquip(m_CharData))
                 {
                     if(equipData.itemType == ConstantItemType.Helmet)
                     {
