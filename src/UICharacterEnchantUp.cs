@@ -106,9 +106,11 @@ public class UICharacterEnchantUp : BaseUGUI, ComIconLayoutGroup.ISupplementalIc
 		m_Layout.Build (true);
 
 		// A character already at max Inc gets a select limit of zero, so no material can be
-		// picked.
+		// picked; any other gets the default limit back.
 		if (charData.isMaxInc)
 			m_ComMultiTxtItemSelect.selectLimit = 0;
+		else
+			m_ComMultiTxtItemSelect.selectLimit = ComMultiTxtItemSelect.DEFAULT_MULTESELECT_LIMIT;
 
 		RefreshAbility ();
 
