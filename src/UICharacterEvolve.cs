@@ -55,8 +55,7 @@ public class UICharacterEvolve : BaseUGUI, ComIconLayoutGroup.IUpdateHandler
 	CharacterData m_CharData;
 
 	/// <summary>
-	/// Only ever set to false in UpdateIconView and never reset, so one short material keeps the
-	/// warning up for this instance.
+	/// Reset on each Refresh and set to false in UpdateIconView when any material is short.
 	/// </summary>
 	bool m_MaterialEnough = true;	// 判断是否材料足够
 
@@ -131,6 +130,7 @@ public class UICharacterEvolve : BaseUGUI, ComIconLayoutGroup.IUpdateHandler
 		m_ComNextModel.SetColor (m_MaskColor);
         m_ComNextModel.Set3D(nextChar, false, string.Empty, true, m_AvatarCam);
 
+		m_MaterialEnough = true;
 		m_ComIconLayout.SetIconData (LegendItemIcon.Create (charData.evolveMaterialList));
 		m_ComIconLayout.SetUpdateHandler (this);
 		m_ComIconLayout.Build (true);
