@@ -10,9 +10,10 @@ public class UIChooseArmySelfClick : BaseUGUI
 	private GameObject btnBack;
 	
 	/// <summary>
-	/// Not serialized and never assigned here, so it must be set before Start registers its
+	/// Serialized so it is assigned in the inspector before Start registers its
 	/// handler.
 	/// </summary>
+	[SerializeField]
 	private GameObject btnBattle;
 
 	private IForamtionBack mBack;
