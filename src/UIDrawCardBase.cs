@@ -400,7 +400,7 @@ public abstract class UIDrawCardBase : MonoBehaviour
 		
 		if(potCnt > 0)
 		{
-			for(int i = 0; i < potCnt; ++i)
+			for(int i = potCnt - 1; i >= 0; --i)
 			{				
 				GameObject tmpObj = pos.transform.GetChild(i).gameObject;
 				if(tmpObj.name == "NameLabel")
@@ -1287,6 +1287,7 @@ public abstract class UIDrawCardBase : MonoBehaviour
         
         yield return new WaitForSeconds(0.1f);
 
+		this.m_BtnSkip.gameObject.SetActive (false);
 		Init3DData ();
 		// The result dialog lists every card in shuffled order, even when Skip ended the reveals
 		// early.
