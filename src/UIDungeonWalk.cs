@@ -268,9 +268,12 @@ public class UIDungeonWalk : BaseUGUI
         // 初始化buff UI false
         for (int i = 0; i < this.buffListParent.childCount; i++)
         {
-            // Existing entries are only deactivated, never destroyed, so each call adds new
-            // children under the list parent.
-            this.buffListParent.GetChild(i).gameObject.SetActive(false);
+            // Existing entries are deactivated and destroyed (except the template) before new
+            // children are added under the list parent.
+            GameObject oldItem = this.buffListParent.GetChild(i).gameObject;
+            oldItem.SetActive(false);
+            if (oldItem != this.buffItemTemp)
+                GameObject.Destroy(oldItem);
         }
         // 对所有的buffUI 重新激活
         // 添加buff UI
@@ -363,6 +366,8 @@ public class UIDungeonWalk : BaseUGUI
         float speed = 0.0166666675f * Time.timeScale;
         // 延迟
         yield return new WaitForSeconds((35f) * speed);
+        if (tf == null)
+            yield break;
         tf.gameObject.SetActive(true);
         tf.localScale = new Vector3(0.1f,0.1f,0.1f);
         tf.GetComponent<CanvasGroup>().alpha = 0f;
