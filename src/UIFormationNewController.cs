@@ -895,7 +895,7 @@ public class UIFormationNewController : LIBUnityUIObj<UIFormationNew>
                     // Filling the sixth-man slot moves the sixth man to the next empty slot, if
                     // any.
                     SetSixManIndex();
-                    if (sixManCharacter != null)
+                    if (sixManCharacter != null && sixManIndex != -1)
                     {
                         Debug.Log("111111");
                         m_SelfArmy[sixManIndex] = (CharacterType)sixManCharacter.characterId;
