@@ -603,10 +603,9 @@ public class UIGacha : UIDrawCardBase
 
             if (m_CurrentSelectedGacha.m_GachaPlayStep != null)
             {
-                // Unlike the offer display, this wraps by step 0's totalTimes, not by the step
-                // array length. With 5 total times and 3 steps, a play count of 4 indexes step 4
-                // and goes out of range.
-                var times = m_CurrentSelectedGacha.m_GachaPlayStep[0].GetPlayTimes() % m_CurrentSelectedGacha.m_GachaPlayStep[0].totalTimes;
+                // Like the offer display, this wraps by the step array length, so the rates match
+                // the step offered.
+                var times = m_CurrentSelectedGacha.m_GachaPlayStep[0].GetPlayTimes() % m_CurrentSelectedGacha.m_GachaPlayStep.Length;
                 rateDataList = m_CurrentSelectedGacha.m_GachaPlayStep[times].gachaRateList;
             }
             // Sorts the banner's own rate list in place, so the order persists on the data.
@@ -650,12 +649,17 @@ public class UIGacha : UIDrawCardBase
             m_Txt3Rate.text = (100f - rate5 - rate4).ToString("0.00") + "%";
             m_Txt5Rate4Up.text = rate5_4up.ToString("0.00") + "%";
             m_Txt4Rate4Up.text = (100f - rate5_4up).ToString("0.00") + "%";
-            // The guaranteed-4-star panels are hidden here but never shown again, so they stay
-            // hidden for later banners until the scene reloads.
+            // The guaranteed-4-star panels are hidden for banners without the guarantee and shown
+            // again for the others.
             if (m_CurrentSelectedGacha.gachaPlay10 != null && !m_CurrentSelectedGacha.gachaPlay10.ensure4Star)
             {
                 m_Rate4UpTitlePanel.SetActive(false);
                 m_Rate4UpPanel.SetActive(false);
+            }
+            else
+            {
+                m_Rate4UpTitlePanel.SetActive(true);
+                m_Rate4UpPanel.SetActive(true);
             }
         });
         m_BtnGoToGacha.onClick.AddListener(() => 
