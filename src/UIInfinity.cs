@@ -862,7 +862,7 @@ public class UIInfinity : BaseUGUI
 		
 		// Battle is only allowed on the player's current floor. Other floors show a grey button
 		// with no handler.
-		if (floorIndex == mController.currentLevelTable.sequence) {
+		if (floorIndex == mController.currentLevelTable.sequence && !mController.isOver) {
 			
 			
 			battleBtn.image.material = null;
@@ -987,8 +987,8 @@ public class UIInfinity : BaseUGUI
 			surplusTimesText.gameObject.SetActive(true);
 			if (GameData.GetInstance().Player.playerFight.infinityLastLoseId ==
 			    mController.currentLevelTable.id) {
-				// Same thousandths scale as in RefreshUI. For example, 800 gives a rate of 0.8.
-				diffRate = GFormula.runFormula(ConstantData.Frm_InfinityDiffDecrease,
+				// Same thousandths scale as in RefreshUI. For example, 200 gives a rate of 0.8.
+				diffRate = 1 - GFormula.runFormula(ConstantData.Frm_InfinityDiffDecrease,
 					new double[] {GameData.GetInstance().Player.playerFight.infinityLastLoseCount}) /
 				           1000.0;
 			}
