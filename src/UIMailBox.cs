@@ -142,8 +142,8 @@ public class UIMailBox:MonoBehaviour
         rightMaxBtn.onClick.AddListener(() =>
         {
             // Start of the last page, e.g. 10 mails give 2*4 = 8, shown as page 3. An exact
-            // multiple, such as 8 mails, lands on index 8, past the last mail.
-            int mailIndex = (m_Layout.sortedIconViewList.Count / pageNum) * pageNum;
+            // multiple, such as 8 mails, gives 1*4 = 4, shown as page 2.
+            int mailIndex = ((m_Layout.sortedIconViewList.Count - 1) / pageNum) * pageNum;
             m_Layout.iconScrollRect.TurnToTop();
             m_Layout.iconScrollRect.startIconIndex = mailIndex;
             m_Layout.Build(false, false);
@@ -260,8 +260,8 @@ public class UIMailBox:MonoBehaviour
     }
 
     /// <summary>
-    /// A new selector and a new filter are built on every call, and the filter is reset to All no
-    /// matter which toggle is on.
+    /// A new selector and a new filter are built on every call, and the filter follows whichever
+    /// toggle is on.
     /// </summary>
     private void BuildList()
     {
@@ -277,7 +277,7 @@ public class UIMailBox:MonoBehaviour
             m_Layout.SetIconData(iconList);
 
             m_Filter = new MailFilter();
-            m_Filter.SetFilter(MailFilter.FilterType.All);
+            m_Filter.SetFilter(m_TglSystem.isOn ? MailFilter.FilterType.System : (m_TglFriend.isOn ? MailFilter.FilterType.Friend : MailFilter.FilterType.All));
             m_Layout.SetFilterHandler(m_Filter);
         }
 
