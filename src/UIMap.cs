@@ -128,17 +128,16 @@ public class UIMap : BaseUGUI
     private void InitDetailLEvels()
     {
 		int count = 0;
-		// Counts only the first chapter's block of 10 ID slots (indices 0-9) to decide how many
-		// stage objects to create. ShowDetailLevels later reads up to 10 entries of any chapter by
-		// the same DetailLevels array, so a chapter with more non-zero IDs than chapter 0 would
-		// index past it.
+		// Counts the first chapter's non-empty ID slots (indices 0-9). One stage object is made
+		// for each of the 10 slots, so ShowDetailLevels can fill any chapter. Objects past the
+		// first chapter's count start hidden.
 		for (int i = 0; i < 10; i++) {
 			if (mController.allSmallLevelID [0 + i] != 0) {
 				count++;
 			}
 		}
-        DetailLevels = new GameObject[count];
-        for (int i = 0; i < count; i++)
+        DetailLevels = new GameObject[10];
+        for (int i = 0; i < 10; i++)
         {
 
 				DetailLevels [i] = ResourcesLoad.CloneAsset(normalLevelsTemplate);
@@ -146,6 +145,10 @@ public class UIMap : BaseUGUI
             DetailLevels[i].name = "DetailLevel" + i;
 
             DetailLevels[i].transform.parent = levelListParent.transform;
+            if (i >= count)
+            {
+                DetailLevels[i].SetActive(false);
+            }
         }
     }
 
