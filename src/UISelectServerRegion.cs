@@ -78,19 +78,18 @@ public class UISelectServerRegion : LayoutGroupUGUI
             {
                 uiItem.SetRecomend();
             }
-            // The list index is stored as the click parameter, so mServerRegionList must not be
-            // replaced by a shorter list while these buttons exist.
-            AddBtnDelegateEvent(uiItem.gameObject, OnHandleBtnServer, i);
+            // The region item itself is stored as the click parameter.
+            AddBtnDelegateEvent(uiItem.gameObject, OnHandleBtnServer, mServerRegionList[i]);
         }
     }
 
     private void OnHandleBtnServer(GameObject go)
     {
-        // The index is looked up in the list held now, not the list the buttons were built from.
-        int index = (int)GetClickParameter(go);
+        // The item is the one the button was built from.
+        RegionItem item = (RegionItem)GetClickParameter(go);
         if (OnSelectServer!= null)
         {
-            OnSelectServer(mServerRegionList[index]);
+            OnSelectServer(item);
         }
     }
 }
