@@ -294,7 +294,7 @@ public class UISettlement : BaseUGUI
         }
 
         //机制排名变动
-        TXTtournament currentTable = TournamentReader.GetInstance().GetTable(GameData.GetInstance().GetTournamentTableId(BattleOriginalInfo.GetInstance().selfTournamentOriginalScore, BattleOriginalInfo.GetInstance().selfTournamentOriginalRank));
+        TXTtournament currentTable = TournamentReader.GetInstance().GetTable(GameData.GetInstance().GetTournamentTableId(BattleOriginalInfo.GetInstance().selfTournamentCurrentScore, BattleOriginalInfo.GetInstance().selfTournamentCurrentRank));
         if (currentTable.id != originalTable.id)
         {
             yield return new WaitForSeconds(9 * speedUnit);
@@ -307,7 +307,7 @@ public class UISettlement : BaseUGUI
 
             yield return new WaitForSeconds(3 * speedUnit);
             rankText.transform.DOScale(1.2f, 6 * speedUnit);
-            rankText.text = currentTable.name;
+            rankText.text = LocalizationManager.GetInstance().GetString(currentTable.name);
             yield return new WaitForSeconds(3 * speedUnit);
             rankText.transform.DOScale(1, 3 * speedUnit);
         }
@@ -983,7 +983,7 @@ public class UISettlement : BaseUGUI
             yield return new WaitForSeconds(speedUnit);
             temp = 0;
             lvDelta--;
-            lvText.text = LocalizationManager.GetInstance().GetString("${UI_CHA_27}") + (mSettlementController.originalPlayer.lv - lvDelta);
+            lvText.text = LocalizationManager.GetInstance().GetString("${UI_CHA_27}") + (mSettlementController.nowPlayer.lv - lvDelta);
             expValue.GetComponent<Image>().fillAmount = 0;
         }
         // Step count for the remaining-exp text; temp is 0 after any level-up, so a full bar gives
