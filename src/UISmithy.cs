@@ -388,7 +388,7 @@ public class UISmithy : MonoBehaviour
 			// up. Scroll to the row holding its saved index. Example: index 7 with 4 icons per row
 			// gives start index 4. Stale data is compared against fresh data here; if the item is
 			// no longer listed, currentData stays null.
-			if (currentData.makeUpData.isMaterialEnough && !((EquipmentData)k_LastSelectedItemInList).makeUpData.isMaterialEnough)
+			if (currentData != null && currentData.makeUpData.isMaterialEnough && !((EquipmentData)k_LastSelectedItemInList).makeUpData.isMaterialEnough)
 			{
 				int equipmentIndex = m_SmithyItemSort.GetEquipmentIndex((EquipmentData)k_LastSelectedItemInList);
 				int maxIconInX = m_ItemListLayout.iconScrollRect.GetMaxIconInX();
