@@ -38,6 +38,7 @@ public class UISmithySelectMaterial : MonoBehaviour
 	/// </summary>
 	public void Refresh(EquipmentData srcData)
 	{
+		m_SelectedEquipment = null;
 		m_LayoutGroup.SetIconData(LegendItemIcon.Create(GameData.GetInstance().GetItemDataByTemplateId(srcData.itemid), false));
 		ComSingleSelect comSingleSelect = ComSelect.Build<ComSingleSelect>(base.gameObject);
 		comSingleSelect.onSelect = delegate(IconView iconView)
