@@ -114,9 +114,9 @@ public class UIStartTask : UIQuestBase<StartTaskData>
         int currDay = GameData.GetInstance().GetStartTaskDay();
         // Days beyond the number of toggles fall back to the first tab so the toggle index stays
         // in range.
-        currDay = currDay >= m_TglDay.Length ? 0 : currDay;
+        int tglDay = currDay >= m_TglDay.Length ? 0 : currDay;
         // Turning the toggle on runs its handler, which does the first Refresh.
-        m_TglDay[currDay].isOn = true;
+        m_TglDay[tglDay].isOn = true;
         for( int i = 0 ; i < m_ObjDayLock.Length ; i++ )
         {
             // Days after the current one are shown locked.
