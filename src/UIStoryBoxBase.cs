@@ -91,12 +91,12 @@ public class UIStoryBoxBase : UIMenuBase
         }
         else
         {
-            if (currentText.fadeout.Contains("l"))
+            if (currentText.fadeout.Contains("l") && m_ImgAvatarL != null)
             {
 
                 // On fadeout the avatar stays alive at alpha 0 and is destroyed only when a later
-                // line replaces or clears it without fading; here m_ImgAvatarL is not
-                // null-checked.
+                // line replaces or clears it without fading; the fade runs only when
+                // m_ImgAvatarL exists.
                 m_ImgAvatarL.DOFade(0f, 0.4f);
             }
             else
@@ -154,7 +154,7 @@ public class UIStoryBoxBase : UIMenuBase
         }
         else
         {
-            if (currentText.fadeout.Contains("m"))
+            if (currentText.fadeout.Contains("m") && m_ImgAvatarM != null)
             {
 
                 m_ImgAvatarM.DOFade(0f, 0.4f);
@@ -208,7 +208,7 @@ public class UIStoryBoxBase : UIMenuBase
         }
         else
         {
-            if (currentText.fadeout.Contains("r"))
+            if (currentText.fadeout.Contains("r") && m_ImgAvatarR != null)
             {
 
                 m_ImgAvatarR.DOFade(0f, 0.4f);
