@@ -209,9 +209,9 @@ public class UIStoryTutorialBox : UIStoryBoxBase
             if (m_ImgAvatarL != null)
             {
                 var color = m_ImgAvatarL.color;
-                // Color channels run 0 to 1, so r above 100 holds only if a value outside that
-                // range was stored; otherwise the speaker keeps its current color.
-                if (color.r > 100)
+                // Color channels run 0 to 1, so a speaker dimmed on an earlier line is restored
+                // to white; otherwise the speaker keeps its current color.
+                if (color.r < 1f)
                 {
                     m_ImgAvatarL.color = new Color(1f, 1f, 1f, m_ImgAvatarL.color.a);
                 }
@@ -238,7 +238,7 @@ public class UIStoryTutorialBox : UIStoryBoxBase
             if (m_ImgAvatarR != null)
             {
                 var color = m_ImgAvatarR.color;
-                if (color.r > 100)
+                if (color.r < 1f)
                 {
                     m_ImgAvatarR.color = new Color(1f, 1f, 1f, m_ImgAvatarR.color.a);
                 }
@@ -264,7 +264,7 @@ public class UIStoryTutorialBox : UIStoryBoxBase
             if (m_ImgAvatarM != null)
             {
                 var color = m_ImgAvatarM.color;
-                if (color.r > 100)
+                if (color.r < 1f)
                 {
                     m_ImgAvatarM.color = new Color(1f, 1f, 1f, m_ImgAvatarM.color.a);
                 }
