@@ -73,6 +73,7 @@ public class UITutorialClickComScript : UITutorialScript
             // m_CurTouchResult.
             if (Input.GetMouseButtonDown(0)) // 按下去保存下点到底是什么东西
             {
+                m_CurTouchResult = null;
                 MonoBehaviour inputBehaviour = Search(Input.mousePosition.x, Input.mousePosition.y);
 
                 if (inputBehaviour != null)
@@ -118,8 +119,8 @@ public class UITutorialClickComScript : UITutorialScript
                 }
             }
 
-            // m_CurTouchResult is not cleared after release. A later tap anywhere replays the
-            // press and click on the last target until a new matching press replaces it.
+            // m_CurTouchResult is cleared on each new press, so only a press that starts on the
+            // target leads to a release and click here.
             if (Input.GetMouseButtonUp(0))
             {
                 if (m_CurTouchResult != null)
