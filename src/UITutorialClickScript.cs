@@ -89,9 +89,10 @@ public class UITutorialClickScript : UITutorialScript {
                 PointerEventData data = new PointerEventData(EventSystem.current);
                 data.position = Input.mousePosition;
                 m_CurTouchResult.OnPressUp(data);
-                // onClick fires on every release while a result is stored, and that result is
-                // never cleared.
+                // onClick fires on the release that ends an accepted tap, and the result is then
+                // cleared.
                 onClick.Invoke();
+                m_CurTouchResult = null;
             }
         }
     }
