@@ -83,25 +83,25 @@ public class UITutorialResource : MonoBehaviour
         if (pos.x - m_ImgTipsBG.rectTransform.sizeDelta.x / 2.0f < 0)
         {
             RectTransform rtxt = m_TxtTips.transform as RectTransform;
-            // This negates x instead of setting a sign, and RefreshPos runs every frame. While the
-            // overflow lasts, the text offset keeps toggling side each frame.
-            rtxt.anchoredPosition = new Vector2(-rtxt.anchoredPosition.x, rtxt.anchoredPosition.y);
+            // This sets the sign of x, so repeated calls from RefreshPos every frame keep the text
+            // offset on the same side while the overflow lasts.
+            rtxt.anchoredPosition = new Vector2(Mathf.Abs(rtxt.anchoredPosition.x), rtxt.anchoredPosition.y);
             m_ImgTipsBG.rectTransform.localScale = new Vector3(-1, 1, 1);
         }
         // 在右边显示不完
         else if (pos.x + m_ImgTipsBG.rectTransform.sizeDelta.x / 2.0f > UIRootScript.UIScreenWidth)
         {
             RectTransform rtxt = m_TxtTips.transform as RectTransform;
-            rtxt.anchoredPosition = new Vector2(-rtxt.anchoredPosition.x, rtxt.anchoredPosition.y);
+            rtxt.anchoredPosition = new Vector2(-Mathf.Abs(rtxt.anchoredPosition.x), rtxt.anchoredPosition.y);
             m_ImgTipsBG.rectTransform.localScale = new Vector3(1, 1, 1);
         }
 
         if (pos.y + m_ImgTipsBG.rectTransform.sizeDelta.y / 2.0f > UIRootScript.UIScreenHeight)
         {
             RectTransform rtxt = m_TxtTips.transform as RectTransform;
-            // Overflow at the top mirrors the bubble vertically and places the text on the left,
-            // then fixes the label offset at (0,-8).
-            rtxt.anchoredPosition = new Vector2(-Mathf.Abs(rtxt.anchoredPosition.x), -rtxt.anchoredPosition.y);
+            // Overflow at the top mirrors the bubble vertically and places the text on the left and
+            // below, by sign as above, then fixes the label offset at (0,-8).
+            rtxt.anchoredPosition = new Vector2(-Mathf.Abs(rtxt.anchoredPosition.x), -Mathf.Abs(rtxt.anchoredPosition.y));
             m_ImgTipsBG.rectTransform.localScale = new Vector3(1, -1, 1);
             m_TxtTips.SetLabelPos(0, -8);
         }
