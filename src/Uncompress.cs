@@ -128,6 +128,7 @@ public class Uncompress
         FileStream fs = null;
         int size = 2048;
         int readSize = 0;
+        bool finished = false;
 
         // The timer is never stopped or disposed here, so each call leaves another timer resetting
         // speed.
@@ -193,6 +194,7 @@ public class Uncompress
                 fs = null;
                 yield return null;
             }
+            finished = true;
         }
         finally
         {
@@ -203,10 +205,10 @@ public class Uncompress
                 fs = null;
             }
 
-            // ze is null only when GetNextEntry ran to the end. A non-null ze means the loop was
-            // left early, by an exception or by stopping the coroutine, so the archive is kept and
-            // flagged instead.
-            if (ze != null)
+            // finished is set only when GetNextEntry ran to the end. Otherwise the loop was left
+            // early, or never started, by an exception or by stopping the coroutine, so the archive
+            // is kept and flagged instead.
+            if (ze != null || !finished)
             {
                 Debug.LogError("ze!=null");
                 isMistake = true;//解压错误，要删zip包，下次重新下
