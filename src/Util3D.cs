@@ -117,7 +117,7 @@ public class Util3D
                 string[] allAssets = bundle.GetAllAssetNames();
                 // Returns the shared material rather than a copy, so any changes reach every user
                 // of it.
-                go = (bundle.LoadAsset("assets/resources/" + prefabPath.ToLower() + ".prefab") as UE.Material);
+                go = (bundle.LoadAsset("assets/resources/" + prefabPath.ToLower() + ".mat") as UE.Material);
             }
 
             return go;
@@ -197,10 +197,10 @@ public class Util3D
 
 		if(AppConst.UsePackaging)
 		{
-            // Returns null without attempting a load when the bundle file is absent.
-            if (File.Exists(UE.Application.persistentDataPath + AppConst.ArtResourceUrl + "assets@resources@" + bundlePath.ToLower().Replace("/", "@") + ".asset1"))
+            // Returns null without attempting a load when the bundle file is absent and there is no folder bundle to try.
+            if (File.Exists(UE.Application.persistentDataPath + AppConst.ArtResourceUrl + "assets@resources@" + bundlePath.ToLower().Replace("/", "@") + ".asset1") || bundlePath.Contains("/"))
             {
-                UE.AssetBundle bundle = Libra.Unity.AssetBundleUtil.LoadBundle(UE.Application.persistentDataPath + AppConst.ArtResourceUrl + "assets@resources@" + bundlePath.ToLower().Replace("/", "@") + ".asset1");
+                UE.AssetBundle bundle = File.Exists(UE.Application.persistentDataPath + AppConst.ArtResourceUrl + "assets@resources@" + bundlePath.ToLower().Replace("/", "@") + ".asset1") ? Libra.Unity.AssetBundleUtil.LoadBundle(UE.Application.persistentDataPath + AppConst.ArtResourceUrl + "assets@resources@" + bundlePath.ToLower().Replace("/", "@") + ".asset1") : null;
                 if (bundle == null)
                 {
                     //strip last folder, try to load folder bundle
