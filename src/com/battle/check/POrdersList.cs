@@ -126,12 +126,13 @@ public class POrdersList : g.net.GProtocolClass{
 
 
 	/// <summary>
-	/// All instances hash alike and Equals below matches any POrdersList, so IndexOf in the merge
-	/// and remove methods finds the first element whatever it holds.
+	/// Instances hash and compare by turnNum, so IndexOf in the merge and remove methods finds the
+	/// element of the same turn.
 	/// </summary>
 	public override int GetHashCode ()
 	{
 		int h = 17;
+		h = h * 31 + this.turnNum;
 		return h;
 	}
 
@@ -140,7 +141,7 @@ public class POrdersList : g.net.GProtocolClass{
 	{
 		if (obj is POrdersList) {
 			POrdersList p = (POrdersList)obj;
-return true;
+			return this.turnNum == p.turnNum;
 		}
 		return false;
 	}

@@ -127,8 +127,8 @@ public class POrdersListGather : g.net.GProtocolClass{
 				} else {
 					int perWaveOrdersGatherPos;
 					foreach (POrdersList member in o.perWaveOrdersGather) {
-						// IndexOf uses POrdersList.Equals, which matches any instance, so the
-						// matched element is always the first one if the list is not empty.
+						// IndexOf uses POrdersList.Equals, which matches by turnNum, so a turn
+						// already held is merged and a new turn is appended.
 						perWaveOrdersGatherPos = this.perWaveOrdersGather.IndexOf (member);
 						if (perWaveOrdersGatherPos >= 0) {
 							this.perWaveOrdersGather [perWaveOrdersGatherPos].Replace2 (member);
