@@ -663,9 +663,13 @@ namespace com.tellaren.legend.net.protocol
 				    gameCoin = o.gameCoin;
 				}
 				if (o.isMark(6)) {
-				    // Merges into the existing pSixthCharacter, which must already be non-null
-				    // when the source marks this field.
-				    pSixthCharacter.Replace2(o.pSixthCharacter);
+				    // Merges into the existing pSixthCharacter; with none yet the source object
+				    // is adopted by reference.
+				    if(pSixthCharacter == null) {
+				        pSixthCharacter = o.pSixthCharacter;
+				    } else {
+				        pSixthCharacter.Replace2(o.pSixthCharacter);
+				    }
 				}
 				if (o.isMark(7)) {
 				    num = o.num;
