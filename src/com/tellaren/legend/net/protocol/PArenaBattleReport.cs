@@ -516,7 +516,7 @@ namespace com.tellaren.legend.net.protocol
 		public override int GetHashCode()
 		{
 			int result = 17;
-			result = 37 * result + ((System.Object) battleId).GetHashCode();
+			result = 37 * result + (battleId == null ? 0 : ((System.Object) battleId).GetHashCode());
 			return result;
 		}
 		
