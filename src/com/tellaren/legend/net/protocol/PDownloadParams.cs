@@ -530,7 +530,7 @@ namespace com.tellaren.legend.net.protocol {
 		/// </summary>
 		public void Remove1(PDownloadParams o) {
 			if(o != null) {
-				if(o.isMark(ECharacters)) {
+				if(o.isMark(ECharacters) && characters != null) {
 					foreach(PCharacter i in o.characters) {
 						int eidx = characters.IndexOf(i);
 						if(eidx >= 0) characters.RemoveAt(eidx);
