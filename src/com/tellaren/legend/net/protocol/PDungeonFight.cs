@@ -726,9 +726,13 @@ namespace com.tellaren.legend.net.protocol
                                     }
                                 }
                                 if(o.isMark(14)){
-                                        // The chest is merged into the current object, so it must
-                                        // already exist locally.
-                                        this.dungeonChestContent.Replace2(o.dungeonChestContent);
+                                        // The chest is merged into the current object, or adopted
+                                        // from o when there is none locally yet.
+                                        if(this.dungeonChestContent == null){
+                                                this.dungeonChestContent = o.dungeonChestContent;
+                                        }else{
+                                                this.dungeonChestContent.Replace2(o.dungeonChestContent);
+                                        }
                                 }
                                 if(o.isMark(15)){
                                         this.dungeonShowCharacterID = o.dungeonShowCharacterID;
