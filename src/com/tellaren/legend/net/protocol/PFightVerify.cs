@@ -578,9 +578,16 @@ public class PFightVerify : GProtocolClass
     			this.difficulty = o.difficulty;
     		}
     		if (o.isMark(4)){
-    			// This merges into the existing formation instead of replacing it, so it relies on
-    			// this.battleFormation already being set.
-    			this.battleFormation.Replace2(o.battleFormation);
+    			// This merges into the existing formation instead of replacing it; with none set
+    			// yet, o's formation is adopted.
+    			if(this.battleFormation == null)
+    			{
+    				this.battleFormation = o.battleFormation;
+    			}
+    			else
+    			{
+    				this.battleFormation.Replace2(o.battleFormation);
+    			}
     		}
     		if (o.isMark(5)){
     			// With no list yet, o's list is adopted by reference and no insert callback fires.
@@ -677,16 +684,30 @@ public class PFightVerify : GProtocolClass
     			}
     		}
     		if (o.isMark(8)){
-    			this.sixthCharacter.Replace2(o.sixthCharacter);
+    			if(this.sixthCharacter == null)
+    			{
+    				this.sixthCharacter = o.sixthCharacter;
+    			}
+    			else
+    			{
+    				this.sixthCharacter.Replace2(o.sixthCharacter);
+    			}
     		}
     		if (o.isMark(9)){
     			// The keys are copied to a list before updating. Keys present only here stay, and
     			// keys from o overwrite or are added.
+    			if(this.dungeonBuf == null)
+    			{
+    				this.dungeonBuf = o.dungeonBuf;
+    			}
+    			else
+    			{
     			List<int> keys = new List<int>(o.dungeonBuf.Keys);
 				foreach(int idx in keys)
 				{
 					this.dungeonBuf[idx] = o.dungeonBuf[idx];
 				}
+    			}
     		}
     		if (o.isMark(10)){
     			this.randseed = o.randseed;
