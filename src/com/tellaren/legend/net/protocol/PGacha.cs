@@ -141,6 +141,9 @@ public class PGacha : GProtocolClass{
 				// Merges per key instead of replacing the whole dictionary: keys absent from o
 				// keep their counts here. The keys are copied to a list before the loop so that
 				// o's dictionary is not enumerated while it is being read by key.
+				if(this.totalBuyInfo==null){
+					this.totalBuyInfo=new Dictionary<string,int>();
+				}
 				List<string> keys=new List<string>(o.totalBuyInfo.Keys);
 				foreach(string temp in keys){
 					this.totalBuyInfo[temp]=o.totalBuyInfo[temp];
