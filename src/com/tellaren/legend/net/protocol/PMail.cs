@@ -441,9 +441,13 @@ namespace com.tellaren.legend.net.protocol {
                     this.relationId = o.relationId;
                 }
                 if (o.isMark (13)) {
-                    // Merges into the existing nested gifts record instead of replacing it, so
-                    // this relies on giftsInfo already being set.
-                    giftsInfo.Replace2 (o.giftsInfo);
+                    // Merges into the existing nested gifts record instead of replacing it; with
+                    // no local record, the source record is adopted by reference.
+                    if (this.giftsInfo == null) {
+                        this.giftsInfo = o.giftsInfo;
+                    } else {
+                        giftsInfo.Replace2 (o.giftsInfo);
+                    }
                 }
                 if (o.isMark (14)) {
                     this.relationIndex = o.relationIndex;
