@@ -1750,6 +1750,8 @@ namespace com.tellaren.legend.net.protocol
 		public override int GetHashCode()
 		{
 			int __hash = 17;
+			if(this.pid == null)
+				return __hash;
 			for(int i=0; i<this.pid.Length; i++)
 				__hash = 37*__hash + (int)this.pid[i];
 			return __hash;
