@@ -1062,10 +1062,14 @@ namespace com.tellaren.legend.net.protocol {
 					  }
 				}
 			}
-			// Merges into the existing fiendInfo object instead of swapping it, so any holders of
-			// the current reference see the update.
+			// Merges into the existing fiendInfo object, if there is one, instead of swapping it,
+			// so any holders of the current reference see the update.
 			if (o.isMark((int)46)) {
-				this.fiendInfo.Replace2(o.fiendInfo);
+				if (this.fiendInfo == null) {
+					this.fiendInfo = o.fiendInfo;
+				} else {
+					this.fiendInfo.Replace2(o.fiendInfo);
+				}
 			}
 			if (o.isMark((int)47)) {
 				this.tournamentFightCount = o.tournamentFightCount;
@@ -1080,10 +1084,14 @@ namespace com.tellaren.legend.net.protocol {
 			// The keys are copied to a list first, so the loop enumerates only o's keys.
 			if (o.isMark((int)50)) {
 				// Map
+				if (this.levelsHistory == null) {
+					this.levelsHistory = o.levelsHistory;
+				} else {
 				System.Collections.Generic.List<int> keyList = new System.Collections.Generic.List<int>(o.levelsHistory.Keys);
 				foreach (int key in keyList) {
 						  this.levelsHistory[key] = o.levelsHistory[key];
 				  }
+				}
 			}
 			if (o.isMark((int)51)) {
 				this.volunteerId = o.volunteerId;
@@ -1091,11 +1099,19 @@ namespace com.tellaren.legend.net.protocol {
 			// As with fiendInfo, the current dungeon object is updated through its own Replace2.
 			if (o.isMark((int)53)) {
 				// replaceobj
-				this.dungeon.Replace2(o.dungeon);
+				if (this.dungeon == null) {
+					this.dungeon = o.dungeon;
+				} else {
+					this.dungeon.Replace2(o.dungeon);
+				}
 			}
 			if (o.isMark((int)54)) {
 				// replaceobj
-				this.dungeonEvent.Replace2(o.dungeonEvent);
+				if (this.dungeonEvent == null) {
+					this.dungeonEvent = o.dungeonEvent;
+				} else {
+					this.dungeonEvent.Replace2(o.dungeonEvent);
+				}
 			}
 		}
 		/// <summary>
