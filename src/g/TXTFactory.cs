@@ -461,10 +461,10 @@ string smin_reward_count_2 =data[2];
 if(smin_reward_count_2 == null || smin_reward_count_2.Trim().Equals(string.Empty)){
 smin_reward_count_2 = "0";
 }
-// float.Parse here uses the thread's current culture, so the cell's decimal separator must match
-// it: "1.5" is read as one and a half only where '.' is the decimal separator. A blank cell
+// float.Parse here uses the invariant culture, so the cell's decimal separator must be '.'
+// whatever the system culture: "1.5" is read as one and a half. A blank cell
 // becomes 0f, like the integer columns.
-txtRow.min_reward_count = float.Parse(smin_reward_count_2);
+txtRow.min_reward_count = float.Parse(smin_reward_count_2, System.Globalization.CultureInfo.InvariantCulture);
     
 string sgem_3 =data[3];
 if(sgem_3 == null || sgem_3.Trim().Equals(string.Empty)){
