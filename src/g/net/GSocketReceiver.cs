@@ -79,7 +79,7 @@ namespace g.net
 
 				return len;
 			}
-			return 0;
+			throw new EndOfStreamException();
 		}
 		internal static bool readBR(GConnection connection, BinaryReader br)
 		{
