@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace g.txt
 {
@@ -177,10 +178,9 @@ namespace g.txt
                 t.camera_id_e = (data[3]);
                 str=data[4];
                 if(str==null||str.Trim().Equals(string.Empty))str="0";
-                // float.Parse here uses the current thread culture. On a device whose culture
-                // writes decimals with a comma, a cell such as "0.5" is either rejected or read
-                // with a different value. Empty cells still become 0.
-                t.delay = float.Parse(str);
+                // float.Parse here uses the invariant culture, so a cell such as "0.5" reads the
+                // same on every device. Empty cells still become 0.
+                t.delay = float.Parse(str, CultureInfo.InvariantCulture);
                 str=data[5];
                 if(str==null||str.Trim().Equals(string.Empty))str="0";
                 t.position = int.Parse(str);
@@ -189,13 +189,13 @@ namespace g.txt
                 t.focus = int.Parse(str);
                 str=data[7];
                 if(str==null||str.Trim().Equals(string.Empty))str="0";
-                t.x = float.Parse(str);
+                t.x = float.Parse(str, CultureInfo.InvariantCulture);
                 str=data[8];
                 if(str==null||str.Trim().Equals(string.Empty))str="0";
-                t.y = float.Parse(str);
+                t.y = float.Parse(str, CultureInfo.InvariantCulture);
                 str=data[9];
                 if(str==null||str.Trim().Equals(string.Empty))str="0";
-                t.z = float.Parse(str);
+                t.z = float.Parse(str, CultureInfo.InvariantCulture);
                 str=data[10];
                 if(str==null||str.Trim().Equals(string.Empty))str="0";
                 t.caster = int.Parse(str);
@@ -207,7 +207,7 @@ namespace g.txt
                 t.speedline = int.Parse(str);
                 str=data[13];
                 if(str==null||str.Trim().Equals(string.Empty))str="0";
-                t.shock = float.Parse(str);
+                t.shock = float.Parse(str, CultureInfo.InvariantCulture);
                 str=data[14];
                 if(str==null||str.Trim().Equals(string.Empty))str="0";
                 t.background = int.Parse(str);
