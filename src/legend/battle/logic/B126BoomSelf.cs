@@ -39,9 +39,9 @@ namespace legend.battle.logic
                 List<int> targetList = new List<int>();
                 foreach (Character ch in list)
                 {
-                    // Only positions above 5 are targeted, which is the second side's 6-slot block
-                    // whatever the receiver's own side.
-                    if (ch.IsDead || ch.PosID <= 5)
+                    // Only positions in the other side's 6-slot block
+                    // from the receiver's own side are targeted.
+                    if (ch.IsDead || (ch.PosID <= 5) == (order.characterID <= 5))
                     {
                         continue;
                     }
