@@ -1387,10 +1387,10 @@ namespace legend.battle.logic
                             break;
                         }
                     }
-                    // When the named character is not on the field, the method returns here. No
-                    // buff after this one in the dictionary is applied.
+                    // When the named character is not on the field, this buff is skipped and the
+                    // next one in the dictionary is applied.
                     if (charPos == -1)
-                        return;
+                        continue;
                 }
 
                 switch (pbuff.bufId)
