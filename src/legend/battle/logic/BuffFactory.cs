@@ -1176,6 +1176,7 @@ namespace legend.battle.logic
                 // type's overlay flag is 1. Every other old buff is removed first, so a recast of
                 // the same buffID on a non-overlay type refreshes it rather than stacking.
                 // Permanent buffs are never touched here.
+                int keptDuration = buff.duration;
                 if (c.buffDicList.ContainsKey(buff.buffType))
                 {
                     List<Buff> bListSameType = c.buffDicList[buff.buffType];
@@ -1193,10 +1194,10 @@ namespace legend.battle.logic
                                 // When the same buffID is replaced, the new buff takes the longer
                                 // of the two durations. Recasting a buff with 3 turns left using a
                                 // 2-turn version still leaves 3 turns, because the old duration is
-                                // copied onto the incoming buff before the copy below.
-                                if (oldBuffInList.buffID == buff.buffID && oldBuffInList.duration > buff.duration)
+                                // kept for this target and set on its copy below.
+                                if (oldBuffInList.buffID == buff.buffID && oldBuffInList.duration > keptDuration)
                                 {
-                                    buff.duration = oldBuffInList.duration;
+                                    keptDuration = oldBuffInList.duration;
                                 }
                             }
                             // The flag is set on every non-permanent old buff of this type on the
@@ -1222,6 +1223,7 @@ namespace legend.battle.logic
                 Buff buffInfuture = BuffFactory.GetInstance().CreateBuff(buff.buffType);
                 buffInfuture.CopyBuffDataFrom(buff);
                 buffInfuture.resultValue = buff.resultValue;
+                buffInfuture.duration = keptDuration;
                 buffInfuture.buffCreator = c1;
                 buffInfuture.buffReceiver = c;
                 buffInfuture.buffThirdTarget = buffThirdTarget;
@@ -1386,8 +1388,8 @@ namespace legend.battle.logic
         }
 
         /// <summary>
-        /// Records that a buff took effect, as a separate copy for playback. The copy shows c1's
-        /// current HP as receiverHP, and this action's damage as its result value when a character
+        /// Records that a buff took effect, as a separate copy for playback. The copy shows the
+        /// receiver's current HP as receiverHP, and this action's damage as its result value when a character
         /// result exists.
         /// </summary>
         public void CreatedBuffAddAction(Buff newBuff, ActionResult ar, CharacterResult cr, Turn turn, BuffTimeType timeType, Character c1, Character buffReceiver)
@@ -1395,7 +1397,7 @@ namespace legend.battle.logic
             BuffChangeAfterAction buffChange = new BuffChangeAfterAction();
             buffChange.buff = BuffFactory.GetInstance().CreateBuff(newBuff.buffType);
             buffChange.buff.CopyBuffDataFrom(newBuff);
-			buffChange.buff.receiverHP = c1.cAttribute.HP;
+			buffChange.buff.receiverHP = buffReceiver.cAttribute.HP;
             if (cr != null)
             {
                 buffChange.buff.resultValue = cr.damage;
