@@ -92,9 +92,8 @@ namespace legend.battle.logic
             {
                 return tableDic2[line].GetEnumerator();
             }
-            // For an unknown line the result is default(Enumerator), not an enumerator over an
-            // empty dictionary.
-            return new Dictionary<int, TXTdaily_task>.Enumerator();
+            // For an unknown line the result is an enumerator over an empty dictionary.
+            return new Dictionary<int, TXTdaily_task>().GetEnumerator();
         }
     }
 }
