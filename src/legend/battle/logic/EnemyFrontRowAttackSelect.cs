@@ -31,7 +31,7 @@ namespace legend.battle.logic
 		{
 			List<int> list = new List<int>();
 			// Enemy front row starts at 6 for a caster on side 0 and at 0 for side 1.
-			int num = (charID >= 6) ? 6 : 0;
+			int num = (charID >= 6) ? 0 : 6;
 			int num2 = 0;
 			Character character = null;
 			for (int i = num; i < num + 3; i++)
@@ -45,7 +45,7 @@ namespace legend.battle.logic
 			}
 			if (num2 == 0)
 			{
-				num = ((charID >= 6) ? 9 : 3);
+				num = ((charID >= 6) ? 3 : 9);
 				for (int i = num; i < num + 3; i++)
 				{
 					character = this.battleManager.GetCharacter(i);
