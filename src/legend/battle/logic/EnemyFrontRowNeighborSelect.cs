@@ -44,7 +44,7 @@ namespace legend.battle.logic
 		{
 			List<int> list = new List<int>();
 			GRandom random = this.battleManager.GetRandomG();
-			int num = (charID >= 6) ? 6 : 0;
+			int num = (charID >= 6) ? 0 : 6;
 			// nextInt is given num and num + 2; the next step moves a draw of the middle slot to
 			// the right edge.
 			int num2 = random.nextInt(num, num + 2);
@@ -63,7 +63,7 @@ namespace legend.battle.logic
 			// being alive.
 			while (list.Count == 0)
 			{
-				num = ((charID >= 6) ? 9 : 3);
+				num = ((charID >= 6) ? 3 : 9);
 				num2 = random.nextInt(num, num + 2);
 				if (num2 % 3 == 1)
 				{
@@ -77,7 +77,7 @@ namespace legend.battle.logic
 		public override List<int> GetAllTargetsThatCouldBeSelected(int charID)
 		{
 			List<int> list = new List<int>();
-			int num = (charID >= 6) ? 6 : 0;
+			int num = (charID >= 6) ? 0 : 6;
 			int num2 = 0;
 			for (int i = num; i < num + 3; i++)
 			{
@@ -90,7 +90,7 @@ namespace legend.battle.logic
 			}
 			if (num2 == 0)
 			{
-				num = ((charID >= 6) ? 9 : 3);
+				num = ((charID >= 6) ? 3 : 9);
 				for (int i = num; i < num + 3; i++)
 				{
 					Character character2 = this.battleManager.GetCharacter(i);
