@@ -448,11 +448,9 @@ namespace legend.battle.logic{
                                 }
                             }
 
-                            // The loop counts once per buff in the list, but each pass decrements
-                            // the same topBf. If the list has several buffs, topBf loses that many
-                            // turns of duration. topBf is null when no buff of this type is in
-                            // effect.
-                            for(int i=c.buffDicList[bType].Count-1; i>=0; i--){
+                            // Only topBf loses a turn of duration, once on each round its trigger
+                            // counts. Nothing happens when no buff of this type is in effect.
+                            if(topBf!=null){
                                 if(!topBf.isPermernent){
                                     if(topBf.triggerType == BuffTriggerType.EveryTurn || (topBf.triggerType == BuffTriggerType.Every3Turns && currentTurn.turnID%3==1)){
                                         topBf.duration--;
@@ -661,6 +659,7 @@ namespace legend.battle.logic{
                     if(ord.targets == null){
                         Debug.Log("skill:"+sk.skillTable.name);
                         Debug.Log("target == null:"+ord.orderBuffType);
+                        return null;
                     }
                     foreach(int pos in ord.targets){
                         Character target = battleManager.GetCharacter(pos);
