@@ -47,7 +47,7 @@ namespace legend.battle.logic
 		{
 			int[] newLvExp = new int[2];
 
-			while (expAdd > 0)
+			while (expAdd > 0 && currentLv < maxLv)
 			{
 				// Throws KeyNotFoundException if the current level has no row.
 				TXTFactory.TXTlvup txtLvUp = tableDic[currentLv];
@@ -83,8 +83,8 @@ namespace legend.battle.logic
 					expAdd -= needAdd;
 					currentLv++;
 					currentExp = 0;
-					// Equality check only: if currentLv already starts at or above maxLv, the loop
-					// does not stop here.
+					// A level starting at or above maxLv never enters the loop, so equality suffices
+					// here.
 					if (currentLv == maxLv)
 					{
 						break;
