@@ -26,8 +26,8 @@ namespace legend.battle.logic
 
         public override void DoBuffSignDataDamageAttributeBuffAsAttacker(CharacterAttribute attackerAttr, CharacterAttribute defenderAttr, ActionResult ar, BuffSignData data, CharacterResult cr)
         {
-            // Adds buffRangeValue percent of base damage, e.g. base 200 with value 15 adds 30.
-            attackerAttr.aaData.damage += attackerAttr.aaData.damageBase*buffRangeValue/100;
+            // Adds the accumulated stack value as a percent of base damage, e.g. base 200 with 15 stacked adds 30.
+            attackerAttr.aaData.damage += attackerAttr.aaData.damageBase*data.data/100;
         }
 
         public override void DoBuffSignDataDamageAttributeBuffAsDefender(CharacterAttribute attackerAttr, CharacterAttribute defenderAttr,
