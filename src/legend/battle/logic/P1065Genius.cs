@@ -25,7 +25,7 @@ namespace legend.battle.logic
             {
                 // Example: 150 against 100 gives a ratio of 50; with a step of 10 that is 5, so
                 // plus 5 percent.
-                int diffRatio = intelligentDiffValue*100 / attrTheOther.value[CharAttrType.Intelligent];
+                int diffRatio = attrTheOther.value[CharAttrType.Intelligent] != 0 ? intelligentDiffValue*100 / attrTheOther.value[CharAttrType.Intelligent] : int.MaxValue;
                 // A step of zero would divide by zero, so the bonus is skipped.
                 if (buffBuffNameValue > 0)
                 {
