@@ -26,8 +26,9 @@ namespace legend.battle.logic {
             if(hitTimes <= this.y) {
                 // Adds buffRangeValue percent of base Strength to StrenghtFix each time,
                 // compounding into a fixed sum.
-                this.buffCreator.cAttribute.baseValue[CharAttrType.StrenghtFix] += MathHelper.Percentage(this.buffCreator.cAttribute.baseValue[CharAttrType.Strength], this.buffRangeValue);
-                this.buffCreator.cAttribute.value[CharAttrType.StrengthPlus] = this.buffCreator.cAttribute.baseValue[CharAttrType.StrengthPlus];
+                int strengthAdd = MathHelper.Percentage(this.buffCreator.cAttribute.baseValue[CharAttrType.Strength], this.buffRangeValue);
+                this.buffCreator.cAttribute.baseValue[CharAttrType.StrenghtFix] += strengthAdd;
+                this.buffCreator.cAttribute.value[CharAttrType.StrenghtFix] += strengthAdd;
                 
                 this.CreateAndSendSimpleDoBuffResult(ar, turn, cr);
             }
