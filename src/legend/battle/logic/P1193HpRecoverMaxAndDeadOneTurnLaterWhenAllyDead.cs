@@ -29,6 +29,7 @@ namespace legend.battle.logic
                     // Marks each living ally other than the creator as present.
                     alliesRecoverRecord[index] = 1;
                 }
+                index++;
             }
         }
     }
