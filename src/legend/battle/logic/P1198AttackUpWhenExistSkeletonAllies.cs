@@ -20,11 +20,11 @@ namespace legend.battle.logic
         {
             //计算场上存在骷髏数量
             fix64 skeletonCount = 0;
-            // Scans the six slots of the side holding attrTheOther's position, skipping that slot,
+            // Scans the six slots of the side holding attrWhoHasBuff's position, skipping that slot,
             // empty slots and the dead.
-            for (int i = attrTheOther.posID / 6 * 6; i < (attrTheOther.posID / 6 + 1) * 6; i++)
+            for (int i = attrWhoHasBuff.posID / 6 * 6; i < (attrWhoHasBuff.posID / 6 + 1) * 6; i++)
             {
-                if (attrTheOther.posID == i)
+                if (attrWhoHasBuff.posID == i)
                 {
                     continue;
                 }
