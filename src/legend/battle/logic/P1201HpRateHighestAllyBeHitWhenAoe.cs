@@ -45,9 +45,8 @@ namespace legend.battle.logic
                         }
                     }
 
-                    // The cast truncates, so any best rate below 1 returns here and the other
-                    // targets keep their damage; only a full-HP target leads to redirection.
-                    if ((int)lowestRate == 0)
+                    // No living target with HP left was found, so there is nothing to redirect to.
+                    if (lowestRate == (fix64)0f)
                     {
                         return;
                     }
