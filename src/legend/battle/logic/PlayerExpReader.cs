@@ -49,8 +49,9 @@ namespace legend.battle.logic
                     currentLv++;
                     currentExp = 0;
                     // At the top level any leftover experience is dropped and exp stays 0.
-                    if (currentLv==maxLv)
+                    if (currentLv>=maxLv)
                     {
+                        currentLv = maxLv;
                         break;
                     }
                 }
