@@ -752,15 +752,15 @@ namespace legend.battle.logic {
 		// 2. 攻击后设置状态， 会使得攻击后播放的技能特效播放时就拥有buff状态
 		protected void ProcessSkillBuffs(Character c1, Character c2, ActionResult ar, CharacterResult cr, Turn turn, Order o, bool trigger) { // 由技能触发的buff, 与进攻有关
 			foreach (Buff buff in buffList) {
-
-				if (trigger) {
+				bool buffTrigger = trigger;
+				if (buffTrigger) {
 					bool ret = buff.MeetsBuffCreateCondition(battleManager.GetRandomG(), c1, c2, skillTable.attrribute, cr);
-					trigger = trigger && ret;
+					buffTrigger = buffTrigger && ret;
 				}
 				if (o.athenaAttackGuardPos != -1 && buff.buffType != BuffType.AttackNow) {
-					trigger = false;
+					buffTrigger = false;
 				}
-				if (trigger) {
+				if (buffTrigger) {
 					BuffFactory.GetInstance().AddBuffTo(c1, c2, buff, cr, ar, turn, BuffTimeType.AfterAction);
 					var se = SkillSoundReader.GetInstance().GetTable(SkillSoundReader.GetInstance().GetBuffEffectKey(buff));
 					if (se != null) {
