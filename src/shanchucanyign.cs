@@ -5,7 +5,7 @@ public class shanchucanyign : MonoBehaviour {
 	public canying canyingScript;
 	Animator animator;
 	public GameObject origin;
-	Shader _canyingshader = Shader.Find("Legacy Shaders/Transparent/SpecularX");
+	Shader _canyingshader;
 	public Color _canyingcolor;
 	public float _destorytime = 0.1f;
     [HideInInspector]
@@ -15,6 +15,7 @@ public class shanchucanyign : MonoBehaviour {
     void Start () 
 	{
         
+		_canyingshader = Shader.Find("Legacy Shaders/Transparent/SpecularX");
 		animator = GetComponent<Animator>();
 		// The copy freezes on the source's current state and time; during a transition it keeps
 		// its own default state.
