@@ -53,6 +53,7 @@ public class UIStoryTutorialBox : UIStoryBoxBase
     private bool isFadeInWhite = false;
     private bool endStory = false;
     public bool clickSkip = false;
+    private Coroutine m_ShowDialogRoutine;
 
     string protectname = string.Empty;
 
@@ -357,7 +358,11 @@ public class UIStoryTutorialBox : UIStoryBoxBase
 
         // Effects keyed by serial run after the text starts; index advances last so the serial
         // checks use the current line.
-        StartCoroutine(StartToShowDialog(str, currentText.fadeout));
+        if (m_ShowDialogRoutine != null)
+        {
+            StopCoroutine(m_ShowDialogRoutine);
+        }
+        m_ShowDialogRoutine = StartCoroutine(StartToShowDialog(str, currentText.fadeout));
         Shake(currentText);
         SetMask(currentText);
         SetEffect(currentText);
