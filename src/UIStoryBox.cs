@@ -43,6 +43,7 @@ public class UIStoryBox : UIStoryBoxBase
 	/// </summary>
 	private bool isFadeInBlack;         // 黑屏渐入
 	private bool isFadeInWhite;         // 白屏渐入
+	private Coroutine m_ShowDialogRoutine;
 
 	void Start () 
 	{
@@ -287,7 +288,14 @@ public class UIStoryBox : UIStoryBoxBase
 
 		// The text starts one second after the box was started, measured from startTime, not from
 		// this call.
-		LegendRoot.GetInstance().DoWaitForTime(startTime, 1, () => StartCoroutine(StartToShowDialog(name,currentText.fadeout)));
+		LegendRoot.GetInstance().DoWaitForTime(startTime, 1, () =>
+		{
+			if (m_ShowDialogRoutine != null)
+			{
+				StopCoroutine(m_ShowDialogRoutine);
+			}
+			m_ShowDialogRoutine = StartCoroutine(StartToShowDialog(name,currentText.fadeout));
+		});
 
 		if (currentText.enter == 1)
 			SceneManager3D.GetInstance().EnemyEnter();
