@@ -399,7 +399,7 @@ public class AudioManager : MonoBehaviour
             // while this coroutine waits.
             GameObject tempVoice = m_CurrentVoice;
             AudioClip tempClip = m_CurrentClip;
-            yield return new WaitForSeconds(m_CurrentClip.length * Time.timeScale * 2);
+            yield return new WaitForSecondsRealtime(m_CurrentClip.length * 2);
             Destroy(tempVoice);
             Resources.UnloadAsset(tempClip);
         }
