@@ -62,11 +62,13 @@ public class ShitourenDestroyEffectScript : MonoBehaviour {
             rendererId = 0;
             foreach (Renderer rend in rendererList)
             {
-                for (int i = 0; i < rend.materials.Length; i++)
+                Material[] mats = rend.materials;
+                for (int i = 0; i < mats.Length; i++)
                 {
-                    rend.materials[i] = origRenderers[rendererId].origMaterials[i];
-                    rend.materials[i].shader = origRenderers[rendererId].origMaterials[i].shader;
+                    mats[i] = origRenderers[rendererId].origMaterials[i];
+                    mats[i].shader = origRenderers[rendererId].origMaterials[i].shader;
                 }
+                rend.materials = mats;
                 rendererId++;
             }
 
