@@ -675,7 +675,11 @@ namespace com.tellaren.legend.net.protocol
 				    num = o.num;
 				}
 				if (o.isMark(8)) {
-				    battleFormation.Replace2(o.battleFormation);
+				    if(battleFormation == null) {
+				        battleFormation = o.battleFormation;
+				    } else {
+				        battleFormation.Replace2(o.battleFormation);
+				    }
 				}
 				if (o.isMark(9)) {
 					if(characterList == null) {
@@ -709,7 +713,11 @@ namespace com.tellaren.legend.net.protocol
 				    npcid = o.npcid;
 				}
 				if (o.isMark(11)) {
-				    pArenaBattleReport.Replace2(o.pArenaBattleReport);
+				    if(pArenaBattleReport == null) {
+				        pArenaBattleReport = o.pArenaBattleReport;
+				    } else {
+				        pArenaBattleReport.Replace2(o.pArenaBattleReport);
+				    }
 				}
 				if (o.isMark(12)) {
 				    portrait = o.portrait;
