@@ -2121,7 +2121,14 @@ namespace com.tellaren.legend.net.protocol
                 {
                         // Merges into the existing playerFight instance rather than replacing it,
                         // so references held elsewhere see the update.
-                        this.playerFight.Replace2 (o.playerFight);
+                        if (this.playerFight == null)
+                        {
+                            this.playerFight = o.playerFight;
+                        }
+                        else
+                        {
+                            this.playerFight.Replace2 (o.playerFight);
+                        }
                 }
                 if(o.isMark(7))
                 {
@@ -2197,7 +2204,14 @@ namespace com.tellaren.legend.net.protocol
                 {
                         // Merged into the existing shop object, so its identity is kept across
                         // updates.
-                        this.playerShop.Replace2 (o.playerShop);
+                        if (this.playerShop == null)
+                        {
+                            this.playerShop = o.playerShop;
+                        }
+                        else
+                        {
+                            this.playerShop.Replace2 (o.playerShop);
+                        }
                 }
                 if(o.isMark(17))
                 {
@@ -2210,7 +2224,14 @@ namespace com.tellaren.legend.net.protocol
                 if(o.isMark(20))
                 {
                         // The daily object is merged in place through its own Replace2.
-                        this.daily.Replace2 (o.daily);
+                        if (this.daily == null)
+                        {
+                            this.daily = o.daily;
+                        }
+                        else
+                        {
+                            this.daily.Replace2 (o.daily);
+                        }
                 }
                 if(o.isMark(21))
                 {
@@ -2361,7 +2382,14 @@ namespace com.tellaren.legend.net.protocol
                 if(o.isMark(27))
                 {
                         // The promotion object is merged in place, like the other nested objects.
-                        this.PPromotion.Replace2 (o.PPromotion);
+                        if (this.PPromotion == null)
+                        {
+                            this.PPromotion = o.PPromotion;
+                        }
+                        else
+                        {
+                            this.PPromotion.Replace2 (o.PPromotion);
+                        }
                 }
                 if(o.isMark(28))
                 {
@@ -2393,6 +2421,10 @@ namespace com.tellaren.legend.net.protocol
                     // cannot disturb the enumeration. Keys present here but absent from o are
                     // kept, so this merge never removes entries. Existing keys are overwritten and
                     // new keys added.
+                    if (this.chargeEventInfo == null)
+                    {
+                        this.chargeEventInfo = new Dictionary<short, short>();
+                    }
                     foreach(short k in new List<short>(o.chargeEventInfo.Keys)) 
                     {
                         this.chargeEventInfo[k] = o.chargeEventInfo[k];
@@ -2405,7 +2437,14 @@ namespace com.tellaren.legend.net.protocol
                 if(o.isMark(36))
                 {
                         // challengeInfo is merged in place through its Replace2.
-                        this.challengeInfo.Replace2 (o.challengeInfo);
+                        if (this.challengeInfo == null)
+                        {
+                            this.challengeInfo = o.challengeInfo;
+                        }
+                        else
+                        {
+                            this.challengeInfo.Replace2 (o.challengeInfo);
+                        }
                 }
                 if(o.isMark(37))
                 {
@@ -2471,7 +2510,14 @@ namespace com.tellaren.legend.net.protocol
                 if(o.isMark(44))
                 {
                         // gacha is merged in place, not replaced.
-                        this.gacha.Replace2 (o.gacha);
+                        if (this.gacha == null)
+                        {
+                            this.gacha = o.gacha;
+                        }
+                        else
+                        {
+                            this.gacha.Replace2 (o.gacha);
+                        }
                 }
                 if(o.isMark(45))
                 {
@@ -2523,6 +2569,10 @@ namespace com.tellaren.legend.net.protocol
                 {
                     // Same key-by-key merge as chargeEventInfo: the indexer adds or overwrites,
                     // and keys missing from o survive.
+                    if (this.gachaCount == null)
+                    {
+                        this.gachaCount = new Dictionary<int, int>();
+                    }
                     foreach(int k in new List<int>(o.gachaCount.Keys)) 
                     {
                         this.gachaCount[k] = o.gachaCount[k];
@@ -2550,6 +2600,10 @@ namespace com.tellaren.legend.net.protocol
                 {
                     // collectionPersonal merges key by key. Stale keys remain, and matching keys
                     // take o's value.
+                    if (this.collectionPersonal == null)
+                    {
+                        this.collectionPersonal = new Dictionary<int, int>();
+                    }
                     foreach(int k in new List<int>(o.collectionPersonal.Keys)) 
                     {
                         this.collectionPersonal[k] = o.collectionPersonal[k];
