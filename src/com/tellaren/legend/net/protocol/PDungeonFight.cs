@@ -614,8 +614,11 @@ namespace com.tellaren.legend.net.protocol
                                 }
                                 if(o.isMark(4)){
                                         // The keys are copied first. Entries from o are added or
-                                        // overwritten, and keys that o lacks are kept. This branch
-                                        // expects both maps to be non-null.
+                                        // overwritten, and keys that o lacks are kept. A map missing
+                                        // here starts empty.
+                                        if(this.dungeonBufList == null){
+                                                this.dungeonBufList = new Dictionary<int,PDungeonBuf>();
+                                        }
                                         List<int> tempdungeonBufListkeys = new List<int>(o.dungeonBufList.Keys);
                                         foreach (int tempdungeonBufListkey in tempdungeonBufListkeys) {
                                                 dungeonBufList [tempdungeonBufListkey] = o.dungeonBufList [tempdungeonBufListkey];
