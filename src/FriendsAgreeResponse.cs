@@ -17,7 +17,7 @@ public class FriendsAgreeResponse : GResponse
         base.OnGetData();
         foreach (com.tellaren.legend.net.protocol.PFriend f1 in GameData.GetInstance().FriendList)
         {
-            if (f1.friendId == GameData.GetInstance().LastAgreeFriendId)
+            if (GameData.GetInstance().IsSamePid(f1.friendId, GameData.GetInstance().LastAgreeFriendId))
             {
                 // Changed in place, so any holder of the same object sees the update.
                 f1.friendRelation = true;
