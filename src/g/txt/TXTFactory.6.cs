@@ -229,11 +229,11 @@ namespace g.txt
                 string 
                 str=data[3];
                 if(str==null||str.Trim().Equals(string.Empty))str="0";
-                t.e_delay = float.Parse(str);
+                t.e_delay = float.Parse(str, CultureInfo.InvariantCulture);
                 t.sound = (data[4]);
                 str=data[5];
                 if(str==null||str.Trim().Equals(string.Empty))str="0";
-                t.s_delay = float.Parse(str);
+                t.s_delay = float.Parse(str, CultureInfo.InvariantCulture);
                 str=data[6];
                 if(str==null||str.Trim().Equals(string.Empty))str="0";
                 t.hitted = int.Parse(str);
@@ -299,12 +299,12 @@ namespace g.txt
                 if(str==null||str.Trim().Equals(string.Empty))str="0";
                 // onfire3 and onhit4 parse as floats, while onhit3 and onfire4 stay text. Swapping
                 // these columns in the table would make a text value reach float.Parse and throw.
-                t.onfire3 = float.Parse(str);
+                t.onfire3 = float.Parse(str, CultureInfo.InvariantCulture);
                 t.onhit3 = (data[20]);
                 t.onfire4 = (data[21]);
                 str=data[22];
                 if(str==null||str.Trim().Equals(string.Empty))str="0";
-                t.onhit4 = float.Parse(str);
+                t.onhit4 = float.Parse(str, CultureInfo.InvariantCulture);
                 t.shake = (data[23]);
                 t.path = (data[24]);
                 t.audio = (data[25]);
@@ -480,8 +480,8 @@ namespace g.txt
                 t.bwover = sbyte.Parse(str);
                 str=data[16];
                 if(str==null||str.Trim().Equals(string.Empty))str="0";
-                // delay follows the same culture-dependent float parse as the other float columns.
-                t.delay = float.Parse(str);
+                // delay follows the same invariant-culture float parse as the other float columns.
+                t.delay = float.Parse(str, CultureInfo.InvariantCulture);
                 t.npc_voice = (data[17]);
                 t.sound_effect = (data[18]);
                 t.bgm = (data[19]);
