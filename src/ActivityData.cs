@@ -40,7 +40,7 @@ public class ActivityData
         }
         else
         {
-            DateTime localEndTime = DateTime.Parse(endTime);
+            DateTime localEndTime = DateTime.Parse(endTime, System.Globalization.CultureInfo.InvariantCulture);
             m_IsExpired = TimeUtil.GetNetworkTime() > localEndTime;
         }
 
@@ -52,7 +52,7 @@ public class ActivityData
         }
         else
         {
-            DateTime localStartTime = DateTime.Parse(startTime);
+            DateTime localStartTime = DateTime.Parse(startTime, System.Globalization.CultureInfo.InvariantCulture);
             m_IsStart = TimeUtil.GetNetworkTime() >= localStartTime;
         }
 
