@@ -705,9 +705,8 @@ public class DungeonActivityScript : MonoBehaviour
             {
                 return;
             }
-            // This throws if dungeonEnemyList is null; this branch expects the list to already
-            // exist.
-            if (GameData.GetInstance().Player.playerFight.dungeonEvent.dungeonEnemyList.Count <= 0)
+            // A missing or empty saved list is rolled again from the seed.
+            if (GameData.GetInstance().Player.playerFight.dungeonEvent.dungeonEnemyList == null || GameData.GetInstance().Player.playerFight.dungeonEvent.dungeonEnemyList.Count <= 0)
             {    
                 List<PDungeonEnemy> dEnemies = DungeonEnemyUtil.RandomGenerateEnemiesInEvent(GameData.GetInstance().Player.playerFight.dungeonEvent.dungeonRandseed, currentPoint.id);
                 GameData.GetInstance().Player.playerFight.dungeonEvent.dungeonEnemyList = dEnemies;
