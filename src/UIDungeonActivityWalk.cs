@@ -254,8 +254,7 @@ public class UIDungeonActivityWalk : BaseUGUI
 
 	/// <summary>
 	/// Buffs in newDungeonBuff are skipped here and built by ShowNewBuffAnimation, so each buff
-	/// gets one item. Older items are only deactivated, not destroyed, so they stay under
-	/// buffListParent.
+	/// gets one item. Older items are deactivated and destroyed, all but the template.
 	/// </summary>
 	private void SetBuffListUI()
 	{
@@ -269,6 +268,8 @@ public class UIDungeonActivityWalk : BaseUGUI
 		for (int i = 0; i < buffListParent.childCount; i++)
 		{
 			buffListParent.GetChild(i).gameObject.SetActive(false);
+			if (buffListParent.GetChild(i).gameObject != buffItemTemp)
+				Destroy(buffListParent.GetChild(i).gameObject);
 		}
 
 		
@@ -366,6 +367,8 @@ public class UIDungeonActivityWalk : BaseUGUI
 		//DelayShow of buff
 		yield return new WaitForSeconds(speed * 35);
 
+		if (tf == null)
+			yield break;
 		
 		tf.gameObject.SetActive(true);
 		
