@@ -870,8 +870,8 @@ public class UIArenaController : LIBUnityUIObj<UIArena>
 
     void OnExchangeChar(int i, int j)
     {
-        // Only the leader index is bounded at 5 here; the swap itself still indexes formationID
-        // with both i and j.
+        // The leader index follows a swap, and the swap happens, only when the target slot is one
+        // of the six slots.
         int large = i <= j ? j : i;
         int small = i >= j ? j : i;
 
@@ -890,10 +890,13 @@ public class UIArenaController : LIBUnityUIObj<UIArena>
             }
         }
 
-        int temp1 = formationID[large];
-        int temp2 = formationID[small];
-        formationID[large] = temp2;
-        formationID[small] = temp1;
+        if (large <= 5)
+        {
+            int temp1 = formationID[large];
+            int temp2 = formationID[small];
+            formationID[large] = temp2;
+            formationID[small] = temp1;
+        }
 
         UIScript.SetFormation();
     }
