@@ -21,8 +21,14 @@ namespace Legend.Tests
 		/// <summary>Starts the engine and lays the shipped tables and formulas out as the patch download leaves them.</summary>
 		public BattleTests()
 		{
-			string persistent = Path.Combine(m_Root, "persistent");
-			Engine.Init(Path.Combine(m_Root, "data"), persistent);
+			LayOut(m_Root);
+		}
+
+		/// <summary>Starts the engine on the folder root and lays the shipped tables and formulas out there.</summary>
+		internal static void LayOut(string root)
+		{
+			string persistent = Path.Combine(root, "persistent");
+			Engine.Init(Path.Combine(root, "data"), persistent);
 			string data = Path.Combine(DataTests.Root(), "src", "Data");
 			Directory.CreateDirectory(Path.Combine(persistent, "Config"));
 			Directory.CreateDirectory(Path.Combine(persistent, "Formula"));
@@ -65,9 +71,8 @@ namespace Legend.Tests
 			ExecuteEvents.Execute(go, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
 		}
 
-		// The test scene: its root object holds the bench; slots 0 and 6 get a character each, then Start runs three battles.
-		[Fact]
-		public void BenchWritesTheWinnerOfEachBattle()
+		// The test scene: its root object holds the bench.
+		static BattleTestConfigUIScript OpenBench()
 		{
 			Prefab<BattleTestConfigItem>("UI/BattleTestItem");
 			Prefab<BattleTestEquipItem>("UI/BattleTestEquip");
@@ -75,6 +80,14 @@ namespace Legend.Tests
 			Engine.Frame();
 			BattleTestConfigUIScript bench = GameObject.Find("BattleTestConfig").GetComponent<BattleTestConfigUIScript>();
 			Engine.Frame();
+			return bench;
+		}
+
+		// The bench: slots 0 and 6 get a character each, then Start runs three battles.
+		[Fact]
+		public void BenchWritesTheWinnerOfEachBattle()
+		{
+			BattleTestConfigUIScript bench = OpenBench();
 			BattleTestConfigItem[] items = Enumerable.Range(0, 12).Select(i => GameObject.Find("Canvas").transform.Find("Char" + i).GetComponent<BattleTestConfigItem>()).ToArray();
 			items[0].charDropDown.value = items[0].charDropDown.options.FindIndex(o => o.text.StartsWith("Knight "));
 			items[6].charDropDown.value = items[6].charDropDown.options.FindIndex(o => o.text.StartsWith("Slime "));
@@ -85,6 +98,26 @@ namespace Legend.Tests
 			Assert.Equal(new[] { "True", "True", "True" }, Regex.Matches(log, "是否胜利：(\\w+)").Select(m => m.Groups[1].Value));
 			Assert.Contains("角色名字:Slime", log);
 			Assert.Equal("3/3", bench.logicProgressBarText.text);
+		}
+
+		// The slot shown (0, a Knight) is dragged onto slot 1: the bench swaps the two, its panel now slot 1's; a character
+		// id typed then goes to the slot the panel shows.
+		[Fact]
+		public void BenchTypedIdGoesToTheShownSlotAfterASwap()
+		{
+			BattleTestConfigUIScript bench = OpenBench();
+			BattleTestConfigItem shown = GameObject.Find("Canvas").transform.Find("Char0").GetComponent<BattleTestConfigItem>();
+			shown.charDropDown.value = shown.charDropDown.options.FindIndex(o => o.text.StartsWith("Knight "));
+			GameObject from = GameObject.Find("Canvas").transform.Find("Pos0").gameObject, to = GameObject.Find("Canvas").transform.Find("Pos1").gameObject;
+			PointerEventData drag = new PointerEventData(EventSystem.current) { position = (to.transform as RectTransform).anchoredPosition + new Vector2(Screen.width / 2, Screen.height / 2) };
+			ExecuteEvents.Execute(from, drag, ExecuteEvents.beginDragHandler);
+			ExecuteEvents.Execute(from, drag, ExecuteEvents.dragHandler);
+			ExecuteEvents.Execute(from, drag, ExecuteEvents.endDragHandler);
+			Assert.Equal(1, shown.pos);
+			bench.charTypeInput.text = "2";
+			bench.charTypeInput.onEndEdit.Invoke("2");
+			Assert.Equal(2, LocalTestApp.GetInstance().testChars[1].charType);
+			Assert.Equal(-1, LocalTestApp.GetInstance().testChars[0].charType);
 		}
 
 		// A headless battle as the bench runs it (LocalTestApp slots, AutoBattleCalculator), one turn per frame; returns each turn's actions.
@@ -196,6 +229,28 @@ namespace Legend.Tests
 			}
 		}
 
+		// The front-row skills aim at the other side's front row, and at its back row once that is empty, from either side.
+		[Fact]
+		public void FrontRowSkillsAimAtTheOtherSide()
+		{
+			AutoBattleCalculator calc = Local(7, (0, 1, 30), (3, 2, 30), (7, 21, 30), (9, 35, 30));
+			BattleManager bm = calc.battleManager;
+			bm.InitEnemy();
+			Skill[] skills = { new EnemyFrontRowAttackSelect(), new EnemyAnyOneInFrontRowSelect(), new EnemyFrontRowNeighborSelect() };
+			foreach (Skill s in skills)
+			{
+				s.Init(bm);
+				Assert.Equal(new[] { 7 }, s.GetAllTargetsThatCouldBeSelected(0));
+				Assert.Equal(new[] { 0 }, s.GetAllTargetsThatCouldBeSelected(9));
+			}
+			bm.GetCharacter(0).IsDead = bm.GetCharacter(7).IsDead = true;
+			foreach (Skill s in skills)
+			{
+				Assert.Equal(new[] { 9 }, s.GetAllTargetsThatCouldBeSelected(3));
+				Assert.Equal(new[] { 3 }, s.GetAllTargetsThatCouldBeSelected(9));
+			}
+		}
+
 		// Two priests that cannot finish each other: the battle stops at the formula's turn limit (30) as a loss.
 		[Fact]
 		public void TurnLimitEndsTheBattleAsALoss()
@@ -206,6 +261,38 @@ namespace Legend.Tests
 			Assert.True(calc.battleManager.GPlayer.isEnd);
 			Assert.Equal(1, calc.battleManager.GPlayer.winTeam);
 			Assert.False(calc.battleManager.GetCharacter(0).IsDead || calc.battleManager.GetCharacter(6).IsDead);
+		}
+
+		// Dungeon boons: one for a hero the formation left out is skipped, and the team's defence boon after it still applies.
+		[Fact]
+		public void DungeonBoonAfterOneForAnAbsentHeroStillApplies()
+		{
+			AutoBattleCalculator calc = Local(7, (0, 1, 30), (6, 21, 30));
+			int defence = calc.battleManager.GetCharacter(0).cAttribute.baseValue[CharAttrType.Defence];
+			BattleManagerData data = BattleOriginalInfo.GetInstance().battleManagerData;
+			data.BattleType = BattleType.DUNGEON;
+			data.AttackerCharacterList.Add(new com.tellaren.legend.net.protocol.PCharacter { id = 5, characterId = 3 });
+			data.dungeonBuff.Add(1, new com.tellaren.legend.net.protocol.PDungeonBuf { bufId = (int)PDungeonBufType.DEF_RES, bufVal = 10, bufCid = 5 });
+			data.dungeonBuff.Add(2, new com.tellaren.legend.net.protocol.PDungeonBuf { bufId = (int)PDungeonBufType.FULL_DEF, bufVal = 50 });
+			calc.BattleManagerInit();
+			Assert.Equal(defence + defence * 50 / 100, calc.battleManager.GetCharacter(0).cAttribute.baseValue[CharAttrType.Defence]);
+		}
+
+		// A won battle that takes the player from level 2 to 4: the settlement's exp bar fills once per level gained and
+		// its level label counts up to the new level.
+		[Fact]
+		public void SettlementLevelLabelCountsUpToTheNewLevel()
+		{
+			GameApp.GetInstance().InitConfig();
+			BattleOriginalInfo.GetInstance().Result = true;
+			UISettlementController controller = new UISettlementController();
+			controller.SetData(new com.tellaren.legend.net.protocol.PPlayer { lv = 2, exp = 100 }, new com.tellaren.legend.net.protocol.PPlayer { lv = 4, exp = 200 });
+			UISettlement settlement = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("UI/Settlement/UISettlement"))).GetComponent<UISettlement>();
+			settlement.SetController(controller);
+			typeof(UISettlement).GetField("charItems", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(settlement, new List<GameObject>());
+			settlement.StartCoroutine((System.Collections.IEnumerator)typeof(UISettlement).GetMethod("ExpBarAnimation", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(settlement, null));
+			Engine.Frames(300);
+			Assert.Equal(LocalizationManager.GetInstance().GetString("${UI_CHA_27}") + 4, settlement.lvText.text);
 		}
 	}
 }
