@@ -151,6 +151,57 @@ namespace Legend.Tests
 			}
 		}
 
+		// A server that closes the socket without its close message: the client reports the loss and connects again,
+		// login first, for the next request.
+		[Fact]
+		public void ConnectionClosedByTheServerIsReportedAndReconnects()
+		{
+			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+			listener.Start();
+			int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+			GSocketConnection connection = new GSocketConnection("127.0.0.1", port, int.MaxValue, 1000, new PLogin(), 1001, GProtocolFactory.newInstance, "test");
+			try
+			{
+				var accept = listener.AcceptTcpClientAsync();
+				Assert.True(accept.Wait(5000));
+				accept.Result.Close();
+				WaitFor<GSocketEvent>(connection, e => e.GetStype() == GSocketEventType.CLOSE_CAUSE_SHUTDOWN);
+
+				connection.Send(new GetPlayerDataRequest().SocketRequest);
+				accept = listener.AcceptTcpClientAsync();
+				Assert.True(accept.Wait(5000));
+				NetworkStream s = accept.Result.GetStream();
+				s.ReadTimeout = 5000;
+				s.Write(ServerFrame(GProtocolCodes.NET_ACTIVE, "server-key", 0));
+				byte flags;
+				GSocketResponse first = GSocketResponse.Build(ClientFrameToPacket(s, new Decrypter("server-key"), out flags), GProtocolFactory.newInstance);
+				Assert.Equal(1000, first.GetProtocolCode());
+			}
+			finally
+			{
+				connection.Shutdown();
+				listener.Stop();
+			}
+		}
+
+		// A player update that brings the fiend record to a player who had none: the record is taken and the fields after
+		// it are merged too.
+		[Fact]
+		public void PlayerUpdateTakesAFiendRecordTheLocalPlayerLacks()
+		{
+			PPlayer local = new PPlayer();
+			local.playerFight = new PPlayerFight();
+			PPlayer update = new PPlayer();
+			update.playerFight = new PPlayerFight();
+			update.playerFight.fiendInfo = new PPlayerFightFiend();
+			update.playerFight.volunteerId = 7;
+
+			local.Replace2(update);
+
+			Assert.Same(update.playerFight.fiendInfo, local.playerFight.fiendInfo);
+			Assert.Equal(7, local.playerFight.volunteerId);
+		}
+
 		static T WaitFor<T>(GConnection connection, Func<T, bool> match) where T : GSocketMessage
 		{
 			Stopwatch watch = Stopwatch.StartNew();
