@@ -41,7 +41,7 @@ namespace Legend.Tests
 			}
 		}
 
-		sealed class OwnCopies : AssemblyLoadContext
+		internal sealed class OwnCopies : AssemblyLoadContext
 		{
 			readonly string m_Dir;
 

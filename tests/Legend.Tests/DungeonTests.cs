@@ -1,4 +1,12 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using g.net;
+using Servers;
+using UnityEngine;
 using Xunit;
 
 namespace Legend.Tests
@@ -146,6 +154,41 @@ namespace Legend.Tests
 			HostRun.InOrder(s_RunLog.Value, "send request 1104", "send request 1037", "Priest 施放技能 Heal",
 				"HUD/Center/HPBars/HPBar(Clone)/HPText \"650\"", "HUD/Center/HPBars/HPBar(Clone)/HPText \"873\"", "Priest 施放技能 Heal",
 				"IsVictory?True", "0:650,1:900,6:0,7:0,");
+		}
+
+		// The event floor's shop shows each good's table stock (5) less the count the server keeps of it bought (1120):
+		// a Potion bought leaves 4, the goods not bought keep 5. The game keeps its state in statics, so the check runs on
+		// fresh copies of its assemblies, as CampaignTests' run does.
+		[Fact]
+		public void EventDungeonShopStockFallsByTheCountBought()
+		{
+			string dir = Path.GetDirectoryName(typeof(DungeonTests).Assembly.Location);
+			Assembly own = new CampaignTests.OwnCopies(dir).LoadFromAssemblyPath(typeof(DungeonTests).Assembly.Location);
+			try
+			{
+				own.GetType(typeof(DungeonTests).FullName).GetMethod(nameof(ShopStock), BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+			}
+			catch (TargetInvocationException e)
+			{
+				ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+			}
+		}
+
+		static void ShopStock()
+		{
+			string root = Path.Combine(Path.GetTempPath(), "shop-" + Guid.NewGuid().ToString("N"));
+			BattleTests.LayOut(root);
+			GameApp.GetInstance().InitConfig();
+			using (GameServer server = new GameServer(new PlayerState(new DataTables(Path.Combine(DataTests.Root(), "src", "Data")))))
+			{
+				GameData.GetInstance().Player = server.State.Player;
+				server.State.GiveItem(3101, 2);
+				Replies.Table[1120](server, GSocketResponse.Build(Wire.Frame(1, 1120, new object[] { 1, (short)1 }).Skip(4).ToArray(), Wire.Factory));
+			}
+			MethodInfo goods = typeof(LogicDungeonEventShop).GetMethod("GetGoodsList", BindingFlags.Instance | BindingFlags.NonPublic);
+			List<GoodsData> list = (List<GoodsData>)goods.Invoke(new LogicDungeonEventShop(), null);
+			Assert.Equal(new[] { 4, 5, 5 }, list.Select(g => g.purchaseTimes));
+			Directory.Delete(root, true);
 		}
 	}
 }
