@@ -52,7 +52,7 @@ public class AnnouncementData
         }
         else
         {
-            DateTime localEndTime = DateTime.Parse(endTime);
+            DateTime localEndTime = DateTime.Parse(endTime, System.Globalization.CultureInfo.InvariantCulture);
             m_IsExpired = TimeUtil.GetNetworkTime() > localEndTime;
         }
 
@@ -63,7 +63,7 @@ public class AnnouncementData
         }
         else
         {
-            DateTime localStartTime = DateTime.Parse(startTime);
+            DateTime localStartTime = DateTime.Parse(startTime, System.Globalization.CultureInfo.InvariantCulture);
             m_IsStart = TimeUtil.GetNetworkTime() >= localStartTime;
             // Release date is only set when a start time exists, shown as e.g. 2024.03.05.
             m_ReleaseDate = localStartTime.ToString("yyyy.MM.dd");
