@@ -918,8 +918,8 @@ public class UIMapController : LIBUnityUIObj<HUDCityStateBar>, ITapObjectListene
         {
             System.DateTime now = TimeUtil.GetNetworkTime();
             //添加time判断只有在活动时间内的活动才能显示
-            System.DateTime beginTime = System.DateTime.Parse(activityTable.Current.Value.begin_time);
-            System.DateTime endTime = System.DateTime.Parse(activityTable.Current.Value.end_time);
+            System.DateTime beginTime = System.DateTime.Parse(activityTable.Current.Value.begin_time, System.Globalization.CultureInfo.InvariantCulture);
+            System.DateTime endTime = System.DateTime.Parse(activityTable.Current.Value.end_time, System.Globalization.CultureInfo.InvariantCulture);
 
             // Only activities strictly between begin and end time show. DateTime.Parse throws on a
             // bad table string.
