@@ -242,8 +242,8 @@ public class UIActivityLevel : BaseUGUI
 			KeyValuePair<int,TXTlevelactivity> p1;
 			while (iter.MoveNext()) {
 				p1 = iter.Current;
-				DateTime lastTime = DateTime.Parse (p1.Value.begin_time);
-				DateTime setTime = DateTime.Parse (p1.Value.end_time);
+				DateTime lastTime = DateTime.Parse (p1.Value.begin_time, System.Globalization.CultureInfo.InvariantCulture);
+				DateTime setTime = DateTime.Parse (p1.Value.end_time, System.Globalization.CultureInfo.InvariantCulture);
 				DateTime nowtime = TimeUtil.GetNetworkTime ();
 				// A level is listed if the player has no record for its group, or if that record's
 				// point is not zero.
