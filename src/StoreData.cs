@@ -33,8 +33,8 @@ public class StoreData
             this.hasLimitTimeOpen = true;
             // Convert.ToDateTime throws on text it can't parse, and close_time is read here
             // without its own empty check.
-            this.openTime = Convert.ToDateTime(mm.open_time);
-            this.closeTime = Convert.ToDateTime(mm.close_time);
+            this.openTime = Convert.ToDateTime(mm.open_time, System.Globalization.CultureInfo.InvariantCulture);
+            this.closeTime = Convert.ToDateTime(mm.close_time, System.Globalization.CultureInfo.InvariantCulture);
         }
     }
 }
