@@ -92,15 +92,15 @@ public class LogicEnergyShop: LIBUnityUIObj<UIBaseShop>
             // expected to parse as well, or Convert.ToDateTime throws.
             if (item.limit_start != string.Empty && item.limit_start != null)
             {
-                goodsData.openTime = Convert.ToDateTime(item.limit_start);
-                goodsData.closeTime = Convert.ToDateTime(item.limit_end);
+                goodsData.openTime = Convert.ToDateTime(item.limit_start, System.Globalization.CultureInfo.InvariantCulture);
+                goodsData.closeTime = Convert.ToDateTime(item.limit_end, System.Globalization.CultureInfo.InvariantCulture);
             }
             // The timed first-purchase discount applies only when both of its dates are present.
             if (item.limited_time_first_discount_start != string.Empty && item.limited_time_first_discount_start != null
                 && item.limited_time_first_discount_end != string.Empty && item.limited_time_first_discount_end != null)
             {
-                goodsData.limitedDFDStartTime = Convert.ToDateTime(item.limited_time_first_discount_start);
-                goodsData.limitedDFDEndTime = Convert.ToDateTime(item.limited_time_first_discount_end);
+                goodsData.limitedDFDStartTime = Convert.ToDateTime(item.limited_time_first_discount_start, System.Globalization.CultureInfo.InvariantCulture);
+                goodsData.limitedDFDEndTime = Convert.ToDateTime(item.limited_time_first_discount_end, System.Globalization.CultureInfo.InvariantCulture);
                 goodsData.limitedTimeDailyFirstDiscountPrice = item.limited_time_first_discount_price;
             }
             goodsData.dailyFirstDiscountPrice = item.daily_first_discount_price;
