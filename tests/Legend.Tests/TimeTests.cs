@@ -18,5 +18,19 @@ namespace Legend.Tests
 			Assert.True(refresh.isTimeUp);
 			Assert.Equal("00:00:00", refresh.remainingTimeStr);
 		}
+
+		/// <summary>A daily refresh (no weekday), as the challenge arena's chances use, falls on the next day at its hour.</summary>
+		[Fact]
+		public void DailyRefreshFallsOnTheNextDay()
+		{
+			DateTime monday = new DateTime(2026, 1, 5, 5, 0, 0);
+			TimeUtil.Update(TimeUtil.DateTimeToStamp(monday.AddHours(23)), 0);
+			Assert.False(TimeUtil.CheckRefreshTime(monday, 5));
+			TimeUtil.Update(TimeUtil.DateTimeToStamp(monday.AddHours(25)), 0);
+			Assert.True(TimeUtil.CheckRefreshTime(monday, 5));
+			DateTime saturday = monday.AddDays(5);
+			TimeUtil.Update(TimeUtil.DateTimeToStamp(saturday.AddHours(25)), 0);
+			Assert.True(TimeUtil.CheckRefreshTime(saturday, 5));
+		}
 	}
 }
