@@ -40,6 +40,26 @@ namespace Legend.Tests
 				"T_1/m_IconGoods/NumValue \"<color=#FFFFFFFF>3</color>\"", "UIAlertDialog/m_TxtMsg \"Not enough gems.\"");
 		}
 
+		// The event shop's window from its table row (marketmanager: 2016-01-01 to 2030-01-01) reads the same on a device whose
+		// calendar is the Thai Buddhist one, so the shop list still finds it open in 2026.
+		[Fact]
+		public void EventShopWindowHoldsOnAThaiCalendarDevice()
+		{
+			System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+			System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("th-TH");
+			try
+			{
+				StoreData store = new StoreData();
+				store.Init(new g.txt.TXTFactory.TXTmarketmanager { market_type = 5, unlock_level = 1, open_time = "2016-01-01 00:00:00", close_time = "2030-01-01 00:00:00" });
+				DateTime now = new DateTime(2026, 1, 5);
+				Assert.True(now >= store.openTime && now < store.closeTime);
+			}
+			finally
+			{
+				System.Globalization.CultureInfo.CurrentCulture = culture;
+			}
+		}
+
 		// The arena shop's goods (1086) cost arena points the new player has not: refused; the function shop sells energy
 		// for gems at the price formula (1016) twice, each purchase dearer.
 		[Fact]
