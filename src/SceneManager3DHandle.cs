@@ -5,6 +5,7 @@ using com.tellaren.legend.net.protocol;
 using g.utils;
 using legend.battle.logic;
 using System.Collections;
+using System.Globalization;
 using System.Collections.Generic;
 using UnityEngine;
 using Libra.Unity;
@@ -505,8 +506,8 @@ public partial class SceneManager3D : MonoBehaviour, IHitProcess
         string[] s = shakeStr.Split('/');
         string delaytime = s[0];
         string timelength = s[1];
-        yield return new WaitForSeconds(float.Parse(delaytime));
-        CameraShakeScript2.GetInstance().shakeCamera(float.Parse(timelength));
+        yield return new WaitForSeconds(float.Parse(delaytime, CultureInfo.InvariantCulture));
+        CameraShakeScript2.GetInstance().shakeCamera(float.Parse(timelength, CultureInfo.InvariantCulture));
     }
 
     protected void CreateHitText(string text, int targetId, bool isCriticalHit)
@@ -1047,7 +1048,7 @@ public partial class SceneManager3D : MonoBehaviour, IHitProcess
         {
             GameObject go = GameObject.Instantiate(gg) as GameObject;
             go.transform.position = sfx.transform.position;
-            yield return new WaitForSeconds(float.Parse(str[1]));
+            yield return new WaitForSeconds(float.Parse(str[1], CultureInfo.InvariantCulture));
             for (int i = 1; i < go.transform.childCount; i++)
             {
                 float t = Time.time;
@@ -1283,7 +1284,7 @@ public partial class SceneManager3D : MonoBehaviour, IHitProcess
         if (seTable.attack_effect != string.Empty)
         {
             string[] ss = seTable.attack_effect.Split(new char[] { '/' });
-            yield return new WaitForSeconds(float.Parse(ss[1]));
+            yield return new WaitForSeconds(float.Parse(ss[1], CultureInfo.InvariantCulture));
             GameObject effectObj = SpecialSkillEffectScript.GetInstance().CreatVfxEffect(sType, ss[0], pos, GetEffectAngle(attackerID));
         }
     }
@@ -2377,7 +2378,7 @@ public partial class SceneManager3D : MonoBehaviour, IHitProcess
                 }
                 else
                 {
-                    yield return new WaitForSeconds(float.Parse(length[sTimes]));
+                    yield return new WaitForSeconds(float.Parse(length[sTimes], CultureInfo.InvariantCulture));
                 }
 
                 if (ar.oneTimeResultList.Count <= sTimes)
@@ -2473,7 +2474,7 @@ public partial class SceneManager3D : MonoBehaviour, IHitProcess
                     break;
                 }
                 DisplayGuard(ar.oneTimeResultList[sTimes]);
-                yield return new WaitForSeconds(float.Parse(length[sTimes]));
+                yield return new WaitForSeconds(float.Parse(length[sTimes], CultureInfo.InvariantCulture));
                 if (ar.oneTimeResultList.Count <= sTimes)
                 {
                     break;
@@ -2647,7 +2648,7 @@ public partial class SceneManager3D : MonoBehaviour, IHitProcess
             {
                 Vector3 pos = actorList[ar.oneTimeResultList[i].chResultList[0].receiverID].TakeAttackPos(positions[ar.characterID].position, true);//动画太长了
                 actorList[ar.characterID].GetTransform().position = pos;
-                yield return new WaitForSeconds(float.Parse(times[i]));
+                yield return new WaitForSeconds(float.Parse(times[i], CultureInfo.InvariantCulture));
             }
         }
         else if (attackerAniType == AttackerAniType.SceneMidCurveShoot)
@@ -2672,7 +2673,7 @@ public partial class SceneManager3D : MonoBehaviour, IHitProcess
             while (sTimes < skillTable.times_1)
             {
                 DisplayGuard(ar.oneTimeResultList[sTimes]);
-                yield return new WaitForSeconds(float.Parse(length[sTimes]));
+                yield return new WaitForSeconds(float.Parse(length[sTimes], CultureInfo.InvariantCulture));
                 OneTimeResult tempOTR = ar.oneTimeResultList[sTimes];
                 OneTimeResult tempOneTimeResult = new OneTimeResult(tempOTR.characterID, tempOTR.sType);
                 for (int i = 0; i < ar.oneTimeResultList[sTimes].chResultList.Count; i++)
@@ -2908,7 +2909,7 @@ public partial class SceneManager3D : MonoBehaviour, IHitProcess
             string[] soundTime = seTable.audiotime.Split('/');
             for (int i = 0; i < soundTime.Length; i++)
             {
-                float t = float.Parse(soundTime[i]);
+                float t = float.Parse(soundTime[i], CultureInfo.InvariantCulture);
                 float time = Time.time;
                 while (true)
                 {
@@ -2951,11 +2952,11 @@ public partial class SceneManager3D : MonoBehaviour, IHitProcess
             DisplayGuard(ar.oneTimeResultList[i]);
             if (times.Length == 1)
             {
-                yield return new WaitForSeconds(float.Parse(times[0]));
+                yield return new WaitForSeconds(float.Parse(times[0], CultureInfo.InvariantCulture));
             }
             else
             {
-                yield return new WaitForSeconds(float.Parse(times[i]));
+                yield return new WaitForSeconds(float.Parse(times[i], CultureInfo.InvariantCulture));
             }
             string[] s = seTable.multi_attack.Split('/');
             string[] d = seTable.multi_damage.Split('/');
@@ -2963,7 +2964,7 @@ public partial class SceneManager3D : MonoBehaviour, IHitProcess
             CalculatorDisplayDead(ar.oneTimeResultList, i);
             for (int j = 0; j < s.Length; j++)
             {
-                float t = float.Parse(s[j]);
+                float t = float.Parse(s[j], CultureInfo.InvariantCulture);
                 while (true)
                 {
                     if (Time.time - time > t)
@@ -2996,7 +2997,7 @@ public partial class SceneManager3D : MonoBehaviour, IHitProcess
         if (onhit3 != string.Empty)
         {
             string[] jjj = onhit3.Split('/');
-            yield return new WaitForSeconds(float.Parse(jjj[index]));
+            yield return new WaitForSeconds(float.Parse(jjj[index], CultureInfo.InvariantCulture));
         }
     }
 
@@ -3066,7 +3067,7 @@ public partial class SceneManager3D : MonoBehaviour, IHitProcess
             otr.chResultList[i].displayDamage = new int[damage.Length];
             for (int j = 0; j < damage.Length; j++)
             {
-                otr.chResultList[i].displayDamage[j] = (int)(otr.chResultList[i].damage * float.Parse(damage[j]) + 0.5);
+                otr.chResultList[i].displayDamage[j] = (int)(otr.chResultList[i].damage * float.Parse(damage[j], CultureInfo.InvariantCulture) + 0.5);
             }
         }
     }
