@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Globalization;
 using System.Collections.Generic;
 
 using UnityEngine;
@@ -1827,7 +1828,7 @@ public class Actor3D : GameEntity , IBuffArrowProcess
                 string[] kv = blink.Split(',');
                 if (kv[0] == name)
                 {
-                    actorBlink.Start(name, this, float.Parse(kv[1]), kv[2], kv[3],(SkillID)setable.skill_id);
+                    actorBlink.Start(name, this, float.Parse(kv[1], CultureInfo.InvariantCulture), kv[2], kv[3],(SkillID)setable.skill_id);
                 }
             }
         }
