@@ -1,4 +1,4 @@
-// Stand-in for the game server's character, gear, item and smithy requests (issue 18): each applies what the request
+// Stand-in for the game server's character, gear, item and smithy requests: each applies what the request
 // carries with the costs and gains of the shipped tables and formulas (the ones the client shows), and answers with
 // what changed (the purses, the items and heroes touched; an emptied stack is sent with count 0).
 using System;

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Legend.Tests
 {
-	// Characters, gear, items, storage and the smithy (issue 18) as a player runs them: the host with the new player's start
+	// Characters, gear, items, storage and the smithy as a player runs them: the host with the new player's start
 	// (NewPlayer.txt), then examples/Host/Characters.txt from the city. One host run; each job its own check on what
 	// the run printed (the requests sent and the screens after the replies).
 	public class CharactersTests
@@ -19,7 +19,7 @@ namespace Legend.Tests
 			return log.Substring(at);
 		}
 
-		// D20: team 1 opens led by the first hero (id 4); two heroes placed from the filtered character list, the leader
+		// Team 1 opens led by the first hero (id 4); two heroes placed from the filtered character list, the leader
 		// taken out, the team saved (1011); the next battle's formation is led by the Mage (id 2), and the battle (1014)
 		// fights with the Mage and the Priest beside the helper, without the first hero.
 		[Fact]
@@ -33,7 +33,7 @@ namespace Legend.Tests
 			Assert.DoesNotContain("Create prefab:Char/8 ", battle.Substring(0, battle.IndexOf("Create prefab:Char/21")));
 		}
 
-		// E23: unfiltered, the character list holds all six heroes, past its first two tiles; the fourth opens the Paladin's
+		// Unfiltered, the character list holds all six heroes, past its first two tiles; the fourth opens the Paladin's
 		// details.
 		[Fact]
 		public void TheUnfilteredListReachesEveryHero()
@@ -42,7 +42,7 @@ namespace Legend.Tests
 				"m_ComNickName/m_TxtEName \"Paladin\"", "m_ComNickName/m_TxtEName \"Priest\"");
 		}
 
-		// E23: the free Priest's details, locked (1022), its skill tab (Heal's text, its value) and equipment tab; locked, it
+		// The free Priest's details, locked (1022), its skill tab (Heal's text, its value) and equipment tab; locked, it
 		// can't be picked for retiring: the confirmation sends nothing and the count stays 6/7; then unlocked (1022).
 		[Fact]
 		public void DetailsTabsLockAndTheLockedHeroCannotBeRetired()
@@ -55,7 +55,7 @@ namespace Legend.Tests
 			Assert.True(refused.IndexOf("send request 1022") < refused.IndexOf("send request 1021"));
 		}
 
-		// E22: the unlocked Priest retired (1021): the count drops to 5/7 and its pieces (one Priest Card) show; the item
+		// The unlocked Priest retired (1021): the count drops to 5/7 and its pieces (one Priest Card) show; the item
 		// bag's pieces tab holds that card (the Berserker's all spent on his plus ups).
 		[Fact]
 		public void RetireRemovesTheHeroAndShowsItsPieces()
@@ -72,7 +72,7 @@ namespace Legend.Tests
 				"UIBag/comItemDetails/m_ItemName/m_TxtEName \"Priest Card\"", "UIBag/comItemDetails/m_TxtCount \"1\"");
 		}
 
-		// E24: the Knight with three Exp Books (15000 exp, 1500 gold): 1010, level 20 (his cap), gold 11200 -> 9700.
+		// The Knight with three Exp Books (15000 exp, 1500 gold): 1010, level 20 (his cap), gold 11200 -> 9700.
 		[Fact]
 		public void LevelUpWithThreeBooksReachesTheCap()
 		{
@@ -80,7 +80,7 @@ namespace Legend.Tests
 				"costCoinNumText \"300\"", "send request 1010", "receive response 1010", "m_ComExp/m_TxtPrevLv \"20\"", "m_GoldCount \"9700\"");
 		}
 
-		// E24: the Great Exp Book (from the training shop's chest) would cost 15000 gold of the player's 11200: Confirm is
+		// The Great Exp Book (from the training shop's chest) would cost 15000 gold of the player's 11200: Confirm is
 		// refused with the game's warning before any 1010.
 		[Fact]
 		public void LevelUpWithTooLittleGoldIsRefused()
@@ -90,7 +90,7 @@ namespace Legend.Tests
 			Assert.True(log.IndexOf("Not enough gold.") < log.IndexOf("send request 1010"));
 		}
 
-		// E25: at his cap the Knight evolves (1025) into the Berserker; the finish screen, then his details show it.
+		// At his cap the Knight evolves (1025) into the Berserker; the finish screen, then his details show it.
 		[Fact]
 		public void EvolveTurnsTheKnightIntoTheBerserker()
 		{
@@ -98,7 +98,7 @@ namespace Legend.Tests
 				"send request 1025", "receive response 1025", "UICharacterEvolveFinish", "m_ComNickName/m_TxtEName \"Berserker\"");
 		}
 
-		// E28: the Berserker's plus up (1026) paid with his pieces, the chest's three Berserker Cards (3 held, 1 asked):
+		// The Berserker's plus up (1026) paid with his pieces, the chest's three Berserker Cards (3 held, 1 asked):
 		// the finish screen; the second asks the two left and two Awaken Stones (the chest's two held, 2/2), 1026 spends
 		// them (0 cards and 0 stones of the next plus's 3 held); his details show (+2).
 		[Fact]
@@ -112,7 +112,7 @@ namespace Legend.Tests
 				"templeteItem/Include \"<color=#FF3B31FF>0</color>/", "Menu_Ability/m_ComPlus/m_TxtLabel \"(+2)\"");
 		}
 
-		// E27: the training shop's chest (1122) opened in the item bag (1058) gives the Strength Card; on the enchant screen it
+		// The training shop's chest (1122) opened in the item bag (1058) gives the Strength Card; on the enchant screen it
 		// is picked (5 strength, 500 gold), Confirm (1027): the Berserker's strength (at +2) 588 -> 593.
 		[Fact]
 		public void EnchantWithTheShopsCardRaisesStrength()
@@ -122,7 +122,7 @@ namespace Legend.Tests
 				"m_CostLabel/m_TxtLabel \"500\"", "send request 1027", "receive response 1027", "m_ComStr/m_TxtAbilityValue \"593\"");
 		}
 
-		// E26: the first skill's level-up panel (the next level's text, its damage); Upgrade with nothing picked is refused
+		// The first skill's level-up panel (the next level's text, its damage); Upgrade with nothing picked is refused
 		// with the game's warning (no 1028); then a tome at 100% (1028, the finish pop-up, level 2), one for the second skill
 		// (1028, finish; Guard Break's next level reads its damage, then its buff), and one for the
 		// first at level 2, 50%: it fails (1028, the failure pop-up).
@@ -139,7 +139,7 @@ namespace Legend.Tests
 			Assert.True(log.IndexOf("Choose materials first.") < log.IndexOf("send request 1028"));
 		}
 
-		// E29: the Bronze Sword worn (1018) in the weapon slot: the main tab shows its 20 strength on top of his own (25 with
+		// The Bronze Sword worn (1018) in the weapon slot: the main tab shows its 20 strength on top of his own (25 with
 		// the 5 enchanted); taken off (1039); sold from the sell dialog (1040).
 		[Fact]
 		public void GearWornChangesTheStatsThenTakenOffAndSold()
@@ -148,7 +148,7 @@ namespace Legend.Tests
 				"receive response 1039", "UISellItemDialog/m_TxtPrice \"500\"", "send request 1040", "receive response 1040");
 		}
 
-		// E33: the smithy's sword forged three times (1024, the finish screen each time); the Leather Armor's recipe, whose
+		// The smithy's sword forged three times (1024, the finish screen each time); the Leather Armor's recipe, whose
 		// Awaken Stone the player lacks, offers no forge button (no fourth 1024).
 		[Fact]
 		public void SmithyForgesThriceAndRefusesWithoutTheMaterials()
@@ -160,7 +160,7 @@ namespace Legend.Tests
 			Assert.DoesNotContain("send request 1024", refused);
 		}
 
-		// E30: the equipment bag: one new sword upgraded with another (1075, level 1 -> 3); it and the third sold (1040,
+		// The equipment bag: one new sword upgraded with another (1075, level 1 -> 3); it and the third sold (1040,
 		// 2 x 500 gold).
 		[Fact]
 		public void EquipmentBagUpgradesAPieceAndSellsTwo()
@@ -169,7 +169,7 @@ namespace Legend.Tests
 				"receive response 1075", "m_TxtPrevLv \"3\"", "comCostLabel/m_TxtLabel \"1000\"", "send request 1040", "receive response 1040");
 		}
 
-		// E31: the item bag, newest first: the two Gacha Tickets used (1058, a hero each shown), then the Great Exp Book and
+		// The item bag, newest first: the two Gacha Tickets used (1058, a hero each shown), then the Great Exp Book and
 		// the Exp Book sold in bulk (1040).
 		[Fact]
 		public void ItemBagUsesTicketsAndSellsTwoItems()
@@ -178,7 +178,7 @@ namespace Legend.Tests
 				"send request 1058", "UIIconAlertDialog/m_LayoutGroup/m_IconScrollRect/Name", "btnSellInBulk", "UISellItemIconAlertDialog", "send request 1040", "receive response 1040");
 		}
 
-		// E32: seven heroes in the seven-hero storage: the battle button opens LogicLackGrid (7/7) instead of a battle;
+		// Seven heroes in the seven-hero storage: the battle button opens LogicLackGrid (7/7) instead of a battle;
 		// Extend (LogicBuyGrid: 7 -> 12, 50 gems), OK (1019): the game's pop-up, 7/12; then the battle (1014).
 		[Fact]
 		public void FullHeroStorageIsRefusedThenASlotPurchaseRaisesIt()

@@ -18,7 +18,7 @@ namespace Legend.Tests
 		// The Dungeon building's run: the new player's start, then DungeonRun.txt.
 		static readonly Lazy<string> s_RunLog = new Lazy<string>(() => HostRun.Run("NewPlayer.txt", "DungeonRun.txt"));
 
-		// C15: the HUD's event dungeon button -> the start screen (an empty team and a hero of the same group refused), two
+		// The HUD's event dungeon button -> the start screen (an empty team and a hero of the same group refused), two
 		// heroes (the second through the element filter) set off (1118, 1011) -> the event floor's first room; its formation, the battle (1119) won on auto, the
 		// dungeon settlement with the room's drops, back on the floor the room's chest and its prize taken (1125).
 		[Fact]
@@ -32,7 +32,7 @@ namespace Legend.Tests
 				"UIDungeonChest/infoText \"Potion\"", "send request 1125");
 		}
 
-		// C15: room 2's trevi (1127) with the table's two boons; the first bought for the hero (1128, coins 2 -> 1, sold
+		// Room 2's trevi (1127) with the table's two boons; the first bought for the hero (1128, coins 2 -> 1, sold
 		// out; its opening animation runs to its end), the sold-out one's tip, then the second (5 coins) refused with its own
 		// text; leaving it (1126) walks on to room 3.
 		[Fact]
@@ -45,7 +45,7 @@ namespace Legend.Tests
 			Assert.DoesNotContain("at TreviAnimationTest.", s_Log.Value);
 		}
 
-		// C15: room 3, the floor's last battle: the boon's buff on the hero (the run's buff list, 3 rounds), won (1119), its
+		// Room 3, the floor's last battle: the boon's buff on the hero (the run's buff list, 3 rounds), won (1119), its
 		// drops (coins 1 -> 4), the boon's rounds 3 -> 2, and the floor cleared.
 		[Fact]
 		public void EventDungeonLastRoomClearsTheFloor()
@@ -57,7 +57,7 @@ namespace Legend.Tests
 				"UIDungeonActivityWalk/bottomTips \"Floor cleared!\"");
 		}
 
-		// C15: the floor's shop: two goods of the event shop table bought (1120), paid in event coins (4 -> 1); the reset
+		// The floor's shop: two goods of the event shop table bought (1120), paid in event coins (4 -> 1); the reset
 		// (the day's free one, the floor cleared, 1129) opens the start screen, and a new run sets off on room 1 (1118).
 		[Fact]
 		public void EventDungeonShopSellsTwoGoodsAndResetStartsANewRun()
@@ -69,7 +69,7 @@ namespace Legend.Tests
 				"send request 1129", "Create prefab:UI/Dungeon/UIDungeonStart", "send request 1118", "UIDungeonActivityWalk/currentBattleText \"1\"");
 		}
 
-		// C15: a third good the coins can't pay (the Potion's 2 with 1 coin, 1120): refused with the game's error dialog, the
+		// A third good the coins can't pay (the Potion's 2 with 1 coin, 1120): refused with the game's error dialog, the
 		// coins unchanged.
 		[Fact]
 		public void EventDungeonShopRefusesAGoodTheCoinsCantPay()
@@ -78,7 +78,7 @@ namespace Legend.Tests
 				"UIShop/m_ResFuncScript/m_TxtRes \"1\"", "send request 1129");
 		}
 
-		// C15: the activity hub (the Daily building) -> the event dungeon's panel with the run's coins and floor -> its
+		// The activity hub (the Daily building) -> the event dungeon's panel with the run's coins and floor -> its
 		// enter button back into the run's room; a second reset today would cost energy the player lacks: refused.
 		[Fact]
 		public void ActivityHubOpensTheEventDungeonPanel()
@@ -88,7 +88,7 @@ namespace Legend.Tests
 				"UIDungeonActivityWalk/currentBattleText \"1\"", "UIAlertDialog/m_TxtMsg \"Not enough energy to reset.\"");
 		}
 
-		// C14: level 2, the Dungeon tutorial -> the start screen (a hero of the same group refused), a team of two (1036, 1011)
+		// Level 2, the Dungeon tutorial -> the start screen (a hero of the same group refused), a team of two (1036, 1011)
 		// -> the floor walked: room 1's battle (1037) won, its chest (1067); the trevi (1066): a boon bought for the Knight
 		// (1052, coins 10 -> 0), the dearer one refused, left (1068); room 3's formation with the HP room 1 left, the leader
 		// changed to the Mage (1011), its battle (1037) won with that HP; the floor's end.
@@ -103,7 +103,7 @@ namespace Legend.Tests
 				"Create prefab:UI/Dungeon/UIDungeonLvOver");
 		}
 
-		// C14: the trevi's boon (1052; its opening animation runs to its end) on the walk with its row's value and rounds;
+		// The trevi's boon (1052; its opening animation runs to its end) on the walk with its row's value and rounds;
 		// room 3's battle has it on the Knight and uses one round: back on the walk it shows 2.
 		[Fact]
 		public void DungeonBuildingTreviBoonShowsItsValueInTheNextBattle()
@@ -115,7 +115,7 @@ namespace Legend.Tests
 			Assert.DoesNotContain("at TreviAnimationTest.", s_RunLog.Value);
 		}
 
-		// C14: the floor's shop (1049) in dungeon score (40): the Potion refused, the Exp Book bought (1051, 40 -> 30), a refresh
+		// The floor's shop (1049) in dungeon score (40): the Potion refused, the Exp Book bought (1051, 40 -> 30), a refresh
 		// (1050, 30 -> 10), a second refused; the reset confirmed (1104) opens the start screen.
 		[Fact]
 		public void DungeonBuildingShopRefreshesAndResetClearsTheTeam()
@@ -126,7 +126,7 @@ namespace Legend.Tests
 				"send request 1104", "Create prefab:UI/Dungeon/UIDungeonStart");
 		}
 
-		// C14: the reset confirmed (1104) pays the dungeon_reset_price it asked: the walk's gems 120 -> 20.
+		// The reset confirmed (1104) pays the dungeon_reset_price it asked: the walk's gems 120 -> 20.
 		[Fact]
 		public void DungeonBuildingResetPaysItsPrice()
 		{
@@ -134,7 +134,7 @@ namespace Legend.Tests
 				"UIRefreshArenaRivalDialog/m_TxtMsg \"Reset the dungeon for 100 gems?\"", "send request 1104", "UIDungeonWalk/gameCoinText \"20\"");
 		}
 
-		// C14: after the reset a team with the Priest (3) and the Knight (1036) walks the floor to its end: room 1's battle
+		// After the reset a team with the Priest (3) and the Knight (1036) walks the floor to its end: room 1's battle
 		// (1037) won, its chest, the trevi left, room 3's battle with the HP and MP the first left to the Priest (her heals
 		// kept her HP full), won.
 		[Fact]
@@ -145,7 +145,7 @@ namespace Legend.Tests
 				"Create prefab:UI/Dungeon/UIDungeonLvOver");
 		}
 
-		// C14: in that team's room 1 battle the Priest's Heal chooses an ally: after her first heal the Knight's bar (the
+		// In that team's room 1 battle the Priest's Heal chooses an ally: after her first heal the Knight's bar (the
 		// second) reads 873 of 900; her next Heal raises it to full, as the wave's end shows (Priest 650, Knight 900, the
 		// Slimes fallen).
 		[Fact]

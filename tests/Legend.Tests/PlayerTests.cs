@@ -22,7 +22,7 @@ namespace Legend.Tests
 			return log.Substring(at);
 		}
 
-		// M58: OK with the name empty keeps the dialog open and sends nothing; the typed name goes (1002) and shows on
+		// OK with the name empty keeps the dialog open and sends nothing; the typed name goes (1002) and shows on
 		// the HUD and the panel.
 		[Fact]
 		public void RenameRefusesAnEmptyNameAndShowsTheNewOne()
@@ -33,7 +33,7 @@ namespace Legend.Tests
 			Assert.DoesNotContain("send request 1002", log.Substring(0, log.IndexOf("UIChangeNameDialog/m_IFName input \"\"")));
 		}
 
-		// M59: two characters set as the support hero in turn (1115), each named by the game's dialog.
+		// Two characters set as the support hero in turn (1115), each named by the game's dialog.
 		[Fact]
 		public void SupportHeroIsSetTwice()
 		{
@@ -41,7 +41,7 @@ namespace Legend.Tests
 				"UIChangeVolunteerDialog/newCharName \"Priest\"", "send request 1115", "receive response 1115");
 		}
 
-		// M60: energy push and power saving on; closing the panel sends the setting (1116); the panel again shows both.
+		// Energy push and power saving on; closing the panel sends the setting (1116); the panel again shows both.
 		[Fact]
 		public void PushAndPowerSavingAreKept()
 		{
@@ -49,7 +49,7 @@ namespace Legend.Tests
 				"m_PanelPush/m_BtnDisableEnergy [button]", "m_PanelPush/m_BtnEnableSavePower [button]");
 		}
 
-		// M61: the sliders move the volumes, restore sets the defaults, and the last ones are there after a restart.
+		// The sliders move the volumes, restore sets the defaults, and the last ones are there after a restart.
 		[Fact]
 		public void AudioSlidersRestoreAndKeepTheirValuesAcrossARestart()
 		{
@@ -58,7 +58,7 @@ namespace Legend.Tests
 			HostRun.InOrder(From(log.Substring(s_Log.Value.Length), "finish StoryTutorialEnd"), "m_TxtBGM \"30%\"", "m_TxtSE \"0%\"", "m_TxtVoice \"50%\"");
 		}
 
-		// M64 and N67: the memory's main-quest set lists the tutorial stories; one replayed in the story box after the
+		// The memory's main-quest set lists the tutorial stories; one replayed in the story box after the
 		// game's query; stage 1's set lists chapter 1's level stories.
 		[Fact]
 		public void StoryMemoryReplaysAStory()
@@ -68,7 +68,7 @@ namespace Legend.Tests
 				"Viewport/Content/T_1/m_TxtName \"1 - 4          Forest Edge\"");
 		}
 
-		// M62: a wrong UID refused by the dialog's own check, no password refused by the stand-in (902), then the
+		// A wrong UID refused by the dialog's own check, no password refused by the stand-in (902), then the
 		// password set (HTTP InitPassword) and shown.
 		[Fact]
 		public void DataTransferPasswordIsSet()
@@ -78,7 +78,7 @@ namespace Legend.Tests
 				"UIDataTransformSetFinish/m_TxtPwd \"secret1\"");
 		}
 
-		// A2 and B6: the connection closed mid-battle after an order by input, the close dialog, in again (1012); 1084
+		// The connection closed mid-battle after an order by input, the close dialog, in again (1012); 1084
 		// answered valid, the resume dialog; resumed from the saved orders (the order replayed, the enemy's HP as it was)
 		// to the result; a second battle left the same way, its record dropped.
 		[Fact]
@@ -96,7 +96,7 @@ namespace Legend.Tests
 			Assert.DoesNotContain("getorders index:", declined.Substring(0, declined.IndexOf("send request 1110")));
 		}
 
-		// M63 and B6: after the data reset, the new player's first battle cut off the same way is answered unfinished
+		// After the data reset, the new player's first battle cut off the same way is answered unfinished
 		// (1084) and resumed.
 		[Fact]
 		public void ABattleCutOffAfterTheDataResetIsResumed()
@@ -105,7 +105,7 @@ namespace Legend.Tests
 				"send request 1084", "UIAlertDialog/m_TxtMsg \"Resume the unfinished battle?\"", "getorders index:");
 		}
 
-		// M65 and M63: log out to the start screens and in again; the data reset (refused until ticked) back to a new
+		// Log out to the start screens and in again; the data reset (refused until ticked) back to a new
 		// player's name screen.
 		[Fact]
 		public void BackToTitleAndDataReset()

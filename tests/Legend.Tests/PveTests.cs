@@ -66,7 +66,7 @@ namespace Legend.Tests
 			return DateTime.Parse(days[days.Count - 1].Groups[1].Value).DayOfWeek == DayOfWeek.Sunday;
 		}
 
-		// C10: Sunday's group opened with its key (1124) has its row's three tries a day: each fight (1031) quit from the pause
+		// Sunday's group opened with its key (1124) has its row's three tries a day: each fight (1031) quit from the pause
 		// menu uses one, and the group shows 0 left but stays open; a fourth fight is refused with the game's dialog and no
 		// battle, and the group still shows 0. (On a Sunday the group is today's, and the client itself stops it at 0.)
 		[Fact]
@@ -119,7 +119,7 @@ namespace Legend.Tests
 				"receive response 8", "m_TxtName \"Festival\"", "send request 1033", "receive response 8");
 		}
 
-		// C12: the Festival's group has its own three tries (the Weekday group shows two): each fight (1033) uses one; at 0 a
+		// The Festival's group has its own three tries (the Weekday group shows two): each fight (1033) uses one; at 0 a
 		// tap on the group shows the game's tip, and the Weekday group still shows two.
 		[Fact]
 		public void EventLevelUsesItsOwnGroupsTries()
@@ -151,7 +151,7 @@ namespace Legend.Tests
 				"UIFiendShop/m_ItemLayout/templeteItem/NumValue \"<color=#FFFFFFFF>4</color>\"", "UIAlertDialog/m_TxtMsg \"Not enough items.\"");
 		}
 
-		// C17: the event dungeon's first room (1118, 1119) gives two Event Coins, a new stack beside the spent one: the fiend's
+		// The event dungeon's first room (1118, 1119) gives two Event Coins, a new stack beside the spent one: the fiend's
 		// shop shows 2, and a chest is paid from them (1098): 1 coin and 3 Exp Books left.
 		[Fact]
 		public void FiendShopIsPaidFromEveryStackOfItsCoin()

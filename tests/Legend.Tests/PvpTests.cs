@@ -28,7 +28,7 @@ namespace Legend.Tests
 				"send request 1106", "UISettlement/rankText \"Champion\"");
 		}
 
-		// G36: the check (2933) plays the tournament battle out itself and replies with its result string, the one the
+		// The check (2933) plays the tournament battle out itself and replies with its result string, the one the
 		// client's battle ends with (no abnormal-battle dialog); the record counts the battle as it went.
 		[Fact]
 		public void TournamentBattleCountedAsItEnded()
@@ -39,7 +39,7 @@ namespace Legend.Tests
 			Assert.DoesNotContain("異常な戦闘", s_Log.Result);
 		}
 
-		// G37: the report's replay (2933 by its battle id) is the battle fought: the robot, found in the arena table (battle
+		// The report's replay (2933 by its battle id) is the battle fought: the robot, found in the arena table (battle
 		// type 11), with the battle's team and seed, ends as the battle did.
 		[Fact]
 		public void ReportReplayEndsAsTheBattleDid()
@@ -47,7 +47,7 @@ namespace Legend.Tests
 			Assert.Equal(BattleEnd(s_Log.Result, "bType:71"), BattleEnd(s_Log.Result, "bType:11"));
 		}
 
-		// G37: one tap on the first reward's claim sends one 1130.
+		// One tap on the first reward's claim sends one 1130.
 		[Fact]
 		public void OneTapClaimsTheFirstRewardOnce()
 		{
@@ -109,7 +109,7 @@ namespace Legend.Tests
 				"receive response 1096");
 		}
 
-		// C18: the trial's character fights at its table's strength (ability and base power 1000): its tips show
+		// The trial's character fights at its table's strength (ability and base power 1000): its tips show
 		// challenge_charalib's 900 HP and 120 strength.
 		[Fact]
 		public void ChallengeEnemyAtTheTablesStrength()
@@ -138,7 +138,7 @@ namespace Legend.Tests
 				"Create prefab:UI/Settlement/UISettlement");
 		}
 
-		// H39: the coin gathered reaches the first personal reward's need: claimed (1137), its 1000 gold join the player's
+		// The coin gathered reaches the first personal reward's need: claimed (1137), its 1000 gold join the player's
 		// (the player panel before and after); a second claim of it, tapped before the reply, is refused.
 		[Fact]
 		public void CollectionRewardClaimedOnce()

@@ -10,7 +10,7 @@ namespace Legend.Tests
 		// announcements, help and info pop-ups from the city, each job checked on its output.
 		static readonly Lazy<string> s_Log = new Lazy<string>(() => HostRun.Run("NewPlayer.txt", "Rewards.txt"));
 
-		// J46: the login chain's quest screen (dailies refreshed, signed in); the tutorial's two summons finished a daily,
+		// The login chain's quest screen (dailies refreshed, signed in); the tutorial's two summons finished a daily,
 		// a weekly and an achievement quest, each claimed (the claimed daily leaves the top of its list); from the HUD's
 		// button, the daily quest's link opens the summon screen.
 		[Fact]
@@ -22,7 +22,7 @@ namespace Legend.Tests
 				"send request 1047", "receive response 1047", "Create prefab:UI/Quest/UIQuest", "send request 1113", "UIRoot/UIs/UIGacha/m_BtnEsc");
 		}
 
-		// J46: the daily level won (1031, the battle server's word) finished "Daily Battle" (1/1); from the HUD's quest
+		// The daily level won (1031, the battle server's word) finished "Daily Battle" (1/1); from the HUD's quest
 		// button it is claimed (1064): the player panel's gold and gems before and after, its 100 and 5 more.
 		[Fact]
 		public void BattleQuestIsClaimed()
@@ -41,7 +41,7 @@ namespace Legend.Tests
 				"UIBag/comItemDetails/m_TxtCount \"11\"");
 		}
 
-		// J46: the sign-in (1030, in the login chain) plays day 1's check, then its gift's dialog opens: 1000 gold and two
+		// The sign-in (1030, in the login chain) plays day 1's check, then its gift's dialog opens: 1000 gold and two
 		// Potions; its OK closes it (the player panel opens with no dialog left).
 		[Fact]
 		public void SignInShowsItsGiftAndOkClosesIt()
@@ -53,7 +53,7 @@ namespace Legend.Tests
 			Assert.DoesNotContain("UIIconAlertDialog", s_Log.Value.Substring(panel, s_Log.Value.IndexOf("Shop [tap]", panel) - panel));
 		}
 
-		// J47: the starter task finished by the summons is claimed; the overall task counts it, and only it. Each claim's
+		// The starter task finished by the summons is claimed; the overall task counts it, and only it. Each claim's
 		// animation runs to its end, on a list shorter than the screen too.
 		[Fact]
 		public void StarterTaskIsClaimed()
@@ -63,7 +63,7 @@ namespace Legend.Tests
 			Assert.DoesNotContain("at UIQuestBase", s_Log.Value);
 		}
 
-		// J47: a claim of "Buy gold" before any gold exchange is refused, and so is one of day 2's tasks on day 1: the game's
+		// A claim of "Buy gold" before any gold exchange is refused, and so is one of day 2's tasks on day 1: the game's
 		// dialog says so, and the overall task counts neither.
 		[Fact]
 		public void UnfinishedStarterTaskIsRefused()
@@ -73,7 +73,7 @@ namespace Legend.Tests
 				"receive response 1099", "All tasks（1/4）", "UIAlertDialog/m_TxtMsg \"This task opens on a later day.\"");
 		}
 
-		// J47: the gold exchange (1091) from "Buy gold"'s link counts it (1/1); its claim (1099) gives its 10 gems (the player
+		// The gold exchange (1091) from "Buy gold"'s link counts it (1/1); its claim (1099) gives its 10 gems (the player
 		// panel's 145, then 155) and the overall task counts it.
 		[Fact]
 		public void BuyGoldTaskIsCountedAndClaimed()
@@ -83,7 +83,7 @@ namespace Legend.Tests
 				"UIStartTask/m_IconFinalStartTask/m_QuestName \"All tasks（2/4）\"", "UIPlayerInfo/m_TxtPlayerDiamond \"155\"");
 		}
 
-		// J48: the login chain claimed day 1 (day 1's check, then its gift's dialog: 500 gold); the player panel's 7-day
+		// The login chain claimed day 1 (day 1's check, then its gift's dialog: 500 gold); the player panel's 7-day
 		// button opens the panel again, which sends no second claim the same day.
 		[Fact]
 		public void SevenDayRewardIsClaimedOnceADay()
@@ -94,7 +94,7 @@ namespace Legend.Tests
 			Assert.Single(Regex.Matches(s_Log.Value, "send request 1071\n"));
 		}
 
-		// J49: level 1's growth reward is claimed and shows as taken; spend and purchase (J50): each tab's reachable
+		// Level 1's growth reward is claimed and shows as taken; spend and purchase: each tab's reachable
 		// milestone is claimed; the gold the rewards gave shows on the player panel.
 		[Fact]
 		public void LevelAndMilestoneRewardsAreClaimed()
@@ -105,7 +105,7 @@ namespace Legend.Tests
 				"UIRechargeReward/m_LayoutGroup/m_Layout/Viewport/Content/T_2/receiveBtnGroup/receiveBtn [button] \"Claimed\"", "UIPlayerInfo/m_TxtPlayerGold \"14800\"");
 		}
 
-		// K51: the mailbox lists the server's mails; one claimed (its gold, push 3), one read, the rest read at once.
+		// The mailbox lists the server's mails; one claimed (its gold, push 3), one read, the rest read at once.
 		[Fact]
 		public void MailIsClaimedAndRead()
 		{
@@ -114,21 +114,21 @@ namespace Legend.Tests
 				"receive response 1005", "Content/T_1/m_TxtTitleName \"Starter Pack\"", "send request 1005", "receive response 1005");
 		}
 
-		// K52: a search for a name nobody has is refused with the server's code; the game shows its text, the search stays.
+		// A search for a name nobody has is refused with the server's code; the game shows its text, the search stays.
 		[Fact]
 		public void UnknownNameIsRefused()
 		{
 			HostRun.InOrder(s_Log.Value, "send request 1079", "UISearchFriend/m_IFName input \"Nobody\"", "UIAlertDialog/m_TxtMsg \"No player has that name.\"");
 		}
 
-		// K51: the mailbox's items entry lists the mail whose first gift is an item, and only it.
+		// The mailbox's items entry lists the mail whose first gift is an item, and only it.
 		[Fact]
 		public void MailIsListedUnderItsKind()
 		{
 			Assert.Matches("Content/T_1/m_TxtTitleName \"Starter Pack\"\n(?:(?!.*m_TxtTitleName).*\n)*UIRoot/UIs/UIMailBox/mailClassify select 3\n", s_Log.Value);
 		}
 
-		// K52: an empty search refused; the other player found and asked; its answer (push 11) makes a friend; a mail
+		// An empty search refused; the other player found and asked; its answer (push 11) makes a friend; a mail
 		// sent, the friend deleted; its request (push 4) agreed; its deletion (push 5); a second request rejected.
 		[Fact]
 		public void FriendsAreFoundAskedAgreedAndDeleted()
@@ -139,7 +139,7 @@ namespace Legend.Tests
 				"receive response 4", "send request 1081");
 		}
 
-		// L54: the announcement list (1065) and an announcement; the login banner (1109) whose link opens the
+		// The announcement list (1065) and an announcement; the login banner (1109) whose link opens the
 		// announcement; the rolling message (push 2).
 		[Fact]
 		public void AnnouncementsBannerAndRollingMessageShow()
@@ -149,7 +149,7 @@ namespace Legend.Tests
 				"UIAnnouncement/m_RichTxtTitle/Text \"Welcome to Legend\"", "receive response 2", "RollingMsg/m_TxtMsg \"Maintenance tonight at 2:00\"");
 		}
 
-		// L55 and L56: the player panel's help, FAQ, rules and handbook (all heroes, then the fire ones: the
+		// The player panel's help, FAQ, rules and handbook (all heroes, then the fire ones: the
 		// first shown is no longer the earth Knight); push 12; the formation screen's element chart.
 		[Fact]
 		public void HelpAndHandbookOpenFromThePlayerPanel()
@@ -160,7 +160,7 @@ namespace Legend.Tests
 				"receive response 12", "Create prefab:UI/Formation/UIElementIntroPanel");
 		}
 
-		// L55: the text help pages of the activity hub, the event dungeon's panel, start screen and floor; the help with
+		// The text help pages of the activity hub, the event dungeon's panel, start screen and floor; the help with
 		// images of the daily levels (pages turned), then at level 2 (a daily level's exp) of the Arena and the infinity
 		// tower, and the tower's text page.
 		[Fact]
@@ -172,14 +172,14 @@ namespace Legend.Tests
 				"UIHelpPage/m_UIText \"Climb the tower", "m_TxtLv \"2\"");
 		}
 
-		// L55: the activity hub's "?" of the main-character levels and of the event levels show their text.
+		// The activity hub's "?" of the main-character levels and of the event levels show their text.
 		[Fact]
 		public void ActivityHubHelpPagesShowTheirText()
 		{
 			HostRun.InOrder(s_Log.Value, "UIHelpPage/m_UIText \"Main-character levels", "UIHelpPage/m_UIText \"Event levels");
 		}
 
-		// L57: long presses: a reward item's tips; the friend's hero, asked of the server (1089), and its skill; a gear's
+		// Long presses: a reward item's tips; the friend's hero, asked of the server (1089), and its skill; a gear's
 		// tips; the player's own hero (nothing asked) and its passive skill.
 		[Fact]
 		public void LongPressesShowInfoPopUps()

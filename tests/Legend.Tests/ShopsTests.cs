@@ -109,7 +109,7 @@ namespace Legend.Tests
 				"UIAlertDialog/m_TxtMsg \"Not enough gems.\"", "send request 1058", "T_1/m_TxtCount \"1\"", "UIIconAlertDialog/m_LayoutGroup/m_IconScrollRect/Name \"");
 		}
 
-		// I45: the last ticket used (1058) draws a hero; the ticket panel still offers one, whose use is refused with the
+		// The last ticket used (1058) draws a hero; the ticket panel still offers one, whose use is refused with the
 		// game's dialog ("Not enough items."), no hero drawn.
 		[Fact]
 		public void UseOfATicketNoLongerHeldIsRefused()

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Legend.Tests
 {
-	// The developer tools and test scenes (issue 23), each loaded by the host as its scene with its game script:
+	// The developer tools and test scenes, each loaded by the host as its scene with its game script:
 	// Tools.txt after the host's boot.
 	public class ToolsTests
 	{
