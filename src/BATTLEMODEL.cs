@@ -4,6 +4,6 @@
 /// </summary>
 public static class BATTLEMODEL
 {
-	public const int TYPE_NONE_BATTLE = 0;
-	public const int TYPE_DUNGEON_BATTLE = 31;
+	public const int TYPE_NONE_BATTLE = ConstantData.BT_NoBattle;
+	public const int TYPE_DUNGEON_BATTLE = ConstantData.BT_DungeonBattle;
 }

@@ -3,5 +3,5 @@
 /// </summary>
 public enum BATTLE_TYPE
 {
-	BATTLE_TYPE_DUNGEON = 31
+	BATTLE_TYPE_DUNGEON = ConstantData.BT_DungeonBattle
 }

@@ -9,6 +9,6 @@ namespace ConstantConfigServer
         /// A main-character level (levelsp): ConstantData.BT_MainCharacterBattle, the battle logic's BattleType.SP; the city
         /// reopens its levels after it.
         /// </summary>
-        MainCharacterBattle = 32,
+        MainCharacterBattle = ConstantData.BT_MainCharacterBattle,
     }
 }

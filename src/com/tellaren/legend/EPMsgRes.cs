@@ -5,7 +5,7 @@ namespace com.tellaren.legend
     /// </summary>
     public enum EPMsgRes
     {
-        GetSixManResponse = 1015,
-        ForgeResponse = 1024,
+        GetSixManResponse = ProtocolID.GET_SIX_MAN,
+        ForgeResponse = ProtocolID.FORGE,
     }
 }
