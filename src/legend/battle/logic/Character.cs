@@ -180,7 +180,7 @@ namespace legend.battle.logic
         public int Attack(Character c, TXTskill skillTable, Order o, ActionResult ar, CharacterResult cr, bool lastHit, int damageAdded, bool testDamage, int testAttribute)
         {
             int currentTurnID = this.skillManager.GetBattleManager().GPlayer.GetCurrentTurn().turnID;
-            int num2 = 0;
+            int damage = 0;
             // A testAttribute of -1 means use the skill's own attribute; any other value overrides
             // it.
             if (testAttribute == -1)
@@ -189,7 +189,7 @@ namespace legend.battle.logic
                 {
                     cr.attribute = skillTable.attrribute;
                 }
-                num2 = this.CalculateDamage(c, skillTable.damage, damageAdded, skillTable.attrribute, skillTable.range, skillTable.accuracy_1, currentTurnID, lastHit, ar, cr, o, false, testDamage);
+                damage = this.CalculateDamage(c, skillTable.damage, damageAdded, skillTable.attrribute, skillTable.range, skillTable.accuracy_1, currentTurnID, lastHit, ar, cr, o, false, testDamage);
             }
             else
             {
@@ -197,13 +197,13 @@ namespace legend.battle.logic
                 {
                     cr.attribute = testAttribute;
                 }
-                num2 = this.CalculateDamage(c, skillTable.damage, damageAdded, testAttribute, skillTable.range, skillTable.accuracy_1, currentTurnID, lastHit, ar, cr, o, false, testDamage);
+                damage = this.CalculateDamage(c, skillTable.damage, damageAdded, testAttribute, skillTable.range, skillTable.accuracy_1, currentTurnID, lastHit, ar, cr, o, false, testDamage);
             }
-            cr.damage = num2;
+            cr.damage = damage;
             cr.aniType = TargetAniType.Beaten;
             cr.miss = this.cAttribute.aaData.miss;
             cr.isCriticalHit = this.cAttribute.aaData.isCriticalHit;
-            return num2;
+            return damage;
         }
 
         /// <summary>
@@ -667,14 +667,14 @@ namespace legend.battle.logic
         /// </summary>
         public int CalculateBaseDamage(Character defender, int attribute, CharacterResult cr)
         {
-            int num = (int) this.cAttribute.aaData.attack;
-            int num2 = (int) defender.cAttribute.aaData.defence;
-            int num3 = this.cAttribute.value[CharAttrType.DefencePenetrate];
+            int attack = (int) this.cAttribute.aaData.attack;
+            int defence = (int) defender.cAttribute.aaData.defence;
+            int penetration = this.cAttribute.value[CharAttrType.DefencePenetrate];
             if ((attribute == 2) || (attribute == 6))
             {
-                num = (int) this.cAttribute.aaData.inte;
-                num2 = (int) defender.cAttribute.aaData.resistance;
-                num3 = this.cAttribute.value[CharAttrType.ResistencePenerate];
+                attack = (int) this.cAttribute.aaData.inte;
+                defence = (int) defender.cAttribute.aaData.resistance;
+                penetration = this.cAttribute.value[CharAttrType.ResistencePenerate];
                 if (cr != null)
                 {
                     cr.debugInfo.damageType = 2;
@@ -686,24 +686,23 @@ namespace legend.battle.logic
             }
             if (cr != null)
             {
-                cr.debugInfo.Penetrate = num3;
+                cr.debugInfo.Penetrate = penetration;
             }
-            num = GFormula.runIntFormula(ConstantData.Frm_Attacker_Calculated_Attack, new int[] { num, num2 });
+            attack = GFormula.runIntFormula(ConstantData.Frm_Attacker_Calculated_Attack, new int[] { attack, defence });
             if (cr != null)
             {
-                cr.debugInfo.Attack = num;
-                cr.debugInfo.Defence = num2;
+                cr.debugInfo.Attack = attack;
+                cr.debugInfo.Defence = defence;
             }
             // The defence is reduced by penetration first, then adjusted against the calculated
             // attack; the attack already includes its own adjustment for defence.
-            num2 = GFormula.runIntFormula(ConstantData.Frm_Defender_Defence_Penetrated, new int[] { num2, num3 });
-            num2 = GFormula.runIntFormula(ConstantData.Frm_Defender_Calculated_Defence, new int[] { num2, num });
+            defence = GFormula.runIntFormula(ConstantData.Frm_Defender_Defence_Penetrated, new int[] { defence, penetration });
+            defence = GFormula.runIntFormula(ConstantData.Frm_Defender_Calculated_Defence, new int[] { defence, attack });
             if (cr != null)
             {
-                cr.debugInfo.PeneratedDefence = num2;
+                cr.debugInfo.PeneratedDefence = defence;
             }
-            int num4 = GFormula.runIntFormula(ConstantData.Frm_Base_Damage, new int[] { num, num2 });
-            return num4;
+            return GFormula.runIntFormula(ConstantData.Frm_Base_Damage, new int[] { attack, defence });
         }
 
         /// <summary>
