@@ -150,7 +150,7 @@ public class UIArenaNew : BaseUGUI {
         System.TimeSpan t = new System.TimeSpan(td);
 
         // 赛季剩余天数
-        int a = MaxSeasonDay - 1 - t.Days % 28;
+        int a = MaxSeasonDay - 1 - t.Days % MaxSeasonDay;
         int hour;
         int minutes;
 
@@ -201,8 +201,7 @@ public class UIArenaNew : BaseUGUI {
         System.TimeSpan t = new System.TimeSpan(td);
 
         //剩余时间
-        int a = MaxSeasonDay - 1 - t.Days % 28;
-        return a;
+        return MaxSeasonDay - 1 - t.Days % MaxSeasonDay;
     }
 
     public void ShowTournamentRank(int _selfRank, List<PTournamentRank> ptrList)
