@@ -341,12 +341,12 @@ public class Actor3D : GameEntity , IBuffArrowProcess
         enemyOnHitAlpha.Clear();
         foreach (Transform oneMesh in this.renderObj.transform)
         {
-            EnemyOnHitColorAlphaScript mod = (EnemyOnHitColorAlphaScript)oneMesh.gameObject.GetComponent<EnemyOnHitColorAlphaScript>();
+            EnemyOnHitColorAlphaScript mod = oneMesh.gameObject.GetComponent<EnemyOnHitColorAlphaScript>();
             // A hit-alpha script is only added to the list when this call creates it. Meshes that
             // already had one are left out of enemyOnHitAlpha.
             if (mod == null)
             {
-            	mod =(EnemyOnHitColorAlphaScript)oneMesh.gameObject.AddComponent<EnemyOnHitColorAlphaScript>();
+            	mod =oneMesh.gameObject.AddComponent<EnemyOnHitColorAlphaScript>();
                 enemyOnHitAlpha.Add(mod);
             }
         }
@@ -1992,7 +1992,7 @@ public class Actor3D : GameEntity , IBuffArrowProcess
             {
                 // A new RenderQueueScript is added on every call, so calling this repeatedly
                 // stacks copies on the same object.
-                RenderQueueScript rqScript = (RenderQueueScript)ob.AddComponent<RenderQueueScript>();
+                RenderQueueScript rqScript = ob.AddComponent<RenderQueueScript>();
                 rqScript.Init();
                 rqScript.ChangeQueue(3000);
             }

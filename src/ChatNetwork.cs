@@ -88,10 +88,10 @@ public class ChatNetwork
         ChatHttpResponse res = response as ChatHttpResponse;
         if (!reactor.IsError && !reactor.IsOutTime)
         {
-            PBaseResult result = (PBaseResult)res.Get(0) as PBaseResult;
+            PBaseResult result = (PBaseResult)res.Get(0);
             if (result.result == 0)
             {
-                PLogin login = (PLogin)res.Get(1) as PLogin;
+                PLogin login = (PLogin)res.Get(1);
                 string newAddr = login.serverAddr;
                 if (!VerifyAddr(newAddr))
                 {

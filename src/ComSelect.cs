@@ -73,7 +73,7 @@ public abstract class ComSelect : MonoBehaviour, ComIconLayoutGroup.ISelectHandl
 	protected abstract void OnIconRefresh(Dictionary<IconView, ComIcon> dic);
 
 	protected void TapIcon(GameObject go) {
-		ComIcon icon = (ComIcon)go.GetComponent<ComIcon>();
+		ComIcon icon = go.GetComponent<ComIcon>();
 		foreach (KeyValuePair<IconView, ComIcon> obj in m_IconViewDic) {
 			if (icon.Equals(obj.Value)) {
 				OnTapIcon(obj.Key);
@@ -85,7 +85,7 @@ public abstract class ComSelect : MonoBehaviour, ComIconLayoutGroup.ISelectHandl
 	protected void LongTouchIcon(GameObject go, float duration) {
 		//由于长按事件会连续执行，需要添加一个bool防止循环执行
 		if (m_LastLongTouchIcon == null) {
-			ComIcon icon = (ComIcon)go.GetComponent<ComIcon>();
+			ComIcon icon = go.GetComponent<ComIcon>();
 			foreach (KeyValuePair<IconView, ComIcon> obj in m_IconViewDic) {
 				if (icon.Equals(obj.Value)) {
 					m_LastLongTouchIcon = obj.Key;
