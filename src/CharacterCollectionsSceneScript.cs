@@ -14,7 +14,7 @@ public class CharacterCollectionsSceneScript : BaseUGUI
 	protected int charType = 1;
 	protected string name;
 	protected int id;
-	private GUIStyle bb;
+	private GUIStyle labelStyle;
 	protected float startTime;
 	protected bool rotating;
 	protected Vector3 pos = new Vector3(0.7f,0.8f,1f);
@@ -240,10 +240,10 @@ public class CharacterCollectionsSceneScript : BaseUGUI
 		name =  cType.name;
 		id = cType.id;
 		
-		bb = new GUIStyle();
-		bb.normal.background = null; //这是设置背景填充的
-		bb.normal.textColor= new Color(1.0f,1.0f,1.0f);   //设置字体颜色的
-		bb.fontSize = 40;       //当然，这是字体大小
+		labelStyle = new GUIStyle();
+		labelStyle.normal.background = null; //这是设置背景填充的
+		labelStyle.normal.textColor= new Color(1.0f,1.0f,1.0f);   //设置字体颜色的
+		labelStyle.fontSize = 40;       //当然，这是字体大小
 		
 		dropdown = transform.Find("Dropdown").GetComponent<Dropdown>();
 		dropdown.options.Clear();
