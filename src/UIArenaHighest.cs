@@ -57,9 +57,8 @@ public class UIArenaHighest : BaseUGUI {
             {
                 int todayobest = Mathf.Max(rewards.rank_min, best);
                 int num = obest - todayobest;
-                // This is integer division before the float add, so a band where the gain is below
-                // min_reward_count pays 0. Example: 25 ranks at 10 per step and 3 gems gives 2*3 =
-                // 6.
+                // min_reward_count is a float, so a gain below one step pays its fraction. Example:
+                // 25 ranks at 10 per step and 3 gems gives 2.5*3 = 7.5.
                 gems += num / rewards.min_reward_count * rewards.gem;
                 obest -= num;
 

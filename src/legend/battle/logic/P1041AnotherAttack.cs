@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace legend.battle.logic
 {
 	/// <summary>
-	/// A normal attack on a unit that has not yet moved makes that unit hit back at once.
+	/// A normal attack on a unit that has not yet moved lets the holder strike that unit again at once.
 	/// </summary>
 	public class P1041AnotherAttack : Buff
 	{
