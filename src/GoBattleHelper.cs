@@ -17,12 +17,10 @@ public class GoBattleHelper
     {
         List<CharacterData> myFormationCharacters = GameData.GetInstance().GetChallengeArenaFormation();
         List<PCharacter> myCharacters = new List<PCharacter>();
-        List<PCharacter> slotCharacters = new List<PCharacter>();
         // Null slots in the stored formation are left out of the character list, while each
         // member keeps its original slot position in the formation.
         foreach (CharacterData p in myFormationCharacters)
         {
-            slotCharacters.Add(p != null ? p.PCharacter : null);
             if (p != null)
             {
                 myCharacters.Add(p.PCharacter);
@@ -31,29 +29,29 @@ public class GoBattleHelper
         PBattleFormation myBattleFormation = new PBattleFormation();
         // At most six members are copied into the formation; any characters past the sixth are
         // dropped, and slots with no character keep their default value.
-        if (slotCharacters.Count > 0 && slotCharacters[0] != null)
+        if (myFormationCharacters.Count > 0 && myFormationCharacters[0] != null)
         {
-            myBattleFormation.member0 = slotCharacters[0].id;
+            myBattleFormation.member0 = myFormationCharacters[0].PCharacter.id;
         }
-        if (slotCharacters.Count > 1 && slotCharacters[1] != null)
+        if (myFormationCharacters.Count > 1 && myFormationCharacters[1] != null)
         {
-            myBattleFormation.member1 = slotCharacters[1].id;
+            myBattleFormation.member1 = myFormationCharacters[1].PCharacter.id;
         }
-        if (slotCharacters.Count > 2 && slotCharacters[2] != null)
+        if (myFormationCharacters.Count > 2 && myFormationCharacters[2] != null)
         {
-            myBattleFormation.member2 = slotCharacters[2].id;
+            myBattleFormation.member2 = myFormationCharacters[2].PCharacter.id;
         }
-        if (slotCharacters.Count > 3 && slotCharacters[3] != null)
+        if (myFormationCharacters.Count > 3 && myFormationCharacters[3] != null)
         {
-            myBattleFormation.member3 = slotCharacters[3].id;
+            myBattleFormation.member3 = myFormationCharacters[3].PCharacter.id;
         }
-        if (slotCharacters.Count > 4 && slotCharacters[4] != null)
+        if (myFormationCharacters.Count > 4 && myFormationCharacters[4] != null)
         {
-            myBattleFormation.member4 = slotCharacters[4].id;
+            myBattleFormation.member4 = myFormationCharacters[4].PCharacter.id;
         }
-        if (slotCharacters.Count > 5 && slotCharacters[5] != null)
+        if (myFormationCharacters.Count > 5 && myFormationCharacters[5] != null)
         {
-            myBattleFormation.member5 = slotCharacters[5].id;
+            myBattleFormation.member5 = myFormationCharacters[5].PCharacter.id;
         }
 
         // The enemy comes back as an untyped pair: element 0 must be the enemy character list and
