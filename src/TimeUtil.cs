@@ -341,6 +341,12 @@ public class TimeUtil
         action.LastDay = 0;
         action.dayOfWeek = dayOfWeek;
 
+        // A task at the time of one already held (another weekday's, say) gets the next free tick;
+        // Update reads only the hour and minute.
+        while (k_DateTimeDic.ContainsKey(datetime))
+        {
+            datetime = datetime.AddTicks(1);
+        }
         k_DateTimeDic.Add(datetime, action);
     }
 

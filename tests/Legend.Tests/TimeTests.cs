@@ -3,6 +3,7 @@ using Xunit;
 
 namespace Legend.Tests
 {
+	[Collection("Engine")]
 	public class TimeTests
 	{
 		/// <summary>A shop's refresh countdown runs on the server time the client was last given.</summary>
@@ -31,6 +32,19 @@ namespace Legend.Tests
 			DateTime saturday = monday.AddDays(5);
 			TimeUtil.Update(TimeUtil.DateTimeToStamp(saturday.AddHours(25)), 0);
 			Assert.True(TimeUtil.CheckRefreshTime(saturday, 5));
+		}
+
+		/// <summary>Tasks at one hour and minute (two daily, two weekly on other weekdays) are all kept; each runs on its day.</summary>
+		[Fact]
+		public void TasksAtTheSameTimeAreAllKept()
+		{
+			int daily = 0, monday = 0, tuesday = 0;
+			TimeUtil.RegisterTimeTask(13, 37, () => daily++);
+			TimeUtil.RegisterTimeTask(13, 37, () => daily++);
+			TimeUtil.RegisterTimeTask((int)DayOfWeek.Monday, 13, 37, () => monday++);
+			TimeUtil.RegisterTimeTask((int)DayOfWeek.Tuesday, 13, 37, () => tuesday++);
+			TimeUtil.Update(TimeUtil.DateTimeToStamp(new DateTime(2026, 1, 5, 13, 37, 0)), 0);
+			Assert.Equal(new[] { 2, 1, 0 }, new[] { daily, monday, tuesday });
 		}
 	}
 }
