@@ -63,8 +63,9 @@ public class UISelectServerRegion : LayoutGroupUGUI
     private IEnumerator StartToRefresh()
     {
         yield return 0;
-        // Items are added on each call and none are removed, so calling RrefreshList twice lists
-        // every server twice.
+        // The items of an earlier call are removed first, so a second RrefreshList lists each
+        // server once.
+        ClearAllItems();
         for (int i = 0; i < mServerRegionList.Count; i++)
         {
             var uiItem = CreateItem().GetComponent<UIServerRegionItem>();
