@@ -69,6 +69,7 @@ public class ComDetailLevel : BaseUGUI
         levelID = levelid;
         TXTchapter chapterTable = ChapterReader.GetInstance().GetTable(chaptid);
         levelTable = LevelReader.GetInstance().GetTable(levelid, difficulty);
+        itemList = new List<int> { levelTable.drop_icon1, levelTable.drop_icon2, levelTable.drop_icon3, levelTable.drop_icon4 };
         // A story_mark of 3 takes the boss art; every other value takes the normal art.
         if (levelTable.story_mark == 3)
         {
