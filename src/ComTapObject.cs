@@ -242,9 +242,8 @@ class TouchEvent : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IPoint
 
     public void OnPointerClick(PointerEventData eventData)
     {
-        // A press held past the delay sets m_EnableLongTouch, which suppresses the tap;
-        // OnPointerUp clears it again, so this only works because Unity calls OnPointerUp before
-        // OnPointerClick.
+        // A press held past the delay sets m_EnableLongTouch, which suppresses the tap; it is
+        // cleared here, not in OnPointerUp, because Unity calls OnPointerUp before OnPointerClick.
         if(!m_EnableLongTouch)
         {
             if (m_ComTapObject.onTap != null && m_TapEventEnable)
@@ -257,13 +256,12 @@ class TouchEvent : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IPoint
                 m_ComTapObject.onTap(m_ComTapObject.gameObject);
             }
         }
-
+        m_EnableLongTouch = false;
     }
 
     public void OnPointerUp(PointerEventData eventData)
     {
         m_IsTouch = false;
-        m_EnableLongTouch = false;
 
         if (m_ComTapObject.onTouchUp != null)
         {

@@ -1,5 +1,9 @@
 using System;
+using System.IO;
+using System.Reflection;
 using System.Text.RegularExpressions;
+using UnityEngine;
+using UnityEngine.EventSystems;
 using Xunit;
 
 namespace Legend.Tests
@@ -188,6 +192,40 @@ namespace Legend.Tests
 				"UITipsCharacter/m_TxtCharName \"Archer\"", "UITipsActiveSkill/m_ComActiveSkill/m_TxtName \"Arrow\"",
 				"UITipsEquipment/m_DetailsItem/m_EquipmentName/m_TxtEName \"Bronze Sword\"", "UITipsCharacter/m_TxtCharName \"Knight\"",
 				"UITipsPassiveSkill/m_TxtName \"Iron Will\"");
+		}
+
+		// A tap icon held past its delay, then lifted (the event system calls OnPointerUp before OnPointerClick): the long
+		// press starts and the tap does not fire; a short tap fires it. Run in its own copies of the game's assemblies
+		// (CampaignTests.OwnCopies), as the engine keeps its state in statics.
+		[Fact]
+		public void LongPressOnATapIconDoesNotTap()
+		{
+			Assembly own = new CampaignTests.OwnCopies(Path.GetDirectoryName(typeof(RewardsTests).Assembly.Location)).LoadFromAssemblyPath(typeof(RewardsTests).Assembly.Location);
+			Assert.Equal("long 1, taps 0, taps 1", own.GetType(typeof(RewardsTests).FullName).GetMethod(nameof(PressThenTap), BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null));
+		}
+
+		static string PressThenTap()
+		{
+			string root = Path.Combine(Path.GetTempPath(), "tap-" + Guid.NewGuid().ToString("N"));
+			Engine.Init(Path.Combine(root, "data"), Path.Combine(root, "persistent"));
+			new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+			GameObject icon = new GameObject("icon");
+			ComTapObject touch = ComTapObject.SetupTouch(icon, false);
+			int longs = 0, taps = 0;
+			touch.onLongTouchStart = go => longs++;
+			touch.onTap = go => taps++;
+			Engine.Frame();
+			string seen = string.Empty;
+			foreach (int held in new[] { (int)Math.Ceiling(1f / Engine.StepSeconds), 1 })
+			{
+				ExecuteEvents.Execute(icon, new PointerEventData(EventSystem.current), ExecuteEvents.pointerDownHandler);
+				Engine.Frames(held);
+				ExecuteEvents.Execute(icon, new PointerEventData(EventSystem.current), ExecuteEvents.pointerUpHandler);
+				ExecuteEvents.Execute(icon, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
+				seen += (seen.Length == 0 ? "long " + longs + ", " : ", ") + "taps " + taps;
+			}
+			Directory.Delete(root, true);
+			return seen;
 		}
 	}
 }
