@@ -59,12 +59,10 @@ public class LegendQuestIcon : IconView
     public override void OnView()
     {
         m_ComQuest         = comIcon.GetComponentInChildren<ComQuest>();
-        // These assignments run before the null check below, so a prefab without ComQuest throws
-        // here.
-        m_ComQuest.onTapGetReward = onTapGetReward;
-        m_ComQuest.onTapGoto      = onTapGoto;
 
         if (m_ComQuest != null) {
+            m_ComQuest.onTapGetReward = onTapGetReward;
+            m_ComQuest.onTapGoto      = onTapGoto;
             m_ComQuest.Refresh(m_QuestData);
         }
 

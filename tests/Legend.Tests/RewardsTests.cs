@@ -1,7 +1,10 @@
 using System;
 using System.IO;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 using System.Text.RegularExpressions;
+using com.tellaren.legend.net.protocol;
+using Libra.Unity.UI;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
@@ -65,6 +68,35 @@ namespace Legend.Tests
 			HostRun.InOrder(s_Log.Value, "UIStartTask/m_LayoutGroup/m_Layout/Content/T_1/m_QuestName \"Day 1 Summon（2/2）\"", "send request 1099",
 				"receive response 1099", "UIStartTask/m_IconFinalStartTask/m_QuestName \"All tasks（1/4）\"");
 			Assert.DoesNotContain("at UIQuestBase", s_Log.Value);
+		}
+
+		// A quest icon shown on a view that holds no quest row (no ComQuest) skips the row's setup instead of throwing.
+		// The game keeps its state in statics, so the check runs on fresh copies of its assemblies, as CampaignTests' does.
+		[Fact]
+		public void QuestIconSkipsAViewWithoutAQuestRow()
+		{
+			string dir = Path.GetDirectoryName(typeof(RewardsTests).Assembly.Location);
+			Assembly own = new CampaignTests.OwnCopies(dir).LoadFromAssemblyPath(typeof(RewardsTests).Assembly.Location);
+			try
+			{
+				own.GetType(typeof(RewardsTests).FullName).GetMethod(nameof(IconOnAPlainView), BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+			}
+			catch (TargetInvocationException e)
+			{
+				ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+			}
+		}
+
+		static void IconOnAPlainView()
+		{
+			string root = Path.Combine(Path.GetTempPath(), "quest-" + Guid.NewGuid().ToString("N"));
+			BattleTests.LayOut(root);
+			GameApp.GetInstance().InitConfig();
+			ComIcon view = new GameObject("QuestIcon").AddComponent<ComIcon>();
+			IconView icon = LegendQuestIcon.Create(new WeeklyTaskData(new PWeeklyTask { did = 2 }));
+			icon.SetupComIcon(view);
+			Assert.Same(view, icon.comIcon);
+			Directory.Delete(root, true);
 		}
 
 		// A claim of "Buy gold" before any gold exchange is refused, and so is one of day 2's tasks on day 1: the game's
