@@ -141,7 +141,6 @@ public class UIActivityLevel : BaseUGUI
 					Debug.Log ("is animaiton!");
 					return;
 				}
-				groupIndex = i;
 				// Tapping the group that is already expanded collapses it. Tapping another group
 				// while one is open does nothing.
 				if (scrollRect.content.GetComponent<ChildrenListLayoutGroup> ().GetChildListCout (i) > 0) {
@@ -151,6 +150,7 @@ public class UIActivityLevel : BaseUGUI
 					if (scrollRect.content.GetComponent<ChildrenListLayoutGroup> ().isOpen) {
 						return;
 					}
+					groupIndex = i;
 					Debug.Log ("点击" + (i + 1));
 					scrollRect.content.GetComponent<ChildrenListLayoutGroup> ().ClickedParentIndex = i;
 					

@@ -257,7 +257,6 @@ public class UIDailyLevel : Libra.Unity.UI.BaseUGUI {
                     Debug.Log("is animaiton!");
                     return;
                 }
-                groupIndex = i;
                 // Clicking an expanded group collapses it. A new group opens only when nothing is
                 // open and no animation is running.
                 if (scrollRect.content.GetComponent<ChildrenListLayoutGroup>().GetChildListCout(i) > 0)
@@ -271,6 +270,7 @@ public class UIDailyLevel : Libra.Unity.UI.BaseUGUI {
                     {
                         return;
                     }
+                    groupIndex = i;
                     Debug.Log("点击" + (i + 1));
                     scrollRect.content.GetComponent<ChildrenListLayoutGroup>().ClickedParentIndex = i;
                     Debug.Log("groupNum:" + groupNum[i]);

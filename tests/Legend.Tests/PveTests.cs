@@ -1,5 +1,15 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
 using System.Text.RegularExpressions;
+using com.tellaren.legend.net.protocol;
+using g.txt;
+using legend.battle.logic;
+using Servers;
+using UnityEngine;
+using UnityEngine.EventSystems;
 using Xunit;
 
 namespace Legend.Tests
@@ -88,6 +98,50 @@ namespace Legend.Tests
 		{
 			HostRun.InOrder(s_Log.Value, "send request 1031", "HUDCityStateBar/m_TxtLv \"2\"", "m_TxtName \"Weekday Trial\"",
 				"DailyGroupItem(Clone)/m_TxtSurplusNum \"2\"");
+		}
+
+		// Sunday's group, opened with its key, expanded: a tap on today's group is ignored (one group opens at a time), and
+		// the open group's level still goes to its own battle (311), not to today's (304). The host's blank list has cells
+		// of no size, so its expand never ends there; here the cells get a size and the check runs on fresh copies of the
+		// game's assemblies, as DungeonTests' shop check does.
+		[Fact]
+		public void DailyLevelOfTheOpenGroupAfterAnotherGroupIsTapped()
+		{
+			string dir = Path.GetDirectoryName(typeof(PveTests).Assembly.Location);
+			Assembly own = new CampaignTests.OwnCopies(dir).LoadFromAssemblyPath(typeof(PveTests).Assembly.Location);
+			try
+			{
+				own.GetType(typeof(PveTests).FullName).GetMethod(nameof(OpenGroupsLevel), BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+			}
+			catch (TargetInvocationException e)
+			{
+				ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+			}
+		}
+
+		static void OpenGroupsLevel()
+		{
+			string root = Path.Combine(Path.GetTempPath(), "daily-" + Guid.NewGuid().ToString("N"));
+			BattleTests.LayOut(root);
+			GameApp.GetInstance().InitConfig();
+			using (GameServer server = new GameServer(new PlayerState(new DataTables(Path.Combine(DataTests.Root(), "src", "Data")))))
+			{
+				GameData.GetInstance().Player = server.State.Player;
+			}
+			UIDailyLevel ui = Util3D.CreatePrefabGameObject("UI/DailyLevel/UIDailyLevel").GetComponent<UIDailyLevel>();
+			ChildrenListLayoutGroup list = ((DailyScrollRect)typeof(UIDailyLevel).GetField("scrollRect", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(ui)).content.GetComponent<ChildrenListLayoutGroup>();
+			list.parentCellSize = list.childrenCellSize = new Vector2(100, 100);
+			ui.ShowDailyGroups(new List<TXTFactory.TXTleveldaily> { LevelDailyReader.GetInstance().GetTable(304), LevelDailyReader.GetInstance().GetTable(311) }, 4);
+			ui.SetLockNotTodayLevel(new List<PLevel> { new PLevel { groupId = 2, unlimitEndTime = TimeUtil.GetNetworkTime().AddHours(1) } });
+			int picked = 0;
+			ui.goDailyLevel = (index, rows) => picked = rows[index].id;
+			foreach (int tapped in new[] { 1, 0, 2 })
+			{
+				ExecuteEvents.Execute(list.transform.GetChild(tapped).gameObject, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
+				Engine.Frames(200);
+			}
+			Assert.Equal(311, picked);
+			Directory.Delete(root, true);
 		}
 
 		// At level 2 the infinity tower's tutorial (its story, the Unlimit building); the tower (1006), its floor fought
