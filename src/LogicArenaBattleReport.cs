@@ -246,10 +246,10 @@ public class LogicArenaBattleReport : LIBUnityUIObj<UIArenaBattleReport>
 
 			int totalReportCount = newRepList.Count + savedRepBytes[0];
 
+			totalBattleRepList.AddRange (newRepList);
 
 
-			// Only saved reports are removed. If more than 20 new ones arrive, RemoveAt runs out
-			// of saved entries.
+
 			int deleteCount = totalReportCount <= 20 ? 0 : totalReportCount - 20;
 
 			Debug.Log ("需要删除的rep数量：" + deleteCount);
@@ -263,8 +263,6 @@ public class LogicArenaBattleReport : LIBUnityUIObj<UIArenaBattleReport>
 			
 
 			
-
-			totalBattleRepList.AddRange (newRepList);
 
 		} else { 
 

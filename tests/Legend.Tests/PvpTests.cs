@@ -1,5 +1,11 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
+using com.tellaren.legend.net.protocol;
 using Xunit;
 
 namespace Legend.Tests
@@ -72,6 +78,31 @@ namespace Legend.Tests
 				"UIArenaRule/RewardList/Content/T_1/m_TxtRankNameGroup/m_TxtRankName \"Champion\"", "send request 1130",
 				"receive response 1130", "send request 1046", "ArenaBattleReportItem(Clone)/m_TxtNickName \"Rival 1\"",
 				"bID:tournament1", "inBAttleController bType:11", "BattleEnds..", "UISettlement/");
+		}
+
+		// The report screen's merge of one saved report with 21 new ones (1046): the oldest dropped first (the saved one,
+		// then the first new one), the newest 20 kept. The game keeps its state in statics, so the check runs on fresh copies
+		// of its assemblies, as CampaignTests' run does.
+		[Fact]
+		public void ReportMergeKeepsTheNewestTwenty()
+		{
+			string dir = Path.GetDirectoryName(typeof(PvpTests).Assembly.Location);
+			Assembly own = new CampaignTests.OwnCopies(dir).LoadFromAssemblyPath(typeof(PvpTests).Assembly.Location);
+			own.GetType(typeof(PvpTests).FullName).GetMethod(nameof(ReportMerge), BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+		}
+
+		static void ReportMerge()
+		{
+			string root = Path.Combine(Path.GetTempPath(), "reports-" + Guid.NewGuid().ToString("N"));
+			g.save.SaveDataByKeyValue.SetSavePath(root + "/");
+			GameData.GetInstance().Player.pid = new sbyte[] { 1 };
+			LogicArenaBattleReport screen = new LogicArenaBattleReport();
+			Func<string, MethodInfo> method = name => typeof(LogicArenaBattleReport).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic);
+			method("ReportDataPersistence").Invoke(screen, new object[] { new List<PArenaBattleReport> { new PArenaBattleReport { battleId = "saved" } } });
+			List<PArenaBattleReport> newReports = Enumerable.Range(0, 21).Select(i => new PArenaBattleReport { battleId = "new" + i }).ToList();
+			List<PArenaBattleReport> merged = (List<PArenaBattleReport>)method("GetValidReportList").Invoke(screen, new object[] { newReports });
+			Assert.Equal(Enumerable.Range(1, 20).Select(i => "new" + i), merged.Select(r => r.battleId));
+			Directory.Delete(root, true);
 		}
 
 		// The arena shop from the tournament screen (1086): the first reward's 40 arena points buy two Potions at 5 (1063
