@@ -136,6 +136,9 @@ public class ComArenaReward : ComIcon
                 gemIcon.transform.parent.parent.GetComponent<RectTransform>().anchoredPosition = new Vector2(0,0);
                 m_TxtRankName.transform.parent.GetComponent<RectTransform>().anchoredPosition = new Vector2(-125, 1.5f);
                 Debug.LogError(mHighestRewardId);
+                // The claimed branch hides the background and relabels the button; a reused row is set back first.
+                receiveBtn.GetComponent<Image>().color = Color.white;
+                receiveBtn.GetComponentInChildren<Text>().text = LocalizationManager.GetInstance().GetString("${UI_ACH_12}");
                 // A tier above the highest reached cannot be claimed yet. Listeners are removed so
                 // a reused row cannot fire an old claim.
                 if (mHighestRewardId < table.id)
@@ -232,6 +235,7 @@ public class ComArenaReward : ComIcon
 	/// </summary>
 	public void RefreshData (TXTtournament table, int rewardType = 1)
 	{
+        _table = table;
         int gem = 0;
         int score = 0;
         m_TxtRankName.fontSize = 22;
@@ -246,6 +250,8 @@ public class ComArenaReward : ComIcon
             gemIcon.transform.parent.parent.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, 0);
             m_TxtRankName.transform.parent.GetComponent<RectTransform>().anchoredPosition = new Vector2(-125, 1.5f);
             Debug.LogError(mHighestRewardId);
+            receiveBtn.GetComponent<Image>().color = Color.white;
+            receiveBtn.GetComponentInChildren<Text>().text = LocalizationManager.GetInstance().GetString("${UI_ACH_12}");
             if (mHighestRewardId < table.id)
             {
                 Libra.Unity.UI.PNGs.SetImage(receiveBtn.GetComponent<Image>(), "button_greys");
@@ -261,6 +267,7 @@ public class ComArenaReward : ComIcon
             else
             {
                 Libra.Unity.UI.PNGs.SetImage(receiveBtn.GetComponent<Image>(), "button_orangee");
+                receiveBtn.onClick.RemoveAllListeners();
                 receiveBtn.onClick.AddListener(() => {
                     if (OnReceiveBtn != null)
                     {

@@ -3,9 +3,13 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using com.tellaren.legend.net.protocol;
+using legend.battle.logic;
+using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Legend.Tests
@@ -58,6 +62,45 @@ namespace Legend.Tests
 		public void OneTapClaimsTheFirstRewardOnce()
 		{
 			Assert.Single(Regex.Matches(s_Log.Result, "send request 1130\n"));
+		}
+
+		// One reward row reused: after the claimed Champion tier (its button see-through, labelled Claimed) it shows the
+		// unclaimed Bronze tier with a visible Claim button, by either RefreshData, and one tap claims Bronze once. The
+		// game keeps its state in statics, so the check runs on fresh copies of its assemblies, as CampaignTests' run does.
+		[Fact]
+		public void ReusedRewardRowClaimsItsOwnTierOnce()
+		{
+			Assembly own = new CampaignTests.OwnCopies(Path.GetDirectoryName(typeof(PvpTests).Assembly.Location)).LoadFromAssemblyPath(typeof(PvpTests).Assembly.Location);
+			try
+			{
+				own.GetType(typeof(PvpTests).FullName).GetMethod(nameof(ReusedRow), BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+			}
+			catch (TargetInvocationException e)
+			{
+				ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+			}
+		}
+
+		static void ReusedRow()
+		{
+			string root = Path.Combine(Path.GetTempPath(), "arenareward-" + Guid.NewGuid().ToString("N"));
+			BattleTests.LayOut(root);
+			GameApp.GetInstance().InitConfig();
+			GameData.GetInstance().Player = new com.tellaren.legend.net.protocol.PPlayer { tournamentRewardInfo = 2 };
+			ComArenaReward row = Resources.Load<ComArenaReward>("UI/Arena/ComArenaReward");
+			List<int> sent = new List<int>();
+			row.OnReceiveBtn = id => sent.Add(id);
+			g.txt.TXTFactory.TXTtournament bronze = TournamentReader.GetInstance().GetTable(1), champion = TournamentReader.GetInstance().GetTable(2);
+			foreach (Action refresh in new Action[] { () => row.RefreshData(bronze, 2, 1), () => { row.RefreshData(bronze, 1); row.RefreshData(bronze, 1); } })
+			{
+				row.RefreshData(champion, 2, 1);
+				refresh();
+				Assert.Equal(1f, row.receiveBtn.GetComponent<Image>().color.a);
+				Assert.Equal("Claim", row.receiveBtn.GetComponentInChildren<Text>().text);
+			}
+			row.receiveBtn.onClick.Invoke();
+			Assert.Equal(new[] { 1 }, sent);
+			Directory.Delete(root, true);
 		}
 
 		/// <summary>The result string the battle after marker ends with (its result, turns and each fighter's HP).</summary>
