@@ -29,16 +29,7 @@ namespace Legend.Tests
 		[Fact]
 		public void StagesEndOnTheSettlementScreenWithTheGamesResult()
 		{
-			string dir = Path.GetDirectoryName(typeof(CampaignTests).Assembly.Location);
-			Assembly own = new OwnCopies(dir).LoadFromAssemblyPath(typeof(CampaignTests).Assembly.Location);
-			try
-			{
-				own.GetType(typeof(CampaignTests).FullName).GetMethod(nameof(Run), BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
-			}
-			catch (TargetInvocationException e)
-			{
-				ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-			}
+			OwnCopies.Call(typeof(CampaignTests), nameof(Run));
 		}
 
 		internal sealed class OwnCopies : AssemblyLoadContext
@@ -54,6 +45,21 @@ namespace Legend.Tests
 			{
 				string path = Path.Combine(m_Dir, name.Name + ".dll");
 				return name.Name.StartsWith("xunit") || name.Name.StartsWith("Microsoft.") || !File.Exists(path) ? null : LoadFromAssemblyPath(path);
+			}
+
+			/// <summary>Calls the test class's static method in fresh copies of the assemblies; what it throws, the test throws.</summary>
+			internal static object Call(Type testClass, string method)
+			{
+				Assembly own = new OwnCopies(Path.GetDirectoryName(testClass.Assembly.Location)).LoadFromAssemblyPath(testClass.Assembly.Location);
+				try
+				{
+					return own.GetType(testClass.FullName).GetMethod(method, BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+				}
+				catch (TargetInvocationException e)
+				{
+					ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+					throw;
+				}
 			}
 		}
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 using g.net;
 using Servers;
 using UnityEngine;
@@ -162,16 +161,7 @@ namespace Legend.Tests
 		[Fact]
 		public void EventDungeonShopStockFallsByTheCountBought()
 		{
-			string dir = Path.GetDirectoryName(typeof(DungeonTests).Assembly.Location);
-			Assembly own = new CampaignTests.OwnCopies(dir).LoadFromAssemblyPath(typeof(DungeonTests).Assembly.Location);
-			try
-			{
-				own.GetType(typeof(DungeonTests).FullName).GetMethod(nameof(ShopStock), BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
-			}
-			catch (TargetInvocationException e)
-			{
-				ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-			}
+			CampaignTests.OwnCopies.Call(typeof(DungeonTests), nameof(ShopStock));
 		}
 
 		static void ShopStock()

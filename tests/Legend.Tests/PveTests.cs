@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 using System.Text.RegularExpressions;
 using com.tellaren.legend.net.protocol;
 using g.txt;
@@ -107,16 +106,7 @@ namespace Legend.Tests
 		[Fact]
 		public void DailyLevelOfTheOpenGroupAfterAnotherGroupIsTapped()
 		{
-			string dir = Path.GetDirectoryName(typeof(PveTests).Assembly.Location);
-			Assembly own = new CampaignTests.OwnCopies(dir).LoadFromAssemblyPath(typeof(PveTests).Assembly.Location);
-			try
-			{
-				own.GetType(typeof(PveTests).FullName).GetMethod(nameof(OpenGroupsLevel), BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
-			}
-			catch (TargetInvocationException e)
-			{
-				ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-			}
+			CampaignTests.OwnCopies.Call(typeof(PveTests), nameof(OpenGroupsLevel));
 		}
 
 		static void OpenGroupsLevel()

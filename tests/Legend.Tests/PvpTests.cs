@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using com.tellaren.legend.net.protocol;
@@ -70,15 +69,7 @@ namespace Legend.Tests
 		[Fact]
 		public void ReusedRewardRowClaimsItsOwnTierOnce()
 		{
-			Assembly own = new CampaignTests.OwnCopies(Path.GetDirectoryName(typeof(PvpTests).Assembly.Location)).LoadFromAssemblyPath(typeof(PvpTests).Assembly.Location);
-			try
-			{
-				own.GetType(typeof(PvpTests).FullName).GetMethod(nameof(ReusedRow), BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
-			}
-			catch (TargetInvocationException e)
-			{
-				ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-			}
+			CampaignTests.OwnCopies.Call(typeof(PvpTests), nameof(ReusedRow));
 		}
 
 		static void ReusedRow()
@@ -129,9 +120,7 @@ namespace Legend.Tests
 		[Fact]
 		public void ReportMergeKeepsTheNewestTwenty()
 		{
-			string dir = Path.GetDirectoryName(typeof(PvpTests).Assembly.Location);
-			Assembly own = new CampaignTests.OwnCopies(dir).LoadFromAssemblyPath(typeof(PvpTests).Assembly.Location);
-			own.GetType(typeof(PvpTests).FullName).GetMethod(nameof(ReportMerge), BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+			CampaignTests.OwnCopies.Call(typeof(PvpTests), nameof(ReportMerge));
 		}
 
 		static void ReportMerge()

@@ -1,7 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
-using System.Runtime.ExceptionServices;
 using System.Text.RegularExpressions;
 using com.tellaren.legend.net.protocol;
 using Libra.Unity.UI;
@@ -75,16 +73,7 @@ namespace Legend.Tests
 		[Fact]
 		public void QuestIconSkipsAViewWithoutAQuestRow()
 		{
-			string dir = Path.GetDirectoryName(typeof(RewardsTests).Assembly.Location);
-			Assembly own = new CampaignTests.OwnCopies(dir).LoadFromAssemblyPath(typeof(RewardsTests).Assembly.Location);
-			try
-			{
-				own.GetType(typeof(RewardsTests).FullName).GetMethod(nameof(IconOnAPlainView), BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
-			}
-			catch (TargetInvocationException e)
-			{
-				ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-			}
+			CampaignTests.OwnCopies.Call(typeof(RewardsTests), nameof(IconOnAPlainView));
 		}
 
 		static void IconOnAPlainView()
@@ -232,8 +221,7 @@ namespace Legend.Tests
 		[Fact]
 		public void LongPressOnATapIconDoesNotTap()
 		{
-			Assembly own = new CampaignTests.OwnCopies(Path.GetDirectoryName(typeof(RewardsTests).Assembly.Location)).LoadFromAssemblyPath(typeof(RewardsTests).Assembly.Location);
-			Assert.Equal("long 1, taps 0, taps 1", own.GetType(typeof(RewardsTests).FullName).GetMethod(nameof(PressThenTap), BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null));
+			Assert.Equal("long 1, taps 0, taps 1", CampaignTests.OwnCopies.Call(typeof(RewardsTests), nameof(PressThenTap)));
 		}
 
 		static string PressThenTap()
