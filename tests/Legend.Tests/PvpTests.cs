@@ -77,7 +77,7 @@ namespace Legend.Tests
 			string root = Path.Combine(Path.GetTempPath(), "arenareward-" + Guid.NewGuid().ToString("N"));
 			BattleTests.LayOut(root);
 			GameApp.GetInstance().InitConfig();
-			GameData.GetInstance().Player = new com.tellaren.legend.net.protocol.PPlayer { tournamentRewardInfo = 2 };
+			GameData.GetInstance().Player = new PPlayer { tournamentRewardInfo = 2 };
 			ComArenaReward row = Resources.Load<ComArenaReward>("UI/Arena/ComArenaReward");
 			List<int> sent = new List<int>();
 			row.OnReceiveBtn = id => sent.Add(id);
